@@ -1,0 +1,617 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using DataAccess;
+namespace ControlLibrary
+{
+    public partial class CouponDesign : BaseForm
+    {
+        private void panel4_MouseUp(object sender, MouseEventArgs e)
+        {
+            // The selection is rebuilt from scratch on every mouse-up, so no earlier click
+            // selection survives a box drag.
+            selectedlable.Clear(); selectedpic.Clear();
+            
+            // Both rubber-band rectangles are painted over in white to erase them from the panel
+            // before the selection outlines are drawn. The panel background is assumed to be
+            // white.
+            ob.DrawRectangle(Pens.White, sPrevX, sPrevY, wPrevX, hPrevY);
+            ob.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
+            
+            panrec = false;
+            // CouponD and ObjectType end up describing the last matching control in
+            // panel4.Controls order, not the first one hit.
+            foreach (Control abc in panel4.Controls)
+            {
+                bool inside = false;
+                if (abc is Label)
+                {
+                    if (abc.Location.X + abc.Width >= or.X)
+                    {
+                        // Together with the test above, this keeps a control whose right edge lies
+                        // between or.X and or.X + or.Width + abc.Width, which means its left edge
+                        // is at or left of the box's right edge. So any control that overlaps the
+                        // box is taken, even one that is only partly inside. For example, with
+                        // or.X = 100, or.Width = 50 and a label at X = 140, Width = 30, the right
+                        // edge of 170 is within 100..180, so the label is selected.
+                        if (abc.Location.X + abc.Width <= or.X + or.Width+abc.Width)
+                        {
+                            if (abc.Location.Y+abc.Height >= or.Y)
+                            {
+                                // This is the same overlap rule applied vertically: the bottom
+                                // edge must lie between or.Y and or.Y + or.Height + abc.Height.
+                                if (abc.Location.Y+abc.Height  <= or.Y + or.Height+abc.Height)
+                                {
+                                    inside = true;
+                                    // The outline sits one pixel outside the control so that it
+                                    // does not draw over the control itself. The white draw in the
+                                    // !inside branch erases an outline at exactly the same place.
+                                    ob.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width+1, abc.Height+1);
+                                    selectedlable.Add(abc);
+                                    CouponD = GetDataFromObject(abc);
+                    
+                                    // A Type that has no case here, such as 2, leaves ObjectType
+                                    // at whatever value it held before.
+                                    switch(CouponD.Type)
+                                    {
+                                        case 1:
+                                            ObjectType="text";
+                                            break;
+                                        case 3:
+                                            ObjectType="emp";
+                                            break;
+                                        case 4:
+                                            ObjectType="colN";
+                                            break;
+                                        case 5:
+                                            ObjectType="colV";
+                                            break;
+                                        case 6:
+                                            ObjectType="dTable";
+                                            break;
+                                        case 7:
+                                            ObjectType="cTable";
+                                            break;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    if (!inside)
+                        ob.DrawRectangle(Pens.White, abc.Location.X-1, abc.Location.Y-1, abc.Width+1, abc.Height+1);
+                }
+                if (abc is PictureBox)
+                {
+                    if (abc.Location.X  + abc.Width>= or.X)
+                    {
+                        if (abc.Location.X + abc.Width <= or.X + or.Width + abc.Width)
+                        {
+                            if (abc.Location.Y + abc.Height >= or.Y)
+                            {
+                                if (abc.Location.Y+abc.Height <= or.Y + or.Height + abc.Height)
+                                {
+                                    inside = true;
+                                    ob.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                    
+                                    selectedpic.Add(abc);
+                                    CouponD=GetDataFromObject( abc);
+                                    ObjectType="pic";
+                                }
+                            }
+                        }
+                    }
+                    if (!inside)
+                        ob.DrawRectangle(Pens.White, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                }
+                
+                if (abc is DataGridView)
+                {
+                    if (abc.Location.X + abc.Width >= or.X)
+                    {
+                        if (abc.Location.X + abc.Width <= or.X + or.Width + abc.Width)
+                        {
+                            if (abc.Location.Y + abc.Height >= or.Y)
+                            {
+                                if (abc.Location.Y  + abc.Height<= or.Y + or.Height + abc.Height)
+                                {
+                                    inside = true;
+                                    ob.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                                    // Grids go into the same list as labels. The multi-select
+                                    // tools below therefore treat labels and grids as one kind and
+                                    // pictures as another.
+                                    selectedlable.Add(abc);
+                                    CouponD=GetDataFromObject( abc);
+                                    ObjectType="dTable";
+                                }
+                            }
+                        }
+                    }
+                    if (!inside)
+                        ob.DrawRectangle(Pens.White, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                }
+                 // These are reset on every pass of the loop, so the erase at the top of the next
+                 // mouse-up uses zero sizes unless a drag sets them again.
+                 sPrevX = 0; sPrevY = 0; wPrevX = 0; hPrevY = 0;
+            }
+            
+            // The alignment, sizing and spacing tools need at least two elements, all from one
+            // list. A mix of pictures with labels or grids disables them, and so does a single
+            // element.
+            if (((selectedlable.Count > 1 & selectedpic.Count == 0) | (selectedpic.Count > 1 & selectedlable.Count == 0)))
+                       {
+                    AlignBottoms.Enabled=true;
+                    AlignCenter.Enabled=true;
+                    AlignTops.Enabled=true;
+                    AlignRight.Enabled=true;
+                    AlignLeft.Enabled=true;
+                    MakeSameHeight.Enabled=true;
+                    MakeSameWidth.Enabled=true;
+            		MakeSameSize.Enabled=true;
+                    Increasehorizanalspacing.Enabled=true;
+                    Increaseverticalspacing.Enabled=true;
+                    decreasehorizontalspacing.Enabled=true;
+                    decreasevirticalspacing.Enabled=true;
+                    removehorizspacing.Enabled=true;
+                    removevirticalspacing.Enabled=true;
+                    AlignMiddles.Enabled=true;
+                       }
+                       else
+                       {
+                                       AlignBottoms.Enabled=false;
+                    AlignCenter.Enabled=false;
+                    AlignTops.Enabled=false;
+                    AlignRight.Enabled=false;
+                    AlignLeft.Enabled=false;
+                    MakeSameHeight.Enabled=false;
+                    MakeSameWidth.Enabled=false;
+            		MakeSameSize.Enabled=false;
+                    Increasehorizanalspacing.Enabled=false;
+                    Increaseverticalspacing.Enabled=false;
+                    decreasehorizontalspacing.Enabled=false;
+                    decreasevirticalspacing.Enabled=false;
+                    removehorizspacing.Enabled=false;
+                    removevirticalspacing.Enabled=false;
+                    AlignMiddles.Enabled=false;
+                       }
+            
+            // This is true whenever any picture is selected. Nothing in this method enables the
+            // two group boxes again.
+            if (selectedpic.Count > 0 || (selectedpic.Count > 0 && selectedlable.Count>0))
+            {
+            	this.groupBox3.Enabled=false;
+            	this.groupBox4.Enabled=false;
+            	
+            }
+        }
+
+        /// <summary>
+        /// Enter copies the text box into every selected element. Grids in the list fail the Label
+        /// cast and are skipped by the inner catch, so only labels change.
+        /// </summary>
+        private void textBox1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                try
+                {
+                    for (int i = 0; i < selectedlable.Count; i++)
+                    {
+                        try
+                        {
+                            ((Label)(selectedlable[i])).Text = textBox1.Text;
+                        }
+                        catch { }
+                    }
+                }
+                catch { MessageBox.Show("Value is wrong"); }
+            }
+        }
+
+        private void Image_Click(object sender, EventArgs e)
+        {
+        }
+        private void table_Click(object sender, EventArgs e)
+        {
+        	this.groupBox4.Visible=false;
+            this.groupBox4.Enabled=false;
+            mouseselect = true;
+
+            // A table click always loads the clicked control's data into CouponD, whatever the
+            // current multi-selection is.
+            CouponD = GetDataFromObject(sender);
+            fillTextAComboBox();
+				ColDetailListView.Items.Clear();//cleaning column  info for text recod
+            // The tab is added only when it is missing, so that repeated clicks do not add it
+            // twice.
+            if (!PropTabControl.TabPages.Contains(tabPage9))
+            {
+                PropTabControl.TabPages.Add(tabPage9);
+            }
+            X.Text = CouponD.X.ToString();
+            Y1.Text = CouponD.Y.ToString();
+            H.Text = CouponD.H.ToString();
+            W.Text = CouponD.W.ToString();
+            
+            ValueFComboBox.Text = CouponD.ValueFormat;
+            textBox1.Text = CouponD.StrValue;
+
+            // NumericUpDown throws when the value lies outside its Minimum..Maximum range. A
+            // stored width beyond that range stops the border display here.
+            BorderWidth.Value = (decimal)CouponD.BorderWidth;
+            // A border flag of 1 shows as a single line. Any other value, including 0, shows as
+            // 3D, which marks that side as having no border.
+            if (CouponD.BorderTop == 1)
+            {
+                TopLabel.BorderStyle = BorderStyle.FixedSingle;
+
+            }
+            else
+            {
+                TopLabel.BorderStyle = BorderStyle.Fixed3D;
+
+            }
+            if (CouponD.BorderLeft == 1)
+            {
+                LeftLabel.BorderStyle = BorderStyle.FixedSingle;
+
+            }
+            else
+            {
+                LeftLabel.BorderStyle = BorderStyle.Fixed3D;
+            }
+
+            if (CouponD.BorderRight == 1)
+            {
+                RightLabel.BorderStyle = BorderStyle.FixedSingle;
+            }
+            else
+            {
+                RightLabel.BorderStyle = BorderStyle.Fixed3D;
+            }
+            if (CouponD.BorderBottom == 1)
+            {
+                DownLable.BorderStyle = BorderStyle.FixedSingle;
+            }
+            else
+            {
+                DownLable.BorderStyle = BorderStyle.Fixed3D;
+            }
+            
+                       
+            // Column details are listed only for objects that have children. The list was cleared
+            // above, so it stays empty otherwise.
+            if(CouponD.Children!=null)
+            {
+            	FillColumnListFromSelectedObject();
+            }
+                       
+            
+        }
+        private void table_Mouseup(object sender, MouseEventArgs e)
+        {
+        	
+            this.Cursor = Cursors.Arrow;
+            for (int i = 0; i < selectedlable.Count; i++)
+            {
+                try
+                {
+                    // Each grid outline is erased and then drawn again at the grid's current
+                    // place. Labels in the list fail the DataGridView cast and are skipped.
+                    ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                    ob.DrawRectangle(Pens.Black, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                }
+                catch
+                {
+                }
+            }
+            // The cursor was just set to Arrow, so this always clears mousedown.
+            if (this.Cursor == Cursors.Arrow)
+                mousedown = false;
+            mousemo = false;
+        }
+        private void button1_Click_1(object sender, EventArgs e)
+        {
+           
+            // Unlike mouse-up, this checks only the label list. Two or more pictures alone leave
+            // the tools disabled here.
+            if (((selectedlable.Count > 1 & selectedpic.Count == 0)))
+            {
+                    AlignBottoms.Enabled=true;
+                    AlignCenter.Enabled=true;
+                    AlignTops.Enabled=true;
+                    AlignRight.Enabled=true;
+                    AlignLeft.Enabled=true;
+                    MakeSameHeight.Enabled=true;
+                    MakeSameWidth.Enabled=true;
+            		MakeSameSize.Enabled=true;
+                    Increasehorizanalspacing.Enabled=true;
+                    Increaseverticalspacing.Enabled=true;
+                    decreasehorizontalspacing.Enabled=true;
+                    decreasevirticalspacing.Enabled=true;
+                    removehorizspacing.Enabled=true;
+                    removevirticalspacing.Enabled=true;
+                    AlignMiddles.Enabled=true;
+            }
+            else
+            {
+                                                        AlignBottoms.Enabled=false;
+                    AlignCenter.Enabled=false;
+                    AlignTops.Enabled=false;
+                    AlignRight.Enabled=false;
+                    AlignLeft.Enabled=false;
+                    MakeSameHeight.Enabled=false;
+                    MakeSameWidth.Enabled=false;
+            		MakeSameSize.Enabled=false;
+                    Increasehorizanalspacing.Enabled=false;
+                    Increaseverticalspacing.Enabled=false;
+                    decreasehorizontalspacing.Enabled=false;
+                    decreasevirticalspacing.Enabled=false;
+                    removehorizspacing.Enabled=false;
+                    removevirticalspacing.Enabled=false;
+                    AlignMiddles.Enabled=false;
+            }
+        }
+        public void table_MouseDown(object sender, MouseEventArgs e)
+        {
+			this.groupBox4.Visible=false;
+            // The Label cast throws InvalidCastException for a grid. Control then passes to the
+            // catch block, which repeats the same logic for DataGridView.
+            try
+            {
+
+
+                // A press on the rightmost pixel column (e.X + 1 == Width), or at e.X = -1, starts
+                // a resize. It sets mousemo and changes neither the selection nor CouponD.
+                if (e.X + 1 == 0 || e.X + 1 == ((Label)(sender)).Width)
+                {
+                    mousedown = true;
+                    mousemo = true;
+                    this.PrevX = e.X;
+                    this.PrevY = e.Y;
+                }
+                else
+                {
+                    bool flag = true;
+                    // Ctrl-click only adds the control. Clicking an element that is already
+                    // selected with Ctrl held does not remove it.
+                    if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
+                    {
+                        for (int i = 0; i < selectedlable.Count; i++)
+                        {
+                            if (sender == selectedlable[i])
+                            {
+                                flag = false;
+                                break;
+                            }
+                        }
+                        if (flag == true)
+                        {
+                            // The outline is drawn after the add. The catch covers a list entry
+                            // that is a grid.
+                            selectedlable.Add((Label)(sender));
+                            try
+                            {
+                                ob.DrawRectangle(Pens.Black, ((Label)(sender)).Location.X - 1, ((Label)(sender)).Location.Y-1, ((Label)(sender)).Width + 1, ((Label)(sender)).Height + 1);
+                            }
+                            catch
+                            {
+                                ob.DrawRectangle(Pens.Black, ((DataGridView)(sender)).Location.X - 1, ((DataGridView)(sender)).Location.Y-1, ((DataGridView)(sender)).Width + 1, ((DataGridView)(sender)).Height + 1);
+                            }
+                        }
+
+                        this.mousedown = true;
+                    }
+                    else
+                    {
+                        // A plain click on an element that is already selected keeps the whole
+                        // group, so that the group can be dragged together.
+                        bool flag1 = false;
+                        for (int i = 0; i < selectedlable.Count; i++)
+                        {
+                            if (sender == selectedlable[i])
+                            {
+                                flag1 = true;
+                                this.mousedown = true;
+                                break;
+                            }
+                        }
+                        if (!flag1)
+                        {
+                            // Each outline is erased with the type it fails to match, first as
+                            // Label and then as DataGridView, because the list holds both kinds.
+                            for (int i = 0; i < selectedlable.Count; i++)
+                            {
+                                try
+                                {
+                                    ob.DrawRectangle(Pens.White, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y-1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
+                                }
+                                catch
+                                {
+                                    ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y-1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                                }
+                            }
+                            // This path leaves selectedpic as it is. The grid path below clears it
+                            // as well.
+                            selectedlable.Clear();
+                            selectedlable.Add((Label)(sender));
+                            this.mousedown = true;
+                            ob.DrawRectangle(Pens.Black, ((Label)(sender)).Location.X - 1, ((Label)(sender)).Location.Y-1, ((Label)(sender)).Width + 1, ((Label)(sender)).Height + 1);
+                        }
+                    }
+
+                     CouponD = GetDataFromObject(sender);
+                    switch(CouponD.Type)
+                    {
+                        case 1:
+                            ObjectType="text";
+                            break;
+                        case 3:
+                            ObjectType="emp";
+                            break;
+                        case 4:
+                            ObjectType="colN";
+                            break;
+                        case 5:
+                            ObjectType="colV";
+                            break;
+                        case 6:
+                            ObjectType="dTable";
+                            break;
+                        case 7:
+                            ObjectType="cTable";
+                            break;
+                    }
+                             // LablBox is set only when a label is pressed. A grid press leaves it
+                             // at the previous label.
+                             LablBox = (Label)(sender);
+
+                    this.PrevX = e.X;
+                    this.PrevY = e.Y;
+                }
+            }
+			catch
+            {
+                
+                
+                // This is the same right-edge resize check, now for a grid.
+                if (e.X + 1 == 0 || e.X + 1 == ((DataGridView)(sender)).Width)
+                {
+                    mousedown = true;
+                    mousemo = true;
+                    this.PrevX = e.X;
+                    this.PrevY = e.Y;
+                }
+                else
+                {
+                    bool flag = true;
+                    if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
+                    {
+                        for (int i = 0; i < selectedlable.Count; i++)
+                        {
+                            if (sender == selectedlable[i])
+                            {
+                                flag = false;
+                                break;
+                            }
+                        }
+                        if (flag == true)
+                        {
+                            selectedlable.Add((DataGridView)(sender));
+
+                            ob.DrawRectangle(Pens.Black, ((DataGridView)(sender)).Location.X - 1, ((DataGridView)(sender)).Location.Y-1, ((DataGridView)(sender)).Width + 1, ((DataGridView)(sender)).Height + 1);
+                        }
+
+                        this.mousedown = true;
+                    }
+                    else
+                    {
+                        bool flag1 = false;
+                        for (int i = 0; i < selectedlable.Count; i++)
+                        {
+                            if (sender == selectedlable[i])
+                            {
+                                flag1 = true;
+                                this.mousedown = true;
+                                break;
+                            }
+                        }
+                        if (!flag1)
+                        {
+                            for (int i = 0; i < selectedlable.Count; i++)
+                            {
+                                try
+                                {
+                                    ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y-1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                                }
+                                catch
+                                {
+                                    ob.DrawRectangle(Pens.White, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y-1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
+                                }
+                            }
+                            
+                            
+                            // Picture outlines are erased and the picture list is emptied, so a
+                            // plain grid click leaves the grid as the only selection.
+                            for (int i = 0; i < selectedpic.Count; i++)
+                            {
+
+                                ob.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y-1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+
+
+                            }
+                            selectedpic.Clear();
+                            selectedlable.Clear();
+                            selectedlable.Add((DataGridView)(sender));
+                            this.mousedown = true;
+                            ob.DrawRectangle(Pens.Black, ((DataGridView)(sender)).Location.X - 1, ((DataGridView)(sender)).Location.Y-1, ((DataGridView)(sender)).Width + 1, ((DataGridView)(sender)).Height + 1);
+                        }
+                    }
+
+                     CouponD = GetDataFromObject(sender);
+                    switch(CouponD.Type)
+                    {
+                        case 1:
+                            ObjectType="text";
+                            break;
+                        case 3:
+                            ObjectType="emp";
+                            break;
+                        case 4:
+                            ObjectType="colN";
+                            break;
+                        case 5:
+                            ObjectType="colV";
+                            break;
+                        case 6:
+                            ObjectType="dTable";
+                            break;
+                        case 7:
+                            ObjectType="cTable";
+                            break;
+                    }
+
+                    this.PrevX = e.X;
+                    this.PrevY = e.Y;
+                }
+            }
+            // This is the same enabling rule as in button1_Click_1: two or more labels or grids,
+            // and no pictures.
+            if (((selectedlable.Count > 1 & selectedpic.Count == 0)))
+            {
+                    AlignBottoms.Enabled=true;
+                    AlignCenter.Enabled=true;
+                    AlignTops.Enabled=true;
+                    AlignRight.Enabled=true;
+                    AlignLeft.Enabled=true;
+                    MakeSameHeight.Enabled=true;
+                    MakeSameWidth.Enabled=true;
+            		MakeSameSize.Enabled=true;
+                    Increasehorizanalspacing.Enabled=true;
+                    Increaseverticalspacing.Enabled=true;
+                    decreasehorizontalspacing.Enabled=true;
+                    decreasevirticalspacing.Enabled=true;
+                    removehorizspacing.Enabled=true;
+                    removevirticalspacing.Enabled=true;
+                    AlignMiddles.Enabled=true;
+            }
+            else
+            {
+                    AlignBottoms.Enabled=false;
+                    AlignCenter.Enabled=false;
+                    AlignTops.Enabled=false;
+                    AlignRight.Enabled=false;
+                    AlignLeft.Enabled=false;
+                    MakeSameHeight.Enabled=false;
+                    MakeSameWidth.Enabled=false;
+            		MakeSameSize.Enabled=false;
+                    Increasehorizanalspacing.Enabled=false;
+                    Increaseverticalspacing.Enabled=false;
+                    decreasehorizontalspacing.Enabled=false;
+                    decreasevirticalspacing.Enabled=false;
+                    removehorizspacing.Enabled=false;
+                    removevirticalspacing.Enabled=false;
+                    AlignMiddles.Enabled=false;
+            }
+        }
+    }
+}

@@ -1,0 +1,551 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using Business;
+using DataAccess;
+namespace ControlLibrary
+{
+	public partial class CouponDesign : BaseForm
+	{
+		/// <summary>
+		/// Handles mouse movement over a grid on the page; sender is always cast to DataGridView,
+		/// so this handler must only be attached to grids. With no button held it picks a cursor
+		/// from where the pointer sits; while dragging it resizes or moves every selected item by
+		/// the distance moved since PrevX/PrevY.
+		/// </summary>
+		private void table_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			// t is true only when the grid under the pointer is one of the selected items; only
+			// those get hover cursors.
+			bool t = false;
+			for (int i = 0; i < selectedlable.Count; i++)
+			{
+				if (sender == selectedlable[i])
+				{
+					t = true;
+					break;
+				}
+			}
+
+			if (!mousedown)
+			{
+				if (t && mouseselect)
+				{
+
+					// More than 5 pixels inside every edge counts as the body and shows the move
+					// cursor. Only the exact outer pixel rows and columns switch to a resize
+					// cursor and set mousemo; the band between them changes nothing.
+					if (e.X < ((DataGridView)sender).Width - 5 && e.X > 5 && e.Y < ((DataGridView)sender).Height - 5 && e.Y > 5)
+					{
+						this.Cursor = Cursors.Hand;
+					}
+					else
+						if (e.X + 1 == ((DataGridView)sender).Width)
+					{
+						this.Cursor = Cursors.SizeWE;
+						mousemo = true;
+					}
+					else
+						if (e.X + 1 == 0 || e.X - 1 == 0)
+					{
+						this.Cursor = Cursors.SizeWE;
+						mousemo = true;
+					}
+					else
+						if (e.Y + 1 == 0 || e.Y - 1 == 0)
+					{
+						this.Cursor = Cursors.SizeNS;
+						mousemo = true;
+					}
+					else
+						if (((DataGridView)sender).Height == e.Y + 1)
+					{
+						this.Cursor = Cursors.SizeNS;
+						mousemo = true;
+					}
+				}
+			}
+
+			if (e.Button == MouseButtons.Left)
+			{
+
+				if (mousedown == true)
+				{
+					// The cursor chosen while hovering decides the drag mode, so the order of
+					// these checks matters. Without a resize cursor the drag falls through to the
+					// move branch at the end.
+					if (this.Cursor == Cursors.SizeWE)
+					{
+						#region Widen
+
+						// A pointer in the right half of the grid drags the right edge; otherwise
+						// the left edge is dragged.
+						if (e.X + 1 >= ((DataGridView)sender).Width / 2)
+						{
+							for (int i = 0; i < selectedlable.Count; i++)
+							{
+								try
+								{
+									// Each item is outlined one pixel outside its bounds on
+									// panel4. Drawing the old outline in white first erases it
+									// before the black outline is drawn at the new size.
+									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width + (e.X - PrevX);
+									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+								}
+								catch
+								{
+									// Reached when the item is a Label, because the DataGridView
+									// cast above throws for any other type.
+									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									((Label)selectedlable[i]).Width = ((Label)selectedlable[i]).Width + (e.X - PrevX);
+									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+								}
+							}
+							for (int i = 0; i < selectedpic.Count; i++)
+							{
+
+								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[i]).Width + (e.X - PrevX);
+								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+							}
+							PrevX = e.X;
+							PrevY = e.Y;
+
+							return;
+						}
+						else
+						{
+							// Dragging the left edge shifts the item by the delta and shrinks it
+							// by the same amount, so the right edge stays put. Example: X 100,
+							// width 50, pointer moved 3 left gives X 97, width 53.
+							for (int i = 0; i < selectedlable.Count; i++)
+							{
+								try
+								{
+									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+
+									((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X + (e.X - PrevX), ((DataGridView)selectedlable[i]).Location.Y);
+									((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width - (e.X - PrevX);
+									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+								}
+								catch
+								{
+									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+
+									((Label)selectedlable[i]).Location = new Point(((Label)selectedlable[i]).Location.X + (e.X - PrevX), ((Label)selectedlable[i]).Location.Y);
+									((Label)selectedlable[i]).Width = ((Label)selectedlable[i]).Width - (e.X - PrevX);
+									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+								}
+							}
+
+
+							for (int i = 0; i < selectedpic.Count; i++)
+							{
+
+								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X + (e.X - PrevX), ((PictureBox)selectedpic[i]).Location.Y);
+								((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[i]).Width - (e.X - PrevX);
+								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+							}
+
+							return;
+						}
+						#endregion
+					}
+					if (this.Cursor == Cursors.SizeNS)
+					{
+						#region height
+
+						// Same split as for width: the lower half of the grid drags the bottom
+						// edge, the upper half drags the top edge.
+						if (e.Y + 1 >= ((DataGridView)sender).Height / 2)
+						{
+							for (int i = 0; i < selectedlable.Count; i++)
+							{
+								try
+								{
+									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									((DataGridView)selectedlable[i]).Height = ((DataGridView)selectedlable[i]).Height + (e.Y - PrevY);
+									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+								}
+								catch
+								{
+									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									((Label)selectedlable[i]).Height = ((Label)selectedlable[i]).Height + (e.Y - PrevY);
+									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+								}
+							}
+
+							for (int i = 0; i < selectedpic.Count; i++)
+							{
+								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								((PictureBox)selectedpic[i]).Height = ((PictureBox)selectedpic[i]).Height + (e.Y - PrevY);
+								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+							}
+							PrevX = e.X;
+							PrevY = e.Y;
+
+							return;
+						}
+						else
+						{
+							// Dragging the top edge moves Y by the delta and takes it off the
+							// height, so the bottom edge stays put.
+							for (int i = 0; i < selectedlable.Count; i++)
+							{
+								try
+								{
+									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+
+									((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X, ((DataGridView)selectedlable[i]).Location.Y + (e.Y - PrevY));
+									((DataGridView)selectedlable[i]).Height = ((DataGridView)selectedlable[i]).Height - (e.Y - PrevY);
+									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+								}
+								catch
+								{
+									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+
+									((Label)selectedlable[i]).Location = new Point(((Label)selectedlable[i]).Location.X, ((Label)selectedlable[i]).Location.Y + (e.Y - PrevY));
+									((Label)selectedlable[i]).Height = ((Label)selectedlable[i]).Height - (e.Y - PrevY);
+									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+								}
+							}
+
+							for (int i = 0; i < selectedpic.Count; i++)
+							{
+								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y + (e.Y - PrevY));
+								((PictureBox)selectedpic[i]).Height = ((PictureBox)selectedpic[i]).Height - (e.Y - PrevY);
+								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+							}
+
+							return;
+						}
+						#endregion
+					}
+					else
+					{
+						// The diagonal cursor grows width and height together from the top-left
+						// corner.
+						if (this.Cursor == Cursors.SizeNWSE)
+						{
+							#region Both
+							for (int i = 0; i < selectedlable.Count; i++)
+							{
+								try
+								{
+									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width + (e.X - PrevX);
+									((DataGridView)selectedlable[i]).Height = ((DataGridView)selectedlable[i]).Height + (e.Y - PrevY);
+									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									PrevX = e.X;
+									PrevY = e.Y;
+								}
+								catch
+								{
+									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									((Label)selectedlable[i]).Width = ((Label)selectedlable[i]).Width + (e.X - PrevX);
+									((Label)selectedlable[i]).Height = ((Label)selectedlable[i]).Height + (e.Y - PrevY);
+									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									PrevX = e.X;
+									PrevY = e.Y;
+								}
+							}
+
+							for (int i = 0; i < selectedpic.Count; i++)
+							{
+								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[i]).Width + (e.X - PrevX);
+								((PictureBox)selectedpic[i]).Height = ((PictureBox)selectedpic[i]).Height + (e.Y - PrevY);
+								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								PrevX = e.X;
+								PrevY = e.Y;
+							}
+							PrevX = e.X;
+							PrevY = e.Y;
+							return;
+							#endregion
+						}
+						else
+						{
+							// Plain move: each selected item is shifted by the pointer delta
+							// without changing size.
+							for (int i = 0; i < selectedlable.Count; i++)
+							{
+								if (selectedlable[i] is System.Windows.Forms.DataGridView)
+								{
+									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									int x1 = e.X - PrevX + ((DataGridView)selectedlable[i]).Location.X;
+									int y1 = e.Y - PrevY + ((DataGridView)selectedlable[i]).Location.Y;
+									((DataGridView)selectedlable[i]).Location = new Point(x1, y1);
+									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									// The X, Y, H and W boxes are refreshed from the grid under
+									// the pointer, not from the item just moved.
+									CouponD = GetDataFromObject(sender);
+									X.Text = CouponD.X.ToString();
+									Y1.Text = CouponD.Y.ToString();
+									H.Text = CouponD.H.ToString();
+									W.Text = CouponD.W.ToString();
+								}
+								if (selectedlable[i] is System.Windows.Forms.Label)
+								{
+									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									int x1 = e.X - PrevX + ((Label)selectedlable[i]).Location.X;
+									int y1 = e.Y - PrevY + ((Label)selectedlable[i]).Location.Y;
+									((Label)selectedlable[i]).Location = new Point(x1, y1);
+									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									CouponD = GetDataFromObject(sender);
+									X.Text = CouponD.X.ToString();
+									Y1.Text = CouponD.Y.ToString();
+									H.Text = CouponD.H.ToString();
+									W.Text = CouponD.W.ToString();
+								}
+							}
+
+							for (int i = 0; i < selectedpic.Count; i++)
+							{
+								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								int x1 = e.X - PrevX + ((PictureBox)selectedpic[i]).Location.X;
+								int y1 = e.Y - PrevY + ((PictureBox)selectedpic[i]).Location.Y;
+								((PictureBox)selectedpic[i]).Location = new Point(x1, y1);
+								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+							}
+						}
+					}
+				}
+			}
+
+		}
+
+
+		#region Methods
+
+
+		#region Columns
+
+		/// <summary>
+		/// Finds the column entry for a list view header, copies the header's current width into
+		/// its W and returns it. Returns null when the header is not in columns.
+		/// </summary>
+		public DataAccess.CouponDataRow getcolnamefromcolheader(System.Windows.Forms.ColumnHeader colh)
+		{
+			int i = 0;
+			foreach (ColHeaderAndColdetails t in columns)
+			{
+				if (t.ch == colh)
+				{
+					((ColHeaderAndColdetails)columns[i]).cn.W = colh.Width;
+					t.cn.W = colh.Width;
+					return t.cn;
+				}
+				i++;
+
+			}
+			return null;
+		}
+
+		#endregion
+
+		#region Event Handlers
+		/// <summary>
+		/// Enter applies the typed page height. A value that is not a whole number shows a message
+		/// and clears the box, leaving the height as it was.
+		/// </summary>
+		private void textBox6_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+
+			if (e.KeyCode == Keys.Return)
+			{
+				try
+				{
+					Convert.ToInt32(textBox6.Text);
+					panel4.Height = Convert.ToInt32(textBox6.Text);
+
+				}
+				catch
+				{
+					MessageBox.Show("Value is wrong");
+					textBox6.Text = "";
+				}
+				// The surrounding panels are resized even after a bad value, so they always fit
+				// the page. Example: page width 300, panel2 at X 10, page at X 20 gives 300 + 10 +
+				// 20 + 10 = 340.
+				panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
+				panel6.Height = panel4.Height + panel2.Location.Y;
+				// A new Graphics is taken after every resize so outlines drawn with ob cover the
+				// page at its current size.
+				ob = panel4.CreateGraphics();
+			}
+		}
+
+		/// <summary>
+		/// Same as the height box, but for the page width.
+		/// </summary>
+		private void textBox7_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Return)
+			{
+				try
+				{
+					Convert.ToInt32(textBox7.Text);
+					panel4.Width = Convert.ToInt32(textBox7.Text);
+
+				}
+				catch
+				{
+					MessageBox.Show("Value is wrong");
+					textBox7.Text = "";
+				}
+				panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
+				panel6.Height = panel4.Height + panel2.Location.Y;
+				ob = panel4.CreateGraphics();
+			}
+		}
+		/// <summary>
+		/// The flags record which list a drag started from, so the drop handler can tell fields,
+		/// grids and pictures apart. They are set even when the list is empty and no drag starts.
+		/// </summary>
+		private void listBox3_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			drug3 = true;
+			drug = false;
+			drug1 = false;
+
+			if (listBox3.Items.Count == 0)
+				return;
+			// The list control itself is the drag data, not the selected item.
+			this.DoDragDrop(sender, DragDropEffects.All);
+		}
+		private void listView2_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			drug3 = false;
+			drug = false;
+			drug1 = true;
+			if (listView3.Items.Count == 0)
+				return;
+			this.DoDragDrop(sender, DragDropEffects.All);
+		}
+		/// <summary>
+		/// Clears the source flags once the button is released.
+		/// </summary>
+		private void listView2_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			drug3 = false;
+			drug = false;
+			drug1 = false;
+		}
+
+		private void listBox3_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			drug3 = false;
+			drug = false;
+			drug1 = false;
+		}
+
+
+		/// <summary>
+		/// Clicking a list drops the current selection on the page, so later mouse drags do not
+		/// move items that were chosen before.
+		/// </summary>
+		private void listView2_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			selectedlable.Clear();
+			selectedpic.Clear();
+		}
+		private void listBox3_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			selectedlable.Clear();
+			selectedpic.Clear();
+		}
+		private void groupBox6_Enter(object sender, System.EventArgs e)
+		{
+		}
+
+		#endregion
+
+		private void tabPage3_Click(object sender, System.EventArgs e)
+		{
+		}
+
+		#endregion
+
+		#region Events
+		/// <summary>
+		/// OK button: op records that the layout was accepted. For a modal dialog, Close only ends
+		/// ShowDialog after this handler returns, so op is set before show() returns.
+		/// </summary>
+		private void button1_Click_2(object sender, System.EventArgs e)
+		{
+			this.Close();
+			op = true;
+
+		}
+
+		#region Methods
+		/// <summary>
+		/// Blocks until the window closes and returns ob1, which is null when the user cancels.
+		/// </summary>
+		public DataAccess.disghnclass show()
+		{
+			this.ShowDialog();
+
+			return ob1;
+		}
+		#endregion
+
+		/// <summary>
+		/// Cancel clears ob1 so show() returns null.
+		/// </summary>
+		private void button5_Click_1(object sender, System.EventArgs e)
+		{
+			this.Close();
+			op = false;
+			ob1 = null;
+		}
+		/// <summary>
+		/// Leaving the box applies the height the same way Enter does, so a value typed without
+		/// pressing Enter is not lost.
+		/// </summary>
+		private void textBox6_Leave(object sender, System.EventArgs e)
+		{
+			try
+			{
+				Convert.ToInt32(textBox6.Text);
+				panel4.Height = Convert.ToInt32(textBox6.Text);
+			}
+			catch
+			{
+				MessageBox.Show("Value is wrong");
+				textBox6.Text = "";
+			}
+			panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
+			panel6.Height = panel4.Height + panel2.Location.Y;
+			ob = panel4.CreateGraphics();
+		}
+
+		/// <summary>
+		/// Leaving the box applies the width the same way Enter does.
+		/// </summary>
+		private void textBox7_Leave(object sender, System.EventArgs e)
+		{
+			try
+			{
+				Convert.ToInt32(textBox7.Text);
+				panel4.Width = Convert.ToInt32(textBox7.Text);
+			}
+			catch
+			{
+				MessageBox.Show("Value is wrong");
+				textBox7.Text = "";
+			}
+			panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
+			panel6.Height = panel4.Height + panel2.Location.Y;
+			ob = panel4.CreateGraphics();
+		}
+		private void listBox3_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,58 @@
+using System;
+
+namespace DataAccess
+{
+    public class Recorder_FTA_Settings
+    {
+        public long m_Key;
+        public string m_IpAddress= "192.168.1.201";
+        public int m_Port= 4370;
+        public int m_DevNum= 1;
+        public string m_Model="";
+        /// <summary>
+        /// Reads tab-separated fields in the order IP, port, key, model, device number. Missing
+        /// trailing fields keep their current values. A non-numeric port, key or number throws
+        /// FormatException, leaving earlier fields already changed.
+        /// </summary>
+        public bool loadFromString(string str)
+        {
+            string[] tmpstr = str.Split('\t');
+            if (tmpstr != null)
+            {
+                if (tmpstr.Length >= 1)//IP地址
+                {
+                    m_IpAddress = tmpstr[0];
+                }
+                if (tmpstr.Length >= 2)//端口号
+                {
+                    m_Port = int.Parse(tmpstr[1]);
+                }
+                if (tmpstr.Length >= 3)//通讯密码
+                {
+                    m_Key = long.Parse(tmpstr[2]);
+                }
+                if (tmpstr.Length >= 4)//考勤机型号
+                {
+                    m_Model = tmpstr[3];
+                }
+                if (tmpstr.Length >= 5)//考勤机号码
+                {
+                    m_DevNum = int.Parse(tmpstr[4]);
+                }
+            }
+            else
+            {
+                m_IpAddress = "0.0.0.0";
+                m_Port = 0;
+                m_Key = 0;
+                m_Model = "";
+                m_DevNum = 0;
+            }
+            return true;
+        }
+        public override String ToString()
+        {
+            return "" + m_IpAddress + "\t" + m_Port.ToString() + "\t" + m_Key.ToString() + "\t" + m_Model + "\t" + m_DevNum.ToString();
+        }
+    }
+}
