@@ -56,7 +56,7 @@ namespace DataAccess
 		/// </summary>
 		public static void UpdateInsertCertificate(System.Data.DataRow r)
 		{
-            if (m_DataType == EnmDataType.MSSQL)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlConnection cn = (SqlConnection)GetConnection();  
 				SqlCommand cmd = new SqlCommand(DbConst.StoredProcedure.prcCertificate_UpdateInsert, cn);

@@ -129,7 +129,7 @@ namespace DataAccess
 		public DataSet GetClasssList()
 		{
 			DataSet ds = new DataSet();
-            if (m_DataType == EnmDataType.MSSQL)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
 				SqlConnection cn = (SqlConnection)GetConnection();                       
 				SqlDataAdapter da = new SqlDataAdapter();
@@ -183,7 +183,7 @@ namespace DataAccess
 		{
             DataRow dr = ds.Tables[DbConst.Tables.Class].Rows[0];
 
-			if (m_DataType == EnmDataType.MSSQL)
+			if (m_DataType == BaseClass.DataBaseType.SQLServer)
 			{ 
                 SqlConnection cn = (SqlConnection)GetConnection();  
 				SqlCommand cmd = new SqlCommand(DbConst.StoredProcedure.prcClass_UpdateInsert, cn);

@@ -52,7 +52,7 @@ namespace DataAccess
 			// Only the SQL Server provider is handled, so on Oracle this method does nothing.
 			switch(m_DataType)
 			{
-				case DataBase.DataProvider.SqlClient:					
+				case BaseClass.DataBaseType.SQLServer:					
 			{	
 				SqlConnection cnn= (SqlConnection) GetConnection();
 				SqlCommand cmd = new SqlCommand(DbConst.StoredProcedure.prcDegree_UpdateInsert,cnn);

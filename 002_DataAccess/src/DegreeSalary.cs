@@ -56,7 +56,7 @@ namespace DataAccess
 			string Name="";
 			switch(m_DataType)
 			{
-				case DataBase.DataProvider.SqlClient:					
+				case BaseClass.DataBaseType.SQLServer:					
 				{
 			SqlCommand cmd = new SqlCommand("",(SqlConnection ) GetConnection());
 			cmd.CommandType = CommandType.Text;
@@ -99,7 +99,7 @@ namespace DataAccess
 			// Only SQL Server is handled here, so on Oracle the call is silently ignored.
 			switch(m_DataType)
 			{
-				case DataBase.DataProvider.SqlClient:					
+				case BaseClass.DataBaseType.SQLServer:					
 				{
 			SqlConnection cnn= (SqlConnection) GetConnection();
 			SqlCommand cmd = new SqlCommand(DbConst.StoredProcedure.prcDegreeSalary_UpdateInsert,cnn);

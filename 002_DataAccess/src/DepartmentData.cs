@@ -147,7 +147,7 @@ namespace DataAccess
 			DataSet ds = new DataSet();
 			switch(m_DataType)
 			{
-				case DataBase.DataProvider.SqlClient:					
+				case BaseClass.DataBaseType.SQLServer:					
 			{
 				SqlConnection cnn= (SqlConnection) GetConnection();	
 				SqlDataAdapter da = new SqlDataAdapter();
@@ -205,7 +205,7 @@ namespace DataAccess
 			Guid g;
 			switch(m_DataType)
 			{
-				case DataBase.DataProvider.SqlClient:					
+				case BaseClass.DataBaseType.SQLServer:					
 			{
 				// Throws if the table is missing or empty. Only Rows[0] is saved.
 				DataRow DR=ds.Tables[DbConst.Tables.DepartmentHeerarchy].Rows[0];

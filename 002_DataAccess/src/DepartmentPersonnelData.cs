@@ -35,7 +35,7 @@ namespace DataAccess
 		{
 			switch(m_DataType)
 			{
-				case DataBase.DataProvider.SqlClient:					
+				case BaseClass.DataBaseType.SQLServer:					
 			{
 				
 

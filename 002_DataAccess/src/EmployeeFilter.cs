@@ -15,7 +15,7 @@ namespace DataAccess
         /// </summary>
         public static DataTable GetTable(DataRow r, string TableName)
         {
-            SqlCommand cmd = new SqlCommand(DbConst.StoredProcedure.prcEmployee_GetEmployee, GetConnection());
+            SqlCommand cmd = new SqlCommand(DbConst.StoredProcedure.prcEmployee_GetEmployee, (SqlConnection)GetConnection());
             cmd.CommandType = CommandType.StoredProcedure;
             cmd.Parameters.Add(DbConst.Param.Name, SqlDbType.VarChar).Value = r["Name"];
             cmd.Parameters.Add(DbConst.Param.Code, SqlDbType.VarChar).Value = r["Code"];

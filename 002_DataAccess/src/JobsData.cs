@@ -88,7 +88,7 @@ namespace DataAccess
         {
             DataSet queryData = new DataSet();
 
-            if (m_DataType == DataTypes.MSSQL)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlConnection sqlConn = (SqlConnection)BaseClass.GetConnection();
                 SqlDataAdapter queryCommand = new SqlDataAdapter();
@@ -141,7 +141,7 @@ namespace DataAccess
         {
             Guid g;
             DataRow theRow;
-            if (m_DataType == DataTypes.MSSQL)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 // Rows[0] throws when the Jobs table is empty.
                 theRow = ds.Tables[DbConst.Tables.Jobs].Rows[0];

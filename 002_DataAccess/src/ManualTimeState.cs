@@ -27,7 +27,7 @@ namespace DataAccess
 			// the SQL Server path if the row's GUID is itself empty. Other exceptions, such as a
 			// bad cast of a row value, propagate to the caller.
 			Guid result = Guid.Empty;
-			if (m_DataType == DataType.SqlServer)
+			if (m_DataType == BaseClass.DataBaseType.SQLServer)
 			{
                 // The command joins the caller's transaction, so tr must belong to the same
                 // connection that GetConnection returns, or execution fails.
@@ -116,7 +116,7 @@ namespace DataAccess
             // Only SQL Server is handled. On any other data type the method does nothing and
             // returns Guid.Empty, which looks the same as a failure.
             Guid result = Guid.Empty;
-            if (m_DataType == DataType.SqlServer)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlCommand cmd = new SqlCommand(DbConst.StoredProcedure.prcEmpTimeState_UpdateInsert, (SqlConnection)GetConnection());
                 cmd.CommandType = CommandType.StoredProcedure;
@@ -210,7 +210,7 @@ namespace DataAccess
         /// </summary>
         public static bool ApproveEmpTimeState(Guid timestateGUID)
         {
-            if (m_DataType == DataType.SqlServer)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlCommand cmd = new SqlCommand("", (SqlConnection)GetConnection());
                 cmd.CommandType = CommandType.Text;

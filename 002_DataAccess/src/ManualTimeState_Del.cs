@@ -26,7 +26,7 @@ namespace DataAccess
             // Only SQL Server is handled. Otherwise the method returns Guid.Empty without writing
             // anything.
             Guid result = Guid.Empty;
-            if (m_DataType == DataType.SqlServer)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlCommand cmd = new SqlCommand(DbConst.StoredProcedure.prcEmpDelTimeState_UpdateInsert, (SqlConnection)GetConnection());
                 cmd.CommandType = CommandType.StoredProcedure;
@@ -87,7 +87,7 @@ namespace DataAccess
         /// </summary>
         public static bool ApproveEmpDelTimeState(Guid timestateGUID)
         {
-            if (m_DataType == DataType.SqlServer)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlCommand cmd = new SqlCommand("", (SqlConnection)GetConnection());
                 cmd.CommandType = CommandType.Text;

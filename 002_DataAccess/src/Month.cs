@@ -34,7 +34,7 @@ namespace DataAccess
         /// </summary>
         public static void GetYearMotnhNum(Guid g, out DateTime StartD, out DateTime EndD)
         {
-            if (m_DataType == DataType.MSSql)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlCommand com = new SqlCommand("", (SqlConnection)GetConnection());
                 com.CommandType = CommandType.Text;
@@ -181,7 +181,7 @@ namespace DataAccess
         /// </summary>
         public static DataTable GetYearsList()
         {
-            if (m_DataType == DataType.MSSql)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlDataAdapter adp = new SqlDataAdapter("Select Year From month Group By Year ORDER By Year", (SqlConnection)GetConnection());
                 DataTable dt = new DataTable();
@@ -194,7 +194,7 @@ namespace DataAccess
         }
         public static DataTable GetMonthColumns()
         {
-            if (m_DataType == DataType.MSSql)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 // Comparing with = NULL matches no row under SQL Server's default ANSI_NULLS. The
                 // table comes back empty but carries the month table's column schema.
@@ -209,7 +209,7 @@ namespace DataAccess
         }
         public static DataTable Getlastmonthoftheyear(Int32 Year)
         {
-            if (m_DataType == DataType.MSSql)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 // A month counts as December if either its start or its end date lies in calendar
                 // month 12. A year may therefore return two rows, ordered by Number.
@@ -225,7 +225,7 @@ namespace DataAccess
         }
         public static DataTable GetMonthofYear(Int32 Year)
         {
-            if (m_DataType == DataType.MSSql)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlDataAdapter adp = new SqlDataAdapter("Select * From month where Year=@Year ORDER By Number", (SqlConnection)GetConnection());
                 adp.SelectCommand.Parameters.Add(new SqlParameter("@Year", (object)Year));
@@ -239,7 +239,7 @@ namespace DataAccess
         }
         public static DataRow GetMonthofDay(DateTime date)
         {
-            if (m_DataType == DataType.MSSql)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 // BETWEEN includes both ends, so a date on a shared boundary matches two months.
                 // TOP 1 with ORDER BY Number then picks the lower-numbered one.

@@ -534,7 +534,7 @@ namespace DataAccess
         static private bool SaveOption(string aName, string aValue)
         {
 
-            if (m_DataType == ServerTypes.SqlServer2000)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
 
                 SqlCommand sqlcmdGetOption = new SqlCommand(DbConst.StoredProcedure.prcOptions_UpdateInsert, (SqlConnection)GetConnection());
@@ -608,7 +608,7 @@ namespace DataAccess
         static private string GetOption(string aName)
         {
             string sValue = "";
-            if (m_DataType == ServerTypes.SqlServer2000)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlCommand sqlcmdGetOption = new SqlCommand("", (SqlConnection)GetConnection());
                 // The connection state is read and discarded; the command does not open or check
@@ -713,7 +713,7 @@ namespace DataAccess
         static private string GetOption(string aName, string defVal)
         {
             string sValue = "";
-            if (m_DataType == ServerTypes.SqlServer2000)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlCommand sqlcmdGetOption = new SqlCommand("", (SqlConnection)GetConnection());
                 ConnectionState Stat = ((SqlConnection)GetConnection()).State;

@@ -62,7 +62,7 @@ public class PeriodClass
 		public static Guid  UpdateInsertPeriodSys(DataRow r)
 		{
 			Guid g=Guid.Empty;
-			if(m_DataType==EnumDataType.Sql)
+			if(m_DataType==BaseClass.DataBaseType.SQLServer)
 			{
 				SqlCommand myCommand= new SqlCommand(DbConst.StoredProcedure.prcPeriodSys_UpdateInsert,(SqlConnection)GetConnection());
 				myCommand.CommandType=CommandType.StoredProcedure;
@@ -133,7 +133,7 @@ public class PeriodClass
 		/// </summary>
 		public static void  UpdateInsertPeriodSysAttSys(DataRow r,Guid g)
 		{
-			if(m_DataType==EnumDataType.Sql)
+			if(m_DataType==BaseClass.DataBaseType.SQLServer)
 			{
 				SqlCommand myCommand= new SqlCommand(DbConst.StoredProcedure.prcPeriodSysAttendancesys_UpdateInsert,(SqlConnection)GetConnection());
 				myCommand.CommandType=CommandType.StoredProcedure;
@@ -192,7 +192,7 @@ public class PeriodClass
 		public static DataSet GetPeriodAttendancesys(Guid g)
 		{
 			DataSet ds=new DataSet("PeriodSysAttSys");
-			if(m_DataType==EnumDataType.Sql)
+			if(m_DataType==BaseClass.DataBaseType.SQLServer)
 			{
 				// The results are ordered by date so the links come back in the order they take
 				// effect.
@@ -242,7 +242,7 @@ public class PeriodClass
 		{				
 
 			Guid g=Guid.Empty;
-			if(m_DataType==EnumDataType.Sql)
+			if(m_DataType==BaseClass.DataBaseType.SQLServer)
 			{
 				try
 				{
@@ -290,7 +290,7 @@ public class PeriodClass
 		{
 			string cmd="DELETE "+t.TableName+" ";
 			cmd+="WHERE  PeriodSysGUID ='"+g+"'";
-			if(m_DataType==EnumDataType.Sql)
+			if(m_DataType==BaseClass.DataBaseType.SQLServer)
 			{
 				SqlCommand myCommand = new SqlCommand(cmd,(SqlConnection)GetConnection());
 				try
@@ -349,7 +349,7 @@ public class PeriodClass
 /// </summary>
 public static bool DeletePeriodSys(Guid g)
 {
-if(m_DataType==EnumDataType.Sql)
+if(m_DataType==BaseClass.DataBaseType.SQLServer)
 {
 	string cmd="DELETE From PeriodSys WHERE  GUID ='"+g+"' ";
 	cmd+=" Delete from PeriodSysAttSys where PeriodSysGUID='"+g+"'";

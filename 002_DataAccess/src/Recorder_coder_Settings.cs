@@ -30,7 +30,7 @@ namespace DataAccess
         /// </summary>
         public static bool UpdateRecorders(Guid GUID, string sitting)
         {
-            System.Data.SqlClient.SqlCommand Cmd = new System.Data.SqlClient.SqlCommand("", GetConnection());
+            System.Data.SqlClient.SqlCommand Cmd = new System.Data.SqlClient.SqlCommand("", (System.Data.SqlClient.SqlConnection)GetConnection());
             Cmd.CommandType = System.Data.CommandType.Text;
             Cmd.CommandText ="UPDATE Recorder Set Setting = @Setting where GUID = @GUID";
             // A null setting is stored as an empty string, not as a database NULL.

@@ -44,7 +44,7 @@ namespace DataAccess
 			dc = new DataColumn("spid" , typeof(Int16));
 			dt.Columns.Add(dc);
 			
-			if (m_DataType == DataType.SqlServer)
+			if (m_DataType == BaseClass.DataBaseType.SQLServer)
 			{
 				SqlCommand cmd = new SqlCommand(DbConst.StoredProcedure.prcDatabase_getCurrentConnections, (SqlConnection)GetConnection());
 				cmd.CommandType = CommandType.StoredProcedure;

@@ -86,7 +86,7 @@ namespace DataAccess
 			bool IsServerName=false;
 			string DataName="";
 			string ServerName="";
-			if (m_DataType==DataType.SQLSERVER)
+			if (m_DataType==BaseClass.DataBaseType.SQLServer)
 			{
 				SqlConnection cn =(SqlConnection)GetConnection();			
 				 DataName=cn.Database;

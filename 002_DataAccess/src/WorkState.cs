@@ -30,7 +30,7 @@ namespace DataAccess
         public static DataTable GetWorkState()
         {
             DataSet ds = new DataSet();
-            SqlCommand selectCMD = new SqlCommand("SELECT * FROM WorkState order by Code", GetConnection());
+            SqlCommand selectCMD = new SqlCommand("SELECT * FROM WorkState order by Code", (SqlConnection)GetConnection());
             selectCMD.CommandType = CommandType.Text;
             SqlDataAdapter adaptor = new SqlDataAdapter();
             adaptor.SelectCommand = selectCMD;
@@ -152,7 +152,7 @@ namespace DataAccess
         /// </summary>
         public static void UpdateInsertWorkState(DataRow r, DbTransaction trans)
         {
-            if (m_DataType == DataType.SQLServer)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlConnection conn = (SqlConnection)GetConnection();
                 SqlCommand cmd = new SqlCommand(DbConst.StoredProcedure.prcWorkState_UpdateInsert, conn, (SqlTransaction)trans);
@@ -221,7 +221,7 @@ namespace DataAccess
             SqlCommand selectCMD = new SqlCommand(
                 "select ews.WorkStateGUID, ews.Date, ws.* from EmpWorkState AS ews INNER JOIN WorkState as ws ON ws.GUID = ews.WorkStateGUID " +
                 "WHERE EmpGUID = @EMPGUID ORDER BY ews.Date",
-                GetConnection());
+                (SqlConnection)GetConnection());
             selectCMD.CommandType = CommandType.Text;
             selectCMD.Parameters.Add(new SqlParameter("@EmpGUID", empGUID));
             SqlDataAdapter adaptor = new SqlDataAdapter();
@@ -246,7 +246,7 @@ namespace DataAccess
                 if (InOutState != null)
                 {
                     //Delete the old rows 
-                    SqlCommand cmd = new SqlCommand("Delete InOutState", GetConnection(), (SqlTransaction)trans);
+                    SqlCommand cmd = new SqlCommand("Delete InOutState", (SqlConnection)GetConnection(), (SqlTransaction)trans);
                     cmd.CommandType = CommandType.Text;
                     cmd.ExecuteNonQuery();
                     // The same command is reused for each row, so the parameters are cleared
@@ -281,7 +281,7 @@ namespace DataAccess
         {
 
             DataTable table = new DataTable();
-            SqlCommand cmd = new SqlCommand("select top 1 * from workstate where ProcessAttendance = 0 order by len(Code), code", GetConnection());
+            SqlCommand cmd = new SqlCommand("select top 1 * from workstate where ProcessAttendance = 0 order by len(Code), code", (SqlConnection)GetConnection());
             cmd.CommandType = CommandType.Text;
             SqlDataAdapter adaptor = new SqlDataAdapter();
             adaptor.SelectCommand = cmd;
@@ -300,7 +300,7 @@ namespace DataAccess
         {
 
             DataTable table = new DataTable();
-            SqlCommand cmd = new SqlCommand("select top 1 * from workstate where ProcessAttendance = 1 order by len(Code), code", GetConnection());
+            SqlCommand cmd = new SqlCommand("select top 1 * from workstate where ProcessAttendance = 1 order by len(Code), code", (SqlConnection)GetConnection());
             cmd.CommandType = CommandType.Text;
             SqlDataAdapter adaptor = new SqlDataAdapter();
             adaptor.SelectCommand = cmd;
@@ -317,7 +317,7 @@ namespace DataAccess
         /// </summary>
         public static bool ChangeEmpWorkState(Guid empGUID, Guid newState, DateTime date)
         {
-            SqlCommand cmd = new SqlCommand("", GetConnection());
+            SqlCommand cmd = new SqlCommand("", (SqlConnection)GetConnection());
             cmd.CommandType = CommandType.Text;
             // The insert supplies values by position, so the order must match the EmpWorkState
             // columns; the last two are fixed as 0 and an empty string.
@@ -338,10 +338,10 @@ namespace DataAccess
         public static DataTable GetOnEmps(DateTime StartDate, DateTime EndDate, int CountOnly = 0)
         {
             DataTable result = new DataTable(DbConst.Tables.Employee);
-            if (m_DataType == DataType.SQLServer)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlDataAdapter adapter = new SqlDataAdapter();
-                adapter.SelectCommand = new SqlCommand("prc_GetOnEmps", GetConnection());
+                adapter.SelectCommand = new SqlCommand("prc_GetOnEmps", (SqlConnection)GetConnection());
                 adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
                 
                 adapter.SelectCommand.Parameters.Add("@UserFlag", SqlDbType.BigInt).Value = GetCurrentUserInfo().m_Flag;
@@ -364,10 +364,10 @@ namespace DataAccess
         {
             int OnEmpsCount = 0;
             DataTable empTable = new DataTable(DbConst.Tables.Employee);
-            if (m_DataType == DataType.SQLServer)
+            if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlDataAdapter adapter = new SqlDataAdapter();
-                adapter.SelectCommand = new SqlCommand("prc_GetOnEmps", GetConnection());
+                adapter.SelectCommand = new SqlCommand("prc_GetOnEmps", (SqlConnection)GetConnection());
                 adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
                                 
                 adapter.SelectCommand.Parameters.Add("@UserFlag", SqlDbType.BigInt).Value = 65535;

@@ -1,0 +1,11 @@
+using System;
+
+namespace DataAccess
+{
+	public class AttendanceParamData : BaseClass
+	{
+		public class AttendanceParamNode
+		{
+		}
+	}
+}
