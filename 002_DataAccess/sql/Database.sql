@@ -1,0 +1,2 @@
+-- Database schema of the DataAccess library: the tables, views, functions and stored procedures
+-- the code uses, in T-SQL. GO separates batches.
