@@ -35,7 +35,6 @@ namespace ControlLibrary {
             this.LatinNameBox = new System.Windows.Forms.TextBox();
             this.SuspendLayout();
             resources.ApplyResources(this.OkBtn, "OkBtn");
-            this.OkBtn.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OkBtn.Name = "OkBtn";
             this.OkBtn.UseVisualStyleBackColor = true;
             this.OkBtn.Click += new System.EventHandler(this.OkBtn_Click);

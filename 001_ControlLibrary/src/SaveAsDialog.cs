@@ -28,16 +28,16 @@ namespace ControlLibrary
 		private void OkBtn_Click(object sender, System.EventArgs e)
 		{
             // On an empty name the handler returns before the fields are set, so they keep their
-            // previous values, and the OK result the button set is taken back so the dialog stays open.
+            // previous values and the dialog stays open.
             if (NameBox.Text == "")
             {
-                DialogResult = DialogResult.None;
                 MessageBox.Show(BaseForm.GetString("NameReq"));
                 NameBox.Focus();
                 return;
             }
 			m_Name = NameBox.Text;
             m_LatinName = LatinNameBox.Text;
+            DialogResult = DialogResult.OK;
 		}
 	}
 }

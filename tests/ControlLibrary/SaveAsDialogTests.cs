@@ -14,22 +14,29 @@ namespace Tests.ControlLibrary
 			using(SaveAsDialog dlg = new SaveAsDialog())
 			{
 				string shown = null;
-				DialogResult afterEmptyOk = DialogResult.Abort;
+				bool stillOpen = false;
 				Exception error = null;
 				Timer t = new Timer();
 				t.Interval = 100;
+				bool emptyTried = false;
 				t.Tick += delegate
 				{
 					t.Stop();
 					try
 					{
-						// The message box runs its own loop: a second timer reads and closes it.
-						Timer closer = new Timer();
-						closer.Interval = 100;
-						closer.Tick += delegate { closer.Stop(); shown = CloseMessageBox(); };
-						closer.Start();
-						((Button)dlg.Controls["OkBtn"]).PerformClick();
-						afterEmptyOk = dlg.DialogResult;
+						if(!emptyTried)
+						{
+							// The message box runs its own loop: a second timer reads and closes it.
+							emptyTried = true;
+							Timer closer = new Timer();
+							closer.Interval = 100;
+							closer.Tick += delegate { closer.Stop(); shown = CloseMessageBox(); };
+							closer.Start();
+							((Button)dlg.Controls["OkBtn"]).PerformClick();
+							t.Start();
+							return;
+						}
+						stillOpen = dlg.Visible;
 						dlg.Controls["NameBox"].Text = "Sales";
 						dlg.Controls["LatinNameBox"].Text = "Ventes";
 						((Button)dlg.Controls["OkBtn"]).PerformClick();
@@ -42,9 +49,10 @@ namespace Tests.ControlLibrary
 				};
 				dlg.Shown += delegate { t.Start(); };
 				DialogResult result = dlg.ShowDialog();
+				t.Stop();
 				Assert.Null(error);
 				Assert.Equal("A name is required.", shown);
-				Assert.Equal(DialogResult.None, afterEmptyOk);
+				Assert.True(stillOpen);
 				Assert.Equal(DialogResult.OK, result);
 				Assert.Equal("Sales", dlg.m_Name);
 				Assert.Equal("Ventes", dlg.m_LatinName);
