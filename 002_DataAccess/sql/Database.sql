@@ -1,2 +1,232 @@
 -- Database schema of the DataAccess library: the tables, views, functions and stored procedures
 -- the code uses, in T-SQL. GO separates batches.
+
+-- ===== Options, organisation trees, reference data, work states =====
+-- Application options: one row a name, the value kept as text; UserGUID is the user who saved it.
+CREATE TABLE options (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	UserGUID uniqueidentifier NULL,
+	Name varchar(100) NOT NULL,
+	Value nvarchar(4000) NULL,
+	COMPUTER nvarchar(100) NULL
+)
+GO
+-- Organisation trees: a root node has the empty GUID as its parent.
+CREATE TABLE DepartmentHierarchy (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	ParentGUID uniqueidentifier NOT NULL,
+	Number int NULL,
+	Name nvarchar(100) NOT NULL,
+	LatinName nvarchar(100) NULL,
+	Code varchar(50) NULL
+)
+GO
+CREATE TABLE ClassHierarchy (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	ParentGUID uniqueidentifier NOT NULL,
+	Number int NULL,
+	Name nvarchar(100) NOT NULL,
+	LatinName nvarchar(100) NULL,
+	Code varchar(50) NULL
+)
+GO
+CREATE TABLE Jobs (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	ParentGUID uniqueidentifier NOT NULL,
+	Number int NULL,
+	Name nvarchar(100) NOT NULL,
+	LatinName nvarchar(100) NULL,
+	Code varchar(50) NULL
+)
+GO
+-- Browse rights: a secured row (department, class, job) is seen by a user whose flag shares a bit
+-- with its BrowseFlag.
+CREATE TABLE Security (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	BrowseFlag bigint NOT NULL
+)
+GO
+CREATE TABLE Employee (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Code varchar(50) NULL,
+	CardNum varchar(50) NULL,
+	Name nvarchar(100) NOT NULL,
+	LatinName nvarchar(100) NULL,
+	DepartmentGUID uniqueidentifier NULL,
+	ClassGuid uniqueidentifier NULL,
+	JobsGuid uniqueidentifier NULL,
+	Type int NULL
+)
+GO
+CREATE TABLE DepartmentPersonnel (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	DepartmentGUID uniqueidentifier NOT NULL,
+	JobGUID uniqueidentifier NULL,
+	CertificateGUID uniqueidentifier NULL,
+	Personnel int NULL,
+	SpecializationGUID uniqueidentifier NULL
+)
+GO
+CREATE TABLE Degree (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Code varchar(50) NULL,
+	Name nvarchar(100) NOT NULL,
+	LatinName nvarchar(100) NULL,
+	Minimum int NULL,
+	Maximum int NULL,
+	Notes nvarchar(250) NULL,
+	Number int NULL
+)
+GO
+CREATE TABLE Certificate (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Code varchar(50) NULL,
+	Name nvarchar(100) NOT NULL,
+	LatinName nvarchar(100) NULL,
+	Number int NULL
+)
+GO
+CREATE TABLE DegreeSalary (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	DegreeGUID uniqueidentifier NOT NULL,
+	CertificateGUID uniqueidentifier NOT NULL,
+	StartSalary float NULL,
+	Number int NULL
+)
+GO
+CREATE TABLE WorkState (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Number int NULL,
+	Code varchar(50) NULL,
+	Name nvarchar(100) NOT NULL,
+	LatinName nvarchar(100) NULL,
+	ProcessAttendance bit NOT NULL,
+	ProcessPayRoll bit NOT NULL,
+	InService bit NOT NULL,
+	Paid bit NULL
+)
+GO
+-- An employee's work state history: the state in force is the latest by Date.
+CREATE TABLE EmpWorkState (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	EmpGUID uniqueidentifier NOT NULL,
+	WorkStateGUID uniqueidentifier NOT NULL,
+	Date datetime NOT NULL,
+	Type int NOT NULL,
+	Notes nvarchar(250) NULL
+)
+GO
+CREATE TABLE InOutState (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	ID int NULL,
+	StateID int NULL,
+	Code varchar(50) NULL,
+	Name nvarchar(100) NULL,
+	LatinName nvarchar(100) NULL
+)
+GO
+CREATE PROCEDURE prcOptions_UpdateInsert @Name varchar(100), @Value nvarchar(4000), @UserGUID uniqueidentifier
+AS
+	DELETE FROM options WHERE Name = @Name
+	INSERT INTO options (GUID, UserGUID, Name, Value) VALUES (NEWID(), @UserGUID, @Name, @Value)
+GO
+-- The tree lists: all rows for an administrator, else the rows whose Security.BrowseFlag shares a
+-- bit with the user's flag.
+CREATE PROCEDURE prcDepartment_GetListForTree @UserFlag bigint, @IsAdmin bit
+AS
+	IF (@IsAdmin = 1)
+		SELECT d.GUID, d.ParentGUID, d.Number, d.Name, d.LatinName, d.Code, CONCAT(d.Code, ' - ', d.Name) AS CodeName, LEN(d.Code) AS LenCode
+		FROM DepartmentHierarchy AS d
+		ORDER BY LEN(d.Code), d.Code
+	ELSE
+		SELECT d.GUID, d.ParentGUID, d.Number, d.Name, d.LatinName, d.Code, CONCAT(d.Code, ' - ', d.Name) AS CodeName, LEN(d.Code) AS LenCode
+		FROM DepartmentHierarchy AS d
+			INNER JOIN Security AS s ON s.GUID = d.GUID AND s.BrowseFlag & @UserFlag <> 0
+		ORDER BY LEN(d.Code), d.Code
+GO
+CREATE PROCEDURE prcClass_GetListForTree @UserFlag bigint, @IsAdmin bit
+AS
+	IF (@IsAdmin = 1)
+		SELECT c.GUID, c.ParentGUID, c.Number, c.Name, c.LatinName, c.Code, CONCAT(c.Code, ' - ', c.Name) AS CodeName, LEN(c.Code) AS LenCode
+		FROM ClassHierarchy AS c
+		ORDER BY LEN(c.Code), c.Code
+	ELSE
+		SELECT c.GUID, c.ParentGUID, c.Number, c.Name, c.LatinName, c.Code, CONCAT(c.Code, ' - ', c.Name) AS CodeName, LEN(c.Code) AS LenCode
+		FROM ClassHierarchy AS c
+			INNER JOIN Security AS s ON s.GUID = c.GUID AND s.BrowseFlag & @UserFlag <> 0
+		ORDER BY LEN(c.Code), c.Code
+GO
+CREATE PROCEDURE prcJobs_GetListForTree @UserFlag bigint, @IsAdmin bit
+AS
+	IF (@IsAdmin = 1)
+		SELECT j.GUID, j.ParentGUID, j.Number, j.Name, j.LatinName, j.Code, CONCAT(j.Code, ' - ', j.Name) AS CodeName, LEN(j.Code) AS LenCode
+		FROM Jobs AS j
+		ORDER BY LEN(j.Code), j.Code
+	ELSE
+		SELECT j.GUID, j.ParentGUID, j.Number, j.Name, j.LatinName, j.Code, CONCAT(j.Code, ' - ', j.Name) AS CodeName, LEN(j.Code) AS LenCode
+		FROM Jobs AS j
+			INNER JOIN Security AS s ON s.GUID = j.GUID AND s.BrowseFlag & @UserFlag <> 0
+		ORDER BY LEN(j.Code), j.Code
+GO
+CREATE PROCEDURE prcDepartment_UpdateInsert @GUID uniqueidentifier, @ParentGUID uniqueidentifier, @Number int, @Name nvarchar(100), @LatinName nvarchar(100), @Code varchar(50)
+AS
+	DELETE FROM DepartmentHierarchy WHERE GUID = @GUID
+	INSERT INTO DepartmentHierarchy (GUID, ParentGUID, Number, Name, LatinName, Code) VALUES (@GUID, @ParentGUID, @Number, @Name, @LatinName, @Code)
+GO
+CREATE PROCEDURE prcClass_UpdateInsert @GUID uniqueidentifier, @ParentGUID uniqueidentifier, @Number int, @Name nvarchar(100), @LatinName nvarchar(100), @Code varchar(50)
+AS
+	DELETE FROM ClassHierarchy WHERE GUID = @GUID
+	INSERT INTO ClassHierarchy (GUID, ParentGUID, Number, Name, LatinName, Code) VALUES (@GUID, @ParentGUID, @Number, @Name, @LatinName, @Code)
+GO
+CREATE PROCEDURE prcJobs_UpdateInsert @GUID uniqueidentifier, @ParentGUID uniqueidentifier, @Number int, @Name nvarchar(100), @LatinName nvarchar(100), @Code varchar(50)
+AS
+	DELETE FROM Jobs WHERE GUID = @GUID
+	INSERT INTO Jobs (GUID, ParentGUID, Number, Name, LatinName, Code) VALUES (@GUID, @ParentGUID, @Number, @Name, @LatinName, @Code)
+GO
+CREATE PROCEDURE prcDeptPersonnel_UpdateInsert @GUID uniqueidentifier, @DepartmentGUID uniqueidentifier, @JobGUID uniqueidentifier, @CertificateGUID uniqueidentifier, @SpecializationGUID uniqueidentifier, @Personnel int
+AS
+	DELETE FROM DepartmentPersonnel WHERE GUID = @GUID
+	INSERT INTO DepartmentPersonnel (GUID, DepartmentGUID, JobGUID, CertificateGUID, Personnel, SpecializationGUID) VALUES (@GUID, @DepartmentGUID, @JobGUID, @CertificateGUID, @Personnel, @SpecializationGUID)
+GO
+CREATE PROCEDURE prcDegree_UpdateInsert @GUID uniqueidentifier, @Code varchar(50), @Name nvarchar(100), @LatinName nvarchar(100), @Minimum int, @Maximum int, @Notes nvarchar(250), @Number int
+AS
+	DELETE FROM Degree WHERE GUID = @GUID
+	INSERT INTO Degree (GUID, Code, Name, LatinName, Minimum, Maximum, Notes, Number) VALUES (@GUID, @Code, @Name, @LatinName, @Minimum, @Maximum, @Notes, @Number)
+GO
+CREATE PROCEDURE prcCertificate_UpdateInsert @GUID uniqueidentifier, @Code varchar(50), @Name nvarchar(100), @LatinName nvarchar(100), @Number int
+AS
+	DELETE FROM Certificate WHERE GUID = @GUID
+	INSERT INTO Certificate (GUID, Code, Name, LatinName, Number) VALUES (@GUID, @Code, @Name, @LatinName, @Number)
+GO
+CREATE PROCEDURE prcDegreeSalary_UpdateInsert @GUID uniqueidentifier, @DegreeGUID uniqueidentifier, @CertificateGUID uniqueidentifier, @StartSalary float, @Number int
+AS
+	DELETE FROM DegreeSalary WHERE GUID = @GUID
+	INSERT INTO DegreeSalary (GUID, DegreeGUID, CertificateGUID, StartSalary, Number) VALUES (@GUID, @DegreeGUID, @CertificateGUID, @StartSalary, @Number)
+GO
+CREATE PROCEDURE prcWorkState_UpdateInsert @GUID uniqueidentifier, @Code varchar(50), @Name nvarchar(100), @LatinName nvarchar(100), @Number int, @ProcessAttendance bit, @ProcessPayRoll bit, @InService bit, @Paid bit
+AS
+	DELETE FROM WorkState WHERE GUID = @GUID
+	INSERT INTO WorkState (GUID, Number, Code, Name, LatinName, ProcessAttendance, ProcessPayRoll, InService, Paid) VALUES (@GUID, @Number, @Code, @Name, @LatinName, @ProcessAttendance, @ProcessPayRoll, @InService, @Paid)
+GO
+-- The employees in service at some time in the period: their state in force at @StartDate, or one
+-- they entered during the period, is an InService one. A user who is not an administrator sees
+-- the employees of the departments his flag may browse. @CountOnly = 1 gives their number.
+CREATE PROCEDURE prc_GetOnEmps @UserFlag bigint, @IsAdmin bit, @StartDate datetime, @EndDate datetime, @CountOnly int
+AS
+	IF (@CountOnly = 1)
+		SELECT COUNT(*) AS EmpCount
+		FROM Employee AS e
+		WHERE EXISTS (SELECT ews.GUID FROM EmpWorkState AS ews INNER JOIN WorkState AS ws ON ws.GUID = ews.WorkStateGUID
+				WHERE ews.EmpGUID = e.GUID AND ws.InService = 1 AND ews.Date <= @EndDate
+				AND (ews.Date >= @StartDate OR ews.Date = (SELECT MAX(x.Date) FROM EmpWorkState AS x WHERE x.EmpGUID = e.GUID AND x.Date <= @StartDate)))
+			AND (@IsAdmin = 1 OR EXISTS (SELECT s.GUID FROM Security AS s WHERE s.GUID = e.DepartmentGUID AND s.BrowseFlag & @UserFlag <> 0))
+	ELSE
+		SELECT e.GUID, e.Code, e.CardNum, e.Name, e.LatinName, e.DepartmentGUID
+		FROM Employee AS e
+		WHERE EXISTS (SELECT ews.GUID FROM EmpWorkState AS ews INNER JOIN WorkState AS ws ON ws.GUID = ews.WorkStateGUID
+				WHERE ews.EmpGUID = e.GUID AND ws.InService = 1 AND ews.Date <= @EndDate
+				AND (ews.Date >= @StartDate OR ews.Date = (SELECT MAX(x.Date) FROM EmpWorkState AS x WHERE x.EmpGUID = e.GUID AND x.Date <= @StartDate)))
+			AND (@IsAdmin = 1 OR EXISTS (SELECT s.GUID FROM Security AS s WHERE s.GUID = e.DepartmentGUID AND s.BrowseFlag & @UserFlag <> 0))
+		ORDER BY LEN(e.Code), e.Code
+GO
+-- ===== end of options, organisation trees, reference data, work states =====

@@ -74,6 +74,9 @@ namespace DataAccess
             column = new DataColumn("InService", Type.GetType("System.Boolean"));
             OfficialsTable.Columns.Add(column);
 
+            column = new DataColumn("Paid", Type.GetType("System.Boolean"));
+            OfficialsTable.Columns.Add(column);
+
             return OfficialsTable;
         }
 

@@ -25,10 +25,10 @@ namespace DataAccess
             Path = WindowsReg.GetDataScriptPath();
 
             if (Path == null)
-                Path = Application.StartupPath + @"\Datascript\" + FolderInitData + @"\" + XmlName;
+                Path = System.IO.Path.Combine(Application.StartupPath, "Datascript", FolderInitData, XmlName);
             else
             {
-                Path = Path + @"\" + FolderInitData + @"\" + XmlName;
+                Path = System.IO.Path.Combine(Path, FolderInitData, XmlName);
             }
 
             return Path;
