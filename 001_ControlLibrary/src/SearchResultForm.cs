@@ -266,7 +266,6 @@ namespace ControlLibrary
 			this.CancelBtn.Name = "CancelBtn";
 			this.CancelBtn.TabStop = false;
 			this.CancelBtn.UseVisualStyleBackColor = true;
-			this.CancelBtn.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.SearchResultForm_KeyPress);
 			// 
 			// label1
 			// 
@@ -279,7 +278,6 @@ namespace ControlLibrary
 			this.OkBtn.Name = "OkBtn";
 			this.OkBtn.UseVisualStyleBackColor = true;
 			this.OkBtn.Click += new System.EventHandler(this.OkBtn_Click);
-			this.OkBtn.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.SearchResultForm_KeyPress);
 			// 
 			// AddNewBtn
 			// 

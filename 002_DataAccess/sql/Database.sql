@@ -230,3 +230,18 @@ AS
 		ORDER BY LEN(e.Code), e.Code
 GO
 -- ===== end of options, organisation trees, reference data, work states =====
+
+-- ===== Search dialog: window dimensions kept per user =====
+-- One row a form, user and measure: obj is "this" (the window) or "<grid>.<column>", prop the
+-- measure ("width", "height"), Value its size in pixels.
+CREATE TABLE Dimensions (
+	Form nvarchar(100) NOT NULL,
+	UserGUID uniqueidentifier NOT NULL,
+	Type uniqueidentifier NOT NULL,
+	obj nvarchar(200) NOT NULL,
+	prop nvarchar(50) NOT NULL,
+	Value float NULL,
+	PRIMARY KEY (Form, UserGUID, Type, obj, prop)
+)
+GO
+-- ===== end of the search dialog =====

@@ -48,5 +48,78 @@ namespace DataAccess
 				cmd.ExecuteNonQuery();
 			}
 		}
+
+		#region "Dimensions"
+		/// <summary>
+		/// Returns an empty table with the columns of the database table.
+		/// </summary>
+		public static DataTable GetTableSchema(string tableName)
+		{
+			DataTable table = new DataTable(tableName);
+			SqlDataAdapter adapter = new SqlDataAdapter("SELECT * FROM " + tableName + " WHERE 1 = 0", (SqlConnection)GetConnection());
+			adapter.Fill(table);
+			return table;
+		}
+		/// <summary>
+		/// The window sizes and column widths the current user kept for the form.
+		/// </summary>
+		public static DataTable GetDimensionsTable(string form, Guid type)
+		{
+			DataTable table = new DataTable("Dimensions");
+			SqlDataAdapter adapter = new SqlDataAdapter("SELECT * FROM Dimensions WHERE Form = @Form AND Type = @Type AND UserGUID = @UserGUID", (SqlConnection)GetConnection());
+			adapter.SelectCommand.Parameters.Add("@Form", SqlDbType.NVarChar).Value = form;
+			adapter.SelectCommand.Parameters.Add("@Type", SqlDbType.UniqueIdentifier).Value = type;
+			adapter.SelectCommand.Parameters.Add("@UserGUID", SqlDbType.UniqueIdentifier).Value = GetCurrentUserInfo().m_Guid;
+			adapter.Fill(table);
+			return table;
+		}
+		/// <summary>
+		/// Replaces the current user's rows of the form by the rows of the table.
+		/// </summary>
+		public static void SaveDimensionsTable(string form, Guid type, DataTable dimensions)
+		{
+			SqlConnection cnn = (SqlConnection)GetConnection();
+			SqlCommand cmd = new SqlCommand("DELETE FROM Dimensions WHERE Form = @Form AND Type = @Type AND UserGUID = @UserGUID", cnn);
+			cmd.Parameters.Add("@Form", SqlDbType.NVarChar).Value = form;
+			cmd.Parameters.Add("@Type", SqlDbType.UniqueIdentifier).Value = type;
+			cmd.Parameters.Add("@UserGUID", SqlDbType.UniqueIdentifier).Value = GetCurrentUserInfo().m_Guid;
+			cmd.ExecuteNonQuery();
+			foreach(DataRow r in dimensions.Rows)
+			{
+				cmd = new SqlCommand("INSERT INTO Dimensions (Form, UserGUID, Type, obj, prop, Value) VALUES (@Form, @UserGUID, @Type, @obj, @prop, @Value)", cnn);
+				cmd.Parameters.Add("@Form", SqlDbType.NVarChar).Value = r["Form"];
+				cmd.Parameters.Add("@UserGUID", SqlDbType.UniqueIdentifier).Value = r["UserGUID"];
+				cmd.Parameters.Add("@Type", SqlDbType.UniqueIdentifier).Value = r["Type"];
+				cmd.Parameters.Add("@obj", SqlDbType.NVarChar).Value = r["obj"];
+				cmd.Parameters.Add("@prop", SqlDbType.NVarChar).Value = r["prop"];
+				cmd.Parameters.Add("@Value", SqlDbType.Float).Value = r["Value"];
+				cmd.ExecuteNonQuery();
+			}
+		}
+		/// <summary>
+		/// Same as GetDimensionsTable, from CashingData.m_Dimensions.
+		/// </summary>
+		public static DataTable GetDimensionsTable_FromCash(string form, Guid type)
+		{
+			DataTable table = CashingData.m_Dimensions.Clone();
+			foreach(DataRow r in CashingData.m_Dimensions.Select(DimensionsFilter(form, type)))
+				table.ImportRow(r);
+			return table;
+		}
+		/// <summary>
+		/// Same as SaveDimensionsTable, in CashingData.m_Dimensions.
+		/// </summary>
+		public static void SaveDimensionsTable_ToCash(string form, Guid type, DataTable dimensions)
+		{
+			foreach(DataRow r in CashingData.m_Dimensions.Select(DimensionsFilter(form, type)))
+				CashingData.m_Dimensions.Rows.Remove(r);
+			foreach(DataRow r in dimensions.Rows)
+				CashingData.m_Dimensions.ImportRow(r);
+		}
+		private static string DimensionsFilter(string form, Guid type)
+		{
+			return "Form = '" + form.Replace("'", "''") + "' AND Type = '" + type + "' AND UserGUID = '" + GetCurrentUserInfo().m_Guid + "'";
+		}
+		#endregion
 	}
 }

@@ -27,6 +27,8 @@ namespace ControlLibraryExample
 
 			AddButton("Save as dialog", SaveAs_Click);
 			AddButton("Extended text box", ExtendedTextBox_Click);
+			AddButton("Search departments", Search_Click);
+			AddButton("Department cell editor", delegate { using(DepartmentEditorForm f = new DepartmentEditorForm()) f.ShowDialog(this); });
 		}
 
 		private void AddButton(string text, EventHandler click)
@@ -68,6 +70,19 @@ namespace ControlLibraryExample
 				f.Controls.Add(value);
 				f.ShowDialog(this);
 				m_Status.Text = "Extended text box: \"" + box.Text + "\", as double " + box.GetValueAsDouble();
+			}
+		}
+
+		private void Search_Click(object sender, EventArgs e)
+		{
+			SearchEngine engine = new SearchEngine(DataAccess.DbConst.Tables.DepartmentHeerarchy, "Number", "Number", "Code");
+			using(SearchResultForm dlg = new SearchResultForm(engine))
+			{
+				dlg.ShowDialog(this);
+				if(dlg.m_SearchResult.Count == 0)
+					m_Status.Text = "Search: nothing picked";
+				else
+					m_Status.Text = "Search: \"" + dlg.m_SearchResult[0].m_Name + "\", code " + dlg.m_SearchResult[0].m_Code + ", GUID " + dlg.m_SearchResult[0].m_Guid;
 			}
 		}
 	}

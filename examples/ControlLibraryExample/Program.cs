@@ -33,10 +33,12 @@ namespace ControlLibraryExample
 			// The host sets the user who logged in; this example logs in as an administrator.
 			BaseClass.UserInfo user = new BaseClass.UserInfo();
 			user.m_Name = "admin";
-			user.m_Guid = Guid.NewGuid();
+			user.m_Guid = new Guid("5b0e7a52-3c1d-4e6f-9a2b-8d4c6e1f0a37");
 			user.m_Admin = true;
 			user.m_AllRec = true;
 			BaseClass.SetCurrentUserInfo(user);
+			// The cards the search dialog opens for "Add new", by table.
+			ControlLibrary.SearchResultForm.m_DepartmentCard = typeof(DepartmentCard);
 
 			Application.Run(new MainForm());
 			BaseClass.CloseConnection();
