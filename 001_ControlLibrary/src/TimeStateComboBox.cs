@@ -37,8 +37,7 @@ namespace ControlLibrary
         {
             Business.AttendanceBusiness b = new Business.AttendanceBusiness();            
             Data = b.GetTimeStateAllType(false);
-            // Each fill method appends to Items without clearing it, so calling a fill twice
-            // duplicates the entries.
+            this.Items.Clear();
             foreach (Business.AttendanceBusiness.TimeState s in Data)
             {
                 this.Items.Add(s);
@@ -48,6 +47,7 @@ namespace ControlLibrary
         {
             Business.AttendanceBusiness b = new Business.AttendanceBusiness();            
             Data = b.GetTimeStatedaily(false);
+            this.Items.Clear();
             foreach (Business.AttendanceBusiness.TimeState s in Data)
             {
                 this.Items.Add(s);
@@ -58,9 +58,10 @@ namespace ControlLibrary
         {
             Business.AttendanceBusiness b = new Business.AttendanceBusiness();
             Data = b.GetTimeStatedaily(false);
+            this.Items.Clear();
             foreach (Business.AttendanceBusiness.TimeState s in Data)
             {
-                DataAccess.LeaveConfig LeaveConfig = DataAccess.LeaveConfigData.GetLeaveConfig(s.GUID);
+                DataAccess.LeaveConfigData.LeaveConfig LeaveConfig = DataAccess.LeaveConfigData.GetLeaveConfig(s.GUID);
                 // Keeps only states whose leave configuration has m_YearlyBalance set.
                 if (LeaveConfig.m_YearlyBalance)
                 {
@@ -73,6 +74,7 @@ namespace ControlLibrary
 		{
 			Business.AttendanceBusiness b = new Business.AttendanceBusiness();			
 			Data = b.GetTimeStatehorly(false);
+			this.Items.Clear();
 			foreach (Business.AttendanceBusiness.TimeState s in Data)
 			{
 				this.Items.Add(s);
@@ -83,6 +85,7 @@ namespace ControlLibrary
 		{
 			Business.AttendanceBusiness b = new Business.AttendanceBusiness();			
 			Data = b.GetTimeStateAllType(false);
+			this.Items.Clear();
 			foreach (Business.AttendanceBusiness.TimeState s in Data)
 			{
 				// Sets the Arabic flag on every state object before it is added.

@@ -48,5 +48,28 @@ namespace DataAccess
 				cmd.ExecuteNonQuery();
 			}
 		}
+		/// <summary>
+		/// The number after the highest one among the records the where clause keeps, 1 for the
+		/// first record.
+		/// </summary>
+		public static long GetNewNum(string tableName, string where)
+		{
+			object o;
+			if(where == null || where.Trim() == "")
+				where = "1 = 1";
+			if(m_DataType == DataBaseType.SQLServer)
+			{
+				SqlCommand cmd = new SqlCommand("SELECT MAX(Number) FROM " + tableName + " WHERE " + where, (SqlConnection)GetConnection());
+				o = cmd.ExecuteScalar();
+			}
+			else
+			{
+				OracleCommand cmd = new OracleCommand("SELECT MAX(Num) FROM " + tableName + " WHERE " + where, (OracleConnection)GetConnection());
+				o = cmd.ExecuteScalar();
+			}
+			if(o == null || o == DBNull.Value)
+				return 1;
+			return Convert.ToInt64(o) + 1;
+		}
 	}
 }
