@@ -28,7 +28,7 @@ namespace Tests.ControlLibrary
 
 		private class Nav : global::ControlLibrary.Navigator
 		{
-			public void Click(int i) { new[] { m_FirstBtn, m_PrevBtn, m_NextBtn, m_LastBtn }[i].PerformClick(); }
+			public void Press(int i) { new[] { m_FirstBtn, m_PrevBtn, m_NextBtn, m_LastBtn }[i].PerformClick(); }
 			public void Type(string number)
 			{
 				m_NumberEdt.Text = number;
@@ -55,15 +55,15 @@ namespace Tests.ControlLibrary
 			m_Server.Connect();
 			Guid sales = BusinessRulesTests.SaveDepartment(1, "Sales", "10"), stores = BusinessRulesTests.SaveDepartment(2, "Stores", "20");
 			Guid jan = Guid.NewGuid(), feb = Guid.NewGuid(), day2 = Guid.NewGuid(), holiday = Guid.NewGuid(), ann = Guid.NewGuid();
-			BusinessRulesTests.Exec("INSERT INTO month (GUID, Number, Year, Name, StartDate, EndDate) VALUES (@p0, 2, 2025, 'Feb', @p1, @p2)", feb, new DateTime(2025, 2, 1), new DateTime(2025, 2, 28));
-			BusinessRulesTests.Exec("INSERT INTO month (GUID, Number, Year, Name, StartDate, EndDate) VALUES (@p0, 1, 2025, 'Jan', @p1, @p2)", jan, new DateTime(2025, 1, 1), new DateTime(2025, 1, 31));
-			BusinessRulesTests.Exec("INSERT INTO Day (GUID, MonthGUID, Date, Name) VALUES (@p0, @p1, @p2, 'Thu 2')", day2, jan, new DateTime(2025, 1, 2));
-			BusinessRulesTests.Exec("INSERT INTO Day (GUID, MonthGUID, Date, Name) VALUES (@p0, @p1, @p2, 'Wed 1')", Guid.NewGuid(), jan, new DateTime(2025, 1, 1));
-			BusinessRulesTests.Exec("INSERT INTO Day (GUID, MonthGUID, Date, Name) VALUES (@p0, @p1, @p2, 'Sat 1')", Guid.NewGuid(), feb, new DateTime(2025, 2, 1));
-			BusinessRulesTests.Exec("INSERT INTO DayType (GUID, Number, Name) VALUES (@p0, 2, 'Holiday')", holiday);
-			BusinessRulesTests.Exec("INSERT INTO DayType (GUID, Number, Name) VALUES (@p0, 1, 'Working')", Guid.NewGuid());
-			BusinessRulesTests.Exec("INSERT INTO Employee (GUID, Code, Name, DepartmentGUID) VALUES (@p0, '2', 'Ann', @p1)", ann, sales);
-			BusinessRulesTests.Exec("INSERT INTO Employee (GUID, Code, Name, DepartmentGUID) VALUES (@p0, '1', 'Bob', @p1)", Guid.NewGuid(), stores);
+			OrganisationTreeTests.Exec("INSERT INTO month (GUID, Number, Year, Name, StartDate, EndDate) VALUES (@p0, 2, 2025, 'Feb', @p1, @p2)", feb, new DateTime(2025, 2, 1), new DateTime(2025, 2, 28));
+			OrganisationTreeTests.Exec("INSERT INTO month (GUID, Number, Year, Name, StartDate, EndDate) VALUES (@p0, 1, 2025, 'Jan', @p1, @p2)", jan, new DateTime(2025, 1, 1), new DateTime(2025, 1, 31));
+			OrganisationTreeTests.Exec("INSERT INTO Day (GUID, MonthGUID, Date, Name) VALUES (@p0, @p1, @p2, 'Thu 2')", day2, jan, new DateTime(2025, 1, 2));
+			OrganisationTreeTests.Exec("INSERT INTO Day (GUID, MonthGUID, Date, Name) VALUES (@p0, @p1, @p2, 'Wed 1')", Guid.NewGuid(), jan, new DateTime(2025, 1, 1));
+			OrganisationTreeTests.Exec("INSERT INTO Day (GUID, MonthGUID, Date, Name) VALUES (@p0, @p1, @p2, 'Sat 1')", Guid.NewGuid(), feb, new DateTime(2025, 2, 1));
+			OrganisationTreeTests.Exec("INSERT INTO DayType (GUID, Number, Name) VALUES (@p0, 2, 'Holiday')", holiday);
+			OrganisationTreeTests.Exec("INSERT INTO DayType (GUID, Number, Name) VALUES (@p0, 1, 'Working')", Guid.NewGuid());
+			OrganisationTreeTests.Exec("INSERT INTO Employee (GUID, Code, Name, DepartmentGUID) VALUES (@p0, '2', 'Ann', @p1)", ann, sales);
+			OrganisationTreeTests.Exec("INSERT INTO Employee (GUID, Code, Name, DepartmentGUID) VALUES (@p0, '1', 'Bob', @p1)", Guid.NewGuid(), stores);
 
 			DepartmentComboBox dep = new DepartmentComboBox();
 			MonthComboBox month = new MonthComboBox();
@@ -97,9 +97,9 @@ namespace Tests.ControlLibrary
 			m_Server.Connect();
 			Guid annual = Guid.NewGuid(), sick = Guid.NewGuid(), permit = Guid.NewGuid();
 			string sql = "INSERT INTO TimeState (GUID, Name, LatinName, FlagValue, Type) VALUES (@p0, @p1, @p2, @p3, @p4)";
-			BusinessRulesTests.Exec(sql, annual, "Annual (ar)", "Annual", 1L, 0);
-			BusinessRulesTests.Exec(sql, sick, "Sick (ar)", "Sick", 2L, 0);
-			BusinessRulesTests.Exec(sql, permit, "Permit (ar)", "", 4L, 1);
+			OrganisationTreeTests.Exec(sql, annual, "Annual (ar)", "Annual", 1L, 0);
+			OrganisationTreeTests.Exec(sql, sick, "Sick (ar)", "Sick", 2L, 0);
+			OrganisationTreeTests.Exec(sql, permit, "Permit (ar)", "", 4L, 1);
 			DataTable config = new DataTable();
 			config.Columns.Add("Name");
 			config.Columns.Add("Value");
@@ -145,14 +145,14 @@ namespace Tests.ControlLibrary
 			nav.BeforNavigate += (s, e) => e.Cancel = veto;
 			using (Host(nav))
 			{
-				nav.Click(0);
+				nav.Press(0);
 				Assert.Equal(global::ControlLibrary.Navigator.NavigatorState.FirstRec, nav.State);
-				nav.Click(2);
-				nav.Click(2);
-				nav.Click(2);
+				nav.Press(2);
+				nav.Press(2);
+				nav.Press(2);
 				Assert.Equal(global::ControlLibrary.Navigator.NavigatorState.LastRec, nav.State);
-				nav.Click(1);
-				nav.Click(3);
+				nav.Press(1);
+				nav.Press(3);
 				nav.Type("1");
 				nav.Goto(b);
 				Assert.Equal(new[] { a, b, c, b, c, a, b }, seen);
@@ -160,11 +160,11 @@ namespace Tests.ControlLibrary
 
 				nav.State = global::ControlLibrary.Navigator.NavigatorState.NewRec;
 				Assert.Equal(4, nav.GetCurNum());
-				nav.Click(1);
+				nav.Press(1);
 				Assert.Equal(c, nav.CurrentGUID);
 
 				veto = true;
-				nav.Click(0);
+				nav.Press(0);
 				nav.Type("1");
 				Assert.Equal(c, nav.CurrentGUID);
 				Assert.Equal(8, seen.Count);

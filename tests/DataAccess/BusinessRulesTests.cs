@@ -22,21 +22,7 @@ namespace Tests.DataAccess
 		/// </summary>
 		public static Guid SaveDepartment(int number, string name, string code)
 		{
-			DataSet ds = new DataSet();
-			ds.Tables.Add(DepartmentData.GetTableSchema());
-			ds.Tables[0].Rows.Add(Guid.NewGuid(), Guid.Empty, number, name, name, code);
-			return new DepartmentData().UpdateInsertCard(ds);
-		}
-
-		/// <summary>
-		/// Runs a statement with the values as @p0, @p1, ... (rows no library class saves).
-		/// </summary>
-		public static void Exec(string sql, params object[] values)
-		{
-			SqlCommand cmd = new SqlCommand(sql, (SqlConnection)BaseClass.GetConnection());
-			for (int i = 0; i < values.Length; i++)
-				cmd.Parameters.AddWithValue("@p" + i, values[i]);
-			cmd.ExecuteNonQuery();
+			return new DepartmentData().UpdateInsertCard(OrganisationTreeTests.Card(DepartmentData.GetTableSchema(), Guid.NewGuid(), Guid.Empty, number, name, code));
 		}
 
 		[Fact]
@@ -69,8 +55,8 @@ namespace Tests.DataAccess
 			}
 
 			// A user who may not see all records walks only those his flag opens
-			Exec("INSERT INTO Security (GUID, BrowseFlag) VALUES (@p0, @p1)", d20, 6L);
-			Exec("INSERT INTO Security (GUID, BrowseFlag) VALUES (@p0, @p1)", d11, 1L);
+			OrganisationTreeTests.Exec("INSERT INTO Security (GUID, BrowseFlag) VALUES (@p0, @p1)", d20, 6L);
+			OrganisationTreeTests.Exec("INSERT INTO Security (GUID, BrowseFlag) VALUES (@p0, @p1)", d11, 1L);
 			BaseClass.GetCurrentUserInfo().m_AllRec = false;
 			BaseClass.GetCurrentUserInfo().m_Flag = 2;
 			Assert.Equal(d20, n.GetFirstRec(table, null, "", false).m_Guid);
@@ -83,8 +69,8 @@ namespace Tests.DataAccess
 		{
 			m_Server.Connect();
 			Guid dec = Guid.NewGuid(), jan = Guid.NewGuid();
-			Exec("INSERT INTO month (GUID, Number, Year, Name, StartDate, EndDate) VALUES (@p0, 12, 2024, 'Dec', @p1, @p2)", dec, new DateTime(2024, 12, 1), new DateTime(2024, 12, 31));
-			Exec("INSERT INTO month (GUID, Number, Year, Name, StartDate, EndDate) VALUES (@p0, 1, 2025, 'Jan', @p1, @p2)", jan, new DateTime(2025, 1, 1), new DateTime(2025, 1, 31));
+			OrganisationTreeTests.Exec("INSERT INTO month (GUID, Number, Year, Name, StartDate, EndDate) VALUES (@p0, 12, 2024, 'Dec', @p1, @p2)", dec, new DateTime(2024, 12, 1), new DateTime(2024, 12, 31));
+			OrganisationTreeTests.Exec("INSERT INTO month (GUID, Number, Year, Name, StartDate, EndDate) VALUES (@p0, 1, 2025, 'Jan', @p1, @p2)", jan, new DateTime(2025, 1, 1), new DateTime(2025, 1, 31));
 			WorkingHierarchyBusiness.TMonth months = new WorkingHierarchyBusiness.TMonth();
 			DataTable year = months.GetList(2025).Tables[0];
 			Assert.Equal(jan, new Guid(year.Rows[0]["GUID"].ToString()));
