@@ -27,6 +27,8 @@ namespace ControlLibraryExample
 
 			AddButton("Save as dialog", SaveAs_Click);
 			AddButton("Extended text box", ExtendedTextBox_Click);
+			AddButton("Pick lists", delegate { using(PickListForm f = new PickListForm()) f.ShowDialog(this); });
+			AddButton("Navigator", delegate { using(NavigatorForm f = new NavigatorForm()) f.ShowDialog(this); });
 		}
 
 		private void AddButton(string text, EventHandler click)
