@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OracleClient;
+using System.Data.Common;
 
 namespace DataAccess
 {
@@ -31,19 +32,20 @@ namespace DataAccess
 			return ds;
 		}
 		/// <summary>
-		/// Deletes the record; a failure is thrown to the caller.
+		/// Deletes the record, inside the caller's transaction when one is given; a failure is thrown
+		/// to the caller.
 		/// </summary>
-		public static void DeleteRec(string tableName, Guid guid)
+		public static void DeleteRec(string tableName, Guid guid, DbTransaction trans = null)
 		{
 			if(m_DataType == DataBaseType.SQLServer)
 			{
-				SqlCommand cmd = new SqlCommand("DELETE FROM " + tableName + " WHERE GUID = @GUID", (SqlConnection)GetConnection());
+				SqlCommand cmd = new SqlCommand("DELETE FROM " + tableName + " WHERE GUID = @GUID", (SqlConnection)GetConnection(), (SqlTransaction)trans);
 				cmd.Parameters.Add("@GUID", SqlDbType.UniqueIdentifier).Value = guid;
 				cmd.ExecuteNonQuery();
 			}
 			else
 			{
-				OracleCommand cmd = new OracleCommand("DELETE FROM " + tableName + " WHERE GUID = :GUIDParam", (OracleConnection)GetConnection());
+				OracleCommand cmd = new OracleCommand("DELETE FROM " + tableName + " WHERE GUID = :GUIDParam", (OracleConnection)GetConnection(), (OracleTransaction)trans);
 				cmd.Parameters.Add("GUIDParam", OracleType.Raw).Value = guid.ToByteArray();
 				cmd.ExecuteNonQuery();
 			}

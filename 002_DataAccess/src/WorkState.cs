@@ -138,7 +138,7 @@ namespace DataAccess
                         if (row.RowState == DataRowState.Deleted && row.HasVersion(DataRowVersion.Original))
                         {
                             Guid guid = (Guid)row["GUID", DataRowVersion.Original];
-                            DbTools.DeleteRec(DbConst.Tables.WorkState, guid);
+                            DbTools.DeleteRec(DbConst.Tables.WorkState, guid, trans);
                         }
                     }
                 }

@@ -94,6 +94,13 @@ namespace Tests.DataAccess
 			Assert.Equal(true, read.Select("Code = '1'")[0]["Paid"]);
 			Assert.Equal("Hired", WorkState.GetDefaultHirringState()["Name"]);
 			Assert.Equal("Stopped", WorkState.GetDefaultStopWorkState()["Name"]);
+			// A state removed from the table is deleted within the caller's transaction
+			states.AcceptChanges();
+			states.Rows[1].Delete();
+			tr = cn.BeginTransaction();
+			WorkState.SaveWorkStates(states, tr);
+			tr.Commit();
+			Assert.Equal(2, WorkState.GetWorkState().Rows.Count);
 
 			Guid sami = Guid.NewGuid(), rana = Guid.NewGuid();
 			OrganisationTreeTests.Exec("INSERT INTO Employee (GUID, Code, Name) VALUES (@p0, '1', 'Sami')", sami);
