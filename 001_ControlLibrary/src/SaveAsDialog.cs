@@ -28,7 +28,7 @@ namespace ControlLibrary
 		private void OkBtn_Click(object sender, System.EventArgs e)
 		{
             // On an empty name the handler returns before the fields are set, so they keep their
-            // previous values.
+            // previous values and the dialog stays open.
             if (NameBox.Text == "")
             {
                 MessageBox.Show(BaseForm.GetString("NameReq"));
@@ -37,6 +37,7 @@ namespace ControlLibrary
             }
 			m_Name = NameBox.Text;
             m_LatinName = LatinNameBox.Text;
+            DialogResult = DialogResult.OK;
 		}
 	}
 }
