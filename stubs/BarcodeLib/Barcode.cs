@@ -44,7 +44,7 @@ namespace BarcodeLib
 			int labelHeight = IncludeLabel ? font.Height : 0;
 			int module = w / bars.Length;
 			if(module == 0 || h - labelHeight < 1)
-				throw new ArgumentException(type + " \"" + data + "\" needs an image of at least " + bars.Length + " x " + (labelHeight + 1) + " pixels, not " + w + " x " + h + ".");
+				throw new ArgumentException(type + " \"" + data + "\" needs " + bars.Length + " pixels across its bars and " + (labelHeight + 1) + " along them; the image gives " + w + " and " + h + ".");
 			int left = 0;
 			if(Alignment == AlignmentPositions.CENTER)
 				left = (w - module * bars.Length) / 2;
