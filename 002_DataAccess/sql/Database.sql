@@ -350,3 +350,258 @@ CREATE TABLE LogFile (
 	ScreenName nvarchar(200) NULL
 )
 GO
+
+-- ===== Time-state entries, attendance parameters, periods, daily evaluation, recorders, administration =====
+-- Manual time states: one employee in one time state between two dates.
+CREATE TABLE ManualTimeState (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Number int NULL,
+	EmpGUID uniqueidentifier NOT NULL,
+	TimeStateGUID uniqueidentifier NOT NULL,
+	StartDate datetime NOT NULL,
+	EndDate datetime NOT NULL,
+	UserGUID uniqueidentifier NULL,
+	Notes nvarchar(250) NULL
+)
+GO
+-- Time-state entries (leaves, absences): for one employee, or for a group (all employees, a
+-- department, an attendance system, a calculation template, a class, a job); State 1 = approved.
+CREATE TABLE EmpTimeState (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Number int NULL,
+	Type int NULL,
+	EmpGUID uniqueidentifier NULL,
+	TimeStateGUID uniqueidentifier NULL,
+	StartDate datetime NULL,
+	EndDate datetime NULL,
+	StartTime datetime NULL,
+	EndTime datetime NULL,
+	InSpecificDays bit NULL,
+	InDays varchar(100) NULL,
+	EnteredUserGUID uniqueidentifier NULL,
+	ApprovedUserGUID uniqueidentifier NULL,
+	Flag bigint NULL,
+	Notes nvarchar(250) NULL,
+	State int NOT NULL DEFAULT 0,
+	ForAllEmp bit NULL,
+	ForDepGUID uniqueidentifier NULL,
+	ForAttSysGUID uniqueidentifier NULL,
+	ForCalcTemplateGUID uniqueidentifier NULL,
+	ForClass1 varchar(100) NULL,
+	ForClass2 varchar(100) NULL,
+	ForJobGUID uniqueidentifier NULL,
+	ForClassGUID uniqueidentifier NULL,
+	ParentGUID uniqueidentifier NULL,
+	ForDetEmp bit NULL,
+	SubType varchar(50) NULL
+)
+GO
+-- The employees an entry names one by one (ParentGUID = the entry).
+CREATE TABLE EmpTimeStateDet (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Number int NOT NULL,
+	ParentGUID uniqueidentifier NOT NULL,
+	EmpGUID uniqueidentifier NOT NULL,
+	Notes nvarchar(250) NULL
+)
+GO
+-- Entries that cancel time states, in the same form.
+CREATE TABLE EmpDelTimeState (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Number int NULL,
+	Type int NULL,
+	EmpGUID uniqueidentifier NULL,
+	TimeStateGUID uniqueidentifier NULL,
+	StartDate datetime NULL,
+	EndDate datetime NULL,
+	StartTime datetime NULL,
+	EndTime datetime NULL,
+	InSpecificDays bit NULL,
+	InDays varchar(100) NULL,
+	EnteredUserGUID uniqueidentifier NULL,
+	ApprovedUserGUID uniqueidentifier NULL,
+	Flag bigint NULL,
+	Notes nvarchar(250) NULL,
+	State int NOT NULL DEFAULT 0,
+	ForAllEmp bit NULL,
+	ForDepGUID uniqueidentifier NULL,
+	ForAttSysGUID uniqueidentifier NULL,
+	ForCalcTemplateGUID uniqueidentifier NULL,
+	ForClass1 varchar(100) NULL,
+	ForClass2 varchar(100) NULL
+)
+GO
+-- Calculation templates; an attendance parameter's link to a template holds the time states it
+-- needs (ExistTimeState) and excludes (NotExistTimeState) as bit masks of TimeState.FlagValue, and
+-- its value levels. Type 12 marks the parameters supervisors evaluate daily.
+CREATE TABLE CalcTemplate (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Number int NULL,
+	Name nvarchar(100) NOT NULL,
+	LatinName nvarchar(100) NULL,
+	Code varchar(50) NULL
+)
+GO
+CREATE TABLE AttParamCalcTemplate (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	AttParamGUID uniqueidentifier NOT NULL,
+	CalcTemplateGUID uniqueidentifier NOT NULL,
+	ExistTimeState bigint NOT NULL DEFAULT 0,
+	NotExistTimeState bigint NOT NULL DEFAULT 0,
+	Type int NULL
+)
+GO
+CREATE TABLE ParamValueLevels (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	ParentGUID uniqueidentifier NOT NULL,
+	FromValue float NOT NULL,
+	ToValue float NOT NULL,
+	Value float NOT NULL
+)
+GO
+-- Attendance systems, and period systems that apply an attendance system from a date on.
+CREATE TABLE AttendanceSys (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Number int NULL,
+	Code varchar(50) NULL,
+	Name nvarchar(100) NOT NULL,
+	LatinName nvarchar(100) NULL
+)
+GO
+CREATE TABLE PeriodSys (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Number int NULL,
+	Code varchar(50) NULL,
+	Name nvarchar(100) NOT NULL,
+	LatinName nvarchar(100) NULL
+)
+GO
+CREATE TABLE PeriodSysAttSys (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	PeriodSysGUID uniqueidentifier NOT NULL,
+	Date datetime NOT NULL,
+	AttendanceSysGUID uniqueidentifier NOT NULL
+)
+GO
+-- An employee's attendance system (or period system) from a date on.
+CREATE TABLE EmpAttendanceSys (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	EmpGUID uniqueidentifier NOT NULL,
+	AttendanceSysGUID uniqueidentifier NOT NULL,
+	Date datetime NOT NULL
+)
+GO
+CREATE VIEW vwAttSysAndPeriod
+AS
+	SELECT GUID, Number, Code, Name, LatinName FROM AttendanceSys
+	UNION ALL
+	SELECT GUID, Number, Code, Name, LatinName FROM PeriodSys
+GO
+-- An employee's supervisor (an employee too).
+ALTER TABLE Employee ADD SupervisorGUID uniqueidentifier NULL
+GO
+CREATE FUNCTION fnGetList_EmpOfSupervisor (@SupervisorGUID uniqueidentifier)
+RETURNS TABLE
+AS
+RETURN (SELECT GUID FROM Employee WHERE SupervisorGUID = @SupervisorGUID)
+GO
+-- A supervisor's daily value of a parameter for an employee.
+CREATE TABLE EmpCustomParamDaily (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	EmpGUID uniqueidentifier NOT NULL,
+	ParamGUID uniqueidentifier NOT NULL,
+	Value int NOT NULL,
+	Date datetime NOT NULL,
+	Notes nvarchar(250) NULL
+)
+GO
+-- Attendance devices and their settings text.
+CREATE TABLE Recorder (
+	GUID uniqueidentifier NOT NULL PRIMARY KEY,
+	Name nvarchar(100) NULL,
+	Setting nvarchar(4000) NULL
+)
+GO
+-- The accounting tables whose schemas are cached (TableSchema).
+CREATE TABLE Bill (GUID uniqueidentifier NOT NULL PRIMARY KEY)
+GO
+CREATE TABLE BillItem (GUID uniqueidentifier NOT NULL PRIMARY KEY, ParentGUID uniqueidentifier NOT NULL)
+GO
+CREATE TABLE BillDetail (GUID uniqueidentifier NOT NULL PRIMARY KEY, ParentGUID uniqueidentifier NOT NULL)
+GO
+CREATE TABLE SerialNum (GUID uniqueidentifier NOT NULL PRIMARY KEY, ParentGUID uniqueidentifier NOT NULL)
+GO
+CREATE TABLE BillItemPicture (GUID uniqueidentifier NOT NULL PRIMARY KEY, ParentGUID uniqueidentifier NOT NULL)
+GO
+CREATE TABLE BillPayTerms (GUID uniqueidentifier NOT NULL PRIMARY KEY, ParentGUID uniqueidentifier NOT NULL)
+GO
+CREATE TABLE BillRelation (GUID uniqueidentifier NOT NULL PRIMARY KEY, ParentGUID uniqueidentifier NOT NULL)
+GO
+CREATE TABLE BillCash (GUID uniqueidentifier NOT NULL PRIMARY KEY, ParentGUID uniqueidentifier NOT NULL)
+GO
+CREATE TABLE Entry (GUID uniqueidentifier NOT NULL PRIMARY KEY)
+GO
+CREATE TABLE EntryDetail (GUID uniqueidentifier NOT NULL PRIMARY KEY, ParentGUID uniqueidentifier NOT NULL)
+GO
+CREATE TABLE BillPay (GUID uniqueidentifier NOT NULL PRIMARY KEY, ParentGUID uniqueidentifier NOT NULL)
+GO
+CREATE TABLE Bond (GUID uniqueidentifier NOT NULL PRIMARY KEY)
+GO
+CREATE TABLE NotePayableHead (GUID uniqueidentifier NOT NULL PRIMARY KEY)
+GO
+CREATE TABLE NotePayable (GUID uniqueidentifier NOT NULL PRIMARY KEY, ParentGUID uniqueidentifier NOT NULL)
+GO
+CREATE PROCEDURE prcManualTimeState_UpdateInsert @GUID uniqueidentifier, @Number int, @EmpGUID uniqueidentifier, @TimeStateGUID uniqueidentifier, @StartDate datetime, @EndDate datetime, @UserGUID uniqueidentifier, @Notes nvarchar(250)
+AS
+	DELETE FROM ManualTimeState WHERE GUID = @GUID
+	INSERT INTO ManualTimeState (GUID, Number, EmpGUID, TimeStateGUID, StartDate, EndDate, UserGUID, Notes) VALUES (@GUID, @Number, @EmpGUID, @TimeStateGUID, @StartDate, @EndDate, @UserGUID, @Notes)
+GO
+CREATE PROCEDURE prcEmpTimeState_UpdateInsert @GUID uniqueidentifier, @Number int, @Type int, @EmpGUID uniqueidentifier, @TimeStateGUID uniqueidentifier,
+	@StartDate datetime, @EndDate datetime, @StartTime datetime, @EndTime datetime, @InSpecificDays bit, @InDays varchar(100),
+	@EnteredUserGUID uniqueidentifier, @ApprovedUserGUID uniqueidentifier, @Flag bigint, @Notes nvarchar(250), @State int, @ForAllEmp bit,
+	@ForDepGUID uniqueidentifier, @ForAttSysGUID uniqueidentifier, @ForCalcTemplateGUID uniqueidentifier, @ForClass1 varchar(100), @ForClass2 varchar(100),
+	@ForJobGUID uniqueidentifier, @ForClassGUID uniqueidentifier, @ParentGUID uniqueidentifier, @ForDetEmp bit, @SubType varchar(50)
+AS
+	DELETE FROM EmpTimeState WHERE GUID = @GUID
+	INSERT INTO EmpTimeState (GUID, Number, Type, EmpGUID, TimeStateGUID, StartDate, EndDate, StartTime, EndTime, InSpecificDays, InDays,
+		EnteredUserGUID, ApprovedUserGUID, Flag, Notes, State, ForAllEmp, ForDepGUID, ForAttSysGUID, ForCalcTemplateGUID, ForClass1, ForClass2,
+		ForJobGUID, ForClassGUID, ParentGUID, ForDetEmp, SubType)
+	VALUES (@GUID, @Number, @Type, @EmpGUID, @TimeStateGUID, @StartDate, @EndDate, @StartTime, @EndTime, @InSpecificDays, @InDays,
+		@EnteredUserGUID, @ApprovedUserGUID, @Flag, @Notes, @State, @ForAllEmp, @ForDepGUID, @ForAttSysGUID, @ForCalcTemplateGUID, @ForClass1, @ForClass2,
+		@ForJobGUID, @ForClassGUID, @ParentGUID, @ForDetEmp, @SubType)
+GO
+CREATE PROCEDURE prcEmpDelTimeState_UpdateInsert @GUID uniqueidentifier, @Number int, @Type int, @EmpGUID uniqueidentifier, @TimeStateGUID uniqueidentifier,
+	@StartDate datetime, @EndDate datetime, @StartTime datetime, @EndTime datetime, @InSpecificDays bit, @InDays varchar(100),
+	@EnteredUserGUID uniqueidentifier, @ApprovedUserGUID uniqueidentifier, @Flag bigint, @Notes nvarchar(250), @State int, @ForAllEmp bit,
+	@ForDepGUID uniqueidentifier, @ForAttSysGUID uniqueidentifier, @ForCalcTemplateGUID uniqueidentifier, @ForClass1 varchar(100), @ForClass2 varchar(100)
+AS
+	DELETE FROM EmpDelTimeState WHERE GUID = @GUID
+	INSERT INTO EmpDelTimeState (GUID, Number, Type, EmpGUID, TimeStateGUID, StartDate, EndDate, StartTime, EndTime, InSpecificDays, InDays,
+		EnteredUserGUID, ApprovedUserGUID, Flag, Notes, State, ForAllEmp, ForDepGUID, ForAttSysGUID, ForCalcTemplateGUID, ForClass1, ForClass2)
+	VALUES (@GUID, @Number, @Type, @EmpGUID, @TimeStateGUID, @StartDate, @EndDate, @StartTime, @EndTime, @InSpecificDays, @InDays,
+		@EnteredUserGUID, @ApprovedUserGUID, @Flag, @Notes, @State, @ForAllEmp, @ForDepGUID, @ForAttSysGUID, @ForCalcTemplateGUID, @ForClass1, @ForClass2)
+GO
+CREATE PROCEDURE prcPeriodSys_UpdateInsert @GUID uniqueidentifier, @Code varchar(50), @Number int, @Name nvarchar(100), @LatinName nvarchar(100)
+AS
+	DELETE FROM PeriodSys WHERE GUID = @GUID
+	INSERT INTO PeriodSys (GUID, Number, Code, Name, LatinName) VALUES (@GUID, @Number, @Code, @Name, @LatinName)
+GO
+CREATE PROCEDURE prcPeriodSysAttendancesys_UpdateInsert @GUID uniqueidentifier, @PeriodSysGUID uniqueidentifier, @Date datetime, @AttendanceSysGUID uniqueidentifier
+AS
+	DELETE FROM PeriodSysAttSys WHERE GUID = @GUID
+	INSERT INTO PeriodSysAttSys (GUID, PeriodSysGUID, Date, AttendanceSysGUID) VALUES (@GUID, @PeriodSysGUID, @Date, @AttendanceSysGUID)
+GO
+-- Keeps one of the rows that give an employee the same attendance system from the same date.
+CREATE PROCEDURE prcMaintenance_DelRepeatedEmpAttSys
+AS
+	DELETE FROM EmpAttendanceSys
+	WHERE EXISTS (SELECT x.GUID FROM EmpAttendanceSys AS x
+		WHERE x.EmpGUID = EmpAttendanceSys.EmpGUID AND x.AttendanceSysGUID = EmpAttendanceSys.AttendanceSysGUID
+			AND x.Date = EmpAttendanceSys.Date AND x.GUID < EmpAttendanceSys.GUID)
+GO
+-- The connections to a database: spid, login and host.
+CREATE PROCEDURE prcDatabase_getCurrentConnections @DataBaseName varchar(128)
+AS
+	SELECT spid, loginame, hostname FROM master..sysprocesses WHERE dbid = DB_ID(@DataBaseName)
+GO
+-- ===== end of time-state entries, attendance parameters, periods, daily evaluation, recorders, administration =====

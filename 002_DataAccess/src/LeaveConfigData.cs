@@ -131,9 +131,9 @@ namespace DataAccess
                 result.m_Trialperiod = i;
             }
 
-            // GetTrialperiodBalanceFromOldYear and CalcOldService have key constants but are never
-            // read here, so their fields keep their defaults.
+            // CalcOldService has a key constant but no field, so it is not read here.
             result.m_GetTrialperiodBalanceAfterEnd = GetBoolOptionsFromConfigTable(LeaveConfigTbl, GetTrialperiodBalanceAfterEnd);
+            result.GetTrialperiodBalanceFromOldYear = GetBoolOptionsFromConfigTable(LeaveConfigTbl, GetTrialperiodBalanceFromOldYear);
             result.m_CanGetFromYearlyBalance = GetBoolOptionsFromConfigTable(LeaveConfigTbl, CanGetFromYearlyBalance);
             result.m_CalcHourLeaves = GetBoolOptionsFromConfigTable(LeaveConfigTbl, CalcHourLeaves);
 

@@ -182,8 +182,8 @@ namespace DataAccess
                             cmd.Parameters.Add(new SqlParameter("@Number",  i));
                             cmd.Parameters.Add(new SqlParameter("@ParentGUID",  guid));
                             cmd.Parameters.Add(new SqlParameter("@EmpGUID",  (Guid)row["EmpGUID"]));
-                            // A null Notes is sent as the integer 0, not as DBNull.
-                            cmd.Parameters.Add(new SqlParameter("@Notes",  row.IsNull("Notes") ? 0: row["Notes"] ));                            
+                            // A null Notes is sent as an empty string, not as DBNull.
+                            cmd.Parameters.Add(new SqlParameter("@Notes",  row.IsNull("Notes") ? "": row["Notes"] ));                            
                             cmd.ExecuteNonQuery();
                             i++;
                         }                            
