@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OracleClient;
+using System.Data.Common;
 
 namespace DataAccess
 {
@@ -31,22 +32,46 @@ namespace DataAccess
 			return ds;
 		}
 		/// <summary>
-		/// Deletes the record; a failure is thrown to the caller.
+		/// Deletes the record, inside the caller's transaction when one is given; a failure is thrown
+		/// to the caller.
 		/// </summary>
-		public static void DeleteRec(string tableName, Guid guid)
+		public static void DeleteRec(string tableName, Guid guid, DbTransaction trans = null)
 		{
 			if(m_DataType == DataBaseType.SQLServer)
 			{
-				SqlCommand cmd = new SqlCommand("DELETE FROM " + tableName + " WHERE GUID = @GUID", (SqlConnection)GetConnection());
+				SqlCommand cmd = new SqlCommand("DELETE FROM " + tableName + " WHERE GUID = @GUID", (SqlConnection)GetConnection(), (SqlTransaction)trans);
 				cmd.Parameters.Add("@GUID", SqlDbType.UniqueIdentifier).Value = guid;
 				cmd.ExecuteNonQuery();
 			}
 			else
 			{
-				OracleCommand cmd = new OracleCommand("DELETE FROM " + tableName + " WHERE GUID = :GUIDParam", (OracleConnection)GetConnection());
+				OracleCommand cmd = new OracleCommand("DELETE FROM " + tableName + " WHERE GUID = :GUIDParam", (OracleConnection)GetConnection(), (OracleTransaction)trans);
 				cmd.Parameters.Add("GUIDParam", OracleType.Raw).Value = guid.ToByteArray();
 				cmd.ExecuteNonQuery();
 			}
+		}
+		/// <summary>
+		/// The number after the highest one among the records the where clause keeps, 1 for the
+		/// first record.
+		/// </summary>
+		public static long GetNewNum(string tableName, string where)
+		{
+			object o;
+			if(where == null || where.Trim() == "")
+				where = "1 = 1";
+			if(m_DataType == DataBaseType.SQLServer)
+			{
+				SqlCommand cmd = new SqlCommand("SELECT MAX(Number) FROM " + tableName + " WHERE " + where, (SqlConnection)GetConnection());
+				o = cmd.ExecuteScalar();
+			}
+			else
+			{
+				OracleCommand cmd = new OracleCommand("SELECT MAX(Num) FROM " + tableName + " WHERE " + where, (OracleConnection)GetConnection());
+				o = cmd.ExecuteScalar();
+			}
+			if(o == null || o == DBNull.Value)
+				return 1;
+			return Convert.ToInt64(o) + 1;
 		}
 
 		#region "Dimensions"
