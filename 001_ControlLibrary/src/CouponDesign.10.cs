@@ -2,19 +2,10 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Business.Utilities;
-using DevExpress.Data.ExpressionEditor;
-using DataAccess.RepFile;
-using DataAccess.Resources;
 
 using BarcodeLib;
-using BarcodeLib.Barcode;
 using System.Drawing.Imaging;
 using DataAccess;
-using Business.Reps;
-using DataAccess.RepDB;
-using NordelixDataAccess.repDB;
-using NordelixDataAccess;
 
 namespace ControlLibrary
 {

@@ -1,6 +1,5 @@
 namespace ControlLibrary
 {
-    using DevExpress.XtraReports.UI;
     using System;
     using System.Drawing;
     using System.Windows.Forms;

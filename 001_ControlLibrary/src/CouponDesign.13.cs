@@ -2,12 +2,9 @@ using System;
 using System.Drawing.Printing;
 using System.Drawing;
 using System.Windows.Forms;
-using CalcEngine;
 using System.Data.SqlClient;
 using DataAccess;
-using AdvanceDatePicker2010;
 using BarcodeLib;
-using DevExpress.XtraReports.UI;
 
 namespace ControlLibrary
 {

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using ControlLibrary;
 using BarcodeLib;
 using Business;
-using Business.BusinessObjects;
 using DataAccess;
-using DevExpress.XtraPrinting;
 
 namespace ControlLibrary
 {

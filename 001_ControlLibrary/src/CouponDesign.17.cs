@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using DevExpress.XtraReports.UI;
-using DevExpress.XtraPrinting;
 using System.Data.SqlClient;
 
 namespace ControlLibrary

@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using DataAccess;
-using DevExpress.XtraReports.UI;
 using Business;
 
 namespace ControlLibrary

@@ -6,8 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using DataAccess;
 using BarcodeLib;
-using DevExpress.XtraReports.UI;
-using CalcEngine;
 using System.Collections;
 using System.Resources;
 

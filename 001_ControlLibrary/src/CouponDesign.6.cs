@@ -4,13 +4,8 @@ using System.Drawing;
 using System.Collections;
 using System.Resources;
 using DataAccess;
-using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.Parameters;
 using BarcodeLib;
 using Business;
-using PosDevices;
-using Database.SecurityManager;
-using DevExpress.XtraPrinting;
 
 
 
@@ -34,11 +29,6 @@ namespace ControlLibrary
         /// surface, so each one must be erased in white before its control moves or resizes.
         /// </summary>
         Graphics ob;
-        private TextBox Y1;
-        private TextBox X;
-        private TextBox H;
-        private TextBox W;
-        private NumericUpDown BorderWidth;
 
         /// <summary>
         /// On Enter, every selected label, grid and picture gets the typed left edge, and its

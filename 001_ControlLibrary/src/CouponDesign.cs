@@ -5,9 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using DataAccess;
-using DataAccess.RoomManagment;
-using DataAccess.DBSetting;
-using DataAccess.ComplexScreens;
 using BarcodeLib;
 
 namespace ControlLibrary
@@ -671,20 +668,16 @@ namespace ControlLibrary
         private System.Windows.Forms.PictureBox PicBox;
         private System.Windows.Forms.DataGridView datagrid;
         private System.Windows.Forms.Label LablBox;
-        private DataAccess.CouponDataRow CouponD;
 
         private ContextMenu PCM;
 	
         public System.Guid designguid;
 
 		private object selectedfirst=null;
-		private ArrayList selectedlable;
-		private ArrayList selectedpic;
 
 		private bool drug = false;
 		private bool mousedown =false;
 		private bool mousemo = false;
-		private Graphics ob;
 		private bool yy=false;
 		private DataAccess.CouponDataRow CData;
 		private DataAccess.CouponDataRow CData2;
