@@ -29,6 +29,7 @@ namespace ControlLibraryExample
 			AddButton("Extended text box", ExtendedTextBox_Click);
 			AddButton("Pick lists", delegate { using(PickListForm f = new PickListForm()) f.ShowDialog(this); });
 			AddButton("Navigator", delegate { using(NavigatorForm f = new NavigatorForm()) f.ShowDialog(this); });
+			AddButton("Coupon designer", delegate { using(CouponDesignForm f = new CouponDesignForm()) f.ShowDialog(this); });
 		}
 
 		private void AddButton(string text, EventHandler click)
