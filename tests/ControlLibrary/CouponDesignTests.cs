@@ -106,13 +106,23 @@ namespace Tests.ControlLibrary
 		}
 
 		/// <summary>
-		/// Runs act once the next modal loop is running (a dialog or a message box).
+		/// Runs act once the next modal loop is running (a dialog or a message box). A modal window
+		/// act did not close (a handler not wired) is closed 5 s later, so the test fails, not hangs.
 		/// </summary>
 		private static void WhenModal(Action act)
 		{
 			Timer t = new Timer();
 			t.Interval = 200;
-			t.Tick += delegate { t.Stop(); act(); };
+			t.Tick += delegate
+			{
+				t.Stop();
+				Form[] modal = Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray();
+				act();
+				Timer w = new Timer();
+				w.Interval = 5000;
+				w.Tick += delegate { w.Stop(); foreach(Form m in modal) if(m.Visible) m.Close(); };
+				w.Start();
+			};
 			t.Start();
 		}
 
@@ -156,7 +166,7 @@ namespace Tests.ControlLibrary
 				PictureBox[] pictures = page.Controls.OfType<PictureBox>().OrderBy(p => p.Top).ToArray();
 				Assert.Equal(new Size(8, 8), pictures[0].Image.Size);
 				Assert.Equal(new Size(150, 40), pictures[1].Image.Size);
-				Assert.Equal(1, page.Controls.OfType<DataGridView>().Count());
+				Assert.Single(page.Controls.OfType<DataGridView>());
 
 				TextItem(f).Location = new Point(40, 12);
 				TextBox width = Get<TextBox>(f, "textBox7");
