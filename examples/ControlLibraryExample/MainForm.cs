@@ -31,6 +31,7 @@ namespace ControlLibraryExample
 			AddButton("Navigator", delegate { using(NavigatorForm f = new NavigatorForm()) f.ShowDialog(this); });
 			AddButton("Search departments", Search_Click);
 			AddButton("Department cell editor", delegate { using(DepartmentEditorForm f = new DepartmentEditorForm()) f.ShowDialog(this); });
+			AddButton("Coupon designer", delegate { using(CouponDesignForm f = new CouponDesignForm()) f.ShowDialog(this); });
 		}
 
 		private void AddButton(string text, EventHandler click)
