@@ -1706,9 +1706,7 @@ namespace ControlLibrary
                     obd.CouD.FontName = "Tahoma";
                     obd.CouD.FontSiza = 8;
                     obd.CouD.H = TextLable.Size.Height;
-                    // StrValue takes Items[i], the i-th item in the whole list, not
-                    // SelectedItems[i].
-                    obd.CouD.StrValue = listView2.Items[i].Text;
+                    obd.CouD.StrValue = listView2.SelectedItems[i].Text;
                     obd.CouD.TextAlign = 4;
                     obd.CouD.Children = new ArrayList();
                     obd.CouD.ValueFormat = "";

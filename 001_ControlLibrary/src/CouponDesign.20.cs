@@ -238,6 +238,9 @@ namespace ControlLibrary
             // NumericUpDown throws when the value lies outside its Minimum..Maximum range. A
             // stored width beyond that range stops the border display here.
             BorderWidth.Value = (decimal)CouponD.BorderWidth;
+            // A new width runs BorderWidth_ValueChanged, which leaves CouponD on the last selected
+            // item; the column list and its buttons work on the clicked table.
+            CouponD = GetDataFromObject(sender);
             // A border flag of 1 shows as a single line. Any other value, including 0, shows as
             // 3D, which marks that side as having no border.
             if (CouponD.BorderTop == 1)

@@ -422,7 +422,7 @@ namespace ControlLibrary
 			drug3 = false;
 			drug = false;
 			drug1 = true;
-			if (listView3.Items.Count == 0)
+			if (listView2.Items.Count == 0)
 				return;
 			this.DoDragDrop(sender, DragDropEffects.All);
 		}

@@ -40,7 +40,8 @@ namespace ControlLibrary
         {
             if (ColDetailListView.SelectedItems.Count <= 0)
                 return;
-            ColDetailListView.Items.RemoveAt(ColDetailListView.SelectedItems[0].Index);
+            indx = ColDetailListView.SelectedItems[0].Index;
+            ColDetailListView.Items.RemoveAt(indx);
             CouponD.Children.RemoveAt(indx);
         }
 
@@ -227,36 +228,36 @@ namespace ControlLibrary
                 {
                     // Erase the old selection outline in white before moving, then draw it again
                     // in black at the new place. Each key press moves the item by 1 px.
-                    ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                    ob.DrawRectangle(Pens.White, ((Control)selectedlable[i]).Location.X - 1, ((Control)selectedlable[i]).Location.Y - 1, ((Control)selectedlable[i]).Width + 1, ((Control)selectedlable[i]).Height + 1);
 
                     if (keyData == Keys.Up)
                     {
-                        ((Label)selectedlable[i]).Top = ((Label)selectedlable[i]).Top - 1;
+                        ((Control)selectedlable[i]).Top = ((Control)selectedlable[i]).Top - 1;
                         r = true;
                     }
 
 
                     if (keyData == Keys.Down)
                     {
-                        ((Label)selectedlable[i]).Top = ((Label)selectedlable[i]).Top + 1;
+                        ((Control)selectedlable[i]).Top = ((Control)selectedlable[i]).Top + 1;
                         r = true;
                     }
 
 
                     if (keyData == Keys.Left)
                     {
-                        ((Label)selectedlable[i]).Left = ((Label)selectedlable[i]).Left - 1;
+                        ((Control)selectedlable[i]).Left = ((Control)selectedlable[i]).Left - 1;
                         r = true;
                     }
 
 
                     if (keyData == Keys.Right)
                     {
-                        ((Label)selectedlable[i]).Left = ((Label)selectedlable[i]).Left + 1;
+                        ((Control)selectedlable[i]).Left = ((Control)selectedlable[i]).Left + 1;
                         r = true;
                     }
 
-                    ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                    ob.DrawRectangle(Pens.Black, ((Control)selectedlable[i]).Location.X - 1, ((Control)selectedlable[i]).Location.Y - 1, ((Control)selectedlable[i]).Width + 1, ((Control)selectedlable[i]).Height + 1);
 
                 }
 

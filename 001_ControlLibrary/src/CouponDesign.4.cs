@@ -358,12 +358,6 @@ namespace ControlLibrary
                 return;
            
             #endregion
-            // The control found here is not used after this point.
-            IntPtr remoteHwnd = WindowFromPoint(MousePosition);
-            if (remoteHwnd != IntPtr.Zero)
-            {
-                Control ctrl = Control.FromHandle(remoteHwnd);
-            }
             #region ClearAll
             groupBox4.Visible = true;
             for (int i = 0; i < selectedlable.Count; i++)

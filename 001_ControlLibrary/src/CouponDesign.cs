@@ -193,10 +193,6 @@ namespace ControlLibrary
             savea.Tag = "SaveAs";
             PropTabControl.TabPages.Remove(tabPage9);
             BarcodeProp_SetDefault();
-            // The outer panels are sized from the designer's page size, before panel4 takes the
-            // requested width and height, so they do not yet match the requested page.
-            panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
-            panel6.Height = panel4.Height + panel2.Location.Y;
             ob = panel4.CreateGraphics();
 
 
@@ -221,6 +217,8 @@ namespace ControlLibrary
             fillTextAComboBox();
             
             panel4.Width = width; panel4.Height = heghit;
+            panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
+            panel6.Height = panel4.Height + panel2.Location.Y;
             
             // savedes true marks a layout saved as a new design.
             savedes = true;

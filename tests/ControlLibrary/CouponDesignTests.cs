@@ -149,7 +149,7 @@ namespace Tests.ControlLibrary
 				Assert.Equal(new[] { "Employee code", "Employee name" }, Get<ListView>(f, "listView3").Items.Cast<ListViewItem>().Select(i => i.Text));
 				Assert.Equal("Hours", Get<ListView>(f, "listView2").Items[0].Text);
 				Assert.Equal(10, Get<ListBox>(f, "listBox3").Items.Count);
-				Assert.Equal("Interleaved 2 of 5", Get<ComboBox>(f, "cbEncodeType").SelectedItem);
+				Assert.Equal("MSI", Get<ComboBox>(f, "cbEncodeType").SelectedItem);
 			}
 		}
 
