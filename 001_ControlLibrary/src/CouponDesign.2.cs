@@ -903,6 +903,7 @@ namespace ControlLibrary
                                                     // Resets the barcode property controls first,
                                                     // because line 904 reads the record's barcode
                                                     // settings back from them.
+                                                    selectedpic.Clear();
                                                     BarcodeProp_SetDefault();
                                                     groupBox4.Visible = true;
                                                     doyouwanttosave = true;
@@ -1016,6 +1017,7 @@ namespace ControlLibrary
                                             {
                                                 try
                                                 {
+                                                    selectedpic.Clear();
                                                     BarcodeProp_SetDefault();
                                                     groupBox4.Visible = true;
                                                     doyouwanttosave = true;

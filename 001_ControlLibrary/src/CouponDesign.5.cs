@@ -93,6 +93,8 @@ namespace ControlLibrary
                         break;
                 }
             }
+            this.selectedlable.Clear();
+            this.selectedpic.Clear();
         }
 
         private void listView3_MouseClick(object sender, MouseEventArgs e)

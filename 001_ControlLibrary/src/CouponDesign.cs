@@ -425,6 +425,7 @@ namespace ControlLibrary
 
         private void Properties_Click(object sender, System.EventArgs e)
         {
+            PropTabControl.SelectedTab = tabPage5;
         }
 
         /// <summary>

@@ -312,7 +312,7 @@ CREATE TABLE month (
 	Number int NOT NULL,
 	Year int NOT NULL,
 	Name nvarchar(100) NOT NULL,
-	LatinName nvarchar(100) NULL,
+	LatinName nvarchar(100) NOT NULL DEFAULT '',
 	StartDate datetime NOT NULL,
 	EndDate datetime NOT NULL,
 	Locked int NOT NULL DEFAULT 0

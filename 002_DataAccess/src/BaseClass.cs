@@ -359,6 +359,7 @@ namespace DataAccess
 				}
 				cnCurrentState=0;
 				cn.Close();
+				cn.ConnectionString = connectionString;
 				cn.Open();
 
 				cnCurrentState=1;
@@ -387,6 +388,7 @@ namespace DataAccess
 					ocn.Close();
 					ocn.ConnectionString = connectionString;
 				}
+				ocn.ConnectionString = connectionString;
 				ocn.Open();
 				return true;
 			}
@@ -456,7 +458,7 @@ namespace DataAccess
 		}
 		public static Guid GetCurrentUser()
 		{
-			return Guid.Empty;
+			return m_CurrentUser == null ? Guid.Empty : m_CurrentUser.m_Guid;
 		}
 	}
 }

@@ -48,7 +48,7 @@ namespace ControlLibraryExample
 		private void Save_Click(object sender, EventArgs e)
 		{
 			DataTable t = DepartmentData.GetTableSchema();
-			t.Rows.Add(Guid.NewGuid(), Guid.Empty, DBNull.Value, m_Name.Text, m_LatinName.Text, m_Code.Text);
+			t.Rows.Add(Guid.NewGuid(), Guid.Empty, DbTools.GetNewNum(DbConst.Tables.DepartmentHeerarchy, ""), m_Name.Text, m_LatinName.Text, m_Code.Text);
 			DataSet ds = new DataSet();
 			ds.Tables.Add(t);
 			if(new DepartmentData().UpdateInsertCard(ds) == Guid.Empty)

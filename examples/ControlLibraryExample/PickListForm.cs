@@ -65,7 +65,7 @@ namespace ControlLibraryExample
 			l.SetBounds(12, m_Top + 3, 90, 20);
 			box.SetBounds(108, m_Top, 340, 21);
 			box.Name = caption;
-			box.SelectedIndexChanged += Box_SelectedIndexChanged;
+			box.SelectedValueChanged += Box_SelectedValueChanged;
 			Controls.Add(l);
 			Controls.Add(box);
 			m_Top += 28;
@@ -90,7 +90,7 @@ namespace ControlLibraryExample
 			}
 		}
 
-		private void Box_SelectedIndexChanged(object sender, EventArgs e)
+		private void Box_SelectedValueChanged(object sender, EventArgs e)
 		{
 			DataComboBox box = (DataComboBox)sender;
 			object chosen = box == m_TimeState ? m_TimeState.GetGUID() : box.SelectedValue;

@@ -184,6 +184,24 @@ namespace Tests.ControlLibrary
 		}
 
 		[Fact]
+		public void DeletingAnItemTwiceThenSavingKeepsTheOtherItems()
+		{
+			m_Server.Connect();
+			Guid g = StoreDesign();
+			using(CouponDesign f = Open(g))
+			{
+				Label text = TextItem(f);
+				foreach(string e in new[] { "MouseDown", "Click", "MouseClick", "MouseUp" })
+					typeof(Control).GetMethod("On" + e, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(text, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+				Click(f, "button4");
+				Click(f, "button4");
+				Click(f, "save");
+			}
+			using(CouponDesign f = Open(g))
+				Assert.Equal(3, Get<Panel>(f, "panel4").Controls.Count);
+		}
+
+		[Fact]
 		public void SaveAsStoresACopyUnderTheNameGivenAndLogsIt()
 		{
 			m_Server.Connect();

@@ -57,6 +57,11 @@ namespace Tests.DataAccess
 			string result;
 			Assert.False(Info(port, "Alpha").TestConnection(out result));
 			Assert.NotEqual("", result);
+
+			// After a failed connect, a correct string connects.
+			Assert.ThrowsAny<Exception>(() => BaseClass.SetConnectionString("data source=127.0.0.1," + port + ";initial catalog=Beta;User id=sa;password=x;Connect Timeout=5"));
+			Assert.True(BaseClass.SetConnectionString(m_Server.ConnectionString("Beta")));
+			Assert.Equal("Beta", BaseClass.GetConnection().Database);
 		}
 	}
 }
