@@ -66,6 +66,8 @@ namespace ControlLibraryExample
 			box.SetBounds(108, m_Top, 340, 21);
 			box.Name = caption;
 			box.SelectedValueChanged += Box_SelectedValueChanged;
+			// Mono raises no SelectedValueChanged when ValueMember is set, only ValueMemberChanged.
+			box.ValueMemberChanged += Box_SelectedValueChanged;
 			Controls.Add(l);
 			Controls.Add(box);
 			m_Top += 28;
