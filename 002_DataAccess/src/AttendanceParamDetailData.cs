@@ -450,8 +450,7 @@ namespace DataAccess
 				AttendanceParamDetailData.NameAttendance(g);
 				
 				OracleConnection cn=(OracleConnection)BaseClass.GetConnection();
-				// The transaction is committed only on success; an exception leaves it neither
-				// committed nor rolled back here.
+				// The transaction is committed only on success; a database error rolls it back.
 				OracleTransaction ot=cn.BeginTransaction();
 				using(OracleCommand cmd=new OracleCommand())
 				{
@@ -478,6 +477,7 @@ namespace DataAccess
 					}
 					catch(OracleException e)
 					{
+						ot.Rollback();
 						throw e;
 					}
 					finally

@@ -4,6 +4,7 @@ using System.Data.OracleClient;
 using System.Data.SqlClient;
 
 using System.Data.Common;
+using System.Globalization;
 namespace DataAccess
 {
 	public class AttendanceParamValueLevelDataclass:BaseClass
@@ -72,7 +73,7 @@ namespace DataAccess
 		
 		/// <summary>
 		/// Replaces all levels under the parent GUID: it deletes them first, then inserts the array
-		/// in a single batch.
+		/// in a single batch, both in one transaction that a failure rolls back.
 		/// </summary>
 		public static void WriteParamLevels(Guid g, ParamLevelNode[] PLNC)
 		{
@@ -80,7 +81,8 @@ namespace DataAccess
 			{
 				//remove Levels
 				string strSQL = "Delete from ParamValueLevels where ParentGUID='" + g.ToString() + "'";
-				SqlCommand comnremove= new SqlCommand(strSQL,(SqlConnection)BaseClass.GetConnection());
+				SqlTransaction tr=((SqlConnection)BaseClass.GetConnection()).BeginTransaction();
+				SqlCommand comnremove= new SqlCommand(strSQL,(SqlConnection)BaseClass.GetConnection(),tr);
 				comnremove.CommandType=CommandType.Text;
 				try
 				{
@@ -88,27 +90,30 @@ namespace DataAccess
 				}
 				catch(Exception e)
 				{
+					tr.Rollback();
 					throw e;
 				}
 				//insert new rows
 				string strInsert="";
 				foreach(ParamLevelNode r in PLNC)
 				{
-					// The float values are formatted with the current culture, so a comma decimal
-					// separator would split one value into two.
-					strInsert += "insert into ParamValueLevels values('" + r.GUID.ToString() + "','" + r.ParentGUID.ToString() +"'," + r.FromValue.ToString() + "," + r.ToValue.ToString() + "," + r.Value.ToString() +") \n";
+					// The float values are formatted with the invariant culture, so a comma decimal
+					// separator cannot split one value into two.
+					strInsert += "insert into ParamValueLevels values('" + r.GUID.ToString() + "','" + r.ParentGUID.ToString() +"'," + r.FromValue.ToString(CultureInfo.InvariantCulture) + "," + r.ToValue.ToString(CultureInfo.InvariantCulture) + "," + r.Value.ToString(CultureInfo.InvariantCulture) +") \n";
 	
 				}
-				SqlCommand comn= new SqlCommand(strInsert,(SqlConnection)BaseClass.GetConnection());
+				SqlCommand comn= new SqlCommand(strInsert,(SqlConnection)BaseClass.GetConnection(),tr);
 				comn.CommandType=CommandType.Text;
 				try
 				{
 					// An empty array only deletes, since no insert is run.
 					if(strInsert !="")
 					comn.ExecuteNonQuery();
+					tr.Commit();
 				}
 				catch(Exception e)
 				{
+					tr.Rollback();
 					throw e;
 				}
 			}

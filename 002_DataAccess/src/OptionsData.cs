@@ -579,9 +579,8 @@ namespace DataAccess
 
             oraclecmdGetOption.Parameters.Add("NameParam", OracleClient.OracleType.VarChar).Value = aName;
             oraclecmdGetOption.Parameters.Add("ValueParam", OracleClient.OracleType.VarChar).Value = aValue;
-            // The Oracle path has no such check: the user info must be non-null, and the GUID is
-            // sent as 16 raw bytes.
-            oraclecmdGetOption.Parameters.Add("UserGUIDParam", OracleClient.OracleType.Raw).Value = GetCurrentUserInfo().m_Guid.ToByteArray();
+            // As on SQL Server, no logged-in user gives an empty GUID; it is sent as 16 raw bytes.
+            oraclecmdGetOption.Parameters.Add("UserGUIDParam", OracleClient.OracleType.Raw).Value = GetCurrentUser().ToByteArray();
             bool ResultOracl = false;
 
             try

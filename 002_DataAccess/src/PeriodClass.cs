@@ -101,7 +101,7 @@ public class PeriodClass
 				// order.
 				myCommand.Parameters.Add("GUIDparam", OracleType.Raw).Value = ((Guid)r[DbConst.Fields.FldGUID]).ToByteArray(); 
 
-				myCommand.Parameters.Add("Codeparam", OracleType.Number).Value =  r[DbConst.Fields.FldCode]; 
+				myCommand.Parameters.Add("Codeparam", OracleType.VarChar).Value =  r[DbConst.Fields.FldCode]; 
 				myCommand.Parameters.Add("Numparam", OracleType.Number).Value =  r[DbConst.Fields.FldNumber]; 
 				myCommand.Parameters.Add("Nameparam",OracleType.VarChar).Value = r[DbConst.Fields.FldName];
 				myCommand.Parameters.Add("LatinNameparam",OracleType.VarChar).Value = r[DbConst.Fields.FldLatinName];
@@ -129,13 +129,13 @@ public class PeriodClass
 
 		/// <summary>
 		/// Saves one link row for period g. Callers run it only after the period's old links were
-		/// deleted.
+		/// deleted. Given a transaction tr, the insert runs in it, and a failure rolls tr back.
 		/// </summary>
-		public static void  UpdateInsertPeriodSysAttSys(DataRow r,Guid g)
+		public static void  UpdateInsertPeriodSysAttSys(DataRow r,Guid g,System.Data.Common.DbTransaction tr=null)
 		{
 			if(m_DataType==BaseClass.DataBaseType.SQLServer)
 			{
-				SqlCommand myCommand= new SqlCommand(DbConst.StoredProcedure.prcPeriodSysAttendancesys_UpdateInsert,(SqlConnection)GetConnection());
+				SqlCommand myCommand= new SqlCommand(DbConst.StoredProcedure.prcPeriodSysAttendancesys_UpdateInsert,(SqlConnection)GetConnection(),(SqlTransaction)tr);
 				myCommand.CommandType=CommandType.StoredProcedure;
 				myCommand.Parameters.Add(DbConst.Param.GUID, SqlDbType.UniqueIdentifier).Value = r[DbConst.Fields.FldGUID];
 				myCommand.Parameters.Add(DbConst.Param.PeriodSysGUID, SqlDbType.UniqueIdentifier).Value = g;
@@ -150,6 +150,8 @@ public class PeriodClass
 				{
 					
 					string str=exp.Message;
+					if(tr!=null)
+						tr.Rollback();
 					throw(exp);
 				}
 				finally
@@ -159,9 +161,9 @@ public class PeriodClass
 			}
 			else
 			{
-				// Each link insert runs in its own transaction, which is committed right after the
-				// insert.
-				OracleTransaction Trans=((OracleConnection)GetConnection()).BeginTransaction(); 
+				// Without tr, each link insert runs in its own transaction, which is committed right
+				// after the insert.
+				OracleTransaction Trans=tr!=null?(OracleTransaction)tr:((OracleConnection)GetConnection()).BeginTransaction(); 
 				OracleCommand myCommand= new OracleCommand();
 				myCommand.Connection = (OracleConnection)GetConnection();
 				myCommand.Transaction = Trans;
@@ -175,12 +177,14 @@ public class PeriodClass
 				try
 				{
 					myCommand.ExecuteNonQuery();
-					Trans.Commit();
+					if(tr==null)
+						Trans.Commit();
 				}
 				catch(Exception exp)
 				{
 					
 					string str=exp.Message;
+					Trans.Rollback();
 					throw(exp);
 				}
 				finally
@@ -234,6 +238,8 @@ public class PeriodClass
 					row["Latinname"] =odr["Latinname"];
 					Dt.Rows.Add(row);
 				}
+				odr.Close();
+				myCommand.Dispose();
 				ds.Tables.Add(Dt);
 				return ds;
 			}
@@ -283,8 +289,8 @@ public class PeriodClass
 		}
 		/// <summary>
 		/// Replaces every link of the period: all stored rows for g are deleted first, then each
-		/// row of t is inserted again. The table name of t is used as the SQL table name, so it
-		/// must match the database table.
+		/// row of t is inserted again, all in one transaction that a failure rolls back. The table
+		/// name of t is used as the SQL table name, so it must match the database table.
 		/// </summary>
 		public static void  UpdateInsertPeriodSysAttSys(DataTable t,Guid g)
 		{
@@ -292,13 +298,15 @@ public class PeriodClass
 			cmd+="WHERE  PeriodSysGUID ='"+g+"'";
 			if(m_DataType==BaseClass.DataBaseType.SQLServer)
 			{
-				SqlCommand myCommand = new SqlCommand(cmd,(SqlConnection)GetConnection());
+				SqlTransaction tr=((SqlConnection)GetConnection()).BeginTransaction();
+				SqlCommand myCommand = new SqlCommand(cmd,(SqlConnection)GetConnection(),tr);
 				try
 				{
 					myCommand.ExecuteNonQuery();
 				}
                 catch(SqlException exp)
 				{
+					tr.Rollback();
 					throw(exp);
 				}
 				finally
@@ -311,22 +319,25 @@ public class PeriodClass
 					// skipped. They are not saved at all, because the delete above already removed
 					// any earlier copy.
 					if(r[DbConst.Fields.FldDate].ToString()!="" && r[DbConst.Fields.FldAttendanceSysGUID].ToString()!="")
-						UpdateInsertPeriodSysAttSys(r,g);
+						UpdateInsertPeriodSysAttSys(r,g,tr);
 
 				}
+				tr.Commit();
 
 			}
 			else
 			{
 				cmd="DELETE "+t.TableName+" ";
 				cmd+="WHERE  PeriodSysGUID ='"+GetOracleString(g)+"'";
-				OracleCommand myCommand = new OracleCommand(cmd,(OracleConnection)GetConnection());
+				OracleTransaction tr=((OracleConnection)GetConnection()).BeginTransaction();
+				OracleCommand myCommand = new OracleCommand(cmd,(OracleConnection)GetConnection(),tr);
 				try
 				{
 					myCommand.ExecuteNonQuery();
 				}
 				catch(OracleException exp)
 				{
+					tr.Rollback();
 					throw(exp);
 				}
 				finally
@@ -339,8 +350,9 @@ public class PeriodClass
 					// Same filter as the Sql branch: only rows with both a date and an attendance
 					// rule are re-inserted.
 					if(r[DbConst.Fields.FldDate].ToString()!="" && r[DbConst.Fields.FldAttendanceSysGUID].ToString()!="")
-						UpdateInsertPeriodSysAttSys(r,g);
+						UpdateInsertPeriodSysAttSys(r,g,tr);
 				}
+				tr.Commit();
 			}
 		}
 /// <summary>

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
+using System.Threading;
 using DataAccess;
 using Xunit;
 
@@ -147,6 +149,27 @@ namespace Tests.DataAccess
 			AttendanceParamValueLevelDataclass.WriteParamLevels(link, new ParamLevelNode[] { high });
 			Assert.Single(AttendanceParamValueLevelDataclass.GetParamLevels(param, template));
 			Assert.Empty(AttendanceParamValueLevelDataclass.GetParamLevels(param, other));
+
+			// Under a culture with a decimal comma a fraction is stored whole
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				low.Value = 0.75f;
+				AttendanceParamValueLevelDataclass.WriteParamLevels(link, new ParamLevelNode[] { low });
+				Assert.Equal(0.75f, AttendanceParamValueLevelDataclass.GetParamLevels(param, template)[0].Value);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+
+			// A write the database refuses (a level whose GUID another template's level holds) keeps the old levels
+			Guid otherLink = (Guid)Read("SELECT GUID FROM AttParamCalcTemplate WHERE CalcTemplateGUID = @p0", other).Rows[0][0];
+			high.ParentGUID = low.ParentGUID = otherLink;
+			AttendanceParamValueLevelDataclass.WriteParamLevels(otherLink, new ParamLevelNode[] { high });
+			Assert.ThrowsAny<SqlException>(() => AttendanceParamValueLevelDataclass.WriteParamLevels(otherLink, new ParamLevelNode[] { low }));
+			Assert.Equal(high.GUID, Assert.Single(AttendanceParamValueLevelDataclass.GetParamLevels(param, other)).GUID);
 		}
 
 		[Fact]
@@ -258,6 +281,13 @@ namespace Tests.DataAccess
 			links.Rows.RemoveAt(0);
 			PeriodClass.UpdateInsertPeriodSys(ds);
 			Assert.Equal("Day shifts", PeriodClass.GetPeriodSysInfo(p).Tables[0].Rows[0]["Name"]);
+			Assert.Single(PeriodClass.GetPeriodAttendancesys(p).Tables[0].Rows);
+
+			// A save the database refuses (a new link without a GUID) keeps the period's links
+			DataRow bad = links.NewRow();
+			bad.ItemArray = new object[] { DBNull.Value, null, null, p, night, new DateTime(2025, 9, 1) };
+			links.Rows.InsertAt(bad, 0);
+			Assert.ThrowsAny<SqlException>(() => PeriodClass.UpdateInsertPeriodSys(ds));
 			Assert.Single(PeriodClass.GetPeriodAttendancesys(p).Tables[0].Rows);
 			Assert.True(PeriodClass.DeletePeriodSys(p));
 			Assert.Empty(PeriodClass.GetPeriodSysInfo(p).Tables[0].Rows);
