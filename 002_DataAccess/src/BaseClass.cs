@@ -363,8 +363,9 @@ namespace DataAccess
 				cn.Open();
 
 				cnCurrentState=1;
-				// A handler is added on every call, so repeated calls stack duplicate handlers on
-				// the same connection.
+				// The handler is removed before it is added, so repeated calls keep one handler on
+				// the connection.
+				cn.StateChange -= new StateChangeEventHandler(cn_StateChange);
 				cn.StateChange += new StateChangeEventHandler(cn_StateChange);
 
 				return true;

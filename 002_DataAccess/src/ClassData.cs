@@ -152,22 +152,29 @@ namespace DataAccess
                 OracleDataReader odr = cmd.ExecuteReader();
 
                 DataTable dt = GetTableSchema();
-                while (odr.Read())
+                try
                 {
-                    DataRow dr = dt.NewRow();
+                    while (odr.Read())
+                    {
+                        DataRow dr = dt.NewRow();
 
-                    dr["GUID"] = new Guid((byte[])odr["GUID"]);
-                    dr["ParentGUID"] = new Guid((byte[])odr["ParentGUID"]);
-                    dr["Number"] = odr["Num"];
-                    dr["Name"] = odr["Name"];
-                    dr["LatinName"] = odr["LatinName"];
-                    dr["Code"] = odr["Code"];
-                    dr["CodeName"] = odr["CodeName"];
-                    dr["LenCode"] = odr["LenCode"];
+                        dr["GUID"] = new Guid((byte[])odr["GUID"]);
+                        dr["ParentGUID"] = new Guid((byte[])odr["ParentGUID"]);
+                        dr["Number"] = odr["Num"];
+                        dr["Name"] = odr["Name"];
+                        dr["LatinName"] = odr["LatinName"];
+                        dr["Code"] = odr["Code"];
+                        dr["CodeName"] = odr["CodeName"];
+                        dr["LenCode"] = odr["LenCode"];
 
-                    dt.Rows.Add(dr);
+                        dt.Rows.Add(dr);
+                    }
                 }
-                odr.Close();
+                finally
+                {
+                    odr.Close();
+                    cmd.Dispose();
+                }
 
                 ds.Tables.Add(dt);
                 return ds;
@@ -213,6 +220,11 @@ namespace DataAccess
 					tr.Rollback(DbConst.Trans.UpdateInsertClass);
                     return Guid.Empty ;
 				}
+				finally
+				{
+					tr.Dispose();
+					cmd.Dispose();
+				}
             }
             else
             {
@@ -241,6 +253,11 @@ namespace DataAccess
                     string msg = exp.Message;
                     tr.Rollback();
                     return Guid.Empty;
+                }
+                finally
+                {
+                    tr.Dispose();
+                    cmd.Dispose();
                 }
             }
         }
@@ -273,9 +290,10 @@ namespace DataAccess
             SqlCommand cmd = new SqlCommand("", (SqlConnection) GetConnection() );
             cmd.CommandType = CommandType.Text;
             cmd.CommandText = " SELECT Guid,Name FROM ClassHierarchy ORDER BY number ";
+            SqlDataReader dr = null;
             try
             {
-                SqlDataReader dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader();
                 while(dr.Read())
                 {
                     ClassData.ClassNode node = new ClassNode();
@@ -283,7 +301,6 @@ namespace DataAccess
                     node.Name = dr.GetString(1);
                     classnodecoll.AddNode(node);
                 }
-                dr.Close();
             }
             catch(SqlException Sqlerr)
             {
@@ -291,6 +308,7 @@ namespace DataAccess
             }
             finally
             {
+                if (dr != null) dr.Close();
                 cmd.Dispose();
             }
             return classnodecoll;
@@ -308,14 +326,14 @@ namespace DataAccess
             cmd.CommandType = CommandType.Text;
             cmd.CommandText = " SELECT Name FROM ClassHierarchy WHERE GUID = @GUID";
             cmd.Parameters.AddWithValue("@GUID", g);
+            SqlDataReader dr = null;
             try
             {
-                SqlDataReader dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader();
                 if(dr.Read())
                 {                    
                     dname = dr.GetString(0);
                 }
-                dr.Close();
             }
             catch(SqlException Sqlerr)
             {
@@ -323,6 +341,7 @@ namespace DataAccess
             }
             finally
             {
+                if (dr != null) dr.Close();
                 cmd.Dispose();
             }
                 return dname;  
@@ -330,8 +349,7 @@ namespace DataAccess
         }
 
         /// <summary>
-        /// Returns the employee's ClassGuid. When the employee is not found, the input employee
-        /// GUID itself is returned, so callers cannot tell a missing row from a result.
+        /// Returns the employee's ClassGuid, or Guid.Empty when the employee is not found.
         /// </summary>
         public static Guid DepGuid(Guid gEmp) 
         {
@@ -339,14 +357,16 @@ namespace DataAccess
             cmd.CommandType = CommandType.Text;
             cmd.CommandText = " SELECT ClassGuid FROM Employee WHERE GUID = @GUID";
             cmd.Parameters.AddWithValue("@GUID", gEmp);
+            SqlDataReader dr = null;
             try
             {
-                SqlDataReader dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader();
                 if(dr.Read())
                 {                    
                     gEmp = dr.GetGuid(0);
                 }
-                dr.Close();
+                else
+                    gEmp = Guid.Empty;
             }
             catch(SqlException Sqlerr)
             {
@@ -354,6 +374,7 @@ namespace DataAccess
             }
             finally
             {
+                if (dr != null) dr.Close();
                 cmd.Dispose();
             }
                 return gEmp;
@@ -373,14 +394,14 @@ namespace DataAccess
 						" FROM ClassHierarchy s,ClassHierarchy p " + 
 						" WHERE s.ParentGUID =p.GUID and s.name=@Name";
             cmd.Parameters.AddWithValue("@Name", deptname ?? "");
+            SqlDataReader dr = null;
             try
             {
-                SqlDataReader dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader();
                 if(dr.Read())
                 {                    
 					pdname = dr.GetString(0);
                 }
-                dr.Close();
             }
             catch(SqlException Sqlerr)
             {
@@ -388,6 +409,7 @@ namespace DataAccess
             }
             finally
             {
+                if (dr != null) dr.Close();
                 cmd.Dispose();
             }
             return pdname;

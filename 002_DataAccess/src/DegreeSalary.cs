@@ -64,9 +64,8 @@ namespace DataAccess
 			cmd.CommandText += Table;
 			cmd.CommandText +=" Where Guid = " ;
 			cmd.CommandText = cmd.CommandText  + "@Guid";
-			// A null guid is sent as an empty string, which matches no row, so the result is an
-			// empty name.
-			cmd.Parameters.Add("@Guid",System.Data.SqlDbType.VarChar).Value = guid == null ? "" : guid;
+			// A null guid is sent as NULL, which matches no row, so the result is an empty name.
+			cmd.Parameters.Add("@Guid",System.Data.SqlDbType.VarChar).Value = guid == null ? (object)DBNull.Value : guid;
 			
 			try
 			{

@@ -379,8 +379,7 @@ namespace DataAccess
 
 		}
 		/// <summary>
-		/// Returns the employee's department GUID. If no employee matches, the input GUID comes
-		/// back unchanged, so callers cannot tell a miss from a hit.
+		/// Returns the employee's department GUID, or Guid.Empty if no employee matches.
 		/// </summary>
 		public static Guid DepGuid(Guid gEmp)
 		{
@@ -396,6 +395,8 @@ namespace DataAccess
 				{
 					gEmp=dr.GetGuid(0);
 				}
+				else
+					gEmp=Guid.Empty;
 				dr.Close();
 
 			}

@@ -111,23 +111,30 @@ namespace DataAccess
                 DataTable tbl = GetTableSchema();
                 DataRow row;
 
-                while (odr.Read())
+                try
                 {
-                    row = tbl.NewRow();
-                    row["GUID"] = new Guid((byte[])odr["GUID"]);
-                    row["ParentGUID"] = new Guid((byte[])odr["ParentGUID"]);
+                    while (odr.Read())
+                    {
+                        row = tbl.NewRow();
+                        row["GUID"] = new Guid((byte[])odr["GUID"]);
+                        row["ParentGUID"] = new Guid((byte[])odr["ParentGUID"]);
 
-                    row["Number"] = odr["Num"];
+                        row["Number"] = odr["Num"];
 
-                    row["Name"] = odr["Name"];
-                    row["LatinName"] = odr["LatinName"];
-                    row["Code"] = odr["Code"];
-                    row["CodeName"] = odr["CodeName"];
+                        row["Name"] = odr["Name"];
+                        row["LatinName"] = odr["LatinName"];
+                        row["Code"] = odr["Code"];
+                        row["CodeName"] = odr["CodeName"];
 
-                    row["LenCode"] = odr["LenCode"];
-                    tbl.Rows.Add(row);
+                        row["LenCode"] = odr["LenCode"];
+                        tbl.Rows.Add(row);
+                    }
                 }
-                odr.Close();
+                finally
+                {
+                    odr.Close();
+                    oracleCommand.Dispose();
+                }
                 queryData.Tables.Add(tbl);
                 return queryData;
             }
@@ -281,10 +288,11 @@ namespace DataAccess
 			spCommand.CommandType = CommandType.Text;
             spCommand.CommandText = " SELECT Guid,Name FROM Jobs " +
                 " ORDER BY number ";
+			SqlDataReader sdr = null;
 			try
 			{
 				// Create SQL data reader object
-				SqlDataReader sdr = spCommand.ExecuteReader();
+				sdr = spCommand.ExecuteReader();
 
 				// Populate collection
 				while (sdr.Read() )
@@ -295,7 +303,6 @@ namespace DataAccess
 					jn.Name = sdr.GetString(1);
 					rs.AddNode(jn);
 				}
-				sdr.Close();
 			}
 			catch(SqlException se)
 			{
@@ -304,6 +311,7 @@ namespace DataAccess
 			finally
 			{
 				// Cleanup in any case
+				if (sdr != null) sdr.Close();
 				spCommand.Dispose();
 			}
 			return rs;
@@ -322,10 +330,11 @@ namespace DataAccess
                             + " FROM Jobs " 
                             + " WHERE GUID = @GUID";
             spCommand.Parameters.Add("@GUID", SqlDbType.UniqueIdentifier).Value = g;
+            SqlDataReader sdr = null;
             try
             {
                 // Create SQL data reader object
-                SqlDataReader sdr = spCommand.ExecuteReader();
+                sdr = spCommand.ExecuteReader();
 
                 
                 if (sdr.Read())
@@ -333,7 +342,6 @@ namespace DataAccess
                     s = sdr.GetString(0);
                     
                 }
-                sdr.Close();
             }
             catch (SqlException se)
             {
@@ -342,14 +350,14 @@ namespace DataAccess
             finally
             {
                 // Cleanup in any case
+                if (sdr != null) sdr.Close();
                 spCommand.Dispose();
             }
             return s;
        }
 
         /// <summary>
-        /// Returns the employee's JobsGuid; when no employee matches, the input GUID comes back
-        /// unchanged, so callers cannot tell a miss from a hit.
+        /// Returns the employee's JobsGuid, or Guid.Empty when no employee matches.
         /// </summary>
         public static Guid DepGuid(Guid gEmp)
         {
@@ -360,10 +368,11 @@ namespace DataAccess
                             + " FROM Employee " 
                             + " WHERE GUID = @GUID";
             spCommand.Parameters.Add("@GUID", SqlDbType.UniqueIdentifier).Value = gEmp;
+            SqlDataReader sdr = null;
             try
             {
                 // Create SQL data reader object
-                SqlDataReader sdr = spCommand.ExecuteReader();
+                sdr = spCommand.ExecuteReader();
 
                 
                 if (sdr.Read())
@@ -371,7 +380,8 @@ namespace DataAccess
                     gEmp = sdr.GetGuid(0);
                     
                 }
-                sdr.Close();
+                else
+                    gEmp = Guid.Empty;
             }
             catch (SqlException se)
             {
@@ -380,6 +390,7 @@ namespace DataAccess
             finally
             {
                 // Cleanup in any case
+                if (sdr != null) sdr.Close();
                 spCommand.Dispose();
             }
             return gEmp;
@@ -399,10 +410,11 @@ namespace DataAccess
                             + " FROM Jobs s,Jobs p WHERE s.ParentGUID =p.GUID and s.name=@Name";
             // A null name is sent as an empty string so the parameter always has a value.
             spCommand.Parameters.Add(new SqlParameter("@Name", deptname ?? ""));
+            SqlDataReader sdr = null;
             try
             {
                 // Create SQL data reader object
-                SqlDataReader sdr = spCommand.ExecuteReader();
+                sdr = spCommand.ExecuteReader();
 
                 
                 if (sdr.Read())
@@ -410,7 +422,6 @@ namespace DataAccess
                     s = sdr.GetString(0);
                     
                 }
-                sdr.Close();
             }
             catch (SqlException se)
             {
@@ -419,6 +430,7 @@ namespace DataAccess
             finally
             {
                 // Cleanup in any case
+                if (sdr != null) sdr.Close();
                 spCommand.Dispose();
             }
             return s;

@@ -11,7 +11,7 @@ namespace DataAccess
 		}
 
 		/// <summary>
-		/// Runs the cleanup stored procedure inside a transaction; it returns true even when the
+		/// Runs the cleanup stored procedure inside a transaction; it returns false when the
 		/// procedure fails and is rolled back.
 		/// </summary>
 		public static bool prcMaintenance_DelRepeatedEmpAttSys()
@@ -32,6 +32,7 @@ namespace DataAccess
 				// Rollback uses the transaction name given to BeginTransaction, so both must name
 				// the same value.
 				transaction.Rollback(DbConst.Trans.UpdateInsertJobs);
+				return false;
 			}
 			return true;
 		}

@@ -104,7 +104,7 @@ namespace DataAccess
             finally
             {
                 cmd.Dispose();
-                dr.Close();
+                if (dr != null) dr.Close();
             }
         }
         /// <summary>

@@ -621,13 +621,13 @@ namespace DataAccess
                 sqlcmdGetOption.CommandText = "select TOP 1 [Value] from options where name = @Name";
                 sqlcmdGetOption.Parameters.Add("@Name", SqlDbType.VarChar).Value = aName ?? "";
                 //send query
+                SqlDataReader sqldrGetOption = null;
                 try
                 {
-                    SqlDataReader sqldrGetOption = sqlcmdGetOption.ExecuteReader();
+                    sqldrGetOption = sqlcmdGetOption.ExecuteReader();
                     if (sqldrGetOption.Read())
                         sValue = sqldrGetOption.GetString(0);
 
-                    sqldrGetOption.Close();
                 }
 
                 catch (SqlException sqlex)
@@ -638,6 +638,7 @@ namespace DataAccess
 
                 finally
                 {
+                    if (sqldrGetOption != null) sqldrGetOption.Close();
 
                     sqlcmdGetOption.Dispose();
 
@@ -656,13 +657,13 @@ namespace DataAccess
             oraclecmdGetOption.CommandText = "select Value from options where name = :NameParam and rownum = 1";
             oraclecmdGetOption.Parameters.Add("NameParam", OracleClient.OracleType.VarChar).Value = aName ?? "";
             //send query
+            OracleClient.OracleDataReader oracledrGetOption = null;
             try
             {
-                OracleClient.OracleDataReader oracledrGetOption = oraclecmdGetOption.ExecuteReader();
+                oracledrGetOption = oraclecmdGetOption.ExecuteReader();
                 if (oracledrGetOption.Read())
                     sValue = oracledrGetOption.GetString(0);
 
-                oracledrGetOption.Close();
             }
 
             catch (SqlException sqlex)
@@ -673,6 +674,7 @@ namespace DataAccess
 
             finally
             {
+                if (oracledrGetOption != null) oracledrGetOption.Close();
 
                 oraclecmdGetOption.Dispose();
 
@@ -724,15 +726,15 @@ namespace DataAccess
                 sqlcmdGetOption.CommandText = "select TOP 1 [Value] from options where name = @Name";
                 sqlcmdGetOption.Parameters.Add("@Name", SqlDbType.VarChar).Value = aName ?? "";
                 //send query
+                SqlDataReader sqldrGetOption = null;
                 try
                 {
-                    SqlDataReader sqldrGetOption = sqlcmdGetOption.ExecuteReader();
+                    sqldrGetOption = sqlcmdGetOption.ExecuteReader();
                     if (sqldrGetOption.Read())
                         sValue = sqldrGetOption.GetString(0);
                     else
                         sValue = defVal;
 
-                    sqldrGetOption.Close();
                 }
 
                 catch (SqlException sqlex)
@@ -743,6 +745,7 @@ namespace DataAccess
 
                 finally
                 {
+                    if (sqldrGetOption != null) sqldrGetOption.Close();
 
                     sqlcmdGetOption.Dispose();
                 }
@@ -760,14 +763,14 @@ namespace DataAccess
             oraclecmdGetOption.CommandText = "select Value from options where name = :NameParam and rownum = 1";
             oraclecmdGetOption.Parameters.Add("NameParam", OracleClient.OracleType.VarChar).Value = aName ?? "";
             //send query
+            OracleClient.OracleDataReader oracledrGetOption = null;
             try
             {
-                OracleClient.OracleDataReader oracledrGetOption = oraclecmdGetOption.ExecuteReader();
+                oracledrGetOption = oraclecmdGetOption.ExecuteReader();
                 if (oracledrGetOption.Read())
                     sValue = oracledrGetOption.GetString(0);
                 else
                     sValue = defVal;
-                oracledrGetOption.Close();
             }
 
             catch (SqlException sqlex)
@@ -778,6 +781,7 @@ namespace DataAccess
 
             finally
             {
+                if (oracledrGetOption != null) oracledrGetOption.Close();
 
                 oraclecmdGetOption.Dispose();
 
