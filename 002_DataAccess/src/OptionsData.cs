@@ -620,13 +620,13 @@ namespace DataAccess
                 sqlcmdGetOption.CommandText = "select TOP 1 [Value] from options where name = @Name";
                 sqlcmdGetOption.Parameters.Add("@Name", SqlDbType.VarChar).Value = aName ?? "";
                 //send query
+                SqlDataReader sqldrGetOption = null;
                 try
                 {
-                    SqlDataReader sqldrGetOption = sqlcmdGetOption.ExecuteReader();
+                    sqldrGetOption = sqlcmdGetOption.ExecuteReader();
                     if (sqldrGetOption.Read())
                         sValue = sqldrGetOption.GetString(0);
 
-                    sqldrGetOption.Close();
                 }
 
                 catch (SqlException sqlex)
@@ -637,6 +637,7 @@ namespace DataAccess
 
                 finally
                 {
+                    if (sqldrGetOption != null) sqldrGetOption.Close();
 
                     sqlcmdGetOption.Dispose();
 
@@ -655,13 +656,13 @@ namespace DataAccess
             oraclecmdGetOption.CommandText = "select Value from options where name = :NameParam and rownum = 1";
             oraclecmdGetOption.Parameters.Add("NameParam", OracleClient.OracleType.VarChar).Value = aName ?? "";
             //send query
+            OracleClient.OracleDataReader oracledrGetOption = null;
             try
             {
-                OracleClient.OracleDataReader oracledrGetOption = oraclecmdGetOption.ExecuteReader();
+                oracledrGetOption = oraclecmdGetOption.ExecuteReader();
                 if (oracledrGetOption.Read())
                     sValue = oracledrGetOption.GetString(0);
 
-                oracledrGetOption.Close();
             }
 
             catch (SqlException sqlex)
@@ -672,6 +673,7 @@ namespace DataAccess
 
             finally
             {
+                if (oracledrGetOption != null) oracledrGetOption.Close();
 
                 oraclecmdGetOption.Dispose();
 
@@ -723,15 +725,15 @@ namespace DataAccess
                 sqlcmdGetOption.CommandText = "select TOP 1 [Value] from options where name = @Name";
                 sqlcmdGetOption.Parameters.Add("@Name", SqlDbType.VarChar).Value = aName ?? "";
                 //send query
+                SqlDataReader sqldrGetOption = null;
                 try
                 {
-                    SqlDataReader sqldrGetOption = sqlcmdGetOption.ExecuteReader();
+                    sqldrGetOption = sqlcmdGetOption.ExecuteReader();
                     if (sqldrGetOption.Read())
                         sValue = sqldrGetOption.GetString(0);
                     else
                         sValue = defVal;
 
-                    sqldrGetOption.Close();
                 }
 
                 catch (SqlException sqlex)
@@ -742,6 +744,7 @@ namespace DataAccess
 
                 finally
                 {
+                    if (sqldrGetOption != null) sqldrGetOption.Close();
 
                     sqlcmdGetOption.Dispose();
                 }
@@ -759,14 +762,14 @@ namespace DataAccess
             oraclecmdGetOption.CommandText = "select Value from options where name = :NameParam and rownum = 1";
             oraclecmdGetOption.Parameters.Add("NameParam", OracleClient.OracleType.VarChar).Value = aName ?? "";
             //send query
+            OracleClient.OracleDataReader oracledrGetOption = null;
             try
             {
-                OracleClient.OracleDataReader oracledrGetOption = oraclecmdGetOption.ExecuteReader();
+                oracledrGetOption = oraclecmdGetOption.ExecuteReader();
                 if (oracledrGetOption.Read())
                     sValue = oracledrGetOption.GetString(0);
                 else
                     sValue = defVal;
-                oracledrGetOption.Close();
             }
 
             catch (SqlException sqlex)
@@ -777,6 +780,7 @@ namespace DataAccess
 
             finally
             {
+                if (oracledrGetOption != null) oracledrGetOption.Close();
 
                 oraclecmdGetOption.Dispose();
 
