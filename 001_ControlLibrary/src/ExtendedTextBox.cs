@@ -40,9 +40,8 @@ namespace ControlLibrary
                 val = this.Text;
 			try
 			{
-				// The check parses as float, while GetValueAsDouble parses as double, so a value
-				// may pass here and still fail to parse later.
-				float.Parse(val);
+				// Parses as GetValueAsDouble does, so what passes here is what it reads.
+				double.Parse(val);
 			}
 			catch(Exception s)
 			{

@@ -462,9 +462,8 @@ namespace ControlLibrary
                     }
                     else
                     {
-                        // No record has the typed number; the current record is kept while the box
-                        // still shows the typed text.
-                        State = NavigatorState.LastRec;
+                        // No record has the typed number; the current record and the state are kept
+                        // while the box still shows the typed text.
                     }
                 }
             }

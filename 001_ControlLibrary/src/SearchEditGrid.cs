@@ -81,12 +81,12 @@ namespace ControlLibrary
         #endregion
         #region  Handling KeyDown and Leave Events
         /// <summary>
-        /// Skips the lookup when a search already resolved the text or Escape was pressed, then
-        /// clears both flags for the next edit.
+        /// Skips the lookup when a search already resolved the text shown or Escape was pressed,
+        /// then clears both flags for the next edit.
         /// </summary>
         private void SearchEditGrid_Leave(object sender, System.EventArgs e)
         {
-            if (((DevExpress.XtraEditors.TextEdit)sender).Text != "" && !m_change && !Escaped)
+            if (((DevExpress.XtraEditors.TextEdit)sender).Text != "" && (!m_change || ((DevExpress.XtraEditors.TextEdit)sender).Text != m_Text) && !Escaped)
             {
                 Search(sender);
             }

@@ -102,6 +102,7 @@ namespace ControlLibrary
 			// index follows the position in m_Fields, not the grid column, so captions stay
 			// aligned with their fields even after GUID, Name or Code are skipped.
 			int index = 0;
+			if (m_SearchEngine != null)
 			foreach (string fieldName in m_SearchEngine.m_Fields)
 			{
 				if (fieldName != "GUID" && fieldName != "Name" && fieldName != "Code")
@@ -137,16 +138,17 @@ namespace ControlLibrary
 			this.Font = new Font("Tahoma", 9);
 			
 			InitializeComponent();
+			InitializeTable();
 			
 			m_gridView.Rows.Clear();
 			foreach (DataRow dr in dt.Rows)
             {
                 // LatinName must exist as a column. In left-to-right layout it is shown unless
-                // blank; otherwise Name is used.
+                // blank; otherwise Name is used. The row is kept in the tag for OnOk.
                 if (RightToLeft == System.Windows.Forms.RightToLeft.Yes || dr["LatinName"].ToString().Trim() == "")
-                    m_gridView.Rows.Add(dr["Name"], dr["GUID"], dr["Code"]);
+                    m_gridView.Rows[m_gridView.Rows.Add(dr["Name"], dr["GUID"], dr["Code"])].Tag = dr;
                 else
-                    m_gridView.Rows.Add(dr["LatinName"], dr["GUID"], dr["Code"]);
+                    m_gridView.Rows[m_gridView.Rows.Add(dr["LatinName"], dr["GUID"], dr["Code"])].Tag = dr;
             }
 			setababiclatinCaptions();
 		}
@@ -332,16 +334,17 @@ namespace ControlLibrary
 				objs.SetValue(dr["Code"],2);
 
 				int index = 3;
+				if (m_SearchEngine != null)
 				foreach (string fieldName in m_SearchEngine.m_Fields)
 				{
 					if (fieldName != "GUID" && fieldName != "Name" && fieldName != "Code")
 					{
 						objs.SetValue(dr[fieldName], index);
+						index ++;
 					}
-					index ++;
 				}
 	
-				m_gridView.Rows.Add(objs);
+				m_gridView.Rows[m_gridView.Rows.Add(objs)].Tag = dr;
     
 			}
 		}
@@ -395,7 +398,7 @@ namespace ControlLibrary
 					index ++;
 				}
 				
-				m_gridView.Rows.Add(objs);
+				m_gridView.Rows[m_gridView.Rows.Add(objs)].Tag = dr;
 			}
 
 		}
@@ -403,7 +406,8 @@ namespace ControlLibrary
 		#region "Events"
 		private void SearchTextBox_TextChanged(object sender, EventArgs e)
 		{
-			reSearch();
+			if (m_SearchEngine != null)
+				reSearch();
 		}
 
 		private void OkBtn_Click(object sender, EventArgs e)
@@ -621,6 +625,7 @@ namespace ControlLibrary
 					// typed text.
 					Form cardForm = (Form)Activator.CreateInstance(card, new Object[] {SearchTextBox.Text});
 					cardForm.ShowDialog();
+					cardForm.Dispose();
 					// Searches again so a newly added record shows up.
 					reSearch();
 				}
@@ -738,15 +743,17 @@ namespace ControlLibrary
 
 		private void SearchResultForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			// m_SearchEngine must be set, or closing the form fails here.
-			SaveDimensions("search_" + m_SearchEngine.m_TableName);
+			// A form built without an engine has no table to keep the sizes under.
+			if (m_SearchEngine != null)
+				SaveDimensions("search_" + m_SearchEngine.m_TableName);
 		}
 
 		private void SearchResultForm_Shown(object sender, EventArgs e)
 		{
 			// Applies the saved size again once the form is shown. m_Dimensions is already loaded,
 			// so nothing is fetched a second time.
-			SetDimensions("search_" + m_SearchEngine.m_TableName, Guid.Empty);
+			if (m_SearchEngine != null)
+				SetDimensions("search_" + m_SearchEngine.m_TableName, Guid.Empty);
 		}
 		#endregion
 

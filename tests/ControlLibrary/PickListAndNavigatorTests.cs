@@ -157,9 +157,14 @@ namespace Tests.ControlLibrary
 				nav.Goto(b);
 				Assert.Equal(new[] { a, b, c, b, c, a, b }, seen);
 				Assert.Equal(2, nav.GetCurNum());
+				// A number no record has keeps the record and the state
+				nav.Type("9");
+				Assert.Equal(global::ControlLibrary.Navigator.NavigatorState.AnyRec, nav.State);
 
 				nav.State = global::ControlLibrary.Navigator.NavigatorState.NewRec;
 				Assert.Equal(4, nav.GetCurNum());
+				nav.Type("9");
+				Assert.Equal(global::ControlLibrary.Navigator.NavigatorState.NewRec, nav.State);
 				nav.Press(1);
 				Assert.Equal(c, nav.CurrentGUID);
 

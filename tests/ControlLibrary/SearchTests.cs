@@ -103,6 +103,37 @@ namespace Tests.ControlLibrary
 		}
 
 		[Fact]
+		public void FormsFilledByHandReturnTheirRows()
+		{
+			m_Server.Connect();
+			Guid sales = Department("Sales", "Ventes", "10");
+			Department("Stores", "", "20");
+			SearchEngine en = new SearchEngine("DepartmentHierarchy", "Name, Number", "Name, No.", "Code");
+			DataSet ds = new DataSet();
+			ds.Tables.Add(en.Search(false));
+			DataRow first = ds.Tables[0].Rows[0];
+			// From a data table, with no engine, and from an engine listing Name before the extra
+			// field, the last two filled by prepareDatagrid; with no engine, typed text searches nothing
+			SearchResultForm byTable = new SearchResultForm(ds.Tables[0]);
+			byTable.setText("Sal");
+			SearchResultForm byHand = new SearchResultForm();
+			byHand.prepareDatagrid(ds);
+			SearchResultForm byEngine = new SearchResultForm(en);
+			byEngine.prepareDatagrid(ds);
+			Assert.Equal(first["Number"], ((DataGridView)byEngine.Controls["m_gridView"]).Rows[0].Cells["Number"].Value);
+			foreach (SearchResultForm dlg in new[] { byTable, byHand, byEngine })
+			{
+				dlg.Show();
+				Application.DoEvents();
+				Assert.Equal(2, ((DataGridView)dlg.Controls["m_gridView"]).Rows.Count);
+				((Button)dlg.Controls["OkBtn"]).PerformClick();
+				Assert.Equal(sales, dlg.m_SearchResult[0].m_Guid);
+				Assert.Same(first, dlg.m_SearchResult[0].m_DataRow);
+				Assert.True(dlg.IsDisposed);
+			}
+		}
+
+		[Fact]
 		public void AddNewOfAnAccountingCardNeedsTheInsertRight()
 		{
 			m_Server.Connect();
@@ -216,6 +247,15 @@ namespace Tests.ControlLibrary
 				other.Focus();
 				Assert.Equal(stores, item.GUID);
 				Assert.Equal("Stores", item.Text);
+
+				// Text typed after Enter resolved the earlier text is looked up on leaving
+				edit.Focus();
+				edit.Text = "ale";
+				Key(edit, Keys.Enter);
+				edit.Text = "tor";
+				other.Focus();
+				Assert.Equal(stores, item.GUID);
+				Assert.Equal("Stores", edit.Text);
 			}
 			finally
 			{
