@@ -164,20 +164,20 @@ namespace ControlLibrary
         {
             for (int ix = 0; ix < selectedlable.Count; ix++)
             {
-                // A failed Label cast means the element is a DataGridView. The catch assumes
-                // element 0 is one as well.
+                // A failed Label cast means the element is a DataGridView. Element 0 is read as
+                // a Control, so it may be a label or a grid either way.
                 try
                 {
                     ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                    ((Label)selectedlable[ix]).Width = ((Label)selectedlable[0]).Width;
-                    ((Label)selectedlable[ix]).Height = ((Label)selectedlable[0]).Height;
+                    ((Label)selectedlable[ix]).Width = ((Control)selectedlable[0]).Width;
+                    ((Label)selectedlable[ix]).Height = ((Control)selectedlable[0]).Height;
                     ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
                 }
                 catch
                 {
                     ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                    ((DataGridView)selectedlable[ix]).Width = ((DataGridView)selectedlable[0]).Width;
-                    ((DataGridView)selectedlable[ix]).Height = ((DataGridView)selectedlable[0]).Height;
+                    ((DataGridView)selectedlable[ix]).Width = ((Control)selectedlable[0]).Width;
+                    ((DataGridView)selectedlable[ix]).Height = ((Control)selectedlable[0]).Height;
                     ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
                 }
             }
@@ -271,9 +271,10 @@ namespace ControlLibrary
             CouponD = GetDataFromObject(sender);
 
             // A press on the rightmost pixel column only starts a mouse operation. It sets mousemo
-            // and leaves the selection and PicBox unchanged.
+            // and leaves the selection unchanged; PicBox follows CouponD to the pressed picture.
             if (e.X + 1 == 0 || e.X + 1 == ((PictureBox)sender).Width)
             {
+                PicBox = (PictureBox)sender;
                 mousedown = true;
                 mousemo = true;
                 PrevX = e.X;

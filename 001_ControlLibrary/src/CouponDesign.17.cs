@@ -42,7 +42,8 @@ namespace ControlLibrary
                 // Walks labels and grids in list order, and each one is placed against the one
                 // just placed. The order matters: element i reads the new position of i-1, so the
                 // row is built left to right from the anchor. With fewer than two entries nothing
-                // moves and selectedlast keeps its earlier value.
+                // moves and selectedlast stays on the anchor.
+                selectedlast = selectedlable[0];
                 for (int i = 1; i < selectedlable.Count; i++)
                 {
                     if (selectedlable[i] is Label)

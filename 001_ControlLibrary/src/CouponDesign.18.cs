@@ -67,10 +67,11 @@ namespace ControlLibrary
             }
             // The spacing keeps the value left by the label loop, so pictures carry on the same
             // growing step after the last label or grid. For example, after two moved labels the
-            // first picture moves by 30. Unlike the label loop, this loop has no check against the
-            // first entry.
+            // first picture moves by 30. A first-selected picture is the anchor and stays put.
             for (int i = 0; i < selectedpic.Count; i++)
             {
+                if (selectedpic[i] == selectedfirst)
+                    continue;
                 ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                 ((PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y + spacing);
                 ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
@@ -127,9 +128,12 @@ namespace ControlLibrary
                     }
                 }
             }
-            // Pictures here also continue the step left by the label loop and move upward.
+            // Pictures here also continue the step left by the label loop and move upward; a
+            // first-selected picture stays put.
             for (int i = 0; i < selectedpic.Count; i++)
             {
+                if (selectedpic[i] == selectedfirst)
+                    continue;
                 ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                 ((PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y - spacing);
                 ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);

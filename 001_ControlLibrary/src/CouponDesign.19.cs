@@ -45,7 +45,9 @@ namespace ControlLibrary
 
                 // The loop starts at 1 because index 0 is the anchor and keeps its position. With
                 // fewer than two entries nothing moves. For example, if the previous item is at
-                // (10,20) with height 15, this item goes to (10,35).
+                // (10,20) with height 15, this item goes to (10,35). selectedlast starts on the
+                // anchor, so pictures go under it when nothing else moves.
+                selectedlast = selectedlable[0];
                 for (int c = 1; c < selectedlable.Count; c++)
                 {
                     if (selectedlable[c] is Label)
@@ -347,7 +349,7 @@ namespace ControlLibrary
         private void AlignLeft_MouseUp(object sender, MouseEventArgs e)
         {
             // These entries may be labels or grids. The Label cast is tried first.
-            for (int c = 0; c < selectedlable.Count - 1; c++)
+            for (int c = 0; c < selectedlable.Count; c++)
             {
                 try
                 {
@@ -366,7 +368,7 @@ namespace ControlLibrary
             }
             // Pictures get the same frame redraw using their own bounds, one pixel outside the
             // control.
-            for (int f = 0; f < selectedpic.Count - 1; f++)
+            for (int f = 0; f < selectedpic.Count; f++)
             {
                 ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
                 ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);

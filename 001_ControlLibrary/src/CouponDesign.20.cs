@@ -433,8 +433,11 @@ namespace ControlLibrary
                                     ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y-1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
                                 }
                             }
-                            // This path leaves selectedpic as it is. The grid path below clears it
-                            // as well.
+                            // Picture outlines are erased and the picture list is emptied too, as
+                            // on the grid path below.
+                            for (int i = 0; i < selectedpic.Count; i++)
+                                ob.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y-1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+                            selectedpic.Clear();
                             selectedlable.Clear();
                             selectedlable.Add((Label)(sender));
                             this.mousedown = true;

@@ -239,8 +239,6 @@ namespace ControlLibrary
 									((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width + (e.X - PrevX);
 									((DataGridView)selectedlable[i]).Height = ((DataGridView)selectedlable[i]).Height + (e.Y - PrevY);
 									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-									PrevX = e.X;
-									PrevY = e.Y;
 								}
 								catch
 								{
@@ -248,8 +246,6 @@ namespace ControlLibrary
 									((Label)selectedlable[i]).Width = ((Label)selectedlable[i]).Width + (e.X - PrevX);
 									((Label)selectedlable[i]).Height = ((Label)selectedlable[i]).Height + (e.Y - PrevY);
 									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-									PrevX = e.X;
-									PrevY = e.Y;
 								}
 							}
 
@@ -259,8 +255,6 @@ namespace ControlLibrary
 								((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[i]).Width + (e.X - PrevX);
 								((PictureBox)selectedpic[i]).Height = ((PictureBox)selectedpic[i]).Height + (e.Y - PrevY);
 								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
-								PrevX = e.X;
-								PrevY = e.Y;
 							}
 							PrevX = e.X;
 							PrevY = e.Y;
@@ -375,6 +369,7 @@ namespace ControlLibrary
 				panel6.Height = panel4.Height + panel2.Location.Y;
 				// A new Graphics is taken after every resize so outlines drawn with ob cover the
 				// page at its current size.
+				ob.Dispose();
 				ob = panel4.CreateGraphics();
 			}
 		}
@@ -399,6 +394,7 @@ namespace ControlLibrary
 				}
 				panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
 				panel6.Height = panel4.Height + panel2.Location.Y;
+				ob.Dispose();
 				ob = panel4.CreateGraphics();
 			}
 		}
@@ -521,6 +517,7 @@ namespace ControlLibrary
 			}
 			panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
 			panel6.Height = panel4.Height + panel2.Location.Y;
+			ob.Dispose();
 			ob = panel4.CreateGraphics();
 		}
 
@@ -541,6 +538,7 @@ namespace ControlLibrary
 			}
 			panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
 			panel6.Height = panel4.Height + panel2.Location.Y;
+			ob.Dispose();
 			ob = panel4.CreateGraphics();
 		}
 		private void listBox3_SelectedIndexChanged(object sender, System.EventArgs e)

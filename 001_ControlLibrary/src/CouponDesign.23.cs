@@ -162,7 +162,8 @@ namespace ControlLibrary
                 }
                 else
                 {
-                    e.Graphics.DrawString((y / 10).ToString(), new Font("Tahoma", (float)6), Brushes.Blue, new Point(x, 2));
+                    using (Font f = new Font("Tahoma", (float)6))
+                        e.Graphics.DrawString((y / 10).ToString(), f, Brushes.Blue, new Point(x, 2));
                     e.Graphics.DrawLine(Pens.Black, x, 10, x, panel5.Height);
                 }
                 y = y + 1;
@@ -186,7 +187,8 @@ namespace ControlLibrary
                     e.Graphics.DrawLine(Pens.Black,panel6.Width -5,  x, panel6.Width, x);
                 else
                 {
-                    e.Graphics.DrawString((y / 10).ToString(), new Font("Tahoma", (float)6), Brushes.Blue, new Point(1, x));
+                    using (Font f = new Font("Tahoma", (float)6))
+                        e.Graphics.DrawString((y / 10).ToString(), f, Brushes.Blue, new Point(1, x));
                     e.Graphics.DrawLine(Pens.Black, 5, x, panel6.Width, x);                   
                 }
                 y = y + 1;

@@ -494,10 +494,6 @@ namespace ControlLibrary
                             ((Control)selectedlable[index]).Location.Y - 1,
                             ((Control)selectedlable[index]).Width + 1,
                             ((Control)selectedlable[index]).Height + 1);
-                        // PrevX/PrevY are updated after the first item, so items later in the loop
-                        // see a zero delta from this event.
-                        PrevX = e.X;
-                        PrevY = e.Y;
                     }
                     else
                     {
@@ -515,8 +511,6 @@ namespace ControlLibrary
                             ((Control)selectedlable[index]).Location.Y - 1,
                             ((Control)selectedlable[index]).Width + 1,
                             ((Control)selectedlable[index]).Height + 1);
-                        PrevX = e.X;
-                        PrevY = e.Y;
                     }
 
                 for (var index = 0; index < selectedpic.Count; ++index)
@@ -535,8 +529,6 @@ namespace ControlLibrary
                         ((Control)selectedpic[index]).Location.Y - 1,
                         ((Control)selectedpic[index]).Width + 1,
                         ((Control)selectedpic[index]).Height + 1);
-                    PrevX = e.X;
-                    PrevY = e.Y;
                 }
 
                 PrevX = e.X;

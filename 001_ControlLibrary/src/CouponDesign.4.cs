@@ -235,10 +235,6 @@ namespace ControlLibrary
                         ((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[i]).Width + (e.X - PrevX);
                         ((PictureBox)selectedpic[i]).Height = ((PictureBox)selectedpic[i]).Height + (e.Y - PrevY);
                         ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
-                        // PrevX and PrevY are reset inside the loop, so only the first selected
-                        // item gets the full delta and later items get zero.
-                        PrevX = e.X;
-                        PrevY = e.Y;
                     }
                     for (int i = 0; i < selectedlable.Count; i++)
                     {
@@ -248,8 +244,6 @@ namespace ControlLibrary
                             ((System.Windows.Forms.Label)selectedlable[i]).Width = ((System.Windows.Forms.Label)selectedlable[i]).Width + (e.X - PrevX);
                             ((System.Windows.Forms.Label)selectedlable[i]).Height = ((System.Windows.Forms.Label)selectedlable[i]).Height + (e.Y - PrevY);
                             ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                            PrevX = e.X;
-                            PrevY = e.Y;
                         }
                         else
                         {
@@ -257,8 +251,6 @@ namespace ControlLibrary
                             ((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width + (e.X - PrevX);
                             ((DataGridView)selectedlable[i]).Height = ((DataGridView)selectedlable[i]).Height + (e.Y - PrevY);
                             ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            PrevX = e.X;
-                            PrevY = e.Y;
                         }
                     }
                     PrevX = e.X;

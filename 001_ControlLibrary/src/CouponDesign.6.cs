@@ -132,14 +132,14 @@ namespace ControlLibrary
                     // The old outline is erased before the move, because after the move its old
                     // bounds are no longer known.
                     ob.DrawRectangle(Pens.White, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
-                    ((Label)selectedlable[c]).Location = new Point(((Label)selectedlable[0]).Location.X, ((Label)selectedlable[c]).Location.Y);
+                    ((Label)selectedlable[c]).Location = new Point(((Control)selectedlable[0]).Location.X, ((Label)selectedlable[c]).Location.Y);
                     ob.DrawRectangle(Pens.Black, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
                 }
                 catch
                 {
-                    // The anchor at index 0 is cast the same way as the item being moved.
+                    // The anchor at index 0 is read as a Control, so it may be a label or a grid.
                     ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                    ((DataGridView)selectedlable[c]).Location = new Point(((DataGridView)selectedlable[0]).Location.X, ((DataGridView)selectedlable[c]).Location.Y);
+                    ((DataGridView)selectedlable[c]).Location = new Point(((Control)selectedlable[0]).Location.X, ((DataGridView)selectedlable[c]).Location.Y);
                     ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
                 }
             }

@@ -172,8 +172,8 @@ namespace ControlLibrary
                 p.MouseMove += new System.Windows.Forms.MouseEventHandler(Pic_MouseMove);
                 p.MouseUp += new System.Windows.Forms.MouseEventHandler(pic_Mouseup);
                 p.MouseClick += new System.Windows.Forms.MouseEventHandler(pic_Click);
-                p.BringToFront();
                 panel4.Controls.Add(p);
+                p.BringToFront();
                 DataAccess.CouponObjectData obj = new DataAccess.CouponObjectData(p, new DataAccess.CouponDataRow());
                 obj.CouD = d.Copy();
                 Pic_al.Add(obj);
@@ -206,14 +206,15 @@ namespace ControlLibrary
                 p.MouseMove += new System.Windows.Forms.MouseEventHandler(Pic_MouseMove);
                 p.MouseUp += new System.Windows.Forms.MouseEventHandler(pic_Mouseup);
                 p.MouseClick += new System.Windows.Forms.MouseEventHandler(pic_Click);
-                p.BringToFront();
                 panel4.Controls.Add(p);
+                p.BringToFront();
                 DataAccess.CouponObjectData obj = new DataAccess.CouponObjectData(p, new DataAccess.CouponDataRow());
                 obj.CouD = d.Copy();
                 // The barcode settings are shown on the form before the image is built from the
                 // same copied row.
                 WriteBacodePropToInterface(obj.CouD);
                 p.Image = GetBarcodeImage(obj.CouD);
+                i.Dispose();
                 Pic_al.Add(obj);
             }
             catch (System.Exception)
@@ -272,11 +273,11 @@ namespace ControlLibrary
             {
                 try
                 {
-                    ((System.Windows.Forms.Label)selectedlable[i]).Width = ((System.Windows.Forms.Label)selectedlable[0]).Width;
+                    ((System.Windows.Forms.Label)selectedlable[i]).Width = ((System.Windows.Forms.Control)selectedlable[0]).Width;
                 }
                 catch
                 {
-                    ((System.Windows.Forms.DataGridView)selectedlable[i]).Width = ((System.Windows.Forms.DataGridView)selectedlable[0]).Width;
+                    ((System.Windows.Forms.DataGridView)selectedlable[i]).Width = ((System.Windows.Forms.Control)selectedlable[0]).Width;
                 }
 
             }

@@ -151,6 +151,7 @@ namespace ControlLibrary
             // twice.
             textBox1.Leave += new System.EventHandler(this.textBox1_Leave);
             
+            ob.Dispose();
             ob = panel4.CreateGraphics();
 		}
 
@@ -237,6 +238,7 @@ namespace ControlLibrary
             }
 
             FillListBox3();
+            ob.Dispose();
             ob = panel4.CreateGraphics();
         }
 

@@ -245,11 +245,41 @@ namespace Tests.ControlLibrary
 			Label[] ab = { (Label)DropItem(f, 1, new Point(60, 60))[0], (Label)DropItem(f, 1, new Point(60, 60))[0] };
 			ab[0].Bounds = new Rectangle(20, 20, 100, 23);
 			ab[1].Bounds = new Rectangle(60, 100, 140, 40);
+			Band(f);
+			Assert.Same(ab[0], Get<object>(f, "selectedfirst"));
+			return ab;
+		}
+
+		/// <summary>
+		/// Draws a rubber band over the whole page from its top left corner, through the points
+		/// given (the first item it takes in is the first pick).
+		/// </summary>
+		private static void Band(CouponDesign f, params Point[] via)
+		{
 			Raise(Page(f), "MouseDown", Mouse(1, 1));
+			foreach(Point p in via)
+				Raise(Page(f), "MouseMove", Mouse(p.X, p.Y));
 			Raise(Page(f), "MouseMove", Mouse(390, 240));
 			Raise(Page(f), "MouseClick", Mouse(390, 240));
 			Raise(Page(f), "MouseUp", Mouse(390, 240));
-			Assert.Same(ab[0], Get<object>(f, "selectedfirst"));
+		}
+
+		/// <summary>
+		/// Runs one of the designer's handlers as its control would, for those no control on a new
+		/// design raises (or raises only while disabled).
+		/// </summary>
+		private static void Call(CouponDesign f, string handler, object sender, EventArgs e)
+		{
+			typeof(CouponDesign).GetMethod(handler, All).Invoke(f, new object[] { sender, e });
+		}
+
+		private static PictureBox[] TwoBarcodes(CouponDesign f)
+		{
+			PictureBox[] ab = null;
+			Assert.Null(Shown(() => ab = new[] { (PictureBox)DropItem(f, 2, new Point(60, 60))[0], (PictureBox)DropItem(f, 2, new Point(60, 60))[0] }));
+			ab = ab.OrderBy(p => Page(f).Controls.GetChildIndex(p)).ToArray();
+			ab[0].Bounds = new Rectangle(20, 20, 120, 30);
+			ab[1].Bounds = new Rectangle(60, 100, 120, 30);
 			return ab;
 		}
 
@@ -349,6 +379,97 @@ namespace Tests.ControlLibrary
 				Get<Button>(f, tool).PerformClick();
 				Assert.Equal(new Rectangle(20, 20, 100, 23), ab[0].Bounds);
 				Assert.Equal(new Rectangle(x, y, w, h), ab[1].Bounds);
+			}
+		}
+
+		[Fact]
+		public void SpacingAndChainToolsKeepTheFirstPickAndChainPicturesToIt()
+		{
+			m_Server.Connect();
+			using(CouponDesign f = New())
+			{
+				PictureBox[] ab = TwoBarcodes(f);
+				Band(f);
+				Assert.Same(ab[0], Get<object>(f, "selectedfirst"));
+				Get<Button>(f, "Increaseverticalspacing").PerformClick();
+				Assert.Equal(new[] { new Point(20, 20), new Point(60, 110) }, ab.Select(p => p.Location));
+				Get<Button>(f, "decreasevirticalspacing").PerformClick();
+				Assert.Equal(new[] { new Point(20, 20), new Point(60, 100) }, ab.Select(p => p.Location));
+			}
+			// A label picked first, alone in its list, with a picture: the picture goes after it.
+			foreach(string tool in new[] { "removehorizspacing_Click", "removevirticalspacing_Click" })
+				using(CouponDesign f = New())
+				{
+					PictureBox p = null;
+					Assert.Null(Shown(() => p = (PictureBox)DropItem(f, 2, new Point(60, 60))[0]));
+					p.Bounds = new Rectangle(60, 100, 120, 30);
+					Label a = (Label)DropItem(f, 1, new Point(60, 60))[0];
+					a.Bounds = new Rectangle(20, 20, 100, 23);
+					Band(f, new Point(130, 50));
+					Assert.Same(a, Get<object>(f, "selectedfirst"));
+					Call(f, tool, null, EventArgs.Empty);
+					Assert.Equal(tool.StartsWith("removehoriz") ? new Point(120, 20) : new Point(20, 43), p.Location);
+				}
+		}
+
+		[Fact]
+		public void AlignLeftAndSameSizeTakeTheFirstItemOfALabelAndGridSelection()
+		{
+			m_Server.Connect();
+			using(CouponDesign f = New())
+			{
+				Label a = (Label)DropItem(f, 1, new Point(60, 60))[0];
+				a.Bounds = new Rectangle(20, 20, 100, 23);
+				Control g = DropTable(f);
+				g.Bounds = new Rectangle(60, 100, 200, 60);
+				Band(f);
+				Assert.Equal(new object[] { a, g }, Get<ArrayList>(f, "selectedlable").ToArray());
+				// The same-width, align-left and same-size handlers that no toolbar button raises.
+				Call(f, "button7_Click", null, EventArgs.Empty);
+				Assert.Equal(100, g.Width);
+				Call(f, "button1_Click", null, EventArgs.Empty);
+				Assert.Equal(20, g.Left);
+				Call(f, "button2_Click", null, EventArgs.Empty);
+				Assert.Equal(new Rectangle(20, 100, 100, 23), g.Bounds);
+			}
+		}
+
+		[Fact]
+		public void PressesAndDiagonalDragsActOnWhatIsPressedAndOnEverySelectedItem()
+		{
+			m_Server.Connect();
+			using(CouponDesign f = New())
+			{
+				// A label right of the band, then a press on B's right edge after A was selected.
+				Label a = (Label)DropItem(f, 1, new Point(60, 60))[0];
+				a.Location = new Point(395, 200);
+				PictureBox[] ab = TwoBarcodes(f);
+				Click(ab[0], 50, 10);
+				Raise(ab[1], "MouseDown", Mouse(ab[1].Width - 1, 10));
+				Raise(ab[1], "MouseUp", Mouse(ab[1].Width - 1, 10));
+				Call(f, "p_PreviewKeyDown", ab[1], new PreviewKeyDownEventArgs(Keys.Right));
+				Assert.Equal(new[] { new Point(20, 20), new Point(61, 100) }, ab.Select(p => p.Location));
+
+				// Both pictures selected by the band, then a plain press on the label.
+				Band(f);
+				Assert.Equal(2, Get<ArrayList>(f, "selectedpic").Count);
+				Call(f, "table_MouseDown", a, Mouse(50, 10));
+				Assert.Equal(new object[] { a }, Get<ArrayList>(f, "selectedlable").ToArray());
+				Assert.Empty(Get<ArrayList>(f, "selectedpic"));
+			}
+			using(CouponDesign f = New())
+			{
+				Label a = (Label)DropItem(f, 1, new Point(60, 60))[0];
+				a.Bounds = new Rectangle(20, 20, 100, 23);
+				Control g = DropTable(f);
+				g.Bounds = new Rectangle(60, 100, 200, 60);
+				Band(f);
+				// A corner drag of 10 x 5 on the grid with the diagonal resize cursor.
+				Raise(g, "MouseDown", Mouse(50, 50));
+				f.Cursor = Cursors.SizeNWSE;
+				Raise(g, "MouseMove", Mouse(60, 55));
+				Assert.Equal(new Size(110, 28), a.Size);
+				Assert.Equal(new Size(210, 65), g.Size);
 			}
 		}
 
