@@ -894,6 +894,7 @@ namespace ControlLibrary
                                                 // The selection becomes just this text label.
                                                 selectedlable.Clear();
                                                 selectedlable.Add(TextLable);
+                                                y22 = y22 + TextLable.Height + 5;
 
                                             }
                                             else if ((listBox3.SelectedItems[i]).ToString() == "EAN Barcode")
@@ -1142,8 +1143,8 @@ namespace ControlLibrary
                                                         // Convert.ToInt32 throw. That is caught below and
                                                         // shown as a message.
                                                         br.Read(imgdata, 0, Convert.ToInt32(br.Length));
-                                                        Image bm = new Bitmap(new MemoryStream(imgdata));
                                                         br.Close();
+                                                        Image bm = new Bitmap(new MemoryStream(imgdata));
                                                         PICU.Image = bm;
                                                         PICU.Size = new Size(150, 150);
                                                         PICU.MouseDown += new MouseEventHandler(Pic_MouseDown);

@@ -62,10 +62,10 @@ namespace ControlLibrary
 					// non-PictureBox in selectedpic throws to the outer catch.
 					for (int i = 0; (i <= (selectedpic.Count - 1)); i++)
 					{
+						Convert.ToInt32(X.Text);
 						ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
-						Convert.ToInt32(X.Text);
 						((System.Windows.Forms.PictureBox)(selectedpic[i])).Location = new System.Drawing.Point(((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- (((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X - Convert.ToInt32(X.Text)),
 										((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y);
@@ -718,6 +718,9 @@ namespace ControlLibrary
 		/// </summary>
 		private void WriteBacodePropToInterface(DataAccess.CouponDataRow cdr)
 		{
+			// Each assignment below raises a change event; writingBarcodeProp keeps
+			// WhenChangeBarcodeProp from reading the half-written controls back into the row.
+			writingBarcodeProp = true;
 			//Set font name (encode type)
 			cbEncodeType.SelectedItem = cdr.FontName;
 
@@ -745,7 +748,10 @@ namespace ControlLibrary
 
 			//Set barcode value
 			textBox1.Text = cdr.StrValue;
+			writingBarcodeProp = false;
 		}
+
+		private bool writingBarcodeProp;
 
 		private void cbEncodeType_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
@@ -758,7 +764,7 @@ namespace ControlLibrary
 		/// </summary>
 		private void WhenChangeBarcodeProp()
 		{
-			if (selectedpic != null)
+			if (selectedpic != null && !writingBarcodeProp)
 			{
 				foreach (object pic in selectedpic)
 				{
@@ -769,7 +775,10 @@ namespace ControlLibrary
 					if (cod.CouD.Type == 8)
 					{
 						readBacodePropFromInterface(ref cod.CouD);
+						System.Drawing.Image old = ((System.Windows.Forms.PictureBox)(object)(cod.Obj)).Image;
 						((System.Windows.Forms.PictureBox)(object)(cod.Obj)).Image = GetBarcodeImage(cod.CouD);
+						if (old != null)
+							old.Dispose();
 					}
 				}
 			}

@@ -45,8 +45,9 @@ namespace ControlLibrary
         private void button9_Click(object sender, EventArgs e)
         {
             // Deletes every selected element. The element kind is read once from ObjectType, so
-            // all entries in selectedlable are handled as that one kind.
-            for (int i = 0; i < this.selectedlable.Count; i++)
+            // all entries of its list (selectedpic for "pic", else selectedlable) are handled as
+            // that one kind.
+            for (int i = 0; i < (this.ObjectType == "pic" ? this.selectedpic : this.selectedlable).Count; i++)
             {
                 switch (this.ObjectType)
                 {
@@ -84,12 +85,11 @@ namespace ControlLibrary
                             this.Text_al.Remove(this.getcouponobjectfromO((DataGridView)this.selectedlable[i]));
                         }
                         break;
-                    // A picture delete acts on PicBox, not on selectedlable[i], so it runs once
-                    // for each entry in the selection list.
                     case "pic" :
-                        this.panel4.Controls.Remove(this.PicBox);
-                        this.Delete_AL.Add(this.GetDataFromObject(this.PicBox));
-                        this.Pic_al.Remove(this.getcouponobjectfromO(this.PicBox));
+                        this.ob.DrawRectangle(Pens.White, ((PictureBox)this.selectedpic[i]).Location.X - 1, ((PictureBox)this.selectedpic[i]).Location.Y - 1, ((PictureBox)this.selectedpic[i]).Width + 1, ((PictureBox)this.selectedpic[i]).Height + 1);
+                        this.panel4.Controls.Remove((PictureBox)this.selectedpic[i]);
+                        this.Delete_AL.Add(this.GetDataFromObject(this.selectedpic[i]));
+                        this.Pic_al.Remove(this.getcouponobjectfromO(this.selectedpic[i]));
                         break;
                 }
             }
@@ -313,13 +313,13 @@ namespace ControlLibrary
                     }
                     break;
                 case "colV" :
+                    this.TextAComboBox.SelectedIndex = this.CouponD.TextAlign;
                     this.X.Text = this.CouponD.X.ToString();
                     this.Y1.Text = this.CouponD.Y.ToString();
                     this.H.Text = this.CouponD.H.ToString();
                     this.W.Text = this.CouponD.W.ToString();
                     this.Colorpanel.BackColor = Color.FromArgb(this.CouponD.BackColor);
                     this.fontDialog1.Font = new Font(this.CouponD.FontName, this.CouponD.FontSiza);
-                    this.ValueFComboBox.Text = this.CouponD.ValueFormat;
                     // The allowed formats depend on the parameter's ValueType. Type 0 offers HH:mm
                     // or 0.00, with HH:mm as the default. Type 1 offers 0.0. Type 2 offers 0.00.
                     // Any other type leaves the list unchanged.
@@ -362,6 +362,7 @@ namespace ControlLibrary
                     {
                         this.ValueFComboBox.SelectedIndex = -1;
                     }
+                    this.ValueFComboBox.Text = this.CouponD.ValueFormat;
                     this.textBox1.Text = this.CouponD.StrValue;
                     this.BorderWidth.Value = this.CouponD.BorderWidth;
                     if (this.CouponD.BorderTop == 1)
@@ -414,6 +415,7 @@ namespace ControlLibrary
             this.ColDetailListView.Items.Clear();
             this.PropTabControl.TabPages.Remove(this.tabPage9);
             this.CouponD = this.GetDataFromObject(sender);
+            this.ObjectType = "pic";
             this.X.Text = this.CouponD.X.ToString();
             this.Y1.Text = this.CouponD.Y.ToString();
             this.H.Text = this.CouponD.H.ToString();
@@ -504,7 +506,8 @@ namespace ControlLibrary
         {
             try
             {
-                this.fontDialog1.ShowDialog();
+                if (this.fontDialog1.ShowDialog() != DialogResult.OK)
+                    return;
                 this.CouponD.FontName = this.fontDialog1.Font.Name;
                 this.CouponD.FontSiza = this.fontDialog1.Font.Size;
                 for (int i = 0; i < this.selectedlable.Count; i++)

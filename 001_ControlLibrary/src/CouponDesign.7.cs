@@ -16,10 +16,10 @@ namespace ControlLibrary
         {
             if(!savedes)
             {
-                // Convert.ToInt32 throws on non-numeric text in textBox6 or textBox7, before ob1
-                // is changed.
-                ob1.Pagehieght = Convert.ToInt32(textBox6.Text);
-                ob1.Pagewidth = Convert.ToInt32(textBox7.Text);
+                // The page size is read from panel4, as the other mode stores it: textBox6 and
+                // textBox7 may hold text their Leave handlers turned down.
+                ob1.Pagehieght = panel4.Height;
+                ob1.Pagewidth = panel4.Width;
                 // Clearing first keeps ob1.Obdesign holding only the current elements, not ones
                 // added by an earlier call.
                 ob1.Obdesign.Clear();
@@ -81,10 +81,9 @@ namespace ControlLibrary
                         }
                     }
                     this.ob1.Obdesign.AddNode(obj);
-
-                    // op tells the caller that a layout was handed back in ob1.
-                    op = true;
                 }
+                // op tells the caller that a layout was handed back in ob1.
+                op = true;
                 this.Close();
             }
             else 
@@ -97,10 +96,6 @@ namespace ControlLibrary
                 // saved.
                 if (reportGuid != System.Guid.Empty)
                     DataAccess.AttendanceParamData.updatDesigndetail(panel4.Width, panel4.Height, reportGuid);
-
-                // Cleared before the writes, so a failure partway still counts as saved.
-                this.doyouwanttosave = false;
-
 
                 // Elements removed in the designer are deleted from storage.
                 foreach (DataAccess.CouponDataRow obj in Delete_AL)
@@ -158,6 +153,10 @@ namespace ControlLibrary
                         obj.CouD.FontName = ((DataGridView)obj.Obj).Font.Name;
                         obj.CouD.FontSiza = ((DataGridView)obj.Obj).Font.Size;
                         obj.CouD.BackColor = ((DataGridView)obj.Obj).BackColor.ToArgb();
+                        if (((DataGridView)obj.Obj).BorderStyle == BorderStyle.FixedSingle)
+                        {
+                            obj.CouD.BorderBottom = obj.CouD.BorderLeft = obj.CouD.BorderRight = obj.CouD.BorderTop = 1;
+                        }
                         if (((DataGridView)obj.Obj).Tag != null && ((DataGridView)obj.Obj).Tag != "")
                         {
                             obj.CouD.BorderWidth = (int)((DataGridView)obj.Obj).Tag;
@@ -188,6 +187,10 @@ namespace ControlLibrary
                     }
 
                 }
+
+                // Cleared once every element is written, so a failure partway still counts as
+                // unsaved.
+                this.doyouwanttosave = false;
             }
         }
 

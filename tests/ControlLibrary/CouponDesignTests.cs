@@ -136,6 +136,28 @@ namespace Tests.ControlLibrary
 			Get<Button>(form, button).PerformClick();
 		}
 
+		/// <summary>
+		/// Raises the mouse events a press of the left button at (x, y) of c raises.
+		/// </summary>
+		private static void Press(Control c, int x, int y, params string[] events)
+		{
+			foreach(string e in events.Length > 0 ? events : new[] { "MouseDown", "Click", "MouseClick", "MouseUp" })
+				typeof(Control).GetMethod("On" + e, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+		}
+
+		/// <summary>
+		/// Drops the entry of the Items list at index item onto the page, as a drag from that list does.
+		/// </summary>
+		private static void DropItem(CouponDesign f, int item)
+		{
+			ListBox items = Get<ListBox>(f, "listBox3");
+			items.SelectedIndex = item;
+			typeof(CouponDesign).GetField("drug3", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, true);
+			Point at = Get<Panel>(f, "panel4").PointToScreen(new Point(60, 170));
+			typeof(CouponDesign).GetMethod("panel4_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(f, new object[] { f, new DragEventArgs(new DataObject(items), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.All) });
+		}
+
 		[Fact]
 		public void NewDesignListsTheHostsFieldsAndTablesOnAnEmptyPage()
 		{
@@ -199,6 +221,52 @@ namespace Tests.ControlLibrary
 			}
 			using(CouponDesign f = Open(g))
 				Assert.Equal(3, Get<Panel>(f, "panel4").Controls.Count);
+		}
+
+		[Fact]
+		public void ToolbarDeleteRemovesTheSelectedPictures()
+		{
+			m_Server.Connect();
+			Guid g = StoreDesign();
+			using(CouponDesign f = Open(g))
+			{
+				Panel page = Get<Panel>(f, "panel4");
+				Press(page.Controls.OfType<PictureBox>().OrderBy(p => p.Top).First(), 5, 5);
+				Click(f, "button4");
+				// A band drawn over the barcode alone.
+				Press(page, 1, 92, "MouseDown");
+				Press(page, 200, 100, "MouseMove", "MouseClick", "MouseUp");
+				Click(f, "button4");
+				Assert.Empty(page.Controls.OfType<PictureBox>());
+				Click(f, "save");
+			}
+			Assert.Equal(new[] { 1, 6 }, AttendanceParamData.GetCouponDetails(g).Cast<CouponObjectData>().Select(o => o.CouD.Type).OrderBy(t => t));
+		}
+
+		/// <summary>
+		/// The stored barcode (Code 128, no text under the bars) is clicked after a new barcode
+		/// has set the barcode controls to their defaults; the stored table shows a frame.
+		/// </summary>
+		[Fact]
+		public void SaveStoresTheSettingsEachItemShows()
+		{
+			m_Server.Connect();
+			Guid g = StoreDesign();
+			using(CouponDesign f = Open(g))
+			{
+				PictureBox barcode = Get<Panel>(f, "panel4").Controls.OfType<PictureBox>().OrderBy(p => p.Top).Last();
+				DropItem(f, 2);
+				Press(barcode, 5, 5);
+				Assert.Equal("Code 128", Get<ComboBox>(f, "cbEncodeType").SelectedItem);
+				Assert.False(Get<CheckBox>(f, "chkGenerateLabel").Checked);
+				Assert.Equal(BorderStyle.FixedSingle, Get<Panel>(f, "panel4").Controls.OfType<DataGridView>().Single().BorderStyle);
+				Click(f, "save");
+			}
+			CouponDataRow[] rows = AttendanceParamData.GetCouponDetails(g).Cast<CouponObjectData>().Select(o => o.CouD).ToArray();
+			CouponDataRow stored = rows.Single(r => r.StrValue == "12345");
+			Assert.Equal(new object[] { "Code 128", 0 }, new object[] { stored.FontName, stored.ValueType });
+			CouponDataRow table = rows.Single(r => r.Type == 6);
+			Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { table.BorderTop, table.BorderLeft, table.BorderRight, table.BorderBottom });
 		}
 
 		[Fact]
@@ -282,6 +350,29 @@ namespace Tests.ControlLibrary
 				Assert.Equal(new Point(70, 30), new Point(back.Obdesign[0].CouD.X, back.Obdesign[0].CouD.Y));
 				Assert.Equal("Name", back.Obdesign[0].CouD.StrValue);
 			}
+		}
+
+		[Fact]
+		public void LayoutHandedInComesBackWhenAPageSizeBoxHoldsNoNumber()
+		{
+			m_Server.Connect();
+			disghnclass layout = new disghnclass();
+			layout.Avfield = Fields();
+			layout.Avgrid = Tables();
+			layout.Pagewidth = 350;
+			layout.Pagehieght = 180;
+			layout.Obdesign.AddNode(new CouponObjectData(null, Row(Guid.Empty, 1, "Name", 5)));
+			CouponDesign f = new CouponDesign(layout);
+			Exception thrown = null;
+			WhenModal(delegate
+			{
+				Get<TextBox>(f, "textBox7").Text = "";
+				try { Click(f, "savea"); }
+				catch(Exception e) { thrown = e; f.Close(); }
+			});
+			disghnclass back = f.show();
+			Assert.Null(thrown);
+			Assert.Equal(new Size(350, 180), new Size(back.Pagewidth, back.Pagehieght));
 		}
 	}
 }
