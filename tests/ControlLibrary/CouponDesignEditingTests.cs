@@ -42,17 +42,17 @@ namespace Tests.ControlLibrary
 		/// <summary>
 		/// Raises a control's event as the control itself does, e.g. Raise(b, "MouseDown", args).
 		/// </summary>
-		private static void Raise(Control c, string name, EventArgs e)
+		internal static void Raise(Control c, string name, EventArgs e)
 		{
 			c.GetType().GetMethod("On" + name, All).Invoke(c, new object[] { e });
 		}
 
-		private static MouseEventArgs Mouse(int x, int y)
+		internal static MouseEventArgs Mouse(int x, int y)
 		{
 			return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
 		}
 
-		private static void Click(Control c, int x, int y)
+		internal static void Click(Control c, int x, int y)
 		{
 			Raise(c, "MouseDown", Mouse(x, y));
 			Raise(c, "Click", Mouse(x, y));
@@ -111,7 +111,7 @@ namespace Tests.ControlLibrary
 			return Page(f).Controls.Cast<Control>().Except(before).ToArray();
 		}
 
-		private static Control[] DropItem(CouponDesign f, int item, Point at)
+		internal static Control[] DropItem(CouponDesign f, int item, Point at)
 		{
 			ListBox items = Get<ListBox>(f, "listBox3");
 			items.ClearSelected();

@@ -136,28 +136,6 @@ namespace Tests.ControlLibrary
 			Get<Button>(form, button).PerformClick();
 		}
 
-		/// <summary>
-		/// Raises the mouse events a press of the left button at (x, y) of c raises.
-		/// </summary>
-		private static void Press(Control c, int x, int y, params string[] events)
-		{
-			foreach(string e in events.Length > 0 ? events : new[] { "MouseDown", "Click", "MouseClick", "MouseUp" })
-				typeof(Control).GetMethod("On" + e, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-		}
-
-		/// <summary>
-		/// Drops the entry of the Items list at index item onto the page, as a drag from that list does.
-		/// </summary>
-		private static void DropItem(CouponDesign f, int item)
-		{
-			ListBox items = Get<ListBox>(f, "listBox3");
-			items.SelectedIndex = item;
-			typeof(CouponDesign).GetField("drug3", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, true);
-			Point at = Get<Panel>(f, "panel4").PointToScreen(new Point(60, 170));
-			typeof(CouponDesign).GetMethod("panel4_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
-				.Invoke(f, new object[] { f, new DragEventArgs(new DataObject(items), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.All) });
-		}
-
 		[Fact]
 		public void NewDesignListsTheHostsFieldsAndTablesOnAnEmptyPage()
 		{
@@ -231,11 +209,12 @@ namespace Tests.ControlLibrary
 			using(CouponDesign f = Open(g))
 			{
 				Panel page = Get<Panel>(f, "panel4");
-				Press(page.Controls.OfType<PictureBox>().OrderBy(p => p.Top).First(), 5, 5);
+				CouponDesignEditingTests.Click(page.Controls.OfType<PictureBox>().OrderBy(p => p.Top).First(), 5, 5);
 				Click(f, "button4");
 				// A band drawn over the barcode alone.
-				Press(page, 1, 92, "MouseDown");
-				Press(page, 200, 100, "MouseMove", "MouseClick", "MouseUp");
+				CouponDesignEditingTests.Raise(page, "MouseDown", CouponDesignEditingTests.Mouse(1, 92));
+				foreach(string e in new[] { "MouseMove", "MouseClick", "MouseUp" })
+					CouponDesignEditingTests.Raise(page, e, CouponDesignEditingTests.Mouse(200, 100));
 				Click(f, "button4");
 				Assert.Empty(page.Controls.OfType<PictureBox>());
 				Click(f, "save");
@@ -255,8 +234,8 @@ namespace Tests.ControlLibrary
 			using(CouponDesign f = Open(g))
 			{
 				PictureBox barcode = Get<Panel>(f, "panel4").Controls.OfType<PictureBox>().OrderBy(p => p.Top).Last();
-				DropItem(f, 2);
-				Press(barcode, 5, 5);
+				CouponDesignEditingTests.DropItem(f, 2, new Point(60, 170));
+				CouponDesignEditingTests.Click(barcode, 5, 5);
 				Assert.Equal("Code 128", Get<ComboBox>(f, "cbEncodeType").SelectedItem);
 				Assert.False(Get<CheckBox>(f, "chkGenerateLabel").Checked);
 				Assert.Equal(BorderStyle.FixedSingle, Get<Panel>(f, "panel4").Controls.OfType<DataGridView>().Single().BorderStyle);
