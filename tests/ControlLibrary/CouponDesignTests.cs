@@ -191,8 +191,7 @@ namespace Tests.ControlLibrary
 			using(CouponDesign f = Open(g))
 			{
 				Label text = TextItem(f);
-				foreach(string e in new[] { "MouseDown", "Click", "MouseClick", "MouseUp" })
-					typeof(Control).GetMethod("On" + e, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(text, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+				CouponDesignEditingTests.Click(text, 5, 5);
 				Click(f, "button4");
 				Click(f, "button4");
 				Click(f, "save");
