@@ -28,7 +28,7 @@ namespace Tests
 			m_Folder = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(m_Folder);
 			string dll = Path.Combine(Root, "stubs", "SqlServer", "bin", "Debug", "net10.0", "SqlServer.dll");
-			string script = Path.Combine(Root, "002_DataAccess", "sql", "Database.sql");
+			string script = Path.Combine(Root, "DataAccess", "sql", "Database.sql");
 			ProcessStartInfo psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + Port + " \"" + m_Folder + "\" \"" + script + "\"");
 			psi.UseShellExecute = false;
 			psi.RedirectStandardOutput = true;
