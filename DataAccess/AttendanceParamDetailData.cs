@@ -66,15 +66,15 @@ namespace DataAccess
 			{
 				flag=0;
 				
-				using(OracleCommand cn1 = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
+				using(OracleCommand com = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
 				{
 				
 					// Oracle keeps GUIDs as raw bytes, so they are matched by the hex string from
 					// GetOracleString, not by ToString.
-					cn1.CommandText= " select ExistTimeState from  AttParamCalcTemplate where AttParamGUID ='" + BaseClass.GetOracleString(g)+ "' AND CalcTemplateGUID ='" + BaseClass.GetOracleString(CalcTemplateGUID) + "'";
+					com.CommandText= " select ExistTimeState from  AttParamCalcTemplate where AttParamGUID ='" + BaseClass.GetOracleString(g)+ "' AND CalcTemplateGUID ='" + BaseClass.GetOracleString(CalcTemplateGUID) + "'";
 					try
 					{
-						OracleDataReader dr = cn1.ExecuteReader();
+						OracleDataReader dr = com.ExecuteReader();
 						
 						if(dr.Read())
 						{	
@@ -91,7 +91,7 @@ namespace DataAccess
 					}
 					finally
 					{
-						cn1.Dispose();
+						com.Dispose();
 					}
 				}
 				return flag;
@@ -136,12 +136,12 @@ namespace DataAccess
 			{
 				flagN=0;
 				
-				using(OracleCommand cn1 = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
+				using(OracleCommand com = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
 				{
-					cn1.CommandText= " select NotExistTimeState from AttParamCalcTemplate where AttParamGUID='" + BaseClass.GetOracleString(g)+ "'"+ " AND CalcTemplateGUID = '" + BaseClass.GetOracleString(CalcTemplateGUID) + "'";
+					com.CommandText= " select NotExistTimeState from AttParamCalcTemplate where AttParamGUID='" + BaseClass.GetOracleString(g)+ "'"+ " AND CalcTemplateGUID = '" + BaseClass.GetOracleString(CalcTemplateGUID) + "'";
 					try
 					{
-						OracleDataReader dr = cn1.ExecuteReader();
+						OracleDataReader dr = com.ExecuteReader();
 						if(dr.Read())
 							if(dr["NotExistTimeState"].ToString()!="")
 								flagN=Convert.ToInt64(dr["NotExistTimeState"]);
@@ -153,7 +153,7 @@ namespace DataAccess
 					}
 					finally
 					{
-						cn1.Dispose();
+						com.Dispose();
 					}
 				}
 				return flagN;
@@ -197,12 +197,12 @@ namespace DataAccess
 			{
 				strname="";
 				
-				using(OracleCommand cn1 = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
+				using(OracleCommand com = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
 				{
-					cn1.CommandText= " select name from attendanceparam where guid ='" + BaseClass.GetOracleString(g) + "'";
+					com.CommandText= " select name from attendanceparam where guid ='" + BaseClass.GetOracleString(g) + "'";
 					try
 					{
-						OracleDataReader dr = cn1.ExecuteReader();
+						OracleDataReader dr = com.ExecuteReader();
 						if(dr.Read())
 							if(dr["name"].ToString()!="")
 								strname=dr.GetString(0);
@@ -214,7 +214,7 @@ namespace DataAccess
 					}
 					finally
 					{
-						cn1.Dispose();
+						com.Dispose();
 					}
 				}
 			}
@@ -260,13 +260,13 @@ namespace DataAccess
 			{
 				Guid flag=Guid.Empty;
 				
-				using(OracleCommand cn1 = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
+				using(OracleCommand com = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
 				{
-					cn1.CommandText= " select guid from timestate where name = :name";
-					cn1.Parameters.Add(new OracleParameter("name", str ?? ""));
+					com.CommandText= " select guid from timestate where name = :name";
+					com.Parameters.Add(new OracleParameter("name", str ?? ""));
 					try
 					{
-						OracleDataReader dr = cn1.ExecuteReader();
+						OracleDataReader dr = com.ExecuteReader();
 						if(dr.Read())
 						{	
 							// Oracle returns the GUID column as a byte array, so the Guid is
@@ -281,7 +281,7 @@ namespace DataAccess
 					}
 					finally
 					{
-						cn1.Dispose();
+						com.Dispose();
 					}
 				}
 				return flag;
@@ -326,12 +326,12 @@ namespace DataAccess
 			{
 				long flag=0;
 				
-				using(OracleCommand cn1 = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
+				using(OracleCommand com = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
 				{
-					cn1.CommandText= "select flagvalue from timestate where Guid = '" + BaseClass.GetOracleString(g) + "'";
+					com.CommandText= "select flagvalue from timestate where Guid = '" + BaseClass.GetOracleString(g) + "'";
 					try
 					{
-						OracleDataReader dr = cn1.ExecuteReader();
+						OracleDataReader dr = com.ExecuteReader();
 						if(dr.Read())
 							if(dr["flagvalue"].ToString()!="")
 								flag=dr.GetInt64(0);
@@ -343,7 +343,7 @@ namespace DataAccess
 					}
 					finally
 					{
-						cn1.Dispose();
+						com.Dispose();
 					}
 				}
 				return flag;
@@ -388,13 +388,13 @@ namespace DataAccess
 			{
 				long flag=0;
 				
-				using(OracleCommand cn1 = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
+				using(OracleCommand com = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
 				{
-					cn1.CommandText= "select flagvalue from timestate where name = :name";
-					cn1.Parameters.Add(new OracleParameter("name", str ?? ""));
+					com.CommandText= "select flagvalue from timestate where name = :name";
+					com.Parameters.Add(new OracleParameter("name", str ?? ""));
 					try
 					{
-						OracleDataReader dr = cn1.ExecuteReader();
+						OracleDataReader dr = com.ExecuteReader();
 						if(dr.Read())
 							if(dr["flagvalue"].ToString()!="")
 								flag=Convert.ToInt64(dr["flagvalue"]);
@@ -406,7 +406,7 @@ namespace DataAccess
 					}
 					finally
 					{
-						cn1.Dispose();
+						com.Dispose();
 					}
 				}
 				return flag;
@@ -553,12 +553,12 @@ namespace DataAccess
 				dataTable.Columns.Add(dc1);
 				dataTable.Columns.Add(dc2);
 				
-				using(OracleCommand cn1 = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
+				using(OracleCommand com = new OracleCommand("", (OracleConnection)BaseClass.GetConnection()))
 				{
-					cn1.CommandText= "select flagvalue,Latinname,name,Guid from timestate ";
+					com.CommandText= "select flagvalue,Latinname,name,Guid from timestate ";
 					try
 					{
-						OracleDataReader dr = cn1.ExecuteReader();
+						OracleDataReader dr = com.ExecuteReader();
 						while(dr.Read())
 						{
 							f=Convert.ToInt64(dr["flagvalue"]);
@@ -567,10 +567,7 @@ namespace DataAccess
 								datarow=dataTable.NewRow();
 								datarow["Name"]=dr.GetString(2);
 								datarow["LatinName"]=dr.GetString(1);
-								
-								Guid gtest= new Guid((byte[])dr["GUID"]);
-				
-								datarow["Guid"]=gtest;
+								datarow["Guid"]=new Guid((byte[])dr["GUID"]);
 								dataTable.Rows.Add(datarow);
 							}
 						}
@@ -582,7 +579,7 @@ namespace DataAccess
 					}
 					finally
 					{
-						cn1.Dispose();
+						com.Dispose();
 					}
 				}
 				return dataTable;
