@@ -384,7 +384,7 @@ namespace DataAccess
         /// Returns the name of the parent of the class with this name. When several classes share
         /// the name, the first row read wins. A null name is sent as an empty string.
         /// </summary>
-        public static string fDepname(string deptname) 
+        public static string fDepname(string className) 
         {
 
 			string pdname = "";
@@ -393,7 +393,7 @@ namespace DataAccess
             cmd.CommandText = " SELECT p.Name " +
 						" FROM ClassHierarchy s,ClassHierarchy p " + 
 						" WHERE s.ParentGUID =p.GUID and s.name=@Name";
-            cmd.Parameters.AddWithValue("@Name", deptname ?? "");
+            cmd.Parameters.AddWithValue("@Name", className ?? "");
             SqlDataReader dr = null;
             try
             {

@@ -91,12 +91,12 @@ namespace DataAccess
             if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
                 SqlConnection sqlConn = (SqlConnection)BaseClass.GetConnection();
-                SqlDataAdapter queryCommand = new SqlDataAdapter();
-                queryCommand.SelectCommand = new SqlCommand(DbConst.StoredProcedure.prcJobs_GetListForTree, sqlConn);
-                queryCommand.SelectCommand.CommandType = CommandType.StoredProcedure;
-                queryCommand.SelectCommand.Parameters.Add("@UserFlag", SqlDbType.BigInt).Value = BaseClass.GetCurrentUserInfo().m_Flag;
-                queryCommand.SelectCommand.Parameters.Add("@IsAdmin", SqlDbType.Bit).Value = BaseClass.GetCurrentUserInfo().m_AllRec;
-                queryCommand.Fill(queryData, DbConst.Tables.Jobs);
+                SqlDataAdapter adapter = new SqlDataAdapter();
+                adapter.SelectCommand = new SqlCommand(DbConst.StoredProcedure.prcJobs_GetListForTree, sqlConn);
+                adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
+                adapter.SelectCommand.Parameters.Add("@UserFlag", SqlDbType.BigInt).Value = BaseClass.GetCurrentUserInfo().m_Flag;
+                adapter.SelectCommand.Parameters.Add("@IsAdmin", SqlDbType.Bit).Value = BaseClass.GetCurrentUserInfo().m_AllRec;
+                adapter.Fill(queryData, DbConst.Tables.Jobs);
 
                 return queryData;
             }
@@ -400,7 +400,7 @@ namespace DataAccess
         /// Returns the parent job name of the first job with this name; names are not unique, so
         /// which match wins depends on the database.
         /// </summary>
-        public static String fDepname(String deptname)
+        public static String fDepname(String jobName)
         {
             String s = "";
             // Prepare SQL string for database select operation
@@ -409,7 +409,7 @@ namespace DataAccess
             spCommand.CommandText = " SELECT p.Name " 
                             + " FROM Jobs s,Jobs p WHERE s.ParentGUID =p.GUID and s.name=@Name";
             // A null name is sent as an empty string so the parameter always has a value.
-            spCommand.Parameters.Add(new SqlParameter("@Name", deptname ?? ""));
+            spCommand.Parameters.Add(new SqlParameter("@Name", jobName ?? ""));
             SqlDataReader sdr = null;
             try
             {
@@ -444,12 +444,12 @@ namespace DataAccess
         {
             DataSet queryData = new DataSet();
             SqlConnection sqlConn = (SqlConnection)BaseClass.GetConnection();
-            SqlDataAdapter queryCommand = new SqlDataAdapter();
-            queryCommand.SelectCommand = new SqlCommand(DbConst.StoredProcedure.prcJobs_GetListForTree, sqlConn);
-            queryCommand.SelectCommand.CommandType = CommandType.StoredProcedure;
-            queryCommand.SelectCommand.Parameters.Add("@UserFlag", SqlDbType.BigInt).Value = BaseClass.GetCurrentUserInfo().m_Flag;
-            queryCommand.SelectCommand.Parameters.Add("@IsAdmin", SqlDbType.Bit).Value = BaseClass.GetCurrentUserInfo().m_AllRec;
-            queryCommand.Fill(queryData, DbConst.Tables.DepartmentHeerarchy);
+            SqlDataAdapter adapter = new SqlDataAdapter();
+            adapter.SelectCommand = new SqlCommand(DbConst.StoredProcedure.prcJobs_GetListForTree, sqlConn);
+            adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
+            adapter.SelectCommand.Parameters.Add("@UserFlag", SqlDbType.BigInt).Value = BaseClass.GetCurrentUserInfo().m_Flag;
+            adapter.SelectCommand.Parameters.Add("@IsAdmin", SqlDbType.Bit).Value = BaseClass.GetCurrentUserInfo().m_AllRec;
+            adapter.Fill(queryData, DbConst.Tables.DepartmentHeerarchy);
 
             return queryData;
         }
