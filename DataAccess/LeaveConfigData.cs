@@ -82,29 +82,25 @@ namespace DataAccess
             {
                 // Int32.Parse throws FormatException on non-numeric text, so a bad saved value
                 // fails the whole load.
-                int i = Int32.Parse((string)dr[0]["Value"]);
-                result.m_StartBalance_Day = i;
+                result.m_StartBalance_Day = Int32.Parse((string)dr[0]["Value"]);
             }
             dr = LeaveConfigTbl.Select("Name= '" + StartBalance_Month + "'");
             if (dr != null && dr.Length > 0)
             {
-                int i = Int32.Parse((string)dr[0]["Value"]);
-                result.m_StartBalance_Month = i;
+                result.m_StartBalance_Month = Int32.Parse((string)dr[0]["Value"]);
             }
 
 
             dr = LeaveConfigTbl.Select("Name= '" + ParentType + "'");
             if (dr != null && dr.Length > 0)
             {
-                string i = (string)dr[0]["Value"];
-                result.m_ParentType = i;
+                result.m_ParentType = (string)dr[0]["Value"];
             }
 
             dr = LeaveConfigTbl.Select("Name= '" + AllowGetFromParentBalance + "'");
             if (dr != null && dr.Length > 0)
             {
-                bool i = (((string)dr[0]["Value"]) == "1");
-                result.m_AllowGetFromParentBalance = i;
+                result.m_AllowGetFromParentBalance = ((string)dr[0]["Value"]) == "1";
             }
 
             // This overwrites the value set just above with the same rule, so the earlier block
@@ -120,15 +116,13 @@ namespace DataAccess
             if (dr != null && dr.Length > 0)
             {
                 // Guid.Parse throws on text that is not a GUID, including an empty string.
-                Guid g = Guid.Parse((string)dr[0]["Value"]);
-                result.m_AlternativeTimeState = g;
+                result.m_AlternativeTimeState = Guid.Parse((string)dr[0]["Value"]);
             }
 
             dr = LeaveConfigTbl.Select("Name= '" + Trialperiod + "'");
             if (dr != null && dr.Length > 0)
             {
-                int i = Int32.Parse((string)dr[0]["Value"]);
-                result.m_Trialperiod = i;
+                result.m_Trialperiod = Int32.Parse((string)dr[0]["Value"]);
             }
 
             // CalcOldService has a key constant but no field, so it is not read here.
@@ -140,15 +134,13 @@ namespace DataAccess
             dr = LeaveConfigTbl.Select("Name= '" + HourLeavesType + "'");
             if (dr != null && dr.Length > 0)
             {
-                Guid g = Guid.Parse((string)dr[0]["Value"]);
-                result.m_HourLeavesType = g;
+                result.m_HourLeavesType = Guid.Parse((string)dr[0]["Value"]);
             }
 
             dr = LeaveConfigTbl.Select("Name= '" + HoursOfDay + "'");
             if (dr != null && dr.Length > 0)
             {
-                int i = Int32.Parse((string)dr[0]["Value"]);
-                result.m_HoursOfDay = i;
+                result.m_HoursOfDay = Int32.Parse((string)dr[0]["Value"]);
             }
 
             // The three BalanceToNextYear flags are read separately; nothing here keeps them
