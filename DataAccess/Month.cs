@@ -91,9 +91,9 @@ namespace DataAccess
                 {
                     // Right-to-left mode, or an empty Latin name, selects the native Name column.
                     if (m_RToL == true || dr.GetString(1) == "")
-                        s = ((string)dr.GetString(0));
+                        s = dr.GetString(0);
                     else
-                        s = ((string)dr.GetString(1));
+                        s = dr.GetString(1);
                 }
                 return (s);
             }
@@ -134,13 +134,13 @@ namespace DataAccess
         /// The Locked value comes back as text. A missing month or any error gives "", so callers
         /// cannot tell an error from an unknown month.
         /// </summary>
-        public static string get_monthLocked(Guid Guid)
+        public static string get_monthLocked(Guid monthGUID)
         {
 
             SqlCommand com = new SqlCommand("", (SqlConnection)GetConnection());
             com.CommandType = CommandType.Text;
             com.CommandText = "Select Locked From month Where GUID=@GUID";
-            com.Parameters.Add(new SqlParameter("@GUID", Guid.ToString()));
+            com.Parameters.Add(new SqlParameter("@GUID", monthGUID.ToString()));
             string ss;
             try
             {
@@ -157,13 +157,13 @@ namespace DataAccess
         /// Marks the month locked. It returns true even when no row matches the GUID, because the
         /// affected-row count is not checked.
         /// </summary>
-        public static bool set_monthLocked(Guid Guid)
+        public static bool set_monthLocked(Guid monthGUID)
         {
 
             SqlCommand com = new SqlCommand("", (SqlConnection)GetConnection());
             com.CommandType = CommandType.Text;
             com.CommandText = "Update month set Locked = 1 Where GUID=@GUID";
-            com.Parameters.Add(new SqlParameter("@GUID", Guid.ToString()));
+            com.Parameters.Add(new SqlParameter("@GUID", monthGUID.ToString()));
             try
             {
                 com.ExecuteNonQuery();
