@@ -48,36 +48,36 @@ namespace DataAccess
         public static DataTable GetTableSchema()
         {
 
-            DataTable OfficialsTable = new DataTable(DbConst.Tables.WorkState);
+            DataTable workStateTable = new DataTable(DbConst.Tables.WorkState);
 
             DataColumn column = new DataColumn("GUID", Type.GetType("System.Guid"));
-            OfficialsTable.Columns.Add(column);
+            workStateTable.Columns.Add(column);
 
             column = new DataColumn("Number", Type.GetType("System.Int32"));
-            OfficialsTable.Columns.Add(column);
+            workStateTable.Columns.Add(column);
 
             column = new DataColumn("Code", Type.GetType("System.String"));
-            OfficialsTable.Columns.Add(column);
+            workStateTable.Columns.Add(column);
 
             column = new DataColumn("Name", Type.GetType("System.String"));
-            OfficialsTable.Columns.Add(column);
+            workStateTable.Columns.Add(column);
 
             column = new DataColumn("LatinName", Type.GetType("System.String"));
-            OfficialsTable.Columns.Add(column);
+            workStateTable.Columns.Add(column);
 
             column = new DataColumn("ProcessAttendance", Type.GetType("System.Boolean"));
-            OfficialsTable.Columns.Add(column);
+            workStateTable.Columns.Add(column);
 
             column = new DataColumn("ProcessPayRoll", Type.GetType("System.Boolean"));
-            OfficialsTable.Columns.Add(column);
+            workStateTable.Columns.Add(column);
 
             column = new DataColumn("InService", Type.GetType("System.Boolean"));
-            OfficialsTable.Columns.Add(column);
+            workStateTable.Columns.Add(column);
 
             column = new DataColumn("Paid", Type.GetType("System.Boolean"));
-            OfficialsTable.Columns.Add(column);
+            workStateTable.Columns.Add(column);
 
-            return OfficialsTable;
+            return workStateTable;
         }
 
         /// <summary>
@@ -86,11 +86,11 @@ namespace DataAccess
         /// </summary>
         public static DataTable GetTable(OracleDataReader odr)
         {
-            DataTable OfficialsTable = GetTableSchema();
+            DataTable workStateTable = GetTableSchema();
 
             while (odr.Read())
             {
-                DataRow newRow = OfficialsTable.NewRow();
+                DataRow newRow = workStateTable.NewRow();
 
                 // Oracle keeps the GUID as raw bytes, so it must be turned back into a Guid to fit
                 // the System.Guid column.
@@ -104,10 +104,10 @@ namespace DataAccess
                 newRow["ProcessPayRoll"] = odr["ProcessPayRoll"];
                 newRow["InService"] = odr["InService"];
 
-                OfficialsTable.Rows.Add(newRow);
+                workStateTable.Rows.Add(newRow);
             }
 
-            return OfficialsTable;
+            return workStateTable;
         }
 
         /// <summary>
