@@ -20,7 +20,7 @@ namespace ControlLibrary
         /// gets X = 140 - 20 = 120. Widths are halved with integer division, so odd widths can land
         /// one pixel off.
         /// </summary>
-        private void button8_Click(object sender, System.EventArgs e)
+        private void AlignCenter_Click(object sender, System.EventArgs e)
         {
             // selectedlable holds both Label and DataGridView objects. The Label cast is tried
             // first, and a failed cast sends the element to the catch branch, which handles it as
@@ -209,7 +209,7 @@ namespace ControlLibrary
         }
 
         /// <summary>
-        /// Turns the drop point into a location on panel4 for PicBox and copies it into CouponD, so
+        /// Turns the drop point into a location on pagePanel for PicBox and copies it into CouponD, so
         /// the stored layout follows the screen.
         /// </summary>
         public void PicDrag(object sender, System.Windows.Forms.DragEventArgs e)
@@ -223,36 +223,36 @@ namespace ControlLibrary
             {
                 if (BaseClass.m_RToL == true)
                 {
-                    newLocationX = e.X - (panel4.Location.X + this.Location.X + PrevX + 23);
-                    newLocationY = e.Y - (panel4.Location.Y + this.Location.Y + PrevY + 76);
+                    newLocationX = e.X - (pagePanel.Location.X + this.Location.X + PrevX + 23);
+                    newLocationY = e.Y - (pagePanel.Location.Y + this.Location.Y + PrevY + 76);
                 }
                 else
                 {
-                    newLocationX = e.X - (panel4.Location.X + this.Location.X + PrevX + 6);
-                    newLocationY = e.Y - (panel4.Location.Y + this.Location.Y + PrevY + 76);
+                    newLocationX = e.X - (pagePanel.Location.X + this.Location.X + PrevX + 6);
+                    newLocationY = e.Y - (pagePanel.Location.Y + this.Location.Y + PrevY + 76);
                 }
             }
             else
             {
                 if (BaseClass.m_RToL == true)
                 {
-                    newLocationX = e.X - (panel4.Location.X + this.Location.X + PrevX + 22);
-                    newLocationY = e.Y - (panel4.Location.Y + this.Location.Y + PrevY + 75);
+                    newLocationX = e.X - (pagePanel.Location.X + this.Location.X + PrevX + 22);
+                    newLocationY = e.Y - (pagePanel.Location.Y + this.Location.Y + PrevY + 75);
                 }
                 else
                 {
-                    newLocationX = e.X - (panel4.Location.X + this.Location.X + PrevX + 5);
-                    newLocationY = e.Y - (panel4.Location.Y + this.Location.Y + PrevY + 75);
+                    newLocationX = e.X - (pagePanel.Location.X + this.Location.X + PrevX + 5);
+                    newLocationY = e.Y - (pagePanel.Location.Y + this.Location.Y + PrevY + 75);
                 }
             }
 
-            // Clamps the location to stay inside panel4. A negative value snaps to 3, and a value
+            // Clamps the location to stay inside pagePanel. A negative value snaps to 3, and a value
             // past the far edge snaps to 3 pixels inside it. Example: panel 400 wide, picture 100
             // wide, computed X=320 gives X=297.
             if (newLocationX < 0) newLocationX = 3;
             if (newLocationY < 0) newLocationY = 3;
-            if (newLocationX > panel4.Size.Width - PicBox.Size.Width) newLocationX = panel4.Size.Width - PicBox.Size.Width - 3;
-            if (newLocationY > panel4.Size.Height - PicBox.Size.Height) newLocationY = panel4.Size.Height - PicBox.Size.Height - 3;
+            if (newLocationX > pagePanel.Size.Width - PicBox.Size.Width) newLocationX = pagePanel.Size.Width - PicBox.Size.Width - 3;
+            if (newLocationY > pagePanel.Size.Height - PicBox.Size.Height) newLocationY = pagePanel.Size.Height - PicBox.Size.Height - 3;
 
             PicBox.Location = new Point(newLocationX, newLocationY);
             CouponD.X = newLocationX;
@@ -266,7 +266,7 @@ namespace ControlLibrary
         /// </summary>
         private void Pic_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            groupBox4.Visible = true;
+            colorGroupBox.Visible = true;
             ((PictureBox)sender).Focus();
             CouponD = GetDataFromObject(sender);
 
@@ -452,7 +452,7 @@ namespace ControlLibrary
                     PicBox.Size = new Size(PicBox.Size.Width + 1, PicBox.Size.Height);
                     CouponD.W++;
                 }
-                else if (PicBox.Location.X + PicBox.Size.Width < panel4.Size.Width - 3)
+                else if (PicBox.Location.X + PicBox.Size.Width < pagePanel.Size.Width - 3)
                 {
                     PicBox.Location = new Point(PicBox.Location.X + 1, PicBox.Location.Y);
                     CouponD.X++;
@@ -465,7 +465,7 @@ namespace ControlLibrary
                     PicBox.Size = new Size(PicBox.Size.Width, PicBox.Size.Height + 1);
                     CouponD.H++;
                 }
-                else if (PicBox.Location.Y + PicBox.Size.Height < panel4.Size.Height - 3)
+                else if (PicBox.Location.Y + PicBox.Size.Height < pagePanel.Size.Height - 3)
                 {
                     PicBox.Location = new Point(PicBox.Location.X, PicBox.Location.Y + 1);
                     CouponD.Y++;

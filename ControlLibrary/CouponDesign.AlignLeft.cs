@@ -12,7 +12,7 @@ namespace ControlLibrary
         /// Labels and grids share the first list, and pictures have the second. Each moved element
         /// is framed again on ob.
         /// </summary>
-        private void button7_Click_1(object sender, EventArgs e)
+        private void AlignLeft_Click(object sender, EventArgs e)
         {
             int i = 0;
             for (int j = 0; j < selectedlable.Count; j++)

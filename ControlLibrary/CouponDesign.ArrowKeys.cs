@@ -234,7 +234,7 @@ namespace ControlLibrary
                 {
                     try
                     {
-                        // Ctrl+Right grows the width with no check against panel4's width, so
+                        // Ctrl+Right grows the width with no check against pagePanel's width, so
                         // resizing can push the element past the right margin that moving
                         // respects.
                         if ((ModifierKeys & Keys.Control) == Keys.Control)
@@ -247,11 +247,11 @@ namespace ControlLibrary
                         else
                         {
                             // x is the element's right edge. The move is allowed only while x is
-                            // less than panel4 width minus 3. For example, on a panel 300 wide, an
+                            // less than pagePanel width minus 3. For example, on a panel 300 wide, an
                             // element at X = 246 with width 50 has x = 296 and can move, while at
                             // X = 247, x = 297 and it stays.
                             int x = ((Label)selectedlable[i]).Location.X + ((Label)selectedlable[i]).Size.Width;
-                            if (x < panel4.Size.Width - 3)
+                            if (x < pagePanel.Size.Width - 3)
                             {
                                 ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
                                 ((Label)selectedlable[i]).Location = new System.Drawing.Point(((Label)selectedlable[i]).Location.X + 1, ((Label)selectedlable[i]).Location.Y);
@@ -275,10 +275,10 @@ namespace ControlLibrary
                         }
                         else
                         {
-                            // The right edge check for grids uses the same rule, x < panel4 width
+                            // The right edge check for grids uses the same rule, x < pagePanel width
                             // - 3.
                             int x = ((DataGridView)selectedlable[i]).Location.X + ((DataGridView)selectedlable[i]).Size.Width;
-                            if (x < panel4.Size.Width - 3)
+                            if (x < pagePanel.Size.Width - 3)
                             {
                                 ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
                                 ((DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((DataGridView)selectedlable[i]).Location.X + 1, ((DataGridView)selectedlable[i]).Location.Y);
@@ -310,7 +310,7 @@ namespace ControlLibrary
                     {
                         // The right edge bound for pictures is the same as for labels and grids.
                         int x = ((PictureBox)selectedpic[i]).Location.X + ((PictureBox)selectedpic[i]).Size.Width;
-                        if (x < panel4.Size.Width - 3)
+                        if (x < pagePanel.Size.Width - 3)
                         {
                             ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             ((PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((PictureBox)selectedpic[i]).Location.X + 1, ((PictureBox)selectedpic[i]).Location.Y);
@@ -384,11 +384,11 @@ namespace ControlLibrary
                     try
                     {
                         // y is the bottom edge. The move is allowed only while y is less than
-                        // panel4 height minus 3. For example, on a panel 400 high, an element at Y
+                        // pagePanel height minus 3. For example, on a panel 400 high, an element at Y
                         // = 380 with height 16 has y = 396, which is not below 397, so it moves;
                         // at Y = 381, y = 397 and it stops.
                         int y = ((Label)selectedlable[i]).Location.Y + ((Label)selectedlable[i]).Size.Height;
-                        if (y < panel4.Size.Height - 3)
+                        if (y < pagePanel.Size.Height - 3)
                         {
                             ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
                             ((Label)selectedlable[i]).Location = new System.Drawing.Point(((Label)selectedlable[i]).Location.X, ((Label)selectedlable[i]).Location.Y + 1);
@@ -402,7 +402,7 @@ namespace ControlLibrary
                         // This is the DataGridView path for Down, using the same bottom edge
                         // bound.
                         int y = ((DataGridView)selectedlable[i]).Location.Y + ((DataGridView)selectedlable[i]).Size.Height;
-                        if (y < panel4.Size.Height - 3)
+                        if (y < pagePanel.Size.Height - 3)
                         {
                             ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
                             ((DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((DataGridView)selectedlable[i]).Location.X, ((DataGridView)selectedlable[i]).Location.Y + 1);
@@ -424,9 +424,9 @@ namespace ControlLibrary
                 for (int i = 0; i < selectedpic.Count; i++)
                 {
 
-                    // The bottom edge is Y plus Height, compared against panel4 height minus 3.
+                    // The bottom edge is Y plus Height, compared against pagePanel height minus 3.
                     int y = ((PictureBox)selectedpic[i]).Location.Y + ((PictureBox)selectedpic[i]).Size.Height;
-                    if (y < panel4.Size.Height - 3)
+                    if (y < pagePanel.Size.Height - 3)
                     {
                         ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y + 1);

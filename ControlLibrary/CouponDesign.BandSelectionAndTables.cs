@@ -6,7 +6,7 @@ namespace ControlLibrary
 {
     public partial class CouponDesign : BaseForm
     {
-        private void panel4_MouseUp(object sender, MouseEventArgs e)
+        private void pagePanel_MouseUp(object sender, MouseEventArgs e)
         {
             // The selection is rebuilt from scratch on every mouse-up, so no earlier click
             // selection survives a box drag.
@@ -20,8 +20,8 @@ namespace ControlLibrary
             
             panrec = false;
             // CouponD and ObjectType end up describing the last matching control in
-            // panel4.Controls order, not the first one hit.
-            foreach (Control abc in panel4.Controls)
+            // pagePanel.Controls order, not the first one hit.
+            foreach (Control abc in pagePanel.Controls)
             {
                 bool inside = false;
                 if (abc is Label)
@@ -178,8 +178,8 @@ namespace ControlLibrary
             // two group boxes again.
             if (selectedpic.Count > 0 || (selectedpic.Count > 0 && selectedlable.Count>0))
             {
-            	this.groupBox3.Enabled=false;
-            	this.groupBox4.Enabled=false;
+            	this.textGroupBox.Enabled=false;
+            	this.colorGroupBox.Enabled=false;
             	
             }
         }
@@ -188,7 +188,7 @@ namespace ControlLibrary
         /// Enter copies the text box into every selected element. Grids in the list fail the Label
         /// cast and are skipped by the inner catch, so only labels change.
         /// </summary>
-        private void textBox1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        private void itemTextBox_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
@@ -198,7 +198,7 @@ namespace ControlLibrary
                     {
                         try
                         {
-                            ((Label)(selectedlable[i])).Text = textBox1.Text;
+                            ((Label)(selectedlable[i])).Text = itemTextBox.Text;
                         }
                         catch { }
                     }
@@ -212,8 +212,8 @@ namespace ControlLibrary
         }
         private void table_Click(object sender, EventArgs e)
         {
-        	this.groupBox4.Visible=false;
-            this.groupBox4.Enabled=false;
+        	this.colorGroupBox.Visible=false;
+            this.colorGroupBox.Enabled=false;
             mouseselect = true;
 
             // A table click always loads the clicked control's data into CouponD, whatever the
@@ -223,9 +223,9 @@ namespace ControlLibrary
 				ColDetailListView.Items.Clear();//cleaning column  info for text recod
             // The tab is added only when it is missing, so that repeated clicks do not add it
             // twice.
-            if (!PropTabControl.TabPages.Contains(tabPage9))
+            if (!PropTabControl.TabPages.Contains(columnsTabPage))
             {
-                PropTabControl.TabPages.Add(tabPage9);
+                PropTabControl.TabPages.Add(columnsTabPage);
             }
             X.Text = CouponD.X.ToString();
             Y1.Text = CouponD.Y.ToString();
@@ -233,7 +233,7 @@ namespace ControlLibrary
             W.Text = CouponD.W.ToString();
             
             ValueFComboBox.Text = CouponD.ValueFormat;
-            textBox1.Text = CouponD.StrValue;
+            itemTextBox.Text = CouponD.StrValue;
 
             // NumericUpDown throws when the value lies outside its Minimum..Maximum range. A
             // stored width beyond that range stops the border display here.
@@ -356,7 +356,7 @@ namespace ControlLibrary
         }
         public void table_MouseDown(object sender, MouseEventArgs e)
         {
-			this.groupBox4.Visible=false;
+			this.colorGroupBox.Visible=false;
             // The Label cast throws InvalidCastException for a grid. Control then passes to the
             // catch block, which repeats the same logic for DataGridView.
             try

@@ -28,12 +28,12 @@ namespace ControlLibrary
             // One scroll step shifts the design panel by 25 px. The extra +25 keeps it below the
             // 25 px offset at the top, so position 0 gives Top = 25 and position 2 gives Top =
             // -25.
-            panel4.Top = (0 - e.NewValue) * 25 + 25;
+            pagePanel.Top = (0 - e.NewValue) * 25 + 25;
         }
 
         private void hScrollBar1_Scroll(object sender, ScrollEventArgs e)
         {
-            panel4.Left = (0 - e.NewValue) * 25;
+            pagePanel.Left = (0 - e.NewValue) * 25;
         }
 
         private void DeleteColButton_Click(object sender, EventArgs e)
@@ -149,22 +149,22 @@ namespace ControlLibrary
         /// millimetre gets a long tick and a label of y/10, i.e. whole centimetres. For example, at
         /// 4 px per mm, the "1" label sits at x = 10*4 + 4 = 44.
         /// </summary>
-        private void panel5_Paint(object sender, PaintEventArgs e)
+        private void topRuler_Paint(object sender, PaintEventArgs e)
         {
             int x = 4;
             int y = 0;
 
-            while (x < panel5.Width)
+            while (x < topRuler.Width)
             {
                 if ((y) % 10 > 0)
                 {
-                    e.Graphics.DrawLine(Pens.Black, x, panel5.Height - 3, x, panel5.Height);
+                    e.Graphics.DrawLine(Pens.Black, x, topRuler.Height - 3, x, topRuler.Height);
                 }
                 else
                 {
                     using (Font f = new Font("Tahoma", (float)6))
                         e.Graphics.DrawString((y / 10).ToString(), f, Brushes.Blue, new Point(x, 2));
-                    e.Graphics.DrawLine(Pens.Black, x, 10, x, panel5.Height);
+                    e.Graphics.DrawLine(Pens.Black, x, 10, x, topRuler.Height);
                 }
                 y = y + 1;
                 // Recompute from y each time rather than adding a step, so rounding of a
@@ -177,19 +177,19 @@ namespace ControlLibrary
         /// The vertical ruler uses the same scheme as the top one, but starts 21 px down so that it
         /// lines up with the design surface.
         /// </summary>
-        private void panel6_Paint(object sender, PaintEventArgs e)
+        private void leftRuler_Paint(object sender, PaintEventArgs e)
         {
             int x = 21;
             int y = 0;
-            while (x < panel6.Height)
+            while (x < leftRuler.Height)
             {
                 if ((y) % 10 > 0)
-                    e.Graphics.DrawLine(Pens.Black,panel6.Width -5,  x, panel6.Width, x);
+                    e.Graphics.DrawLine(Pens.Black,leftRuler.Width -5,  x, leftRuler.Width, x);
                 else
                 {
                     using (Font f = new Font("Tahoma", (float)6))
                         e.Graphics.DrawString((y / 10).ToString(), f, Brushes.Blue, new Point(1, x));
-                    e.Graphics.DrawLine(Pens.Black, 5, x, panel6.Width, x);                   
+                    e.Graphics.DrawLine(Pens.Black, 5, x, leftRuler.Width, x);                   
                 }
                 y = y + 1;
                 x = (int)((y) * g_PixleInmilimitr + 21);

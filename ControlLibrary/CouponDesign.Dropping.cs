@@ -15,11 +15,11 @@ namespace ControlLibrary
     {
         /// <summary>
         /// Handles a drop on the design surface. Three flags choose the source list: drug3 for
-        /// special items in listBox3, drug for data fields in listView3, drug1 for tables in
-        /// listView2. Each flag is tested on its own, so if more than one is set, more than one
+        /// special items in itemsListBox, drug for data fields in fieldsListView, drug1 for tables in
+        /// tablesListView. Each flag is tested on its own, so if more than one is set, more than one
         /// block runs in this order.
         /// </summary>
-        private void panel4_DragDrop(object sender, DragEventArgs e)
+        private void pagePanel_DragDrop(object sender, DragEventArgs e)
         {
             int y22;
 
@@ -49,35 +49,35 @@ namespace ControlLibrary
                 // advances it by its caption height plus 5, e.g. 23 + 5 = 28 with the default
                 // label height.
                 y22 = 0;
-                for (int i = 0; i < listBox3.SelectedItems.Count; i++)
+                for (int i = 0; i < itemsListBox.SelectedItems.Count; i++)
                 {
                     // Special fields come as pairs: a value label whose record carries the field
                     // name, then a caption label showing the list item's text.
-                    if (((FieldItem)(listBox3.SelectedItems[i])).m_FieldName == "CurrentUserCode")
+                    if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "CurrentUserCode")
                     {
-                        groupBox4.Visible = true;
+                        colorGroupBox.Visible = true;
                         k = 0;
                         doyouwanttosave = true;
                         Label TextLable = new Label();
 
                         TextLable.AllowDrop = true;
                         TextLable.BorderStyle = BorderStyle.FixedSingle;
-                        panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                        pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                        panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                        pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
-                        // Turns the drop point from screen coordinates into panel4 client
+                        // Turns the drop point from screen coordinates into pagePanel client
                         // coordinates. It subtracts the offsets of the form and of each nested
-                        // container, plus the fixed 8 and 30. For example, e.X = 500 with panel6.X
+                        // container, plus the fixed 8 and 30. For example, e.X = 500 with leftRuler.X
                         // = 200, Location.X = 100 and the other offsets at 0 gives 500 - 308 =
                         // 192. y22 pushes each later item down so that items dropped together do
                         // not overlap.
-                        TextLable.Location = new Point(e.X - (panel6.Location.X + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                        TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                         TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
                         TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
                         TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
@@ -124,23 +124,23 @@ namespace ControlLibrary
                         int selected = 1;
                         Text_al.Add(obd);
                         selectedlable.Add(TextLable);
-                        panel4.Controls.Add(TextLable);
+                        pagePanel.Controls.Add(TextLable);
                         // ob is the drawing surface for outlines. The black rectangle marks the
                         // new label as selected.
                         ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
-                        groupBox4.Visible = true;
+                        colorGroupBox.Visible = true;
                         k = 0;
                         doyouwanttosave = true;
                         TextLable = new Label();
-                        TextLable.Text = (listBox3.SelectedItems[i]).ToString();
+                        TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
                         TextLable.AllowDrop = true;
                         TextLable.BorderStyle = BorderStyle.FixedSingle;
-                        panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                        pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                        panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                        pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
@@ -148,7 +148,7 @@ namespace ControlLibrary
                         // instead of to its right.
                         if (selected == 0)
                         {
-                            TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                            TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                         }
                         else
                         {
@@ -156,7 +156,7 @@ namespace ControlLibrary
                             // taken. The caption goes right of the field: "- 5" inside the
                             // brackets adds 5, then Width + 5 is added. With the default label
                             // width of 100 the caption starts 110 px right of the field label.
-                            TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                            TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                         }
 
 
@@ -170,7 +170,7 @@ namespace ControlLibrary
                         TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
                         TextLable.BackColor = Color.White;
                         TextLable.AutoSize = false;
-                        panel4.Controls.Add(TextLable);
+                        pagePanel.Controls.Add(TextLable);
 
                         obd = new CouponObjectData(TextLable, new CouponDataRow());
                         obd.CouD.GUID = Guid.NewGuid();
@@ -205,25 +205,25 @@ namespace ControlLibrary
                         y22 = y22 + TextLable.Height + 5;
                     }
                     else
-                        if (((FieldItem)(listBox3.SelectedItems[i])).m_FieldName == "CurrentUser")
+                        if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "CurrentUser")
                         {
-                            groupBox4.Visible = true;
+                            colorGroupBox.Visible = true;
                             k = 0;
                             doyouwanttosave = true;
                             Label TextLable = new Label();
                             TextLable.AllowDrop = true;
                             TextLable.BorderStyle = BorderStyle.FixedSingle;
-                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                            TextLable.Location = new Point(e.X - (panel6.Location.X + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                            TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                             TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
                             TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
                             TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
@@ -261,32 +261,32 @@ namespace ControlLibrary
                             int selected = 1;
                             Text_al.Add(obd);
                             selectedlable.Add(TextLable);
-                            panel4.Controls.Add(TextLable);
+                            pagePanel.Controls.Add(TextLable);
                             ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
 
-                            groupBox4.Visible = true;
+                            colorGroupBox.Visible = true;
                             k = 0;
                             doyouwanttosave = true;
                             TextLable = new Label();
-                            TextLable.Text = (listBox3.SelectedItems[i]).ToString();
+                            TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
                             TextLable.AllowDrop = true;
                             TextLable.BorderStyle = BorderStyle.FixedSingle;
-                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                             if (selected == 0)
                             {
-                                TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                             }
                             else
                             {
-                                TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                             }
 
                             ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
@@ -299,7 +299,7 @@ namespace ControlLibrary
                             TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
                             TextLable.BackColor = Color.White;
                             TextLable.AutoSize = false;
-                            panel4.Controls.Add(TextLable);
+                            pagePanel.Controls.Add(TextLable);
                             obd = new CouponObjectData(TextLable, new CouponDataRow());
                             obd.CouD.GUID = Guid.NewGuid();
                             obd.CouD.Parent_GUID = designguid;
@@ -329,25 +329,25 @@ namespace ControlLibrary
                             y22 = y22 + TextLable.Height + 5;
                         }
                         else
-                            if (((FieldItem)(listBox3.SelectedItems[i])).m_FieldName == "PagesCount")
+                            if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "PagesCount")
                             {
-                                groupBox4.Visible = true;
+                                colorGroupBox.Visible = true;
                                 k = 0;
                                 doyouwanttosave = true;
                                 Label TextLable = new Label();
                                 TextLable.AllowDrop = true;
                                 TextLable.BorderStyle = BorderStyle.FixedSingle;
-                                panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                 panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                 panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                 Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                 panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                 panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                 Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                TextLable.Location = new Point(e.X - (panel6.Location.X + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                 TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
                                 TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
                                 TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
@@ -385,32 +385,32 @@ namespace ControlLibrary
                                 int selected = 1;
                                 Text_al.Add(obd);
                                 selectedlable.Add(TextLable);
-                                panel4.Controls.Add(TextLable);
+                                pagePanel.Controls.Add(TextLable);
                                 ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
 
-                                groupBox4.Visible = true;
+                                colorGroupBox.Visible = true;
                                 k = 0;
                                 doyouwanttosave = true;
                                 TextLable = new Label();
-                                TextLable.Text = (listBox3.SelectedItems[i]).ToString();
+                                TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
                                 TextLable.AllowDrop = true;
                                 TextLable.BorderStyle = BorderStyle.FixedSingle;
-                                panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                 panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                 panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                 Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                 panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                 panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                 Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                                 if (selected == 0)
                                 {
-                                    TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                    TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                 }
                                 else
                                 {
-                                    TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                    TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                 }
 
 
@@ -424,7 +424,7 @@ namespace ControlLibrary
                                 TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
                                 TextLable.BackColor = Color.White;
                                 TextLable.AutoSize = false;
-                                panel4.Controls.Add(TextLable);
+                                pagePanel.Controls.Add(TextLable);
                                 obd = new CouponObjectData(TextLable, new CouponDataRow());
                                 obd.CouD.GUID = Guid.NewGuid();
                                 obd.CouD.Parent_GUID = designguid;
@@ -454,25 +454,25 @@ namespace ControlLibrary
                                 y22 = y22 + TextLable.Height + 5;
                             }
                             else
-                                if (((FieldItem)(listBox3.SelectedItems[i])).m_FieldName == "PageNumber")
+                                if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "PageNumber")
                                 {
-                                    groupBox4.Visible = true;
+                                    colorGroupBox.Visible = true;
                                     k = 0;
                                     doyouwanttosave = true;
                                     Label TextLable = new Label();
                                     TextLable.AllowDrop = true;
                                     TextLable.BorderStyle = BorderStyle.FixedSingle;
-                                    panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                    pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                     panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                     panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                     Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                    panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                    pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                     panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                     panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                     Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                    TextLable.Location = new Point(e.X - (panel6.Location.X + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                    TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                     TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
                                     TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
                                     TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
@@ -510,32 +510,32 @@ namespace ControlLibrary
                                     int selected = 1;
                                     Text_al.Add(obd);
                                     selectedlable.Add(TextLable);
-                                    panel4.Controls.Add(TextLable);
+                                    pagePanel.Controls.Add(TextLable);
                                     ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
 
-                                    groupBox4.Visible = true;
+                                    colorGroupBox.Visible = true;
                                     k = 0;
                                     doyouwanttosave = true;
                                     TextLable = new Label();
-                                    TextLable.Text = (listBox3.SelectedItems[i]).ToString();
+                                    TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
                                     TextLable.AllowDrop = true;
                                     TextLable.BorderStyle = BorderStyle.FixedSingle;
-                                    panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                    pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                     panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                     panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                     Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                    panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                    pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                     panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                     panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                     Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                                     if (selected == 0)
                                     {
-                                        TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                        TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                     }
                                     else
                                     {
-                                        TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                        TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                     }
 
 
@@ -549,7 +549,7 @@ namespace ControlLibrary
                                     TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
                                     TextLable.BackColor = Color.White;
                                     TextLable.AutoSize = false;
-                                    panel4.Controls.Add(TextLable);
+                                    pagePanel.Controls.Add(TextLable);
                                     obd = new CouponObjectData(TextLable, new CouponDataRow());
                                     obd.CouD.GUID = Guid.NewGuid();
                                     obd.CouD.Parent_GUID = designguid;
@@ -579,25 +579,25 @@ namespace ControlLibrary
                                     y22 = y22 + TextLable.Height + 5;
                                 }
                                 else
-                                    if (((FieldItem)(listBox3.SelectedItems[i])).m_FieldName == "PrintingTime")
+                                    if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "PrintingTime")
                                     {
-                                        groupBox4.Visible = true;
+                                        colorGroupBox.Visible = true;
                                         k = 0;
                                         doyouwanttosave = true;
                                         Label TextLable = new Label();
                                         TextLable.AllowDrop = true;
                                         TextLable.BorderStyle = BorderStyle.FixedSingle;
-                                        panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                        pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                        panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                        pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                        TextLable.Location = new Point(e.X - (panel6.Location.X + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                        TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                         TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
                                         TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
                                         TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
@@ -635,32 +635,32 @@ namespace ControlLibrary
                                         int selected = 1;
                                         Text_al.Add(obd);
                                         selectedlable.Add(TextLable);
-                                        panel4.Controls.Add(TextLable);
+                                        pagePanel.Controls.Add(TextLable);
                                         ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
 
-                                        groupBox4.Visible = true;
+                                        colorGroupBox.Visible = true;
                                         k = 0;
                                         doyouwanttosave = true;
                                         TextLable = new Label();
-                                        TextLable.Text = (listBox3.SelectedItems[i]).ToString();
+                                        TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
                                         TextLable.AllowDrop = true;
                                         TextLable.BorderStyle = BorderStyle.FixedSingle;
-                                        panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                        pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                        panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                        pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                                         if (selected == 0)
                                         {
-                                            TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                            TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                         }
                                         else
                                         {
-                                            TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                            TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                         }
 
 
@@ -674,7 +674,7 @@ namespace ControlLibrary
                                         TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
                                         TextLable.BackColor = Color.White;
                                         TextLable.AutoSize = false;
-                                        panel4.Controls.Add(TextLable);
+                                        pagePanel.Controls.Add(TextLable);
                                         obd = new CouponObjectData(TextLable, new CouponDataRow());
                                         obd.CouD.GUID = Guid.NewGuid();
                                         obd.CouD.Parent_GUID = designguid;
@@ -704,25 +704,25 @@ namespace ControlLibrary
                                         y22 = y22 + TextLable.Height + 5;
                                     }
                                     else
-                                        if (((FieldItem)(listBox3.SelectedItems[i])).m_FieldName == "PrintingDate")
+                                        if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "PrintingDate")
                                         {
-                                            groupBox4.Visible = true;
+                                            colorGroupBox.Visible = true;
                                             k = 0;
                                             doyouwanttosave = true;
                                             Label TextLable = new Label();
                                             TextLable.AllowDrop = true;
                                             TextLable.BorderStyle = BorderStyle.FixedSingle;
-                                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                            TextLable.Location = new Point(e.X - (panel6.Location.X + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                            TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                             TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
                                             TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
                                             TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
@@ -760,32 +760,32 @@ namespace ControlLibrary
                                             int selected = 1;
                                             Text_al.Add(obd);
                                             selectedlable.Add(TextLable);
-                                            panel4.Controls.Add(TextLable);
+                                            pagePanel.Controls.Add(TextLable);
                                             ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
 
-                                            groupBox4.Visible = true;
+                                            colorGroupBox.Visible = true;
                                             k = 0;
                                             doyouwanttosave = true;
                                             TextLable = new Label();
-                                            TextLable.Text = (listBox3.SelectedItems[i]).ToString();
+                                            TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
                                             TextLable.AllowDrop = true;
                                             TextLable.BorderStyle = BorderStyle.FixedSingle;
-                                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                                             if (selected == 0)
                                             {
-                                                TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                             }
                                             else
                                             {
-                                                TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                             }
 
 
@@ -799,7 +799,7 @@ namespace ControlLibrary
                                             TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
                                             TextLable.BackColor = Color.White;
                                             TextLable.AutoSize = false;
-                                            panel4.Controls.Add(TextLable);
+                                            pagePanel.Controls.Add(TextLable);
                                             obd = new CouponObjectData(TextLable, new CouponDataRow());
                                             obd.CouD.GUID = Guid.NewGuid();
                                             obd.CouD.Parent_GUID = designguid;
@@ -829,26 +829,26 @@ namespace ControlLibrary
                                             y22 = y22 + TextLable.Height + 5;
                                         }
                                         else
-                                            if (((FieldItem)(listBox3.SelectedItems[i])).m_FieldName == "Text")
+                                            if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "Text")
                                             {// P2-1 ادرا صم الحقل النصي
-                                                groupBox4.Visible = true;
+                                                colorGroupBox.Visible = true;
                                                 k = 0;
                                                 doyouwanttosave = true;
                                                 Label TextLable = new Label();
                                                 TextLable.Text = "";
                                                 TextLable.AllowDrop = true;
                                                 TextLable.BorderStyle = BorderStyle.FixedSingle;
-                                                panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                                pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                                 panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                                 panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                                 Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                                panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                                                pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                                 panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                                 panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                                 Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                                TextLable.Location = new Point(e.X - (panel6.Location.X + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y22);
+                                                TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                                 ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
                                                 TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
                                                 TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
@@ -863,7 +863,7 @@ namespace ControlLibrary
                                                 // TextAlign 4 in the record is shared by all
                                                 // branches.
                                                 TextLable.TextAlign = ContentAlignment.MiddleCenter;
-                                                panel4.Controls.Add(TextLable);
+                                                pagePanel.Controls.Add(TextLable);
 
 
                                                 CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
@@ -897,7 +897,7 @@ namespace ControlLibrary
                                                 y22 = y22 + TextLable.Height + 5;
 
                                             }
-                                            else if ((listBox3.SelectedItems[i]).ToString() == "EAN Barcode")
+                                            else if ((itemsListBox.SelectedItems[i]).ToString() == "EAN Barcode")
                                             {
                                                 try
                                                 {
@@ -906,7 +906,7 @@ namespace ControlLibrary
                                                     // settings back from them.
                                                     selectedpic.Clear();
                                                     BarcodeProp_SetDefault();
-                                                    groupBox4.Visible = true;
+                                                    colorGroupBox.Visible = true;
                                                     doyouwanttosave = true;
                                                     PictureBox PICU = new PictureBox();
                                                     PICU.BorderStyle = BorderStyle.FixedSingle;
@@ -925,7 +925,7 @@ namespace ControlLibrary
                                                     PICU.MouseMove += new MouseEventHandler(Pic_MouseMove);
                                                     PICU.MouseUp += new MouseEventHandler(pic_Mouseup);
                                                     PICU.MouseClick += new MouseEventHandler(pic_Click);
-                                                    panel4.Controls.Add(PICU);
+                                                    pagePanel.Controls.Add(PICU);
                                                     PICU.BringToFront();
 
                                                     CouponObjectData obp11 = new CouponObjectData(PICU, new CouponDataRow());
@@ -972,7 +972,7 @@ namespace ControlLibrary
 
                                                     // A failure anywhere in building the barcode is
                                                     // shown as a message. Any control already added to
-                                                    // panel4 stays there without a record.
+                                                    // pagePanel stays there without a record.
                                                     MessageBox.Show(ee.Message);
                                                 }
                                                 // Alignment and spacing tools need at least two
@@ -1014,13 +1014,13 @@ namespace ControlLibrary
                                                     AlignMiddles.Enabled = false;
                                                 }
                                             }
-                                            else if (((FieldItem)(listBox3.SelectedItems[i])).m_FieldName == "Barcode")
+                                            else if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "Barcode")
                                             {
                                                 try
                                                 {
                                                     selectedpic.Clear();
                                                     BarcodeProp_SetDefault();
-                                                    groupBox4.Visible = true;
+                                                    colorGroupBox.Visible = true;
                                                     doyouwanttosave = true;
                                                     PictureBox PICU = new PictureBox();
                                                     PICU.BorderStyle = BorderStyle.FixedSingle;
@@ -1036,7 +1036,7 @@ namespace ControlLibrary
                                                     PICU.MouseMove += new MouseEventHandler(Pic_MouseMove);
                                                     PICU.MouseUp += new MouseEventHandler(pic_Mouseup);
                                                     PICU.MouseClick += new MouseEventHandler(pic_Click);
-                                                    panel4.Controls.Add(PICU);
+                                                    pagePanel.Controls.Add(PICU);
                                                     PICU.BringToFront();
 
                                                     CouponObjectData obp11 = new CouponObjectData(PICU, new CouponDataRow());
@@ -1119,7 +1119,7 @@ namespace ControlLibrary
                                                     // refreshes the tool states.
                                                     if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                                                     {
-                                                        groupBox4.Visible = true;
+                                                        colorGroupBox.Visible = true;
                                                         doyouwanttosave = true;
 
                                                         // The control is named after the last path segment,
@@ -1151,7 +1151,7 @@ namespace ControlLibrary
                                                         PICU.MouseMove += new MouseEventHandler(Pic_MouseMove);
                                                         PICU.MouseUp += new MouseEventHandler(pic_Mouseup);
                                                         PICU.MouseClick += new MouseEventHandler(pic_Click);
-                                                        panel4.Controls.Add(PICU);
+                                                        pagePanel.Controls.Add(PICU);
                                                         PICU.BringToFront();
                                                         CouponObjectData obp = new CouponObjectData(PICU, new CouponDataRow());
                                                         obp.CouD.GUID = Guid.NewGuid();
@@ -1222,7 +1222,7 @@ namespace ControlLibrary
                                             }
 
                 }
-                // Final tool state after all listBox3 items, based on the selection left by the
+                // Final tool state after all itemsListBox items, based on the selection left by the
                 // last item.
                 if (selectedlable.Count > 1 && selectedpic.Count == 0)
                 {
@@ -1284,16 +1284,16 @@ namespace ControlLibrary
                 // Clears the flag so a later drop does not repeat this block unless the drag sets
                 // it again.
                 drug = false;
-                for (int i = 0; i < listView3.SelectedItems.Count; i++)
+                for (int i = 0; i < fieldsListView.SelectedItems.Count; i++)
                 {
                     // With savedes set, a field drops as a "(Value)" label bound by name and value
                     // GUID, optionally with a caption beside it.
                     if (savedes == true)
                     {
                         int i1 = 0;
-                        for (i1 = 0; i1 < listView3.Items.Count; i1++)
+                        for (i1 = 0; i1 < fieldsListView.Items.Count; i1++)
                         {
-                            if (listView3.Items[i1] == listView3.SelectedItems[i])
+                            if (fieldsListView.Items[i1] == fieldsListView.SelectedItems[i])
                                 break;
                         }
 
@@ -1302,20 +1302,20 @@ namespace ControlLibrary
                         Label TextLable = new Label();
                         if (BaseClass.m_RToL)
                         {
-                            TextLable.Text = listView3.SelectedItems[i].Text + "(Value)";
+                            TextLable.Text = fieldsListView.SelectedItems[i].Text + "(Value)";
                         }
                         else
                         {
-                            TextLable.Text = listView3.SelectedItems[i].Text + "(Value)";
+                            TextLable.Text = fieldsListView.SelectedItems[i].Text + "(Value)";
                         }
                         TextLable.TextAlign = ContentAlignment.MiddleCenter;
                         TextLable.AllowDrop = true;
-                        panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                        pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                         TextLable.BorderStyle = BorderStyle.FixedSingle;
-                        TextLable.Location = new Point(e.X - (panel6.Location.X + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y2);
+                        TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
                         ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
                         TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
                         TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
@@ -1329,7 +1329,7 @@ namespace ControlLibrary
                         TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
                         TextLable.BackColor = Color.White;
                         TextLable.AutoSize = false;
-                        panel4.Controls.Add(TextLable);
+                        pagePanel.Controls.Add(TextLable);
 
 
                         CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
@@ -1341,16 +1341,16 @@ namespace ControlLibrary
                         obd.CouD.BorderRight = 1;
                         obd.CouD.BorderTop = 1;
                         obd.CouD.BorderWidth = 1;
-                        obd.CouD.FieldName = (((FieldItem)(object)(listView3.SelectedItems[i])).m_FieldName);
-                        obd.CouD.GUID_Value = (((FieldItem)(object)(listView3.SelectedItems[i])).m_ValueGUID);
+                        obd.CouD.FieldName = (((FieldItem)(object)(fieldsListView.SelectedItems[i])).m_FieldName);
+                        obd.CouD.GUID_Value = (((FieldItem)(object)(fieldsListView.SelectedItems[i])).m_ValueGUID);
                         obd.CouD.ValueType = 1;
                         // Defaults are ValueType 1 and Type 3. A field item with a non-empty value
                         // GUID supplies both values itself.
                         obd.CouD.Type = 3;
-                        if ((((FieldItem)(object)(listView3.SelectedItems[i])).m_ValueGUID != Guid.Empty))
+                        if ((((FieldItem)(object)(fieldsListView.SelectedItems[i])).m_ValueGUID != Guid.Empty))
                         {
-                            obd.CouD.ValueType = (int)(((FieldItem)(object)(listView3.SelectedItems[i])).valueType);
-                            obd.CouD.Type = (int)(((FieldItem)(object)(listView3.SelectedItems[i])).fieldType);
+                            obd.CouD.ValueType = (int)(((FieldItem)(object)(fieldsListView.SelectedItems[i])).valueType);
+                            obd.CouD.Type = (int)(((FieldItem)(object)(fieldsListView.SelectedItems[i])).fieldType);
                         }
                         obd.CouD.FontName = "Tahoma";
                         obd.CouD.FontSiza = 8;
@@ -1371,15 +1371,15 @@ namespace ControlLibrary
                         if (m_AddLabelWithValue)
                         {
                             TextLable = new Label();
-                            TextLable.Text = listView3.SelectedItems[i].Text;
+                            TextLable.Text = fieldsListView.SelectedItems[i].Text;
                             TextLable.AllowDrop = true;
                             TextLable.TextAlign = ContentAlignment.MiddleCenter;
-                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                             TextLable.BorderStyle = BorderStyle.FixedSingle;
-                            TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y2);
+                            TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
                             ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
                             TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
                             TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
@@ -1391,7 +1391,7 @@ namespace ControlLibrary
                             TextLable.BackColor = Color.White;
                             TextLable.AutoSize = false;
                             TextLable.Focus();
-                            panel4.Controls.Add(TextLable);
+                            pagePanel.Controls.Add(TextLable);
                             TextLable.BringToFront();
                             obd = new CouponObjectData(TextLable, new CouponDataRow());
                             obd.CouD.GUID = Guid.NewGuid();
@@ -1406,7 +1406,7 @@ namespace ControlLibrary
                             obd.CouD.FontName = "Tahoma";
                             obd.CouD.FontSiza = 8;
                             obd.CouD.H = TextLable.Size.Height;
-                            obd.CouD.StrValue = listView3.SelectedItems[i].Text;
+                            obd.CouD.StrValue = fieldsListView.SelectedItems[i].Text;
                             obd.CouD.TextAlign = 4;
                             obd.CouD.Children = new ArrayList();
                             obd.CouD.ValueFormat = "";
@@ -1465,7 +1465,7 @@ namespace ControlLibrary
                         // entry.
                         if (savedes == false)
                         {
-                            groupBox4.Visible = true;
+                            colorGroupBox.Visible = true;
                             k = 0;
                             doyouwanttosave = true;
                             Label TextLable = new Label();
@@ -1474,22 +1474,22 @@ namespace ControlLibrary
                             // match, the label text stays empty.
                             for (int ii = 0; ii < ob1.Avfield.Count; ii++)
                             {
-                                if (((DataAccess.datafelde)ob1.Avfield[ii]).Name == listView3.SelectedItems[i].Text)
+                                if (((DataAccess.datafelde)ob1.Avfield[ii]).Name == fieldsListView.SelectedItems[i].Text)
                                     TextLable.Text = ((DataAccess.datafelde)ob1.Avfield[ii]).Feldname;
                             }
                             TextLable.AllowDrop = true;
                             TextLable.BorderStyle = BorderStyle.FixedSingle;
-                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                            TextLable.Location = new Point(e.X - (panel6.Location.X + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y2);
+                            TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
                             TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
                             TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
                             TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
@@ -1512,7 +1512,7 @@ namespace ControlLibrary
                             obd.CouD.FieldName = "";
                             // Gets the same item back through its index in Items before reading it
                             // as a FieldItem.
-                            object ob33 = listView3.Items[listView3.SelectedItems[i].Index];
+                            object ob33 = fieldsListView.Items[fieldsListView.SelectedItems[i].Index];
                             obd.CouD.FieldName = (((FieldItem)(ob33)).m_FieldName);
                             obd.CouD.FontName = "Tahoma";
                             obd.CouD.FontSiza = 8;
@@ -1530,32 +1530,32 @@ namespace ControlLibrary
                             int selected = 1;
                             Text_al.Add(obd);
                             selectedlable.Add(TextLable);
-                            panel4.Controls.Add(TextLable);
+                            pagePanel.Controls.Add(TextLable);
                             ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
 
-                            groupBox4.Visible = true;
+                            colorGroupBox.Visible = true;
                             k = 0;
                             doyouwanttosave = true;
                             TextLable = new Label();
-                            TextLable.Text = listView3.SelectedItems[i].Text;
+                            TextLable.Text = fieldsListView.SelectedItems[i].Text;
                             TextLable.AllowDrop = true;
                             TextLable.BorderStyle = BorderStyle.FixedSingle;
-                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                            panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                            pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                             if (selected == 0)
                             {
-                                TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y2);
+                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
                             }
                             else
                             {
-                                TextLable.Location = new Point(e.X - (panel6.Location.X - 5 + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + y2);
+                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
                             }
 
 
@@ -1569,7 +1569,7 @@ namespace ControlLibrary
                             TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
                             TextLable.BackColor = Color.White;
                             TextLable.AutoSize = false;
-                            panel4.Controls.Add(TextLable);
+                            pagePanel.Controls.Add(TextLable);
                             obd = new CouponObjectData(TextLable, new CouponDataRow());
                             obd.CouD.GUID = Guid.NewGuid();
                             obd.CouD.Parent_GUID = designguid;
@@ -1659,7 +1659,7 @@ namespace ControlLibrary
                     }
                 }
 
-                for (int i = 0; i < listView2.SelectedItems.Count; i++)
+                for (int i = 0; i < tablesListView.SelectedItems.Count; i++)
                 {
 
                     // j stays 0, so every table dropped together is placed at the same point.
@@ -1669,12 +1669,12 @@ namespace ControlLibrary
                     // The grid is disabled while it is being set up and enabled again once its
                     // handlers are attached.
                     TextLable.Enabled = false;
-                    panel4.Location = new Point(panel4.Location.X, panel4.Location.Y);
+                    pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                     panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                     panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                     Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                     TextLable.BorderStyle = BorderStyle.FixedSingle;
-                    TextLable.Location = new Point(e.X - (panel6.Location.X + Location.X + 8 + panel4.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + panel4.Location.Y + Location.Y) + j);
+                    TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + j);
                     TextLable.Size = new Size(200, 100);
                     TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
                     // Text_DragDrop is attached twice, so it runs twice per drop on a table.
@@ -1693,7 +1693,7 @@ namespace ControlLibrary
                     TextLable.AllowUserToResizeRows = false;
                     TextLable.ColumnHeadersVisible = false;
                     TextLable.RowHeadersVisible = false;
-                    panel4.Controls.Add(TextLable);
+                    pagePanel.Controls.Add(TextLable);
                     j = 0;
                     CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
                     obd.CouD.GUID = Guid.NewGuid();
@@ -1709,7 +1709,7 @@ namespace ControlLibrary
                     obd.CouD.FontName = "Tahoma";
                     obd.CouD.FontSiza = 8;
                     obd.CouD.H = TextLable.Size.Height;
-                    obd.CouD.StrValue = listView2.SelectedItems[i].Text;
+                    obd.CouD.StrValue = tablesListView.SelectedItems[i].Text;
                     obd.CouD.TextAlign = 4;
                     obd.CouD.Children = new ArrayList();
                     obd.CouD.ValueFormat = "";

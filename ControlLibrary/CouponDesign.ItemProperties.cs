@@ -15,10 +15,10 @@ namespace ControlLibrary
         /// Pressing on the empty canvas starts a rubber-band selection: nothing stays selected, and
         /// the drag begins at the press point.
         /// </summary>
-        private void panel4_MouseDown(object sender, MouseEventArgs e)
+        private void pagePanel_MouseDown(object sender, MouseEventArgs e)
         {
             this.selectedfirst = null;
-            this.groupBox4.Visible = true;
+            this.colorGroupBox.Visible = true;
             if (e.Button == MouseButtons.Left)
             {
                 // The band starts as a zero-size rectangle at the cursor. Later mouse moves grow
@@ -42,7 +42,7 @@ namespace ControlLibrary
         }
 
          //{وظیفه این متن حذف شئی می باشد}
-        private void button9_Click(object sender, EventArgs e)
+        private void deleteButton_Click(object sender, EventArgs e)
         {
             // Deletes every selected element. The element kind is read once from ObjectType, so
             // all entries of its list (selectedpic for "pic", else selectedlable) are handled as
@@ -67,7 +67,7 @@ namespace ControlLibrary
                             // the control's bounds, before the control is removed. Otherwise it
                             // would stay drawn on the canvas.
                             this.ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)this.selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)this.selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)this.selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)this.selectedlable[i]).Height + 1);
-                            this.panel4.Controls.Remove(((System.Windows.Forms.Label)this.selectedlable[i]));
+                            this.pagePanel.Controls.Remove(((System.Windows.Forms.Label)this.selectedlable[i]));
                             // The element's data is kept in Delete_AL so the save step can remove
                             // it from storage. It is also dropped from Text_al so it is no longer
                             // saved as a live element.
@@ -78,7 +78,7 @@ namespace ControlLibrary
                         catch
                         {
                             this.ob.DrawRectangle(Pens.White, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Height + 1);
-                            this.panel4.Controls.Remove(((System.Windows.Forms.DataGridView)this.selectedlable[i]));
+                            this.pagePanel.Controls.Remove(((System.Windows.Forms.DataGridView)this.selectedlable[i]));
                             this.Delete_AL.Add(this.GetDataFromObject(((System.Windows.Forms.DataGridView)(this.selectedlable[i]))));
 
 
@@ -87,7 +87,7 @@ namespace ControlLibrary
                         break;
                     case "pic" :
                         this.ob.DrawRectangle(Pens.White, ((PictureBox)this.selectedpic[i]).Location.X - 1, ((PictureBox)this.selectedpic[i]).Location.Y - 1, ((PictureBox)this.selectedpic[i]).Width + 1, ((PictureBox)this.selectedpic[i]).Height + 1);
-                        this.panel4.Controls.Remove((PictureBox)this.selectedpic[i]);
+                        this.pagePanel.Controls.Remove((PictureBox)this.selectedpic[i]);
                         this.Delete_AL.Add(this.GetDataFromObject(this.selectedpic[i]));
                         this.Pic_al.Remove(this.getcouponobjectfromO(this.selectedpic[i]));
                         break;
@@ -97,7 +97,7 @@ namespace ControlLibrary
             this.selectedpic.Clear();
         }
 
-        private void listView3_MouseClick(object sender, MouseEventArgs e)
+        private void fieldsListView_MouseClick(object sender, MouseEventArgs e)
         {
             this.selectedlable.Clear();
             this.selectedpic.Clear();
@@ -129,15 +129,15 @@ namespace ControlLibrary
         /// </summary>
         private void text_Click(object sender, EventArgs e)
         {
-            this.groupBox4.Enabled = true;
-            this.groupBox3.Enabled = true;
+            this.colorGroupBox.Enabled = true;
+            this.textGroupBox.Enabled = true;
             this.mouseselect = true;
             this.ColDetailListView.Items.Clear();
             // The column-detail tab is removed because it applies only to table elements.
-            this.PropTabControl.TabPages.Remove(this.tabPage9);
+            this.PropTabControl.TabPages.Remove(this.columnsTabPage);
             // CouponD becomes the element that the property editors and the border buttons act on.
             this.CouponD = GetDataFromObject(sender);
-            this.textBox1.Text = ((System.Windows.Forms.Label)sender).Text;
+            this.itemTextBox.Text = ((System.Windows.Forms.Label)sender).Text;
             switch (this.ObjectType)
             {
                 case "text" :
@@ -158,7 +158,7 @@ namespace ControlLibrary
                     {
                         this.ValueFComboBox.SelectedIndex = -1;
                     }
-                    this.textBox1.Text = (((System.Windows.Forms.Label)(sender))).Text;
+                    this.itemTextBox.Text = (((System.Windows.Forms.Label)(sender))).Text;
                     this.BorderWidth.Value = this.CouponD.BorderWidth;
                     // Each side flag uses 1 to mean drawn. Its indicator label shows FixedSingle
                     // for drawn and Fixed3D for not drawn. The border buttons read these same
@@ -197,7 +197,7 @@ namespace ControlLibrary
                     }
                     // Only plain text elements accept typed content. Field and value elements are
                     // disabled at their own cases because their text comes from data.
-                    textBox1.Enabled = true;
+                    itemTextBox.Enabled = true;
                     break;
                 case "emp" :
                     this.TextAComboBox.SelectedIndex = this.CouponD.TextAlign;
@@ -263,7 +263,7 @@ namespace ControlLibrary
                     this.ValueFComboBox.Enabled = true;
                     // The shown text of a field element comes from the bound data, so it cannot be
                     // typed.
-                    this.textBox1.Enabled = false;
+                    this.itemTextBox.Enabled = false;
                     break;
                 // Column-name elements show StrValue, the heading text, instead of the label's
                 // current text.
@@ -277,7 +277,7 @@ namespace ControlLibrary
                     this.Colorpanel.BackColor = Color.FromArgb(this.CouponD.BackColor);
                     this.fontDialog1.Font = new Font(this.CouponD.FontName, this.CouponD.FontSiza);
                     this.ValueFComboBox.Text = this.CouponD.ValueFormat;
-                    this.textBox1.Text = this.CouponD.StrValue;
+                    this.itemTextBox.Text = this.CouponD.StrValue;
                     this.BorderWidth.Value = this.CouponD.BorderWidth;
                     if (this.CouponD.BorderTop == 1)
                     {
@@ -363,7 +363,7 @@ namespace ControlLibrary
                         this.ValueFComboBox.SelectedIndex = -1;
                     }
                     this.ValueFComboBox.Text = this.CouponD.ValueFormat;
-                    this.textBox1.Text = this.CouponD.StrValue;
+                    this.itemTextBox.Text = this.CouponD.StrValue;
                     this.BorderWidth.Value = this.CouponD.BorderWidth;
                     if (this.CouponD.BorderTop == 1)
                     {
@@ -398,7 +398,7 @@ namespace ControlLibrary
                         this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     }
                     this.ValueFComboBox.Enabled = true;
-                    this.textBox1.Enabled = false;
+                    this.itemTextBox.Enabled = false;
                     break;
             }
         }
@@ -410,10 +410,10 @@ namespace ControlLibrary
         private void pic_Click(object sender, EventArgs e)
         {
             this.mouseselect = true;
-            this.groupBox4.Enabled = false;
-            this.groupBox3.Enabled = false;
+            this.colorGroupBox.Enabled = false;
+            this.textGroupBox.Enabled = false;
             this.ColDetailListView.Items.Clear();
-            this.PropTabControl.TabPages.Remove(this.tabPage9);
+            this.PropTabControl.TabPages.Remove(this.columnsTabPage);
             this.CouponD = this.GetDataFromObject(sender);
             this.ObjectType = "pic";
             this.X.Text = this.CouponD.X.ToString();
@@ -467,7 +467,7 @@ namespace ControlLibrary
             {
                 this.PicBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             }
-            this.textBox1.Text = this.CouponD.StrValue;
+            this.itemTextBox.Text = this.CouponD.StrValue;
             // Barcode settings are written to their own editors after the common ones.
             WriteBacodePropToInterface(this.CouponD);
         }
@@ -502,7 +502,7 @@ namespace ControlLibrary
         /// The chosen font is stored on the current element and applied to every selected Label.
         /// Grids in the selection fail the cast and are skipped.
         /// </summary>
-        private void Font_Click(object sender, EventArgs e)
+        private void fontButton_Click(object sender, EventArgs e)
         {
             try
             {

@@ -4,7 +4,7 @@ namespace ControlLibrary
     {
         #region DrawReport
         /// <summary>
-        /// Puts a text-type row on panel4 as a control. Type 6 becomes a grid that holds a table.
+        /// Puts a text-type row on pagePanel as a control. Type 6 becomes a grid that holds a table.
         /// The other types become a Label. Either way the control and a copy of the row are added
         /// to Text_al.
         /// </summary>
@@ -33,7 +33,7 @@ namespace ControlLibrary
                 // The font size is cut to a whole number by the int cast, so a stored 10.5 shows
                 // as 10.
                 lbl.Font = new System.Drawing.Font(d.FontName, (int)d.FontSiza);
-                panel4.Controls.Add(lbl);
+                pagePanel.Controls.Add(lbl);
                 lbl.BringToFront();
                 // The object starts with an empty row, and the copy of d then replaces it. Edits
                 // to obj.CouD therefore never change d.
@@ -67,7 +67,7 @@ namespace ControlLibrary
                 lbl.BackColor = System.Drawing.Color.FromArgb(d.BackColor);
                 lbl.TextAlign = GetTextAlignment(d.TextAlign);
                 lbl.Font = new System.Drawing.Font(d.FontName, (int)d.FontSiza);
-                panel4.Controls.Add(lbl);
+                pagePanel.Controls.Add(lbl);
                 lbl.BringToFront();
                 DataAccess.CouponObjectData obj = new DataAccess.CouponObjectData(lbl, new DataAccess.CouponDataRow());
                 obj.CouD = d.Copy();
@@ -172,7 +172,7 @@ namespace ControlLibrary
                 p.MouseMove += new System.Windows.Forms.MouseEventHandler(Pic_MouseMove);
                 p.MouseUp += new System.Windows.Forms.MouseEventHandler(pic_Mouseup);
                 p.MouseClick += new System.Windows.Forms.MouseEventHandler(pic_Click);
-                panel4.Controls.Add(p);
+                pagePanel.Controls.Add(p);
                 p.BringToFront();
                 DataAccess.CouponObjectData obj = new DataAccess.CouponObjectData(p, new DataAccess.CouponDataRow());
                 obj.CouD = d.Copy();
@@ -206,7 +206,7 @@ namespace ControlLibrary
                 p.MouseMove += new System.Windows.Forms.MouseEventHandler(Pic_MouseMove);
                 p.MouseUp += new System.Windows.Forms.MouseEventHandler(pic_Mouseup);
                 p.MouseClick += new System.Windows.Forms.MouseEventHandler(pic_Click);
-                panel4.Controls.Add(p);
+                pagePanel.Controls.Add(p);
                 p.BringToFront();
                 DataAccess.CouponObjectData obj = new DataAccess.CouponObjectData(p, new DataAccess.CouponDataRow());
                 obj.CouD = d.Copy();
@@ -294,7 +294,7 @@ namespace ControlLibrary
         /// set, else the first item of each list. Outlines drawn on ob are repainted to follow each
         /// moved item.
         /// </summary>
-        private void button5_Click(object sender, System.EventArgs e)
+        private void AlignRight_Click(object sender, System.EventArgs e)
         {
             //define Align right
             for (int i = 0; i < selectedlable.Count; i++)

@@ -326,20 +326,20 @@ namespace ControlLibrary
         /// <summary>
         /// When we make rectangle we can make selection we use this function    
         /// </summary>
-        private void panel4_MouseClick(object sender, MouseEventArgs e)
+        private void pagePanel_MouseClick(object sender, MouseEventArgs e)
         {
             #region DataGridMouseClick
             // A click that lands on a grid is passed to table_Click and ends here, so the current
             // selection is kept.
             bool checkgrid = false;
-            foreach (Control ctrl in panel4.Controls)
+            foreach (Control ctrl in pagePanel.Controls)
             {
                 if (ctrl is DataGridView)
                 {
 
                     // MousePosition is in screen coordinates, so it is converted to panel
                     // coordinates before it is compared with the control bounds.
-                    if (ctrl.Bounds.Contains(panel4.PointToClient(MousePosition)))
+                    if (ctrl.Bounds.Contains(pagePanel.PointToClient(MousePosition)))
                     {
                         table_Click(ctrl, e);
                         checkgrid = true;
@@ -351,7 +351,7 @@ namespace ControlLibrary
            
             #endregion
             #region ClearAll
-            groupBox4.Visible = true;
+            colorGroupBox.Visible = true;
             for (int i = 0; i < selectedlable.Count; i++)
             {
                 // As in the move loop, the label cast fails for grids, and the catch erases the
@@ -382,17 +382,17 @@ namespace ControlLibrary
             H.Text = "";
             selectedpic.Clear();
             #endregion
-            groupBox4.Enabled = true;
-            groupBox3.Enabled = true;
+            colorGroupBox.Enabled = true;
+            textGroupBox.Enabled = true;
             ColDetailListView.Items.Clear();
-            PropTabControl.TabPages.Remove(tabPage9);
-            textBox1.Text = "";
+            PropTabControl.TabPages.Remove(columnsTabPage);
+            itemTextBox.Text = "";
         }
 
         /// <summary>
         /// When mouse is move we draw our rectangle that selected all control that was in rectangle
         /// </summary>
-        private void panel4_MouseMove(object sender, MouseEventArgs e)
+        private void pagePanel_MouseMove(object sender, MouseEventArgs e)
         {
             // The cursor is reset to an arrow on every move over the empty canvas, so a resize
             // cursor from a control does not carry over.
@@ -456,7 +456,7 @@ namespace ControlLibrary
                 #endregion
 
                 #region check control that are on rectangle
-                foreach (Control ctrl in panel4.Controls)
+                foreach (Control ctrl in pagePanel.Controls)
                 {
                     if (ctrl is System.Windows.Forms.Label)
                     {

@@ -337,7 +337,7 @@ namespace ControlLibrary
 		/// The text is copied only when exactly one element is selected. A selected grid fails the
 		/// Label cast and is skipped without a message.
 		/// </summary>
-		private void textBox1_Leave(object sender, System.EventArgs e)
+		private void itemTextBox_Leave(object sender, System.EventArgs e)
 		{
 			if ((selectedlable.Count == 1))
 			{
@@ -347,7 +347,7 @@ namespace ControlLibrary
 					{
 						try
 						{
-							((System.Windows.Forms.Label)(selectedlable[i])).Text = textBox1.Text;
+							((System.Windows.Forms.Label)(selectedlable[i])).Text = itemTextBox.Text;
 						}
 						catch
 						{
@@ -443,7 +443,7 @@ namespace ControlLibrary
 		{
 		}
 
-		private void textBox6_Enter(object sender, System.EventArgs e)
+		private void pageHeightBox_Enter(object sender, System.EventArgs e)
 		{
 		}
 
@@ -511,9 +511,9 @@ namespace ControlLibrary
 			cbRotateFlip.SelectedIndex = index;
 			btnBackColor.BackColor = System.Drawing.Color.White;
 			btnForeColor.BackColor = System.Drawing.Color.Black;
-			// This sample value feeds textBox1, which readBacodePropFromInterface later copies
+			// This sample value feeds itemTextBox, which readBacodePropFromInterface later copies
 			// into StrValue.
-			textBox1.Text = "10001";
+			itemTextBox.Text = "10001";
 		}
 
 		/// <summary>
@@ -709,7 +709,7 @@ namespace ControlLibrary
 			cdr.ValueFormat = cbRotateFlip.SelectedItem.ToString();
 
 			//Get barcode value
-			cdr.StrValue = textBox1.Text;
+			cdr.StrValue = itemTextBox.Text;
 		}
 
 		/// <summary>
@@ -747,7 +747,7 @@ namespace ControlLibrary
 			cbRotateFlip.SelectedItem = cdr.ValueFormat;
 
 			//Set barcode value
-			textBox1.Text = cdr.StrValue;
+			itemTextBox.Text = cdr.StrValue;
 			writingBarcodeProp = false;
 		}
 

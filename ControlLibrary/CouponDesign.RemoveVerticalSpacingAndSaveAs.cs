@@ -322,14 +322,14 @@ namespace ControlLibrary
         /// Saves the design and then records the save in the activity log. The log entry is written
         /// after either save path, once the save call returns.
         /// </summary>
-        private void savea_Click(object sender, EventArgs e)
+        private void saveAsButton_Click(object sender, EventArgs e)
         {
             // designguid must be set from reportGuid before either save runs. Both paths start
             // from the report currently open.
             designguid = reportGuid;
             // A Tag of "Ok" means the layout is saved over the current design. Any other value,
             // null included, saves it as a new design.
-            if ((string)savea.Tag == "Ok")
+            if ((string)saveAsButton.Tag == "Ok")
                 SaveDes();
             else
                 SaveAs();

@@ -16,10 +16,10 @@ namespace ControlLibrary
         {
             if(!savedes)
             {
-                // The page size is read from panel4, as the other mode stores it: textBox6 and
-                // textBox7 may hold text their Leave handlers turned down.
-                ob1.Pagehieght = panel4.Height;
-                ob1.Pagewidth = panel4.Width;
+                // The page size is read from pagePanel, as the other mode stores it: pageHeightBox and
+                // pageWidthBox may hold text their Leave handlers turned down.
+                ob1.Pagehieght = pagePanel.Height;
+                ob1.Pagewidth = pagePanel.Width;
                 // Clearing first keeps ob1.Obdesign holding only the current elements, not ones
                 // added by an earlier call.
                 ob1.Obdesign.Clear();
@@ -92,10 +92,10 @@ namespace ControlLibrary
                 // again.
                 DataAccess.AttendanceParamData.DelCouponDetails(designguid);
 
-                // An empty reportGuid skips storing the panel4 size, so only the element rows are
+                // An empty reportGuid skips storing the pagePanel size, so only the element rows are
                 // saved.
                 if (reportGuid != System.Guid.Empty)
-                    DataAccess.AttendanceParamData.updatDesigndetail(panel4.Width, panel4.Height, reportGuid);
+                    DataAccess.AttendanceParamData.updatDesigndetail(pagePanel.Width, pagePanel.Height, reportGuid);
 
                 // Elements removed in the designer are deleted from storage.
                 foreach (DataAccess.CouponDataRow obj in Delete_AL)
@@ -194,11 +194,11 @@ namespace ControlLibrary
             }
         }
 
-        private void SaveAsDesign(object sender, EventArgs e) 
+        private void saveButton_Click(object sender, EventArgs e) 
         {
             // The save button's Tag picks the action: "Save" stores the layout, anything else
             // closes and drops ob1.
-            if ((string)save.Tag == "Save")
+            if ((string)saveButton.Tag == "Save")
             {
                 // A design with no GUID yet must first be named through SaveAs.
                 if (designguid == System.Guid.Empty)
@@ -245,7 +245,7 @@ namespace ControlLibrary
 
                 if (obj.guidNode != System.Guid.Empty)
                 {
-                    DataAccess.AttendanceParamData.updatDesigndetail((int)this.panel4.Width, (int)this.panel4.Height, obj.guidNode);
+                    DataAccess.AttendanceParamData.updatDesigndetail((int)this.pagePanel.Width, (int)this.pagePanel.Height, obj.guidNode);
                 }
 
                 // Both GUIDs point to the new design so SaveDes stores the panel size and rows

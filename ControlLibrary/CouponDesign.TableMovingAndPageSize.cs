@@ -87,7 +87,7 @@ namespace ControlLibrary
 								try
 								{
 									// Each item is outlined one pixel outside its bounds on
-									// panel4. Drawing the old outline in white first erases it
+									// pagePanel. Drawing the old outline in white first erases it
 									// before the black outline is drawn at the new size.
 									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
 									((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width + (e.X - PrevX);
@@ -346,93 +346,93 @@ namespace ControlLibrary
 		/// Enter applies the typed page height. A value that is not a whole number shows a message
 		/// and clears the box, leaving the height as it was.
 		/// </summary>
-		private void textBox6_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void pageHeightBox_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 
 			if (e.KeyCode == Keys.Return)
 			{
 				try
 				{
-					Convert.ToInt32(textBox6.Text);
-					panel4.Height = Convert.ToInt32(textBox6.Text);
+					Convert.ToInt32(pageHeightBox.Text);
+					pagePanel.Height = Convert.ToInt32(pageHeightBox.Text);
 
 				}
 				catch
 				{
 					MessageBox.Show("Value is wrong");
-					textBox6.Text = "";
+					pageHeightBox.Text = "";
 				}
 				// The surrounding panels are resized even after a bad value, so they always fit
 				// the page. Example: page width 300, panel2 at X 10, page at X 20 gives 300 + 10 +
 				// 20 + 10 = 340.
-				panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
-				panel6.Height = panel4.Height + panel2.Location.Y;
+				topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
+				leftRuler.Height = pagePanel.Height + panel2.Location.Y;
 				// A new Graphics is taken after every resize so outlines drawn with ob cover the
 				// page at its current size.
 				ob.Dispose();
-				ob = panel4.CreateGraphics();
+				ob = pagePanel.CreateGraphics();
 			}
 		}
 
 		/// <summary>
 		/// Same as the height box, but for the page width.
 		/// </summary>
-		private void textBox7_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void pageWidthBox_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Return)
 			{
 				try
 				{
-					Convert.ToInt32(textBox7.Text);
-					panel4.Width = Convert.ToInt32(textBox7.Text);
+					Convert.ToInt32(pageWidthBox.Text);
+					pagePanel.Width = Convert.ToInt32(pageWidthBox.Text);
 
 				}
 				catch
 				{
 					MessageBox.Show("Value is wrong");
-					textBox7.Text = "";
+					pageWidthBox.Text = "";
 				}
-				panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
-				panel6.Height = panel4.Height + panel2.Location.Y;
+				topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
+				leftRuler.Height = pagePanel.Height + panel2.Location.Y;
 				ob.Dispose();
-				ob = panel4.CreateGraphics();
+				ob = pagePanel.CreateGraphics();
 			}
 		}
 		/// <summary>
 		/// The flags record which list a drag started from, so the drop handler can tell fields,
 		/// grids and pictures apart. They are set even when the list is empty and no drag starts.
 		/// </summary>
-		private void listBox3_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void itemsListBox_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			drug3 = true;
 			drug = false;
 			drug1 = false;
 
-			if (listBox3.Items.Count == 0)
+			if (itemsListBox.Items.Count == 0)
 				return;
 			// The list control itself is the drag data, not the selected item.
 			this.DoDragDrop(sender, DragDropEffects.All);
 		}
-		private void listView2_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void tablesListView_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			drug3 = false;
 			drug = false;
 			drug1 = true;
-			if (listView2.Items.Count == 0)
+			if (tablesListView.Items.Count == 0)
 				return;
 			this.DoDragDrop(sender, DragDropEffects.All);
 		}
 		/// <summary>
 		/// Clears the source flags once the button is released.
 		/// </summary>
-		private void listView2_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void tablesListView_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			drug3 = false;
 			drug = false;
 			drug1 = false;
 		}
 
-		private void listBox3_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void itemsListBox_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			drug3 = false;
 			drug = false;
@@ -444,12 +444,12 @@ namespace ControlLibrary
 		/// Clicking a list drops the current selection on the page, so later mouse drags do not
 		/// move items that were chosen before.
 		/// </summary>
-		private void listView2_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void tablesListView_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			selectedlable.Clear();
 			selectedpic.Clear();
 		}
-		private void listBox3_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void itemsListBox_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			selectedlable.Clear();
 			selectedpic.Clear();
@@ -503,45 +503,45 @@ namespace ControlLibrary
 		/// Leaving the box applies the height the same way Enter does, so a value typed without
 		/// pressing Enter is not lost.
 		/// </summary>
-		private void textBox6_Leave(object sender, System.EventArgs e)
+		private void pageHeightBox_Leave(object sender, System.EventArgs e)
 		{
 			try
 			{
-				Convert.ToInt32(textBox6.Text);
-				panel4.Height = Convert.ToInt32(textBox6.Text);
+				Convert.ToInt32(pageHeightBox.Text);
+				pagePanel.Height = Convert.ToInt32(pageHeightBox.Text);
 			}
 			catch
 			{
 				MessageBox.Show("Value is wrong");
-				textBox6.Text = "";
+				pageHeightBox.Text = "";
 			}
-			panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
-			panel6.Height = panel4.Height + panel2.Location.Y;
+			topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
+			leftRuler.Height = pagePanel.Height + panel2.Location.Y;
 			ob.Dispose();
-			ob = panel4.CreateGraphics();
+			ob = pagePanel.CreateGraphics();
 		}
 
 		/// <summary>
 		/// Leaving the box applies the width the same way Enter does.
 		/// </summary>
-		private void textBox7_Leave(object sender, System.EventArgs e)
+		private void pageWidthBox_Leave(object sender, System.EventArgs e)
 		{
 			try
 			{
-				Convert.ToInt32(textBox7.Text);
-				panel4.Width = Convert.ToInt32(textBox7.Text);
+				Convert.ToInt32(pageWidthBox.Text);
+				pagePanel.Width = Convert.ToInt32(pageWidthBox.Text);
 			}
 			catch
 			{
 				MessageBox.Show("Value is wrong");
-				textBox7.Text = "";
+				pageWidthBox.Text = "";
 			}
-			panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
-			panel6.Height = panel4.Height + panel2.Location.Y;
+			topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
+			leftRuler.Height = pagePanel.Height + panel2.Location.Y;
 			ob.Dispose();
-			ob = panel4.CreateGraphics();
+			ob = pagePanel.CreateGraphics();
 		}
-		private void listBox3_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void itemsListBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 		}
 		#endregion

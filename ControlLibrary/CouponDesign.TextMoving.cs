@@ -7,7 +7,7 @@ namespace ControlLibrary
     public partial class CouponDesign : BaseForm
     {
         /// <summary>
-        /// Places LablBox where a field was dropped, clamped to panel4, and copies the result into
+        /// Places LablBox where a field was dropped, clamped to pagePanel, and copies the result into
         /// CouponD.
         /// </summary>
         public void TextDrag(object sender, DragEventArgs e)
@@ -25,22 +25,22 @@ namespace ControlLibrary
                 ++yOffset;
             // e.X and e.Y are screen coordinates. Subtracting the form location, the panel
             // location, the grab point PrevX/PrevY and the fixed offset turns them into a position
-            // inside panel4.
-            var dx = e.X - (panel4.Location.X + Location.X + PrevX + xOffset);
-            var dy = e.Y - (panel4.Location.Y + Location.Y + PrevY + yOffset);
+            // inside pagePanel.
+            var dx = e.X - (pagePanel.Location.X + Location.X + PrevX + xOffset);
+            var dy = e.Y - (pagePanel.Location.Y + Location.Y + PrevY + yOffset);
             // A negative result from the subtraction is replaced by 3, so a drop past the left or
             // top edge lands 3 pixels inside the panel.
             var left = dx < 0 ? 3 : dx;
             var top = dy < 0 ? 3 : dy;
             // Keeps the label inside the panel with a 3-pixel margin. For example, with a panel
             // 400 wide, a label 100 wide and left = 350, 350 > 300, so newX becomes 297.
-            if (left > panel4.Size.Width - LablBox.Size.Width)
-                newX = panel4.Size.Width - LablBox.Size.Width - 3;
+            if (left > pagePanel.Size.Width - LablBox.Size.Width)
+                newX = pagePanel.Size.Width - LablBox.Size.Width - 3;
             else
                 newX = left;
 
-            if (top > panel4.Size.Height - LablBox.Size.Height)
-                newY = panel4.Size.Height - LablBox.Size.Height - 3;
+            if (top > pagePanel.Size.Height - LablBox.Size.Height)
+                newY = pagePanel.Size.Height - LablBox.Size.Height - 3;
             else
                 newY = top;
 
@@ -64,13 +64,13 @@ namespace ControlLibrary
             TextDrag(sender, e);
         }
 
-        private void panel4_DragOver(object sender, DragEventArgs e)
+        private void pagePanel_DragOver(object sender, DragEventArgs e)
         {
-            // Accepting every effect over panel4 lets any drag source drop there.
+            // Accepting every effect over pagePanel lets any drag source drop there.
             e.Effect = DragDropEffects.All;
         }
 
-        private void listView3_MouseUp(object sender, MouseEventArgs e)
+        private void fieldsListView_MouseUp(object sender, MouseEventArgs e)
         {
             // Releasing the button over the list ends all three drag modes at once.
             drug = false;
@@ -87,7 +87,7 @@ namespace ControlLibrary
                 ob1.Avfield.Add(new datafelde(
                     !(GetString(fieldName) == "") ? GetString(fieldName) : fieldName, fieldName));
 
-            listView3.Items.Clear();
+            fieldsListView.Items.Clear();
             for (var index = 0; index < ob1.Avfield.Count; ++index)
             {
                 // Each list item keeps the display name, the field name and the GUID, so a drag
@@ -96,7 +96,7 @@ namespace ControlLibrary
                 fieldItem.Text = ((datafelde)ob1.Avfield[index]).Name;
                 fieldItem.m_FieldName = ((datafelde)ob1.Avfield[index]).Feldname;
                 fieldItem.m_ValueGUID = ((datafelde)ob1.Avfield[index]).GuidValue;
-                listView3.Items.Add(fieldItem);
+                fieldsListView.Items.Add(fieldItem);
             }
         }
 

@@ -29,22 +29,22 @@ namespace ControlLibrary
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
-            PropTabControl.TabPages.Remove(tabPage9);
+            PropTabControl.TabPages.Remove(columnsTabPage);
             BarcodeProp_SetDefault();
 
             // This constructor reuses the Save and Save As buttons as Cancel and OK; the Tag, not
             // the Text, is the value handlers can compare against, so keep the two in step.
-            save.Text = "Cancel";
-            save.Tag = "Cancel";
+            saveButton.Text = "Cancel";
+            saveButton.Tag = "Cancel";
 
-            savea.Text = "OK";
-            savea.Tag = "Ok";
+            saveAsButton.Text = "OK";
+            saveAsButton.Tag = "Ok";
 
             //Switch values
-            Size s = save.Size;
-            save.Size = savea.Size;
-            savea.Size = s;
-            savea.Location = new System.Drawing.Point(savea.Location.X + 21, savea.Location.Y);
+            Size s = saveButton.Size;
+            saveButton.Size = saveAsButton.Size;
+            saveAsButton.Size = s;
+            saveAsButton.Location = new System.Drawing.Point(saveAsButton.Location.X + 21, saveAsButton.Location.Y);
 
             selectedlable = new ArrayList();
             selectedpic = new ArrayList();
@@ -61,22 +61,22 @@ namespace ControlLibrary
             pageheight = des.Pagehieght;
             pageweidth = des.Pagewidth;
 
-            // panel4 is the page surface; its size in pixels is the page size stored with the
+            // pagePanel is the page surface; its size in pixels is the page size stored with the
             // design.
-            panel4.Width = pageweidth;
-            panel4.Height = pageheight;
+            pagePanel.Width = pageweidth;
+            pagePanel.Height = pageheight;
          
             // The outer panels grow to wrap the page plus its offsets and a 10 pixel margin, e.g.
             // a 400 wide page at X 20 inside panel2 at X 5 gives 435.
-            panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
-            panel6.Height = panel4.Height + panel2.Location.Y;
+            topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
+            leftRuler.Height = pagePanel.Height + panel2.Location.Y;
             // A Graphics from CreateGraphics draws straight onto the panel and is not kept by a
             // repaint, so selection outlines drawn with ob disappear when the panel is
             // invalidated. It is created again at the end because the page was resized.
-            ob = panel4.CreateGraphics();
+            ob = pagePanel.CreateGraphics();
 
 
-            listView3.Items.Clear();
+            fieldsListView.Items.Clear();
             // Each available field becomes a FieldItem that carries its field name, value GUID and
             // types, so a drop onto the page can build a data-bound item from the list entry
             // alone.
@@ -88,11 +88,11 @@ namespace ControlLibrary
                 lItem.m_ValueGUID = ((datafelde)des.Avfield[i]).GuidValue;
                 lItem.fieldType = ((datafelde)des.Avfield[i]).fieldType;
                 lItem.valueType = ((datafelde)des.Avfield[i]).valueType;
-                listView3.Items.Add(lItem);
+                fieldsListView.Items.Add(lItem);
             }
             for (int i = 0; i < des.Avgrid.Count; i++)
             {
-                listView2.Items.Add(((datasubtable)des.Avgrid[i]).Name);
+                tablesListView.Items.Add(((datasubtable)des.Avgrid[i]).Name);
             }
 
             //Draw Labels
@@ -137,22 +137,22 @@ namespace ControlLibrary
             savedes = false;
             fillTextAComboBox();
 
-            FillListBox3();
+            FillItemsListBox();
             
             savedes = false;
 
-            // The size boxes are filled before panel4 is set from the design again; the second
-            // assignment puts back the page size in case the designer layout changed panel4 in
+            // The size boxes are filled before pagePanel is set from the design again; the second
+            // assignment puts back the page size in case the designer layout changed pagePanel in
             // between.
-            textBox6.Text = panel4.Height.ToString(); textBox7.Text = panel4.Width.ToString();
-            panel4.Width = des.Pagewidth; panel4.Height = des.Pagehieght;
+            pageHeightBox.Text = pagePanel.Height.ToString(); pageWidthBox.Text = pagePanel.Width.ToString();
+            pagePanel.Width = des.Pagewidth; pagePanel.Height = des.Pagehieght;
 
             // Subscribed in code, so any designer wiring of the same event would fire the handler
             // twice.
-            textBox1.Leave += new System.EventHandler(this.textBox1_Leave);
+            itemTextBox.Leave += new System.EventHandler(this.itemTextBox_Leave);
             
             ob.Dispose();
-            ob = panel4.CreateGraphics();
+            ob = pagePanel.CreateGraphics();
 		}
 
         /// <summary>
@@ -190,11 +190,11 @@ namespace ControlLibrary
             PCM.MenuItems.Add(GetString("Properties"), new EventHandler(Properties_Click));
             InitializeComponent();
 
-            save.Tag = "Save";
-            savea.Tag = "SaveAs";
-            PropTabControl.TabPages.Remove(tabPage9);
+            saveButton.Tag = "Save";
+            saveAsButton.Tag = "SaveAs";
+            PropTabControl.TabPages.Remove(columnsTabPage);
             BarcodeProp_SetDefault();
-            ob = panel4.CreateGraphics();
+            ob = pagePanel.CreateGraphics();
 
 
             // A new design starts with an empty container; Avgrid is then set to tablesArray,
@@ -203,7 +203,7 @@ namespace ControlLibrary
             ob1.Avgrid = new ArrayList();
 
 
-            listView3.Items.Clear();
+            fieldsListView.Items.Clear();
             for (int i = 0; i < fieldsArray.Count; i++)
             {
                 FieldItem lItem = new FieldItem();
@@ -212,20 +212,20 @@ namespace ControlLibrary
                 lItem.m_ValueGUID = ((datafelde)fieldsArray[i]).GuidValue;
                 lItem.fieldType = ((datafelde)fieldsArray[i]).fieldType;
                 lItem.valueType = ((datafelde)fieldsArray[i]).valueType;
-                listView3.Items.Add(lItem);
+                fieldsListView.Items.Add(lItem);
             }
 
             fillTextAComboBox();
             
-            panel4.Width = width; panel4.Height = heghit;
-            panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
-            panel6.Height = panel4.Height + panel2.Location.Y;
+            pagePanel.Width = width; pagePanel.Height = heghit;
+            topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
+            leftRuler.Height = pagePanel.Height + panel2.Location.Y;
             
             // savedes true marks a layout saved as a new design.
             savedes = true;
-            textBox6.Text = panel4.Height.ToString(); textBox7.Text = panel4.Width.ToString();
+            pageHeightBox.Text = pagePanel.Height.ToString(); pageWidthBox.Text = pagePanel.Width.ToString();
 
-            textBox1.Leave += new System.EventHandler(this.textBox1_Leave);
+            itemTextBox.Leave += new System.EventHandler(this.itemTextBox_Leave);
 
             ob1.Avgrid = tablesArray;
             if (tablesArray != null)
@@ -233,33 +233,33 @@ namespace ControlLibrary
                 for (int i = 0; i < tablesArray.Count; i++)
                 {
                     DataAccess.datasubtable table = (datasubtable)tablesArray[i];
-                    listView2.Items.Add(table.Name);
+                    tablesListView.Items.Add(table.Name);
                 }
             }
 
-            FillListBox3();
+            FillItemsListBox();
             ob.Dispose();
-            ob = panel4.CreateGraphics();
+            ob = pagePanel.CreateGraphics();
         }
 
         /// <summary>
         /// Each built-in element pairs a display string for the current language with a fixed key;
         /// drop handling should compare the key, since the text changes with the language.
         /// </summary>
-        private void FillListBox3()
+        private void FillItemsListBox()
         {
-            listBox3.Items.Clear();
+            itemsListBox.Items.Clear();
             
-            listBox3.Items.Add(new FieldItem( GetString("Picture"), "Picture"));
-            listBox3.Items.Add(new FieldItem(GetString("Text"), "Text"));
-            listBox3.Items.Add(new FieldItem(GetString("BarCode"),"Barcode"));
-            listBox3.Items.Add(new FieldItem(GetString("EAN"), "EAN"));
-			listBox3.Items.Add(new FieldItem(GetString("PrintingDate"),"PrintingDate"));
-			listBox3.Items.Add(new FieldItem(GetString("PrintingTime"), "PrintingTime"));
-			listBox3.Items.Add(new FieldItem(GetString("CurrentUser"), "CurrentUser"));
-			listBox3.Items.Add(new FieldItem(GetString("CurrentUserCode"), "CurrentUserCode"));
-			listBox3.Items.Add(new FieldItem(GetString("PageNumber"), "PageNumber"));
-			listBox3.Items.Add(new FieldItem(GetString("PagesCount"), "PagesCount"));
+            itemsListBox.Items.Add(new FieldItem( GetString("Picture"), "Picture"));
+            itemsListBox.Items.Add(new FieldItem(GetString("Text"), "Text"));
+            itemsListBox.Items.Add(new FieldItem(GetString("BarCode"),"Barcode"));
+            itemsListBox.Items.Add(new FieldItem(GetString("EAN"), "EAN"));
+			itemsListBox.Items.Add(new FieldItem(GetString("PrintingDate"),"PrintingDate"));
+			itemsListBox.Items.Add(new FieldItem(GetString("PrintingTime"), "PrintingTime"));
+			itemsListBox.Items.Add(new FieldItem(GetString("CurrentUser"), "CurrentUser"));
+			itemsListBox.Items.Add(new FieldItem(GetString("CurrentUserCode"), "CurrentUserCode"));
+			itemsListBox.Items.Add(new FieldItem(GetString("PageNumber"), "PageNumber"));
+			itemsListBox.Items.Add(new FieldItem(GetString("PagesCount"), "PagesCount"));
         }
 
 		public  override void  settopicId()
@@ -294,7 +294,7 @@ namespace ControlLibrary
                     // again in white.
                     ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1,
                ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                    panel4.Controls.Remove((System.Windows.Forms.Label)selectedlable[i]);
+                    pagePanel.Controls.Remove((System.Windows.Forms.Label)selectedlable[i]);
                     Delete_AL.Add(GetDataFromObject((System.Windows.Forms.Label)selectedlable[i]));
                     Text_al.Remove(getcouponobjectfromO((System.Windows.Forms.Label)selectedlable[i]));
                 }
@@ -302,7 +302,7 @@ namespace ControlLibrary
                 {
                     ob.DrawRectangle(Pens.White, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1,
                ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
-                    panel4.Controls.Remove((System.Windows.Forms.DataGridView)selectedlable[i]);
+                    pagePanel.Controls.Remove((System.Windows.Forms.DataGridView)selectedlable[i]);
                     Delete_AL.Add(GetDataFromObject((System.Windows.Forms.DataGridView)selectedlable[i]));
                     Text_al.Remove(getcouponobjectfromO((System.Windows.Forms.DataGridView)selectedlable[i]));
                 }
@@ -313,7 +313,7 @@ namespace ControlLibrary
             {
                 ob.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1,
                ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
-                panel4.Controls.Remove((System.Windows.Forms.PictureBox)selectedpic[i]);
+                pagePanel.Controls.Remove((System.Windows.Forms.PictureBox)selectedpic[i]);
                 Delete_AL.Add(GetDataFromObject((System.Windows.Forms.PictureBox)selectedpic[i]));
                 Pic_al.Remove(getcouponobjectfromO((System.Windows.Forms.PictureBox)selectedpic[i]));
             }
@@ -427,7 +427,7 @@ namespace ControlLibrary
 
         private void Properties_Click(object sender, System.EventArgs e)
         {
-            PropTabControl.SelectedTab = tabPage5;
+            PropTabControl.SelectedTab = itemTabPage;
         }
 
         /// <summary>
@@ -485,12 +485,12 @@ namespace ControlLibrary
 		/// The drug flags record which list started the drag; this one is the field list. An empty
 		/// list starts no drag.
 		/// </summary>
-		private void listView3_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void fieldsListView_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			drug=true;
 			drug1=false;
 			drug3=false;
-			if(listView3.Items.Count==0) return;
+			if(fieldsListView.Items.Count==0) return;
 			this.DoDragDrop(sender,DragDropEffects.All);
 		}
 
@@ -499,7 +499,7 @@ namespace ControlLibrary
 		public void Text_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 		
-			groupBox4.Visible=true;
+			colorGroupBox.Visible=true;
 			// With | both sides are evaluated. e.X + 1 == 0 holds only at X -1, so in practice the
 			// test is the rightmost pixel column, which starts a resize instead of a select.
 			if(e.X+1==0 | e.X+1==((System.Windows.Forms.Label)sender).Width)
@@ -707,22 +707,22 @@ namespace ControlLibrary
         private System.Windows.Forms.Label label11;
         private System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage tabPage1;
-        private System.Windows.Forms.ListView listView2;
+        private System.Windows.Forms.ListView tablesListView;
         
-        private System.Windows.Forms.ListView listView3;
-		private System.Windows.Forms.ListBox listBox3;
+        private System.Windows.Forms.ListView fieldsListView;
+		private System.Windows.Forms.ListBox itemsListBox;
 
         private System.Windows.Forms.TabPage tabPage2;
-        private System.Windows.Forms.GroupBox groupBox3;
-        private System.Windows.Forms.TextBox textBox1;
+        private System.Windows.Forms.GroupBox textGroupBox;
+        private System.Windows.Forms.TextBox itemTextBox;
         private System.Windows.Forms.Label label17;
-        private System.Windows.Forms.Button Font;
+        private System.Windows.Forms.Button fontButton;
         private System.Windows.Forms.Label label14;
         private System.Windows.Forms.ComboBox ValueFComboBox;
         private System.Windows.Forms.Label label15;
         private System.Windows.Forms.ComboBox TextAComboBox;
         private System.Windows.Forms.Label label16;
-        private System.Windows.Forms.GroupBox groupBox4;
+        private System.Windows.Forms.GroupBox colorGroupBox;
         private System.Windows.Forms.Panel Colorpanel;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.GroupBox groupBox1;
@@ -742,17 +742,17 @@ namespace ControlLibrary
         private System.Windows.Forms.Button BorderUp;
         private System.Windows.Forms.Button BorderLeft;
         private System.Windows.Forms.Button BorderRight;
-        private System.Windows.Forms.Panel panel4;
+        private System.Windows.Forms.Panel pagePanel;
         
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Panel panel3;
-        private System.Windows.Forms.Panel panel6;
-        private System.Windows.Forms.Panel panel5;
+        private System.Windows.Forms.Panel leftRuler;
+        private System.Windows.Forms.Panel topRuler;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.Button AlignCenter;
         private System.Windows.Forms.Button removevirticalspacing;
         private System.Windows.Forms.Button decreasevirticalspacing;
-        private System.Windows.Forms.Button button4;
+        private System.Windows.Forms.Button deleteButton;
         private System.Windows.Forms.Panel panel9;
         private System.Windows.Forms.Button Increaseverticalspacing;
         private System.Windows.Forms.Button decreasehorizontalspacing;
@@ -767,20 +767,20 @@ namespace ControlLibrary
         private System.Windows.Forms.Button AlignTops;
         private System.Windows.Forms.Button AlignLeft;
         private System.Windows.Forms.Panel panel8;
-        private System.Windows.Forms.TextBox textBox7;
+        private System.Windows.Forms.TextBox pageWidthBox;
         private System.Windows.Forms.Label label19;
-        private System.Windows.Forms.TextBox textBox6;
+        private System.Windows.Forms.TextBox pageHeightBox;
         private System.Windows.Forms.Label label18;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel Header;
-        private System.Windows.Forms.Button save;
-        private System.Windows.Forms.Button savea;
+        private System.Windows.Forms.Button saveButton;
+        private System.Windows.Forms.Button saveAsButton;
         private System.Windows.Forms.Panel Fill;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         private System.Windows.Forms.FontDialog fontDialog1;
         private System.Windows.Forms.ColorDialog colorDialog1;
 		private System.Windows.Forms.TabControl PropTabControl;
-        private System.Windows.Forms.TabPage tabPage5;
+        private System.Windows.Forms.TabPage itemTabPage;
         private System.Windows.Forms.TabPage tabPage7;
         private System.Windows.Forms.TabPage tabPage10;
         private System.Windows.Forms.Label label22;
@@ -804,7 +804,7 @@ namespace ControlLibrary
         private ListBox listBox2;
         private ListBox listBox1;
         private Label label28;
-        private TabPage tabPage9;
+        private TabPage columnsTabPage;
         private Button DownColButton;
         private Button UpColButton;
         private ListView ColDetailListView;

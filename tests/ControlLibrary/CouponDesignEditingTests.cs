@@ -94,7 +94,7 @@ namespace Tests.ControlLibrary
 
 		private static Panel Page(CouponDesign f)
 		{
-			return Get<Panel>(f, "panel4");
+			return Get<Panel>(f, "pagePanel");
 		}
 
 		/// <summary>
@@ -113,7 +113,7 @@ namespace Tests.ControlLibrary
 
 		internal static Control[] DropItem(CouponDesign f, int item, Point at)
 		{
-			ListBox items = Get<ListBox>(f, "listBox3");
+			ListBox items = Get<ListBox>(f, "itemsListBox");
 			items.ClearSelected();
 			items.SelectedIndex = item;
 			return Drop(f, "drug3", at);
@@ -122,7 +122,7 @@ namespace Tests.ControlLibrary
 		private static Control DropTable(CouponDesign f, int table = 0)
 		{
 			Get<TabControl>(f, "tabControl1").SelectedTab = Get<TabPage>(f, "tabPage2");
-			Get<ListView>(f, "listView2").Items[table].Selected = true;
+			Get<ListView>(f, "tablesListView").Items[table].Selected = true;
 			return Assert.Single(Drop(f, "drug1", new Point(60, 150)));
 		}
 
@@ -203,8 +203,8 @@ namespace Tests.ControlLibrary
 				foreach(int i in new[] { 4, 5, 6, 7, 8, 9 })
 				{
 					Control[] pair = DropItem(f, i, new Point(60, 60));
-					Assert.Equal(((FieldItem)Get<ListBox>(f, "listBox3").Items[i]).m_FieldName, Row(f, pair[0]).FieldName);
-					Assert.Equal(Get<ListBox>(f, "listBox3").Items[i].ToString(), pair[1].Text);
+					Assert.Equal(((FieldItem)Get<ListBox>(f, "itemsListBox").Items[i]).m_FieldName, Row(f, pair[0]).FieldName);
+					Assert.Equal(Get<ListBox>(f, "itemsListBox").Items[i].ToString(), pair[1].Text);
 				}
 				string message = Shown(delegate
 				{
@@ -226,7 +226,7 @@ namespace Tests.ControlLibrary
 				File.Delete(file);
 				Assert.Equal(new Size(12, 8), ((PictureBox)Assert.Single(picture)).Image.Size);
 
-				Get<ListView>(f, "listView3").Items[0].Selected = true;
+				Get<ListView>(f, "fieldsListView").Items[0].Selected = true;
 				Control[] field = Drop(f, "drug", new Point(60, 150)).OrderBy(c => c.Left).ToArray();
 				Assert.Equal(new[] { "Employee code(Value)", "Employee code" }, field.Select(c => c.Text));
 				Assert.Equal("EmpCode", Row(f, field[0]).FieldName);
@@ -324,7 +324,7 @@ namespace Tests.ControlLibrary
 				Assert.True(Key(f, Keys.Left));
 				Assert.Equal(at.X - 1, table.Left);
 
-				Get<Button>(f, "button4").PerformClick();
+				Get<Button>(f, "deleteButton").PerformClick();
 				Assert.DoesNotContain(table, Page(f).Controls.Cast<Control>());
 				Click(a, 50, 10);
 				Assert.True(Key(f, Keys.Delete));
@@ -481,7 +481,7 @@ namespace Tests.ControlLibrary
 			{
 				Label a = (Label)DropItem(f, 1, new Point(60, 60))[0];
 				Click(a, 50, 10);
-				Type(f, "textBox1", "Name");
+				Type(f, "itemTextBox", "Name");
 				Assert.Equal("Name", a.Text);
 				Get<ComboBox>(f, "TextAComboBox").SelectedIndex = 7;
 				Assert.Equal(ContentAlignment.BottomCenter, a.TextAlign);
@@ -491,7 +491,7 @@ namespace Tests.ControlLibrary
 				Assert.Equal("dd/MM/yyyy", row.ValueFormat);
 
 				Get<FontDialog>(f, "fontDialog1").Font = new Font("DejaVu Sans", 14);
-				OnDialog(d => Press(d, "OK"), () => Get<Button>(f, "Font").PerformClick());
+				OnDialog(d => Press(d, "OK"), () => Get<Button>(f, "fontButton").PerformClick());
 				Assert.Equal(14, a.Font.Size);
 				Get<ColorDialog>(f, "colorDialog1").Color = Color.Yellow;
 				OnDialog(d => Press(d, "OK"), () => Raise(Get<Panel>(f, "Colorpanel"), "MouseDoubleClick", Mouse(3, 3)));
@@ -579,8 +579,8 @@ namespace Tests.ControlLibrary
 				Control table = DropTable(f);
 				Click(table, 50, 50);
 				TabControl tabs = Get<TabControl>(f, "PropTabControl");
-				tabs.SelectedTab = Get<TabPage>(f, "tabPage9");
-				Assert.Same(tabs.SelectedTab, Get<TabPage>(f, "tabPage9"));
+				tabs.SelectedTab = Get<TabPage>(f, "columnsTabPage");
+				Assert.Same(tabs.SelectedTab, Get<TabPage>(f, "columnsTabPage"));
 				ListView list = Get<ListView>(f, "ColDetailListView");
 				foreach(string c in new[] { "Day", "Hours", "Note" })
 					Column(f, "AddNewColButton", c);
@@ -606,13 +606,13 @@ namespace Tests.ControlLibrary
 			m_Server.Connect();
 			using(CouponDesign f = New())
 			{
-				Assert.Equal(250 + 21, Get<Panel>(f, "panel6").Height);
-				Type(f, "textBox7", "500");
-				Type(f, "textBox6", "300");
+				Assert.Equal(250 + 21, Get<Panel>(f, "leftRuler").Height);
+				Type(f, "pageWidthBox", "500");
+				Type(f, "pageHeightBox", "300");
 				Assert.Equal(new Size(500, 300), Page(f).Size);
-				Assert.Equal(500 + 21 + 10, Get<Panel>(f, "panel5").Width);
-				Assert.Equal(300 + 21, Get<Panel>(f, "panel6").Height);
-				Assert.Equal("Value is wrong", Shown(() => Type(f, "textBox6", "x")));
+				Assert.Equal(500 + 21 + 10, Get<Panel>(f, "topRuler").Width);
+				Assert.Equal(300 + 21, Get<Panel>(f, "leftRuler").Height);
+				Assert.Equal("Value is wrong", Shown(() => Type(f, "pageHeightBox", "x")));
 				Assert.Equal(300, Page(f).Height);
 
 				Raise(Get<VScrollBar>(f, "vScrollBar1"), "Scroll", new ScrollEventArgs(ScrollEventType.SmallIncrement, 2));

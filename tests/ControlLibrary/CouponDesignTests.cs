@@ -102,7 +102,7 @@ namespace Tests.ControlLibrary
 
 		private static Label TextItem(CouponDesign f)
 		{
-			return Get<Panel>(f, "panel4").Controls.OfType<Label>().Single();
+			return Get<Panel>(f, "pagePanel").Controls.OfType<Label>().Single();
 		}
 
 		/// <summary>
@@ -144,11 +144,11 @@ namespace Tests.ControlLibrary
 			{
 				f.Show();
 				Application.DoEvents();
-				Assert.Equal(new Size(400, 250), Get<Panel>(f, "panel4").Size);
-				Assert.Empty(Get<Panel>(f, "panel4").Controls);
-				Assert.Equal(new[] { "Employee code", "Employee name" }, Get<ListView>(f, "listView3").Items.Cast<ListViewItem>().Select(i => i.Text));
-				Assert.Equal("Hours", Get<ListView>(f, "listView2").Items[0].Text);
-				Assert.Equal(10, Get<ListBox>(f, "listBox3").Items.Count);
+				Assert.Equal(new Size(400, 250), Get<Panel>(f, "pagePanel").Size);
+				Assert.Empty(Get<Panel>(f, "pagePanel").Controls);
+				Assert.Equal(new[] { "Employee code", "Employee name" }, Get<ListView>(f, "fieldsListView").Items.Cast<ListViewItem>().Select(i => i.Text));
+				Assert.Equal("Hours", Get<ListView>(f, "tablesListView").Items[0].Text);
+				Assert.Equal(10, Get<ListBox>(f, "itemsListBox").Items.Count);
 				Assert.Equal("MSI", Get<ComboBox>(f, "cbEncodeType").SelectedItem);
 			}
 		}
@@ -160,7 +160,7 @@ namespace Tests.ControlLibrary
 			Guid g = StoreDesign();
 			using(CouponDesign f = Open(g))
 			{
-				Panel page = Get<Panel>(f, "panel4");
+				Panel page = Get<Panel>(f, "pagePanel");
 				Assert.Equal(new Size(300, 200), page.Size);
 				Assert.Equal("Hello", TextItem(f).Text);
 				PictureBox[] pictures = page.Controls.OfType<PictureBox>().OrderBy(p => p.Top).ToArray();
@@ -169,16 +169,16 @@ namespace Tests.ControlLibrary
 				Assert.Single(page.Controls.OfType<DataGridView>());
 
 				TextItem(f).Location = new Point(40, 12);
-				TextBox width = Get<TextBox>(f, "textBox7");
+				TextBox width = Get<TextBox>(f, "pageWidthBox");
 				width.Text = "320";
 				typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(width, new object[] { new KeyEventArgs(Keys.Return) });
-				Click(f, "save");
+				Click(f, "saveButton");
 			}
 			Assert.Equal(320, AttendanceParamData.GetDesign(g).PageWidth);
 			using(CouponDesign f = Open(g))
 			{
 				Assert.Equal(new Point(40, 12), TextItem(f).Location);
-				Assert.Equal(4, Get<Panel>(f, "panel4").Controls.Count);
+				Assert.Equal(4, Get<Panel>(f, "pagePanel").Controls.Count);
 			}
 			Assert.Equal("Day", ((CouponDataRow)AttendanceParamData.GetCouponColDetails(AttendanceParamData.GetCouponDetails(g).Cast<CouponObjectData>().Single(o => o.CouD.Type == 6).CouD.GUID)[0]).StrValue);
 		}
@@ -192,12 +192,12 @@ namespace Tests.ControlLibrary
 			{
 				Label text = TextItem(f);
 				CouponDesignEditingTests.Click(text, 5, 5);
-				Click(f, "button4");
-				Click(f, "button4");
-				Click(f, "save");
+				Click(f, "deleteButton");
+				Click(f, "deleteButton");
+				Click(f, "saveButton");
 			}
 			using(CouponDesign f = Open(g))
-				Assert.Equal(3, Get<Panel>(f, "panel4").Controls.Count);
+				Assert.Equal(3, Get<Panel>(f, "pagePanel").Controls.Count);
 		}
 
 		[Fact]
@@ -207,16 +207,16 @@ namespace Tests.ControlLibrary
 			Guid g = StoreDesign();
 			using(CouponDesign f = Open(g))
 			{
-				Panel page = Get<Panel>(f, "panel4");
+				Panel page = Get<Panel>(f, "pagePanel");
 				CouponDesignEditingTests.Click(page.Controls.OfType<PictureBox>().OrderBy(p => p.Top).First(), 5, 5);
-				Click(f, "button4");
+				Click(f, "deleteButton");
 				// A band drawn over the barcode alone.
 				CouponDesignEditingTests.Raise(page, "MouseDown", CouponDesignEditingTests.Mouse(1, 92));
 				foreach(string e in new[] { "MouseMove", "MouseClick", "MouseUp" })
 					CouponDesignEditingTests.Raise(page, e, CouponDesignEditingTests.Mouse(200, 100));
-				Click(f, "button4");
+				Click(f, "deleteButton");
 				Assert.Empty(page.Controls.OfType<PictureBox>());
-				Click(f, "save");
+				Click(f, "saveButton");
 			}
 			Assert.Equal(new[] { 1, 6 }, AttendanceParamData.GetCouponDetails(g).Cast<CouponObjectData>().Select(o => o.CouD.Type).OrderBy(t => t));
 		}
@@ -232,13 +232,13 @@ namespace Tests.ControlLibrary
 			Guid g = StoreDesign();
 			using(CouponDesign f = Open(g))
 			{
-				PictureBox barcode = Get<Panel>(f, "panel4").Controls.OfType<PictureBox>().OrderBy(p => p.Top).Last();
+				PictureBox barcode = Get<Panel>(f, "pagePanel").Controls.OfType<PictureBox>().OrderBy(p => p.Top).Last();
 				CouponDesignEditingTests.DropItem(f, 2, new Point(60, 170));
 				CouponDesignEditingTests.Click(barcode, 5, 5);
 				Assert.Equal("Code 128", Get<ComboBox>(f, "cbEncodeType").SelectedItem);
 				Assert.False(Get<CheckBox>(f, "chkGenerateLabel").Checked);
-				Assert.Equal(BorderStyle.FixedSingle, Get<Panel>(f, "panel4").Controls.OfType<DataGridView>().Single().BorderStyle);
-				Click(f, "save");
+				Assert.Equal(BorderStyle.FixedSingle, Get<Panel>(f, "pagePanel").Controls.OfType<DataGridView>().Single().BorderStyle);
+				Click(f, "saveButton");
 			}
 			CouponDataRow[] rows = AttendanceParamData.GetCouponDetails(g).Cast<CouponObjectData>().Select(o => o.CouD).ToArray();
 			CouponDataRow stored = rows.Single(r => r.StrValue == "12345");
@@ -260,7 +260,7 @@ namespace Tests.ControlLibrary
 					Get<TextBox>(dlg, "NameBox").Text = "Badge copy";
 					Click(dlg, "OkBtn");
 				});
-				Click(f, "savea");
+				Click(f, "saveAsButton");
 				Assert.NotEqual(g, f.designguid);
 				Assert.Equal("Badge copy", AttendanceParamData.GetDesign(f.designguid).Name);
 				Assert.Equal(4, AttendanceParamData.GetCouponDetails(f.designguid).Count);
@@ -269,7 +269,7 @@ namespace Tests.ControlLibrary
 				// Cancel in the name dialog stores nothing.
 				Guid copy = f.designguid;
 				WhenModal(delegate { Click(OpenForm("NewDesign"), "CancelBtn"); });
-				Click(f, "savea");
+				Click(f, "saveAsButton");
 				Assert.Equal(copy, f.designguid);
 			}
 			SqlCommand log = new SqlCommand("SELECT COUNT(*) FROM LogFile WHERE ScreenID = 71", (SqlConnection)BaseClass.GetConnection());
@@ -282,11 +282,11 @@ namespace Tests.ControlLibrary
 			m_Server.Connect();
 			Guid g = StoreDesign();
 			CouponDesign f = Open(g);
-			ListBox items = Get<ListBox>(f, "listBox3");
+			ListBox items = Get<ListBox>(f, "itemsListBox");
 			items.SelectedIndex = 1;
 			typeof(CouponDesign).GetField("drug3", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, true);
-			Point at = Get<Panel>(f, "panel4").PointToScreen(new Point(60, 170));
-			typeof(CouponDesign).GetMethod("panel4_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+			Point at = Get<Panel>(f, "pagePanel").PointToScreen(new Point(60, 170));
+			typeof(CouponDesign).GetMethod("pagePanel_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
 				.Invoke(f, new object[] { f, new DragEventArgs(new DataObject(items), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.All) });
 			string asked = null;
 			WhenModal(delegate
@@ -304,7 +304,7 @@ namespace Tests.ControlLibrary
 		public void LayoutHandedInComesBackOnOkAndNullOnCancel()
 		{
 			m_Server.Connect();
-			foreach(string button in new[] { "savea", "save" })
+			foreach(string button in new[] { "saveAsButton", "saveButton" })
 			{
 				disghnclass layout = new disghnclass();
 				layout.Avfield = Fields();
@@ -319,7 +319,7 @@ namespace Tests.ControlLibrary
 					Click(f, button);
 				});
 				disghnclass back = f.show();
-				if(button == "save")
+				if(button == "saveButton")
 				{
 					Assert.Null(back);
 					continue;
@@ -344,8 +344,8 @@ namespace Tests.ControlLibrary
 			Exception thrown = null;
 			WhenModal(delegate
 			{
-				Get<TextBox>(f, "textBox7").Text = "";
-				try { Click(f, "savea"); }
+				Get<TextBox>(f, "pageWidthBox").Text = "";
+				try { Click(f, "saveAsButton"); }
 				catch(Exception e) { thrown = e; f.Close(); }
 			});
 			disghnclass back = f.show();
