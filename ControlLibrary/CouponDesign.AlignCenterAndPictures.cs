@@ -368,12 +368,12 @@ namespace ControlLibrary
                 MakeSameHeight.Enabled = true;
                 MakeSameWidth.Enabled = true;
                 MakeSameSize.Enabled = true;
-                Increasehorizanalspacing.Enabled = true;
+                Increasehorizontalspacing.Enabled = true;
                 Increaseverticalspacing.Enabled = true;
                 decreasehorizontalspacing.Enabled = true;
-                decreasevirticalspacing.Enabled = true;
+                decreaseverticalspacing.Enabled = true;
                 removehorizspacing.Enabled = true;
-                removevirticalspacing.Enabled = true;
+                removeverticalspacing.Enabled = true;
                 AlignMiddles.Enabled = true;
 
             }
@@ -387,12 +387,12 @@ namespace ControlLibrary
                 MakeSameHeight.Enabled = false;
                 MakeSameWidth.Enabled = false;
                 MakeSameSize.Enabled = false;
-                Increasehorizanalspacing.Enabled = false;
+                Increasehorizontalspacing.Enabled = false;
                 Increaseverticalspacing.Enabled = false;
                 decreasehorizontalspacing.Enabled = false;
-                decreasevirticalspacing.Enabled = false;
+                decreaseverticalspacing.Enabled = false;
                 removehorizspacing.Enabled = false;
-                removevirticalspacing.Enabled = false;
+                removeverticalspacing.Enabled = false;
                 AlignMiddles.Enabled = false;
             }
         }

@@ -147,12 +147,12 @@ namespace ControlLibrary
                     MakeSameHeight.Enabled=true;
                     MakeSameWidth.Enabled=true;
             		MakeSameSize.Enabled=true;
-                    Increasehorizanalspacing.Enabled=true;
+                    Increasehorizontalspacing.Enabled=true;
                     Increaseverticalspacing.Enabled=true;
                     decreasehorizontalspacing.Enabled=true;
-                    decreasevirticalspacing.Enabled=true;
+                    decreaseverticalspacing.Enabled=true;
                     removehorizspacing.Enabled=true;
-                    removevirticalspacing.Enabled=true;
+                    removeverticalspacing.Enabled=true;
                     AlignMiddles.Enabled=true;
                        }
                        else
@@ -165,12 +165,12 @@ namespace ControlLibrary
                     MakeSameHeight.Enabled=false;
                     MakeSameWidth.Enabled=false;
             		MakeSameSize.Enabled=false;
-                    Increasehorizanalspacing.Enabled=false;
+                    Increasehorizontalspacing.Enabled=false;
                     Increaseverticalspacing.Enabled=false;
                     decreasehorizontalspacing.Enabled=false;
-                    decreasevirticalspacing.Enabled=false;
+                    decreaseverticalspacing.Enabled=false;
                     removehorizspacing.Enabled=false;
-                    removevirticalspacing.Enabled=false;
+                    removeverticalspacing.Enabled=false;
                     AlignMiddles.Enabled=false;
                        }
             
@@ -273,11 +273,11 @@ namespace ControlLibrary
             }
             if (CouponD.BorderBottom == 1)
             {
-                DownLable.BorderStyle = BorderStyle.FixedSingle;
+                DownLabel.BorderStyle = BorderStyle.FixedSingle;
             }
             else
             {
-                DownLable.BorderStyle = BorderStyle.Fixed3D;
+                DownLabel.BorderStyle = BorderStyle.Fixed3D;
             }
             
                        
@@ -327,12 +327,12 @@ namespace ControlLibrary
                     MakeSameHeight.Enabled=true;
                     MakeSameWidth.Enabled=true;
             		MakeSameSize.Enabled=true;
-                    Increasehorizanalspacing.Enabled=true;
+                    Increasehorizontalspacing.Enabled=true;
                     Increaseverticalspacing.Enabled=true;
                     decreasehorizontalspacing.Enabled=true;
-                    decreasevirticalspacing.Enabled=true;
+                    decreaseverticalspacing.Enabled=true;
                     removehorizspacing.Enabled=true;
-                    removevirticalspacing.Enabled=true;
+                    removeverticalspacing.Enabled=true;
                     AlignMiddles.Enabled=true;
             }
             else
@@ -345,12 +345,12 @@ namespace ControlLibrary
                     MakeSameHeight.Enabled=false;
                     MakeSameWidth.Enabled=false;
             		MakeSameSize.Enabled=false;
-                    Increasehorizanalspacing.Enabled=false;
+                    Increasehorizontalspacing.Enabled=false;
                     Increaseverticalspacing.Enabled=false;
                     decreasehorizontalspacing.Enabled=false;
-                    decreasevirticalspacing.Enabled=false;
+                    decreaseverticalspacing.Enabled=false;
                     removehorizspacing.Enabled=false;
-                    removevirticalspacing.Enabled=false;
+                    removeverticalspacing.Enabled=false;
                     AlignMiddles.Enabled=false;
             }
         }
@@ -592,12 +592,12 @@ namespace ControlLibrary
                     MakeSameHeight.Enabled=true;
                     MakeSameWidth.Enabled=true;
             		MakeSameSize.Enabled=true;
-                    Increasehorizanalspacing.Enabled=true;
+                    Increasehorizontalspacing.Enabled=true;
                     Increaseverticalspacing.Enabled=true;
                     decreasehorizontalspacing.Enabled=true;
-                    decreasevirticalspacing.Enabled=true;
+                    decreaseverticalspacing.Enabled=true;
                     removehorizspacing.Enabled=true;
-                    removevirticalspacing.Enabled=true;
+                    removeverticalspacing.Enabled=true;
                     AlignMiddles.Enabled=true;
             }
             else
@@ -610,12 +610,12 @@ namespace ControlLibrary
                     MakeSameHeight.Enabled=false;
                     MakeSameWidth.Enabled=false;
             		MakeSameSize.Enabled=false;
-                    Increasehorizanalspacing.Enabled=false;
+                    Increasehorizontalspacing.Enabled=false;
                     Increaseverticalspacing.Enabled=false;
                     decreasehorizontalspacing.Enabled=false;
-                    decreasevirticalspacing.Enabled=false;
+                    decreaseverticalspacing.Enabled=false;
                     removehorizspacing.Enabled=false;
-                    removevirticalspacing.Enabled=false;
+                    removeverticalspacing.Enabled=false;
                     AlignMiddles.Enabled=false;
             }
         }

@@ -958,7 +958,7 @@ namespace ControlLibrary
                                                     obp11.CouD.Y = PICU.Location.Y;
                                                     // Must run before GetBarcodeImage, which draws from
                                                     // the record's barcode settings.
-                                                    readBacodePropFromInterface(ref obp11.CouD);
+                                                    readBarcodePropFromInterface(ref obp11.CouD);
 
                                                     Image currentBarcode = GetBarcodeImage(obp11.CouD);
                                                     PICU.Image = currentBarcode;
@@ -987,12 +987,12 @@ namespace ControlLibrary
                                                     MakeSameHeight.Enabled = true;
                                                     MakeSameWidth.Enabled = true;
                                                     MakeSameSize.Enabled = true;
-                                                    Increasehorizanalspacing.Enabled = true;
+                                                    Increasehorizontalspacing.Enabled = true;
                                                     Increaseverticalspacing.Enabled = true;
                                                     decreasehorizontalspacing.Enabled = true;
-                                                    decreasevirticalspacing.Enabled = true;
+                                                    decreaseverticalspacing.Enabled = true;
                                                     removehorizspacing.Enabled = true;
-                                                    removevirticalspacing.Enabled = true;
+                                                    removeverticalspacing.Enabled = true;
                                                     AlignMiddles.Enabled = true;
                                                 }
                                                 else
@@ -1005,12 +1005,12 @@ namespace ControlLibrary
                                                     MakeSameHeight.Enabled = false;
                                                     MakeSameWidth.Enabled = false;
                                                     MakeSameSize.Enabled = false;
-                                                    Increasehorizanalspacing.Enabled = false;
+                                                    Increasehorizontalspacing.Enabled = false;
                                                     Increaseverticalspacing.Enabled = false;
                                                     decreasehorizontalspacing.Enabled = false;
-                                                    decreasevirticalspacing.Enabled = false;
+                                                    decreaseverticalspacing.Enabled = false;
                                                     removehorizspacing.Enabled = false;
-                                                    removevirticalspacing.Enabled = false;
+                                                    removeverticalspacing.Enabled = false;
                                                     AlignMiddles.Enabled = false;
                                                 }
                                             }
@@ -1060,7 +1060,7 @@ namespace ControlLibrary
                                                     obp11.CouD.W = PICU.Size.Width;
                                                     obp11.CouD.X = PICU.Location.X;
                                                     obp11.CouD.Y = PICU.Location.Y;
-                                                    readBacodePropFromInterface(ref obp11.CouD);
+                                                    readBarcodePropFromInterface(ref obp11.CouD);
 
 
                                                     Image currentBarcode = GetBarcodeImage(obp11.CouD);
@@ -1082,12 +1082,12 @@ namespace ControlLibrary
                                                     MakeSameHeight.Enabled = true;
                                                     MakeSameWidth.Enabled = true;
                                                     MakeSameSize.Enabled = true;
-                                                    Increasehorizanalspacing.Enabled = true;
+                                                    Increasehorizontalspacing.Enabled = true;
                                                     Increaseverticalspacing.Enabled = true;
                                                     decreasehorizontalspacing.Enabled = true;
-                                                    decreasevirticalspacing.Enabled = true;
+                                                    decreaseverticalspacing.Enabled = true;
                                                     removehorizspacing.Enabled = true;
-                                                    removevirticalspacing.Enabled = true;
+                                                    removeverticalspacing.Enabled = true;
                                                     AlignMiddles.Enabled = true;
                                                 }
                                                 else
@@ -1100,12 +1100,12 @@ namespace ControlLibrary
                                                     MakeSameHeight.Enabled = false;
                                                     MakeSameWidth.Enabled = false;
                                                     MakeSameSize.Enabled = false;
-                                                    Increasehorizanalspacing.Enabled = false;
+                                                    Increasehorizontalspacing.Enabled = false;
                                                     Increaseverticalspacing.Enabled = false;
                                                     decreasehorizontalspacing.Enabled = false;
-                                                    decreasevirticalspacing.Enabled = false;
+                                                    decreaseverticalspacing.Enabled = false;
                                                     removehorizspacing.Enabled = false;
-                                                    removevirticalspacing.Enabled = false;
+                                                    removeverticalspacing.Enabled = false;
                                                     AlignMiddles.Enabled = false;
                                                 }
                                             }
@@ -1193,12 +1193,12 @@ namespace ControlLibrary
                                                     MakeSameHeight.Enabled = true;
                                                     MakeSameWidth.Enabled = true;
                                                     MakeSameSize.Enabled = true;
-                                                    Increasehorizanalspacing.Enabled = true;
+                                                    Increasehorizontalspacing.Enabled = true;
                                                     Increaseverticalspacing.Enabled = true;
                                                     decreasehorizontalspacing.Enabled = true;
-                                                    decreasevirticalspacing.Enabled = true;
+                                                    decreaseverticalspacing.Enabled = true;
                                                     removehorizspacing.Enabled = true;
-                                                    removevirticalspacing.Enabled = true;
+                                                    removeverticalspacing.Enabled = true;
                                                     AlignMiddles.Enabled = true;
                                                 }
                                                 else
@@ -1211,12 +1211,12 @@ namespace ControlLibrary
                                                     MakeSameHeight.Enabled = false;
                                                     MakeSameWidth.Enabled = false;
                                                     MakeSameSize.Enabled = false;
-                                                    Increasehorizanalspacing.Enabled = false;
+                                                    Increasehorizontalspacing.Enabled = false;
                                                     Increaseverticalspacing.Enabled = false;
                                                     decreasehorizontalspacing.Enabled = false;
-                                                    decreasevirticalspacing.Enabled = false;
+                                                    decreaseverticalspacing.Enabled = false;
                                                     removehorizspacing.Enabled = false;
-                                                    removevirticalspacing.Enabled = false;
+                                                    removeverticalspacing.Enabled = false;
                                                     AlignMiddles.Enabled = false;
                                                 }
                                             }
@@ -1234,12 +1234,12 @@ namespace ControlLibrary
                     MakeSameHeight.Enabled = true;
                     MakeSameWidth.Enabled = true;
                     MakeSameSize.Enabled = true;
-                    Increasehorizanalspacing.Enabled = true;
+                    Increasehorizontalspacing.Enabled = true;
                     Increaseverticalspacing.Enabled = true;
                     decreasehorizontalspacing.Enabled = true;
-                    decreasevirticalspacing.Enabled = true;
+                    decreaseverticalspacing.Enabled = true;
                     removehorizspacing.Enabled = true;
-                    removevirticalspacing.Enabled = true;
+                    removeverticalspacing.Enabled = true;
                     AlignMiddles.Enabled = true;
                 }
                 else
@@ -1252,12 +1252,12 @@ namespace ControlLibrary
                     MakeSameHeight.Enabled = false;
                     MakeSameWidth.Enabled = false;
                     MakeSameSize.Enabled = false;
-                    Increasehorizanalspacing.Enabled = false;
+                    Increasehorizontalspacing.Enabled = false;
                     Increaseverticalspacing.Enabled = false;
                     decreasehorizontalspacing.Enabled = false;
-                    decreasevirticalspacing.Enabled = false;
+                    decreaseverticalspacing.Enabled = false;
                     removehorizspacing.Enabled = false;
-                    removevirticalspacing.Enabled = false;
+                    removeverticalspacing.Enabled = false;
                     AlignMiddles.Enabled = false;
                 }
             }
@@ -1432,12 +1432,12 @@ namespace ControlLibrary
                             MakeSameHeight.Enabled = true;
                             MakeSameWidth.Enabled = true;
                             MakeSameSize.Enabled = true;
-                            Increasehorizanalspacing.Enabled = true;
+                            Increasehorizontalspacing.Enabled = true;
                             Increaseverticalspacing.Enabled = true;
                             decreasehorizontalspacing.Enabled = true;
-                            decreasevirticalspacing.Enabled = true;
+                            decreaseverticalspacing.Enabled = true;
                             removehorizspacing.Enabled = true;
-                            removevirticalspacing.Enabled = true;
+                            removeverticalspacing.Enabled = true;
                             AlignMiddles.Enabled = true;
                         }
                         else
@@ -1450,12 +1450,12 @@ namespace ControlLibrary
                             MakeSameHeight.Enabled = false;
                             MakeSameWidth.Enabled = false;
                             MakeSameSize.Enabled = false;
-                            Increasehorizanalspacing.Enabled = false;
+                            Increasehorizontalspacing.Enabled = false;
                             Increaseverticalspacing.Enabled = false;
                             decreasehorizontalspacing.Enabled = false;
-                            decreasevirticalspacing.Enabled = false;
+                            decreaseverticalspacing.Enabled = false;
                             removehorizspacing.Enabled = false;
-                            removevirticalspacing.Enabled = false;
+                            removeverticalspacing.Enabled = false;
                             AlignMiddles.Enabled = false;
                         }
                     }
@@ -1610,12 +1610,12 @@ namespace ControlLibrary
                             MakeSameHeight.Enabled = true;
                             MakeSameWidth.Enabled = true;
                             MakeSameSize.Enabled = true;
-                            Increasehorizanalspacing.Enabled = true;
+                            Increasehorizontalspacing.Enabled = true;
                             Increaseverticalspacing.Enabled = true;
                             decreasehorizontalspacing.Enabled = true;
-                            decreasevirticalspacing.Enabled = true;
+                            decreaseverticalspacing.Enabled = true;
                             removehorizspacing.Enabled = true;
-                            removevirticalspacing.Enabled = true;
+                            removeverticalspacing.Enabled = true;
                             AlignMiddles.Enabled = true;
                         }
                         else
@@ -1628,12 +1628,12 @@ namespace ControlLibrary
                             MakeSameHeight.Enabled = false;
                             MakeSameWidth.Enabled = false;
                             MakeSameSize.Enabled = false;
-                            Increasehorizanalspacing.Enabled = false;
+                            Increasehorizontalspacing.Enabled = false;
                             Increaseverticalspacing.Enabled = false;
                             decreasehorizontalspacing.Enabled = false;
-                            decreasevirticalspacing.Enabled = false;
+                            decreaseverticalspacing.Enabled = false;
                             removehorizspacing.Enabled = false;
-                            removevirticalspacing.Enabled = false;
+                            removeverticalspacing.Enabled = false;
                             AlignMiddles.Enabled = false;
                         }
                     }
@@ -1735,12 +1735,12 @@ namespace ControlLibrary
                     MakeSameHeight.Enabled = true;
                     MakeSameWidth.Enabled = true;
                     MakeSameSize.Enabled = true;
-                    Increasehorizanalspacing.Enabled = true;
+                    Increasehorizontalspacing.Enabled = true;
                     Increaseverticalspacing.Enabled = true;
                     decreasehorizontalspacing.Enabled = true;
-                    decreasevirticalspacing.Enabled = true;
+                    decreaseverticalspacing.Enabled = true;
                     removehorizspacing.Enabled = true;
-                    removevirticalspacing.Enabled = true;
+                    removeverticalspacing.Enabled = true;
                     AlignMiddles.Enabled = true;
                 }
                 else
@@ -1753,12 +1753,12 @@ namespace ControlLibrary
                     MakeSameHeight.Enabled = false;
                     MakeSameWidth.Enabled = false;
                     MakeSameSize.Enabled = false;
-                    Increasehorizanalspacing.Enabled = false;
+                    Increasehorizontalspacing.Enabled = false;
                     Increaseverticalspacing.Enabled = false;
                     decreasehorizontalspacing.Enabled = false;
-                    decreasevirticalspacing.Enabled = false;
+                    decreaseverticalspacing.Enabled = false;
                     removehorizspacing.Enabled = false;
-                    removevirticalspacing.Enabled = false;
+                    removeverticalspacing.Enabled = false;
                     AlignMiddles.Enabled = false;
                 }
             }

@@ -12,7 +12,7 @@ namespace ControlLibrary
         /// element shifts 10, the next 20, then 30, and so on. Each gap between neighbours
         /// therefore narrows by 10 while the anchor stays put.
         /// </summary>
-        private void decreasehorizanalspacing_Click(object sender, EventArgs e)
+        private void decreasehorizontalspacing_Click(object sender, EventArgs e)
         {
             // Offset for the next moved element. It grows by 10 only when an element actually
             // moves, so the skipped anchor does not use up a step.
@@ -108,7 +108,7 @@ new Point(((Label)selectedlable[i]).Location.X - x,
         /// Mirror of the decrease handler. Each non-anchor element moves right by 10, 20, 30 and so
         /// on, so every gap widens by 10.
         /// </summary>
-        private void Increasehorizanalspacing_Click(object sender, EventArgs e)
+        private void Increasehorizontalspacing_Click(object sender, EventArgs e)
         {
             // Offset for the next moved element. It grows only when an element moves, so the
             // anchor does not take a step.

@@ -189,11 +189,11 @@ namespace ControlLibrary
                     }
                     if (this.CouponD.BorderBottom == 1)
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     }
                     else
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     }
                     // Only plain text elements accept typed content. Field and value elements are
                     // disabled at their own cases because their text comes from data.
@@ -254,11 +254,11 @@ namespace ControlLibrary
                     }
                     if (this.CouponD.BorderBottom == 1)
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     }
                     else
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     }
                     this.ValueFComboBox.Enabled = true;
                     // The shown text of a field element comes from the bound data, so it cannot be
@@ -305,11 +305,11 @@ namespace ControlLibrary
                     }
                     if (this.CouponD.BorderBottom == 1)
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     }
                     else
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     }
                     break;
                 case "colV" :
@@ -391,11 +391,11 @@ namespace ControlLibrary
                     }
                     if (this.CouponD.BorderBottom == 1)
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     }
                     else
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     }
                     this.ValueFComboBox.Enabled = true;
                     this.itemTextBox.Enabled = false;
@@ -446,11 +446,11 @@ namespace ControlLibrary
             }
             if (this.CouponD.BorderBottom == 1)
             {
-                this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             }
             else
             {
-                this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             }
             // A PictureBox can only have a full border or none. So the per-side flags show as a
             // frame only when all four are set.
@@ -469,7 +469,7 @@ namespace ControlLibrary
             }
             this.itemTextBox.Text = this.CouponD.StrValue;
             // Barcode settings are written to their own editors after the common ones.
-            WriteBacodePropToInterface(this.CouponD);
+            WriteBarcodePropToInterface(this.CouponD);
         }
 
         /// <summary>
@@ -554,7 +554,7 @@ namespace ControlLibrary
                     this.TopLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     // Controls can only show a full border or none. A frame appears only once all
                     // four sides are on; with fewer sides on, only the flags change.
-                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLable.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
                         for (int i = 0; i < this.selectedlable.Count; i++)
                         {
@@ -591,7 +591,7 @@ namespace ControlLibrary
                     // Turning any side off makes the four sides incomplete, so this check always
                     // passes and the visible frame is removed from every selected control.
                     this.TopLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLable.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
                         for (int i = 0; i < this.selectedlable.Count; i++)
                         {
@@ -634,7 +634,7 @@ namespace ControlLibrary
                         this.CouponD.BorderRight = 1;
                     }
                     this.RightLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLable.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
                         for (int i = 0; i < this.selectedlable.Count; i++)
                         {
@@ -667,7 +667,7 @@ namespace ControlLibrary
                         this.CouponD.BorderRight = 0;
                     }
                     this.RightLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLable.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
                         for (int i = 0; i < this.selectedlable.Count; i++)
                         {
@@ -691,7 +691,7 @@ namespace ControlLibrary
 
         /// <summary>
         /// Same toggle as BorderUp_Click, applied to the bottom side through BorderBottom and
-        /// DownLable.
+        /// DownLabel.
         /// </summary>
         private void BorderDown_Click(object sender, EventArgs e)
         {
@@ -709,8 +709,8 @@ namespace ControlLibrary
                         this.CouponD = this.GetDataFromObject(this.selectedpic[i]);
                         this.CouponD.BorderBottom = 1;
                     }
-                    this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLable.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
+                    this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
                         for (int i = 0; i < this.selectedlable.Count; i++)
                         {
@@ -742,8 +742,8 @@ namespace ControlLibrary
                         this.CouponD = this.GetDataFromObject(this.selectedpic[i]);
                         this.CouponD.BorderBottom = 0;
                     }
-                    this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLable.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
+                    this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
                         for (int i = 0; i < this.selectedlable.Count; i++)
                         {
@@ -786,7 +786,7 @@ namespace ControlLibrary
                         this.CouponD.BorderLeft = 1;
                     }
                     this.LeftLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLable.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
                         for (int i = 0; i < this.selectedlable.Count; i++)
                         {
@@ -819,7 +819,7 @@ namespace ControlLibrary
                         this.CouponD.BorderLeft = 0;
                     }
                     this.LeftLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLable.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
                         for (int i = 0; i < this.selectedlable.Count; i++)
                         {

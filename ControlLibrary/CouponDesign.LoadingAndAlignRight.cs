@@ -212,7 +212,7 @@ namespace ControlLibrary
                 obj.CouD = d.Copy();
                 // The barcode settings are shown on the form before the image is built from the
                 // same copied row.
-                WriteBacodePropToInterface(obj.CouD);
+                WriteBarcodePropToInterface(obj.CouD);
                 p.Image = GetBarcodeImage(obj.CouD);
                 i.Dispose();
                 Pic_al.Add(obj);

@@ -511,7 +511,7 @@ namespace ControlLibrary
 			cbRotateFlip.SelectedIndex = index;
 			btnBackColor.BackColor = System.Drawing.Color.White;
 			btnForeColor.BackColor = System.Drawing.Color.Black;
-			// This sample value feeds itemTextBox, which readBacodePropFromInterface later copies
+			// This sample value feeds itemTextBox, which readBarcodePropFromInterface later copies
 			// into StrValue.
 			itemTextBox.Text = "10001";
 		}
@@ -535,7 +535,7 @@ namespace ControlLibrary
 
 			//Set barcode align for generated barcode
 			objB.Alignment = BarcodeLib.AlignmentPositions.CENTER;
-			// 1 and 2 match the values written by readBacodePropFromInterface. Everything else is
+			// 1 and 2 match the values written by readBarcodePropFromInterface. Everything else is
 			// centred.
 			switch (cdr.TextAlign)
 			{
@@ -681,7 +681,7 @@ namespace ControlLibrary
 		/// The row is passed by ref, so these writes land directly in the field the caller passed,
 		/// such as cod.CouD.
 		/// </summary>
-		private void readBacodePropFromInterface(ref DataAccess.CouponDataRow cdr)
+		private void readBarcodePropFromInterface(ref DataAccess.CouponDataRow cdr)
 		{
 			//Get font name (encode type)
 			cdr.FontName = cbEncodeType.SelectedItem.ToString().Trim();
@@ -690,7 +690,7 @@ namespace ControlLibrary
 			switch (cbBarcodeAlign.SelectedItem.ToString().Trim().ToLower())
 			{
 				// These values must stay in step with the switch in GetBarcodeImage and
-				// WriteBacodePropToInterface.
+				// WriteBarcodePropToInterface.
 				case "left":
 					cdr.TextAlign = 1;
 					break;
@@ -716,7 +716,7 @@ namespace ControlLibrary
 		/// Assigning SelectedItem from a string only selects a matching entry. A FontName or
 		/// ValueFormat that is not in the list leaves the combo unchanged.
 		/// </summary>
-		private void WriteBacodePropToInterface(DataAccess.CouponDataRow cdr)
+		private void WriteBarcodePropToInterface(DataAccess.CouponDataRow cdr)
 		{
 			// Each assignment below raises a change event; writingBarcodeProp keeps
 			// WhenChangeBarcodeProp from reading the half-written controls back into the row.
@@ -728,7 +728,7 @@ namespace ControlLibrary
 			switch (cdr.TextAlign)
 			{
 				// The combo indices 1 and 2 are assumed to be the "left" and "right" entries, so
-				// the round trip with readBacodePropFromInterface holds.
+				// the round trip with readBarcodePropFromInterface holds.
 				case 1:
 					cbBarcodeAlign.SelectedIndex = 1;
 					break;
@@ -774,7 +774,7 @@ namespace ControlLibrary
 					DataAccess.CouponObjectData cod = getcouponobjectfromO(pic);
 					if (cod.CouD.Type == 8)
 					{
-						readBacodePropFromInterface(ref cod.CouD);
+						readBarcodePropFromInterface(ref cod.CouD);
 						System.Drawing.Image old = ((System.Windows.Forms.PictureBox)(object)(cod.Obj)).Image;
 						((System.Windows.Forms.PictureBox)(object)(cod.Obj)).Image = GetBarcodeImage(cod.CouD);
 						if (old != null)

@@ -22,7 +22,7 @@ namespace ControlLibrary
         /// directly under it. Labels and grids come first from selectedlable. Pictures follow in
         /// selectedpic, placed under the last label or grid.
         /// </summary>
-        private void removevirticalspacing_Click(object sender, EventArgs e)
+        private void removeverticalspacing_Click(object sender, EventArgs e)
         {
             if (selectedfirst is Label || selectedfirst is DataGridView)
             {

@@ -12,7 +12,7 @@ namespace ControlLibrary
         /// selectedlable follow selectedlable[0], and pictures follow selectedpic[0]. Width and
         /// Location are never changed here.
         /// </summary>
-        private void MakeSameHight_Click(object sender, EventArgs e)
+        private void MakeSameHeight_Click(object sender, EventArgs e)
         {
             // selectedlable is expected to hold only Labels and DataGridViews. Other types fall
             // through to the catch, and only the casts there decide what happens. An empty list

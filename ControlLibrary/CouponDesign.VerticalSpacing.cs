@@ -7,7 +7,7 @@ namespace ControlLibrary
 {
     public partial class CouponDesign : BaseForm
     {
-        private void Increasevirticalspacinganalspacing_Click(object sender, EventArgs e)
+        private void Increaseverticalspacing_Click(object sender, EventArgs e)
         {
             if (selectedfirst != null)
             {
@@ -79,7 +79,7 @@ namespace ControlLibrary
             }
         }
 
-        private void decreasevirticalspacing_Click(object sender, EventArgs e)
+        private void decreaseverticalspacing_Click(object sender, EventArgs e)
         {
             if (selectedfirst != null)
             {

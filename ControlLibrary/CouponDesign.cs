@@ -330,12 +330,12 @@ namespace ControlLibrary
                 MakeSameHeight.Enabled = true;
                 MakeSameWidth.Enabled = true;
                 MakeSameSize.Enabled = true;
-                Increasehorizanalspacing.Enabled = true;
+                Increasehorizontalspacing.Enabled = true;
                 Increaseverticalspacing.Enabled = true;
                 decreasehorizontalspacing.Enabled = true;
-                decreasevirticalspacing.Enabled = true;
+                decreaseverticalspacing.Enabled = true;
                 removehorizspacing.Enabled = true;
-                removevirticalspacing.Enabled = true;
+                removeverticalspacing.Enabled = true;
                 AlignMiddles.Enabled = true;
             }
             else
@@ -348,12 +348,12 @@ namespace ControlLibrary
                 MakeSameHeight.Enabled = false;
                 MakeSameWidth.Enabled = false;
                 MakeSameSize.Enabled = false;
-                Increasehorizanalspacing.Enabled = false;
+                Increasehorizontalspacing.Enabled = false;
                 Increaseverticalspacing.Enabled = false;
                 decreasehorizontalspacing.Enabled = false;
-                decreasevirticalspacing.Enabled = false;
+                decreaseverticalspacing.Enabled = false;
                 removehorizspacing.Enabled = false;
-                removevirticalspacing.Enabled = false;
+                removeverticalspacing.Enabled = false;
                 AlignMiddles.Enabled = false;
             }
         }
@@ -619,12 +619,12 @@ namespace ControlLibrary
 				this.MakeSameHeight.Enabled=true;
 				this.MakeSameWidth.Enabled=true;
 				this.MakeSameSize.Enabled=true;
-				this.Increasehorizanalspacing.Enabled=true;
+				this.Increasehorizontalspacing.Enabled=true;
 				this.Increaseverticalspacing.Enabled=true;
 				this.decreasehorizontalspacing.Enabled=true;
-				this.decreasevirticalspacing.Enabled=true;
+				this.decreaseverticalspacing.Enabled=true;
 				this.removehorizspacing.Enabled=true;
-				this.removevirticalspacing.Enabled=true;
+				this.removeverticalspacing.Enabled=true;
 				this.AlignMiddles.Enabled=true;
 			}
 			else
@@ -637,12 +637,12 @@ namespace ControlLibrary
 				this.MakeSameHeight.Enabled=false;
 				this.MakeSameWidth.Enabled=false;
 				this.MakeSameSize.Enabled=false;
-				this.Increasehorizanalspacing.Enabled=false;
+				this.Increasehorizontalspacing.Enabled=false;
 				this.Increaseverticalspacing.Enabled=false;
 				this.decreasehorizontalspacing.Enabled=false;
-				this.decreasevirticalspacing.Enabled=false;
+				this.decreaseverticalspacing.Enabled=false;
 				this.removehorizspacing.Enabled=false;
-				this.removevirticalspacing.Enabled=false;
+				this.removeverticalspacing.Enabled=false;
 				this.AlignMiddles.Enabled=false;
 			}
 		}
@@ -734,7 +734,7 @@ namespace ControlLibrary
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.Label RightLabel;
         private System.Windows.Forms.Label LeftLabel;
-        private System.Windows.Forms.Label DownLable;
+        private System.Windows.Forms.Label DownLabel;
         private System.Windows.Forms.Label TopLabel;
         private System.Windows.Forms.NumericUpDown BorderWidth;
         private System.Windows.Forms.Label label5;
@@ -750,14 +750,14 @@ namespace ControlLibrary
         private System.Windows.Forms.Panel topRuler;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.Button AlignCenter;
-        private System.Windows.Forms.Button removevirticalspacing;
-        private System.Windows.Forms.Button decreasevirticalspacing;
+        private System.Windows.Forms.Button removeverticalspacing;
+        private System.Windows.Forms.Button decreaseverticalspacing;
         private System.Windows.Forms.Button deleteButton;
         private System.Windows.Forms.Panel panel9;
         private System.Windows.Forms.Button Increaseverticalspacing;
         private System.Windows.Forms.Button decreasehorizontalspacing;
         private System.Windows.Forms.Button removehorizspacing;
-        private System.Windows.Forms.Button Increasehorizanalspacing;
+        private System.Windows.Forms.Button Increasehorizontalspacing;
         private System.Windows.Forms.Button MakeSameHeight;
         private System.Windows.Forms.Button MakeSameWidth;
         private System.Windows.Forms.Button MakeSameSize;

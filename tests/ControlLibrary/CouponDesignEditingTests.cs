@@ -364,12 +364,12 @@ namespace Tests.ControlLibrary
 		[InlineData("MakeSameWidth", 60, 100, 100, 40)]
 		[InlineData("MakeSameHeight", 60, 100, 140, 23)]
 		[InlineData("MakeSameSize", 60, 100, 100, 23)]
-		[InlineData("Increasehorizanalspacing", 70, 100, 140, 40)]
+		[InlineData("Increasehorizontalspacing", 70, 100, 140, 40)]
 		[InlineData("decreasehorizontalspacing", 50, 100, 140, 40)]
 		[InlineData("removehorizspacing", 120, 20, 140, 40)]
 		[InlineData("Increaseverticalspacing", 60, 110, 140, 40)]
-		[InlineData("decreasevirticalspacing", 60, 90, 140, 40)]
-		[InlineData("removevirticalspacing", 20, 43, 140, 40)]
+		[InlineData("decreaseverticalspacing", 60, 90, 140, 40)]
+		[InlineData("removeverticalspacing", 20, 43, 140, 40)]
 		public void AlignSizeAndSpacingToolsMoveTheOtherItem(string tool, int x, int y, int w, int h)
 		{
 			m_Server.Connect();
@@ -393,11 +393,11 @@ namespace Tests.ControlLibrary
 				Assert.Same(ab[0], Get<object>(f, "selectedfirst"));
 				Get<Button>(f, "Increaseverticalspacing").PerformClick();
 				Assert.Equal(new[] { new Point(20, 20), new Point(60, 110) }, ab.Select(p => p.Location));
-				Get<Button>(f, "decreasevirticalspacing").PerformClick();
+				Get<Button>(f, "decreaseverticalspacing").PerformClick();
 				Assert.Equal(new[] { new Point(20, 20), new Point(60, 100) }, ab.Select(p => p.Location));
 			}
 			// A label picked first, alone in its list, with a picture: the picture goes after it.
-			foreach(string tool in new[] { "removehorizspacing_Click", "removevirticalspacing_Click" })
+			foreach(string tool in new[] { "removehorizspacing_Click", "removeverticalspacing_Click" })
 				using(CouponDesign f = New())
 				{
 					PictureBox p = null;
