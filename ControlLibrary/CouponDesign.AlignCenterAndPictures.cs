@@ -160,7 +160,7 @@ namespace ControlLibrary
         /// never sized to match each other. Locations stay as they are, so elements grow or shrink
         /// from their top-left corner.
         /// </summary>
-        private void button2_Click(object sender, System.EventArgs e)
+        private void SameSizeAsFirst_Click(object sender, System.EventArgs e)
         {
             for (int ix = 0; ix < selectedlable.Count; ix++)
             {
@@ -194,7 +194,7 @@ namespace ControlLibrary
         {
         }
 
-        private void button10_Click(object sender, System.EventArgs e)
+        private void SaveAs_Click(object sender, System.EventArgs e)
         {
             SaveAs();
         }
@@ -413,7 +413,7 @@ namespace ControlLibrary
         /// Arrow keys (37 left, 38 up, 39 right, 40 down) nudge PicBox by one pixel, and CouponD is
         /// kept in step. With Ctrl held they shrink or grow the width or height instead.
         /// </summary>
-        private void p_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        private void Pic_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
             // Ctrl-resize has no lower bound here, while a move stops at the 3-pixel margin kept
             // by PicDrag.

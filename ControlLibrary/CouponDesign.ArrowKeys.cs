@@ -17,7 +17,7 @@ namespace ControlLibrary
         /// new bounds, so the white pass must come before the change or the old outline stays on
         /// screen.
         /// </summary>
-        private void T_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        private void Text_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
             // Key values 37 to 40 are Left, Up, Right and Down. Each is tested with its own if,
             // not else-if, but one press carries only one key value, so at most one block runs.

@@ -312,7 +312,7 @@ namespace ControlLibrary
                 mousedown = false;
             mousemo = false;
         }
-        private void button1_Click_1(object sender, EventArgs e)
+        private void UpdateToolButtons_Click(object sender, EventArgs e)
         {
            
             // Unlike mouse-up, this checks only the label list. Two or more pictures alone leave
@@ -580,7 +580,7 @@ namespace ControlLibrary
                     this.PrevY = e.Y;
                 }
             }
-            // This is the same enabling rule as in button1_Click_1: two or more labels or grids,
+            // This is the same enabling rule as in UpdateToolButtons_Click: two or more labels or grids,
             // and no pictures.
             if (((selectedlable.Count > 1 & selectedpic.Count == 0)))
             {

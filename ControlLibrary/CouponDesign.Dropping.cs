@@ -84,7 +84,7 @@ namespace ControlLibrary
                         TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                         TextLable.DragEnter += new DragEventHandler(text_DragOver);
                         TextLable.Click += new EventHandler(text_Click);
-                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
 
                         TextLable.BackColor = Color.White;
                         TextLable.AutoSize = false;
@@ -167,7 +167,7 @@ namespace ControlLibrary
                         TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                         TextLable.DragEnter += new DragEventHandler(text_DragOver);
                         TextLable.Click += new EventHandler(text_Click);
-                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                         TextLable.BackColor = Color.White;
                         TextLable.AutoSize = false;
                         pagePanel.Controls.Add(TextLable);
@@ -230,7 +230,7 @@ namespace ControlLibrary
                             TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                             TextLable.DragEnter += new DragEventHandler(text_DragOver);
                             TextLable.Click += new EventHandler(text_Click);
-                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                             TextLable.BackColor = Color.White;
                             TextLable.AutoSize = false;
 
@@ -296,7 +296,7 @@ namespace ControlLibrary
                             TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                             TextLable.DragEnter += new DragEventHandler(text_DragOver);
                             TextLable.Click += new EventHandler(text_Click);
-                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                             TextLable.BackColor = Color.White;
                             TextLable.AutoSize = false;
                             pagePanel.Controls.Add(TextLable);
@@ -354,7 +354,7 @@ namespace ControlLibrary
                                 TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                                 TextLable.DragEnter += new DragEventHandler(text_DragOver);
                                 TextLable.Click += new EventHandler(text_Click);
-                                TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                                TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                                 TextLable.BackColor = Color.White;
                                 TextLable.AutoSize = false;
 
@@ -421,7 +421,7 @@ namespace ControlLibrary
                                 TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                                 TextLable.DragEnter += new DragEventHandler(text_DragOver);
                                 TextLable.Click += new EventHandler(text_Click);
-                                TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                                TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                                 TextLable.BackColor = Color.White;
                                 TextLable.AutoSize = false;
                                 pagePanel.Controls.Add(TextLable);
@@ -479,7 +479,7 @@ namespace ControlLibrary
                                     TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                                     TextLable.DragEnter += new DragEventHandler(text_DragOver);
                                     TextLable.Click += new EventHandler(text_Click);
-                                    TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                                    TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                                     TextLable.BackColor = Color.White;
                                     TextLable.AutoSize = false;
 
@@ -546,7 +546,7 @@ namespace ControlLibrary
                                     TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                                     TextLable.DragEnter += new DragEventHandler(text_DragOver);
                                     TextLable.Click += new EventHandler(text_Click);
-                                    TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                                    TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                                     TextLable.BackColor = Color.White;
                                     TextLable.AutoSize = false;
                                     pagePanel.Controls.Add(TextLable);
@@ -604,7 +604,7 @@ namespace ControlLibrary
                                         TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                                         TextLable.DragEnter += new DragEventHandler(text_DragOver);
                                         TextLable.Click += new EventHandler(text_Click);
-                                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                                         TextLable.BackColor = Color.White;
                                         TextLable.AutoSize = false;
 
@@ -671,7 +671,7 @@ namespace ControlLibrary
                                         TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                                         TextLable.DragEnter += new DragEventHandler(text_DragOver);
                                         TextLable.Click += new EventHandler(text_Click);
-                                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                                         TextLable.BackColor = Color.White;
                                         TextLable.AutoSize = false;
                                         pagePanel.Controls.Add(TextLable);
@@ -729,7 +729,7 @@ namespace ControlLibrary
                                             TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                                             TextLable.DragEnter += new DragEventHandler(text_DragOver);
                                             TextLable.Click += new EventHandler(text_Click);
-                                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                                             TextLable.BackColor = Color.White;
                                             TextLable.AutoSize = false;
 
@@ -796,7 +796,7 @@ namespace ControlLibrary
                                             TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                                             TextLable.DragEnter += new DragEventHandler(text_DragOver);
                                             TextLable.Click += new EventHandler(text_Click);
-                                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                                             TextLable.BackColor = Color.White;
                                             TextLable.AutoSize = false;
                                             pagePanel.Controls.Add(TextLable);
@@ -856,7 +856,7 @@ namespace ControlLibrary
                                                 TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                                                 TextLable.DragEnter += new DragEventHandler(text_DragOver);
                                                 TextLable.Click += new EventHandler(text_Click);
-                                                TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                                                TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                                                 TextLable.BackColor = Color.White;
                                                 TextLable.AutoSize = false;
                                                 // Only free text sets the Label's own alignment;
@@ -1323,10 +1323,10 @@ namespace ControlLibrary
                         TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                         TextLable.DragEnter += new DragEventHandler(text_DragOver);
                         TextLable.Click += new EventHandler(text_Click);
-                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
-                        // T_PreviewKeyDown is attached twice here, so it runs twice per key event
+                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                        // Text_PreviewKeyDown is attached twice here, so it runs twice per key event
                         // on this label.
-                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                         TextLable.BackColor = Color.White;
                         TextLable.AutoSize = false;
                         pagePanel.Controls.Add(TextLable);
@@ -1386,7 +1386,7 @@ namespace ControlLibrary
                             TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
                             TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                             TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                             TextLable.Click += new EventHandler(text_Click);
                             TextLable.BackColor = Color.White;
                             TextLable.AutoSize = false;
@@ -1496,7 +1496,7 @@ namespace ControlLibrary
                             TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                             TextLable.DragEnter += new DragEventHandler(text_DragOver);
                             TextLable.Click += new EventHandler(text_Click);
-                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                             TextLable.BackColor = Color.White;
                             TextLable.AutoSize = false;
 
@@ -1566,7 +1566,7 @@ namespace ControlLibrary
                             TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
                             TextLable.DragEnter += new DragEventHandler(text_DragOver);
                             TextLable.Click += new EventHandler(text_Click);
-                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                             TextLable.BackColor = Color.White;
                             TextLable.AutoSize = false;
                             pagePanel.Controls.Add(TextLable);
@@ -1684,7 +1684,7 @@ namespace ControlLibrary
                     TextLable.MouseMove += new MouseEventHandler(table_MouseMove);
                     TextLable.DragEnter += new DragEventHandler(text_DragOver);
                     TextLable.Click += new EventHandler(table_Click);
-                    TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                    TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                     TextLable.Enabled = true;
                     // Scrollbars, resizing and headers are turned off so the grid acts as a fixed
                     // 200x100 layout box.

@@ -63,7 +63,7 @@ namespace ControlLibrary
                 lbl.DragDrop += new System.Windows.Forms.DragEventHandler(Text_DragDrop);
                 lbl.MouseDown += new System.Windows.Forms.MouseEventHandler(Text_MouseDown);
                 lbl.DragEnter += new System.Windows.Forms.DragEventHandler(allDragEnter);
-                lbl.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(T_PreviewKeyDown);
+                lbl.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                 lbl.BackColor = System.Drawing.Color.FromArgb(d.BackColor);
                 lbl.TextAlign = GetTextAlignment(d.TextAlign);
                 lbl.Font = new System.Drawing.Font(d.FontName, (int)d.FontSiza);
@@ -266,7 +266,7 @@ namespace ControlLibrary
         /// Gives all selected items one width, one list at a time. Item positions do not change, so
         /// left edges stay put while right edges move.
         /// </summary>
-        private void button7_Click(object sender, System.EventArgs e)
+        private void SameWidthAsFirst_Click(object sender, System.EventArgs e)
         {
             //define Align widght 
             for (int i = 0; i < selectedlable.Count; i++)

@@ -17,7 +17,7 @@ namespace ControlLibrary
         private DataAccess.CouponDataRow CouponD = null;
         /// <summary>
         /// Selected Label and DataGridView elements. The order matters: index 0 is the anchor for
-        /// alignment in button1_Click.
+        /// alignment in AlignLeftsToFirst_Click.
         /// </summary>
         ArrayList selectedlable = new ArrayList();
         /// <summary>
@@ -123,7 +123,7 @@ namespace ControlLibrary
         /// start at 1: the first item in each list is the anchor and does not move. With one or no
         /// item in a list, nothing in that list moves.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void AlignLeftsToFirst_Click(object sender, EventArgs e)
         {
             for (int c = 1; c < selectedlable.Count; c++)
             {

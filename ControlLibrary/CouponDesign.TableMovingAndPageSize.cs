@@ -471,7 +471,7 @@ namespace ControlLibrary
 		/// OK button: op records that the layout was accepted. For a modal dialog, Close only ends
 		/// ShowDialog after this handler returns, so op is set before show() returns.
 		/// </summary>
-		private void button1_Click_2(object sender, System.EventArgs e)
+		private void Ok_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
 			op = true;
@@ -493,7 +493,7 @@ namespace ControlLibrary
 		/// <summary>
 		/// Cancel clears ob1 so show() returns null.
 		/// </summary>
-		private void button5_Click_1(object sender, System.EventArgs e)
+		private void Cancel_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
 			op = false;

@@ -425,11 +425,11 @@ namespace Tests.ControlLibrary
 				Band(f);
 				Assert.Equal(new object[] { a, g }, Get<ArrayList>(f, "selectedlable").ToArray());
 				// The same-width, align-left and same-size handlers that no toolbar button raises.
-				Call(f, "button7_Click", null, EventArgs.Empty);
+				Call(f, "SameWidthAsFirst_Click", null, EventArgs.Empty);
 				Assert.Equal(100, g.Width);
-				Call(f, "button1_Click", null, EventArgs.Empty);
+				Call(f, "AlignLeftsToFirst_Click", null, EventArgs.Empty);
 				Assert.Equal(20, g.Left);
-				Call(f, "button2_Click", null, EventArgs.Empty);
+				Call(f, "SameSizeAsFirst_Click", null, EventArgs.Empty);
 				Assert.Equal(new Rectangle(20, 100, 100, 23), g.Bounds);
 			}
 		}
@@ -447,7 +447,7 @@ namespace Tests.ControlLibrary
 				Click(ab[0], 50, 10);
 				Raise(ab[1], "MouseDown", Mouse(ab[1].Width - 1, 10));
 				Raise(ab[1], "MouseUp", Mouse(ab[1].Width - 1, 10));
-				Call(f, "p_PreviewKeyDown", ab[1], new PreviewKeyDownEventArgs(Keys.Right));
+				Call(f, "Pic_PreviewKeyDown", ab[1], new PreviewKeyDownEventArgs(Keys.Right));
 				Assert.Equal(new[] { new Point(20, 20), new Point(61, 100) }, ab.Select(p => p.Location));
 
 				// Both pictures selected by the band, then a plain press on the label.
