@@ -16,15 +16,15 @@ namespace ControlLibrary
         /// Moves every selected item so its bottom edge lines up with the reference item's bottom
         /// edge, keeping each item's X. With selectedfirst set, it is the reference for both lists.
         /// With it null, each list uses its own first element, so labels and grids line up with
-        /// selectedlable[0] and pictures with selectedpic[0], and the two groups can end up on
+        /// selectedlabels[0] and pictures with selectedpic[0], and the two groups can end up on
         /// different lines.
         /// </summary>
         private void AlignBottoms_Click(object sender, EventArgs e)
         {
-            // selectedlable holds both Label and DataGridView items. The Label casts are tried
+            // selectedlabels holds both Label and DataGridView items. The Label casts are tried
             // first; an item that isn't a Label throws on the cast and is handled again as a
             // DataGridView in the catch below. Empty lists skip their loop, so nothing moves.
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
                 try
                 {
@@ -36,9 +36,9 @@ namespace ControlLibrary
                         // outline is painted over in white before the move, because its old
                         // position can't be recovered once Location changes. The new outline is
                         // then drawn in black.
-                        ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                        ((Label)selectedlable[i]).Location = new Point(((Label)selectedlable[i]).Location.X, ((Label)selectedlable[0]).Location.Y + ((Label)selectedlable[0]).Height - ((Label)selectedlable[i]).Height);
-                        ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                        ((Label)selectedlabels[i]).Location = new Point(((Label)selectedlabels[i]).Location.X, ((Label)selectedlabels[0]).Location.Y + ((Label)selectedlabels[0]).Height - ((Label)selectedlabels[i]).Height);
+                        pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                     }
                     else
                     {
@@ -47,21 +47,21 @@ namespace ControlLibrary
                         // own type decides which cast reads its bounds.
                         if (selectedfirst is Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Location = new Point(((Label)selectedlable[i]).Location.X, ((Label)selectedfirst).Location.Y + ((Label)selectedfirst).Height - ((Label)selectedlable[i]).Height);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Location = new Point(((Label)selectedlabels[i]).Location.X, ((Label)selectedfirst).Location.Y + ((Label)selectedfirst).Height - ((Label)selectedlabels[i]).Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                         }
                         if (selectedfirst is DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Location = new Point(((Label)selectedlable[i]).Location.X, ((DataGridView)selectedfirst).Location.Y + ((DataGridView)selectedfirst).Height - ((Label)selectedlable[i]).Height);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Location = new Point(((Label)selectedlabels[i]).Location.X, ((DataGridView)selectedfirst).Location.Y + ((DataGridView)selectedfirst).Height - ((Label)selectedlabels[i]).Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                         }
                         if (selectedfirst is PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Location = new Point(((Label)selectedlable[i]).Location.X, ((PictureBox)selectedfirst).Location.Y + ((PictureBox)selectedfirst).Height - ((Label)selectedlable[i]).Height);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Location = new Point(((Label)selectedlabels[i]).Location.X, ((PictureBox)selectedfirst).Location.Y + ((PictureBox)selectedfirst).Height - ((Label)selectedlabels[i]).Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                         }
 
                     }
@@ -77,9 +77,9 @@ namespace ControlLibrary
                     {
                         try
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X, ((DataGridView)selectedlable[0]).Location.Y + ((DataGridView)selectedlable[0]).Height - ((DataGridView)selectedlable[i]).Height);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i]).Location.X, ((DataGridView)selectedlabels[0]).Location.Y + ((DataGridView)selectedlabels[0]).Height - ((DataGridView)selectedlabels[i]).Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                         }
                         catch
                         {
@@ -87,18 +87,18 @@ namespace ControlLibrary
                             {
                                 // This branch is reached when item 0 is a Label and item i is a
                                 // DataGridView. The grid's bottom is aligned to the label.
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X, ((Label)selectedlable[0]).Location.Y + ((Label)selectedlable[0]).Height - ((DataGridView)selectedlable[i]).Height);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i]).Location.X, ((Label)selectedlabels[0]).Location.Y + ((Label)selectedlabels[0]).Height - ((DataGridView)selectedlabels[i]).Height);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 
                             }
                             catch
                             {
                                 // This branch is reached when item i is a Label and item 0 is a
                                 // DataGridView. The label's bottom is aligned to the grid.
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                ((Label)selectedlable[i]).Location = new Point(((Label)selectedlable[i]).Location.X, ((DataGridView)selectedlable[0]).Location.Y + ((DataGridView)selectedlable[0]).Height - ((Label)selectedlable[i]).Height);
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                ((Label)selectedlabels[i]).Location = new Point(((Label)selectedlabels[i]).Location.X, ((DataGridView)selectedlabels[0]).Location.Y + ((DataGridView)selectedlabels[0]).Height - ((Label)selectedlabels[i]).Height);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                             }
                         }
                     }
@@ -108,21 +108,21 @@ namespace ControlLibrary
                         // decides how its Location and Height are read.
                         if (selectedfirst is DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X, ((DataGridView)selectedfirst).Location.Y + ((DataGridView)selectedfirst).Height - ((DataGridView)selectedlable[i]).Height);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i]).Location.X, ((DataGridView)selectedfirst).Location.Y + ((DataGridView)selectedfirst).Height - ((DataGridView)selectedlabels[i]).Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                         }
                         if (selectedfirst is Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X, ((Label)selectedfirst).Location.Y + ((Label)selectedfirst).Height - ((DataGridView)selectedlable[i]).Height);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i]).Location.X, ((Label)selectedfirst).Location.Y + ((Label)selectedfirst).Height - ((DataGridView)selectedlabels[i]).Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                         }
                         if (selectedfirst is PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X, ((PictureBox)selectedfirst).Location.Y + ((PictureBox)selectedfirst).Height - ((DataGridView)selectedlable[i]).Height);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i]).Location.X, ((PictureBox)selectedfirst).Location.Y + ((PictureBox)selectedfirst).Height - ((DataGridView)selectedlabels[i]).Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                         }
 
                     }
@@ -137,29 +137,29 @@ namespace ControlLibrary
                 {
                     // The erase, move and redraw order matches the label loop above. The white
                     // outline has to go first, while the picture is still at its old position.
-                    ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[0]).Location.Y + ((PictureBox)selectedpic[0]).Height - ((PictureBox)selectedpic[i]).Height);
-                    ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                 }
                 else
                 {
                     if (selectedfirst is PictureBox)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedfirst).Location.Y + ((PictureBox)selectedfirst).Height - ((PictureBox)selectedpic[i]).Height);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     }
                     if (selectedfirst is Label)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X, ((Label)selectedfirst).Location.Y + ((Label)selectedfirst).Height - ((PictureBox)selectedpic[i]).Height);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     }
                     if (selectedfirst is DataGridView)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X, ((DataGridView)selectedfirst).Location.Y + ((DataGridView)selectedfirst).Height - ((PictureBox)selectedpic[i]).Height);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     }
                 }
             }
@@ -173,9 +173,9 @@ namespace ControlLibrary
         private void MakeSameWidth_Click(object sender, EventArgs e)
         {
 
-            // Items in selectedlable that are not Labels throw on the cast and fall through to the
+            // Items in selectedlabels that are not Labels throw on the cast and fall through to the
             // DataGridView handling in the catch.
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
                 try
                 {
@@ -184,9 +184,9 @@ namespace ControlLibrary
                         // The outline is erased at the old width before the resize. Done in the
                         // other order, the white rectangle would follow the new width, and a strip
                         // of an old, wider black outline would stay on screen.
-                        ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                        ((Label)selectedlable[i]).Width = ((Label)selectedlable[0]).Width;
-                        ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                        ((Label)selectedlabels[i]).Width = ((Label)selectedlabels[0]).Width;
+                        pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                     }
                     else
                     {
@@ -194,22 +194,22 @@ namespace ControlLibrary
                         // read through that type's cast.
                         if (selectedfirst is Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Width = ((Label)selectedfirst).Width;
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Width = ((Label)selectedfirst).Width;
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                         }
                         if (selectedfirst is PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Width = ((PictureBox)selectedfirst).Width;
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Width = ((PictureBox)selectedfirst).Width;
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 
                         }
                         if (selectedfirst is DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Width = ((DataGridView)selectedfirst).Width;
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Width = ((DataGridView)selectedfirst).Width;
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 
                         }
                     }
@@ -224,9 +224,9 @@ namespace ControlLibrary
                     {
                         try
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[0]).Width;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Width = ((DataGridView)selectedlabels[0]).Width;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                         }
                         catch
                         {
@@ -234,18 +234,18 @@ namespace ControlLibrary
                             {
                                 // This branch is reached when item i is a Label and item 0 is a
                                 // DataGridView. The label takes the grid's width.
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                ((Label)selectedlable[i]).Width = ((DataGridView)selectedlable[0]).Width;
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                ((Label)selectedlabels[i]).Width = ((DataGridView)selectedlabels[0]).Width;
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 
                             }
                             catch
                             {
                                 // This branch is reached when item i is a DataGridView and item 0
                                 // is a Label. The grid takes the label's width.
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Width = ((Label)selectedlable[0]).Width;
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Width = ((Label)selectedlabels[0]).Width;
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 
                             }
                         }
@@ -256,22 +256,22 @@ namespace ControlLibrary
                         // the three control types.
                         if (selectedfirst is DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedfirst).Width;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Width = ((DataGridView)selectedfirst).Width;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                         }
                         if (selectedfirst is PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Width = ((PictureBox)selectedfirst).Width;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Width = ((PictureBox)selectedfirst).Width;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 
                         }
                         if (selectedfirst is Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Width = ((Label)selectedfirst).Width;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Width = ((Label)selectedfirst).Width;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 
                         }
 
@@ -288,29 +288,29 @@ namespace ControlLibrary
                 {
                     // The white erase comes before the width change so it covers the outline at
                     // the old size. The black outline is then drawn at the new size.
-                    ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     ((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[0]).Width;
-                    ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                 }
                 else
                 {
                     if (selectedfirst is PictureBox)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedfirst).Width;
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     }
                     if (selectedfirst is Label)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Width = ((Label)selectedfirst).Width;
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     }
                     if (selectedfirst is DataGridView)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Width = ((DataGridView)selectedfirst).Width;
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     }
                 }
             }

@@ -22,10 +22,10 @@ namespace ControlLibrary
         /// </summary>
         private void AlignCenter_Click(object sender, System.EventArgs e)
         {
-            // selectedlable holds both Label and DataGridView objects. The Label cast is tried
+            // selectedlabels holds both Label and DataGridView objects. The Label cast is tried
             // first, and a failed cast sends the element to the catch branch, which handles it as
             // a DataGridView.
-            for (int ix = 0; ix < selectedlable.Count; ix++)
+            for (int ix = 0; ix < selectedlabels.Count; ix++)
             {
                 try
                 {
@@ -35,9 +35,9 @@ namespace ControlLibrary
                         // selection outline one pixel outside the bounds, the element moves, then
                         // the black outline is drawn at the new place. Moving before the erase
                         // would leave a stale outline behind.
-                        ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                        ((Label)selectedlable[ix]).Location = new Point(((Label)selectedlable[0]).Location.X + ((Label)selectedlable[0]).Width / 2 - ((Label)selectedlable[ix]).Width / 2, ((Label)selectedlable[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                        ((Label)selectedlabels[ix]).Location = new Point(((Label)selectedlabels[0]).Location.X + ((Label)selectedlabels[0]).Width / 2 - ((Label)selectedlabels[ix]).Width / 2, ((Label)selectedlabels[ix]).Location.Y);
+                        pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                         // Skips the selectedfirst branches, which only apply when a reference
                         // element was chosen.
                         continue;
@@ -46,21 +46,21 @@ namespace ControlLibrary
                     {
                         if (selectedfirst is Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                            ((Label)selectedlable[ix]).Location = new Point(((Label)selectedfirst).Location.X + ((Label)selectedfirst).Width / 2 - ((Label)selectedlable[ix]).Width / 2, ((Label)selectedlable[ix]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                            ((Label)selectedlabels[ix]).Location = new Point(((Label)selectedfirst).Location.X + ((Label)selectedfirst).Width / 2 - ((Label)selectedlabels[ix]).Width / 2, ((Label)selectedlabels[ix]).Location.Y);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                         }
                         if (selectedfirst is DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                            ((Label)selectedlable[ix]).Location = new Point(((DataGridView)selectedfirst).Location.X + ((DataGridView)selectedfirst).Width / 2 - ((Label)selectedlable[ix]).Width / 2, ((Label)selectedlable[ix]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                            ((Label)selectedlabels[ix]).Location = new Point(((DataGridView)selectedfirst).Location.X + ((DataGridView)selectedfirst).Width / 2 - ((Label)selectedlabels[ix]).Width / 2, ((Label)selectedlabels[ix]).Location.Y);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                         }
                         if (selectedfirst is PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                            ((Label)selectedlable[ix]).Location = new Point(((PictureBox)selectedfirst).Location.X + ((PictureBox)selectedfirst).Width / 2 - ((Label)selectedlable[ix]).Width / 2, ((Label)selectedlable[ix]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                            ((Label)selectedlabels[ix]).Location = new Point(((PictureBox)selectedfirst).Location.X + ((PictureBox)selectedfirst).Width / 2 - ((Label)selectedlabels[ix]).Width / 2, ((Label)selectedlabels[ix]).Location.Y);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                         }
                     }
                 }
@@ -73,24 +73,24 @@ namespace ControlLibrary
                     {
                         try
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                            ((DataGridView)selectedlable[ix]).Location = new Point(((DataGridView)selectedlable[0]).Location.X + ((DataGridView)selectedlable[0]).Width / 2 - ((DataGridView)selectedlable[ix]).Width / 2, ((DataGridView)selectedlable[ix]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                            ((DataGridView)selectedlabels[ix]).Location = new Point(((DataGridView)selectedlabels[0]).Location.X + ((DataGridView)selectedlabels[0]).Width / 2 - ((DataGridView)selectedlabels[ix]).Width / 2, ((DataGridView)selectedlabels[ix]).Location.Y);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                             continue;
                         }
                         catch
                         {
                             try
                             {
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                                ((Label)selectedlable[ix]).Location = new Point(((DataGridView)selectedlable[0]).Location.X + ((DataGridView)selectedlable[0]).Width / 2 - ((Label)selectedlable[ix]).Width / 2, ((Label)selectedlable[ix]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                                ((Label)selectedlabels[ix]).Location = new Point(((DataGridView)selectedlabels[0]).Location.X + ((DataGridView)selectedlabels[0]).Width / 2 - ((Label)selectedlabels[ix]).Width / 2, ((Label)selectedlabels[ix]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                             }
                             catch
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                                ((DataGridView)selectedlable[ix]).Location = new Point(((Label)selectedlable[0]).Location.X + ((Label)selectedlable[0]).Width / 2 - ((DataGridView)selectedlable[ix]).Width / 2, ((DataGridView)selectedlable[ix]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                                ((DataGridView)selectedlabels[ix]).Location = new Point(((Label)selectedlabels[0]).Location.X + ((Label)selectedlabels[0]).Width / 2 - ((DataGridView)selectedlabels[ix]).Width / 2, ((DataGridView)selectedlabels[ix]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                             }
                             continue;
                         }
@@ -100,21 +100,21 @@ namespace ControlLibrary
                     // reference's horizontal center.
                     if (selectedfirst is Label)
                     {
-                        ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                        ((DataGridView)selectedlable[ix]).Location = new Point(((Label)selectedfirst).Location.X + ((Label)selectedfirst).Width / 2 - ((DataGridView)selectedlable[ix]).Width / 2, ((DataGridView)selectedlable[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                        ((DataGridView)selectedlabels[ix]).Location = new Point(((Label)selectedfirst).Location.X + ((Label)selectedfirst).Width / 2 - ((DataGridView)selectedlabels[ix]).Width / 2, ((DataGridView)selectedlabels[ix]).Location.Y);
+                        pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                     }
                     if (selectedfirst is DataGridView)
                     {
-                        ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                        ((DataGridView)selectedlable[ix]).Location = new Point(((DataGridView)selectedfirst).Location.X + ((DataGridView)selectedfirst).Width / 2 - ((DataGridView)selectedlable[ix]).Width / 2, ((DataGridView)selectedlable[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                        ((DataGridView)selectedlabels[ix]).Location = new Point(((DataGridView)selectedfirst).Location.X + ((DataGridView)selectedfirst).Width / 2 - ((DataGridView)selectedlabels[ix]).Width / 2, ((DataGridView)selectedlabels[ix]).Location.Y);
+                        pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                     }
                     if (selectedfirst is PictureBox)
                     {
-                        ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                        ((DataGridView)selectedlable[ix]).Location = new Point(((PictureBox)selectedfirst).Location.X + ((PictureBox)selectedfirst).Width / 2 - ((DataGridView)selectedlable[ix]).Width / 2, ((DataGridView)selectedlable[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                        ((DataGridView)selectedlabels[ix]).Location = new Point(((PictureBox)selectedfirst).Location.X + ((PictureBox)selectedfirst).Width / 2 - ((DataGridView)selectedlabels[ix]).Width / 2, ((DataGridView)selectedlabels[ix]).Location.Y);
+                        pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                     }
                 }
             }
@@ -125,30 +125,30 @@ namespace ControlLibrary
             {
                 if (selectedfirst == null)
                 {
-                    ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                     ((PictureBox)selectedpic[ix]).Location = new Point(((PictureBox)selectedpic[0]).Location.X + ((PictureBox)selectedpic[0]).Width / 2 - ((PictureBox)selectedpic[ix]).Width / 2, ((PictureBox)selectedpic[ix]).Location.Y);
-                    ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                     continue;
                 }
                 else
                 {
                     if (selectedfirst is DataGridView)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                         ((PictureBox)selectedpic[ix]).Location = new Point(((DataGridView)selectedfirst).Location.X + ((DataGridView)selectedfirst).Width / 2 - ((PictureBox)selectedpic[ix]).Width / 2, ((PictureBox)selectedpic[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                     }
                     if (selectedfirst is Label)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                         ((PictureBox)selectedpic[ix]).Location = new Point(((Label)selectedfirst).Location.X + ((Label)selectedfirst).Width / 2 - ((PictureBox)selectedpic[ix]).Width / 2, ((PictureBox)selectedpic[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                     }
                     if (selectedfirst is PictureBox)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                         ((PictureBox)selectedpic[ix]).Location = new Point(((PictureBox)selectedfirst).Location.X + ((PictureBox)selectedfirst).Width / 2 - ((PictureBox)selectedpic[ix]).Width / 2, ((PictureBox)selectedpic[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                     }
                 }
             }
@@ -156,37 +156,37 @@ namespace ControlLibrary
 
         /// <summary>
         /// Gives every selected element the width and height of element 0 of its own list. Labels
-        /// and grids copy selectedlable[0], and pictures copy selectedpic[0], so the two lists are
+        /// and grids copy selectedlabels[0], and pictures copy selectedpic[0], so the two lists are
         /// never sized to match each other. Locations stay as they are, so elements grow or shrink
         /// from their top-left corner.
         /// </summary>
         private void SameSizeAsFirst_Click(object sender, System.EventArgs e)
         {
-            for (int ix = 0; ix < selectedlable.Count; ix++)
+            for (int ix = 0; ix < selectedlabels.Count; ix++)
             {
                 // A failed Label cast means the element is a DataGridView. Element 0 is read as
                 // a Control, so it may be a label or a grid either way.
                 try
                 {
-                    ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                    ((Label)selectedlable[ix]).Width = ((Control)selectedlable[0]).Width;
-                    ((Label)selectedlable[ix]).Height = ((Control)selectedlable[0]).Height;
-                    ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                    ((Label)selectedlabels[ix]).Width = ((Control)selectedlabels[0]).Width;
+                    ((Label)selectedlabels[ix]).Height = ((Control)selectedlabels[0]).Height;
+                    pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                 }
                 catch
                 {
-                    ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                    ((DataGridView)selectedlable[ix]).Width = ((Control)selectedlable[0]).Width;
-                    ((DataGridView)selectedlable[ix]).Height = ((Control)selectedlable[0]).Height;
-                    ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                    ((DataGridView)selectedlabels[ix]).Width = ((Control)selectedlabels[0]).Width;
+                    ((DataGridView)selectedlabels[ix]).Height = ((Control)selectedlabels[0]).Height;
+                    pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                 }
             }
             for (int ix = 0; ix < selectedpic.Count; ix++)
             {
-                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                 ((PictureBox)selectedpic[ix]).Width = ((PictureBox)selectedpic[0]).Width;
                 ((PictureBox)selectedpic[ix]).Height = ((PictureBox)selectedpic[0]).Height;
-                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
             }
         }
 
@@ -298,7 +298,7 @@ namespace ControlLibrary
                     if (l == true)
                     {
                         selectedpic.Add(sender);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)sender).Location.X - 1, ((PictureBox)sender).Location.Y - 1, ((PictureBox)sender).Width + 1, ((PictureBox)sender).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)sender).Location.X - 1, ((PictureBox)sender).Location.Y - 1, ((PictureBox)sender).Width + 1, ((PictureBox)sender).Height + 1);
                     }
 
                     mousedown = true;
@@ -320,30 +320,30 @@ namespace ControlLibrary
                     if (gg == false)
                     {
                         for (int ix = 0; ix < selectedpic.Count; ix++)
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
 
-                        for (int ix = 0; ix < selectedlable.Count; ix++)
+                        for (int ix = 0; ix < selectedlabels.Count; ix++)
                         {
                             // The DataGridView cast is tried first here, and a Label falls into
                             // the catch.
                             try
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                             }
                             catch
                             {
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                             }
 
                         }
 
                         selectedpic.Clear();
-                        selectedlable.Clear();
+                        selectedlabels.Clear();
 
                         selectedpic.Add(sender);
 
                         mousedown = true;
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)sender).Location.X - 1, ((PictureBox)sender).Location.Y - 1, ((PictureBox)sender).Width + 1, ((PictureBox)sender).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)sender).Location.X - 1, ((PictureBox)sender).Location.Y - 1, ((PictureBox)sender).Width + 1, ((PictureBox)sender).Height + 1);
                     }
                 }
 
@@ -358,7 +358,7 @@ namespace ControlLibrary
             // The align, size and spacing tools are enabled only when more than one label or grid
             // is selected and no picture is. Any selection that includes a picture disables them
             // all.
-            if (selectedlable.Count > 1 && selectedpic.Count == 0)
+            if (selectedlabels.Count > 1 && selectedpic.Count == 0)
             {
                 AlignBottoms.Enabled = true;
                 AlignCenter.Enabled = true;
@@ -486,7 +486,7 @@ namespace ControlLibrary
             // Does nothing unless savedes is set. The prompt also requires doyouwanttosave.
             if (savedes)
             {
-                if (op == false)
+                if (layoutAccepted == false)
                 {
                     ob1 = null;
                 }

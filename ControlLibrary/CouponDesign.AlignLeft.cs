@@ -8,14 +8,14 @@ namespace ControlLibrary
         #region header functions
 
         /// <summary>
-        /// Moves every entry in selectedlable and selectedpic to one shared X, keeping each Y.
+        /// Moves every entry in selectedlabels and selectedpic to one shared X, keeping each Y.
         /// Labels and grids share the first list, and pictures have the second. Each moved element
-        /// is framed again on ob.
+        /// is framed again on pageGraphics.
         /// </summary>
         private void AlignLeft_Click(object sender, EventArgs e)
         {
             int i = 0;
-            for (int j = 0; j < selectedlable.Count; j++)
+            for (int j = 0; j < selectedlabels.Count; j++)
             {
                 // The list holds both labels and grids. For a grid, "as Label" yields null, and
                 // reading Location then throws. That throw sends the element to the catch branch,
@@ -29,12 +29,12 @@ namespace ControlLibrary
                         // The old frame is painted over in white before the move. If the move came
                         // first, this rectangle would land at the new spot and the old outline
                         // would stay on the coupon.
-                        ob.DrawRectangle(System.Drawing.Pens.White, (selectedlable[j] as Label).Location.X - 1, (selectedlable[j] as Label).Location.Y - 1, (selectedlable[j] as Label).Width + 1, (selectedlable[j] as Label).Height + 1);
-                        (selectedlable[j] as Label).Location = new System.Drawing.Point((selectedlable[0] as Label).Location.X, (selectedlable[j] as Label).Location.Y);
-                        i = i + (selectedlable[j] as Label).Height + 6;
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedlabels[j] as Label).Location.X - 1, (selectedlabels[j] as Label).Location.Y - 1, (selectedlabels[j] as Label).Width + 1, (selectedlabels[j] as Label).Height + 1);
+                        (selectedlabels[j] as Label).Location = new System.Drawing.Point((selectedlabels[0] as Label).Location.X, (selectedlabels[j] as Label).Location.Y);
+                        i = i + (selectedlabels[j] as Label).Height + 6;
                         // The frame sits one pixel outside the control. For a label at (40,10)
                         // sized 100x20, the rectangle is drawn at (39,9) sized 101x21.
-                        ob.DrawRectangle(System.Drawing.Pens.Black, (selectedlable[j] as Label).Location.X - 1, (selectedlable[j] as Label).Location.Y - 1, (selectedlable[j] as Label).Width + 1, (selectedlable[j] as Label).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedlabels[j] as Label).Location.X - 1, (selectedlabels[j] as Label).Location.Y - 1, (selectedlabels[j] as Label).Width + 1, (selectedlabels[j] as Label).Height + 1);
 
                     }
                     else
@@ -44,24 +44,24 @@ namespace ControlLibrary
                         // control's Location.X.
                         if (selectedfirst is Label)
                         {
-                            ob.DrawRectangle(System.Drawing.Pens.White, (selectedlable[j] as Label).Location.X - 1, (selectedlable[j] as Label).Location.Y - 1, (selectedlable[j] as Label).Width + 1, (selectedlable[j] as Label).Height + 1);
-                            (selectedlable[j] as Label).Location = new System.Drawing.Point((selectedfirst as Label).Location.X, (selectedlable[j] as Label).Location.Y);
-                            i = i + (selectedlable[j] as Label).Height + 6;
-                            ob.DrawRectangle(System.Drawing.Pens.Black, (selectedlable[j] as Label).Location.X - 1, (selectedlable[j] as Label).Location.Y - 1, (selectedlable[j] as Label).Width + 1, (selectedlable[j] as Label).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedlabels[j] as Label).Location.X - 1, (selectedlabels[j] as Label).Location.Y - 1, (selectedlabels[j] as Label).Width + 1, (selectedlabels[j] as Label).Height + 1);
+                            (selectedlabels[j] as Label).Location = new System.Drawing.Point((selectedfirst as Label).Location.X, (selectedlabels[j] as Label).Location.Y);
+                            i = i + (selectedlabels[j] as Label).Height + 6;
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedlabels[j] as Label).Location.X - 1, (selectedlabels[j] as Label).Location.Y - 1, (selectedlabels[j] as Label).Width + 1, (selectedlabels[j] as Label).Height + 1);
                         }
                         if (selectedfirst is PictureBox)
                         {
-                            ob.DrawRectangle(System.Drawing.Pens.White, (selectedlable[j] as Label).Location.X - 1, (selectedlable[j] as Label).Location.Y - 1, (selectedlable[j] as Label).Width + 1, (selectedlable[j] as Label).Height + 1);
-                            (selectedlable[j] as Label).Location = new System.Drawing.Point((selectedfirst as PictureBox).Location.X, (selectedlable[j] as Label).Location.Y);
-                            i = i + (selectedlable[j] as Label).Height + 6;
-                            ob.DrawRectangle(System.Drawing.Pens.Black, (selectedlable[j] as Label).Location.X - 1, (selectedlable[j] as Label).Location.Y - 1, (selectedlable[j] as Label).Width + 1, (selectedlable[j] as Label).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedlabels[j] as Label).Location.X - 1, (selectedlabels[j] as Label).Location.Y - 1, (selectedlabels[j] as Label).Width + 1, (selectedlabels[j] as Label).Height + 1);
+                            (selectedlabels[j] as Label).Location = new System.Drawing.Point((selectedfirst as PictureBox).Location.X, (selectedlabels[j] as Label).Location.Y);
+                            i = i + (selectedlabels[j] as Label).Height + 6;
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedlabels[j] as Label).Location.X - 1, (selectedlabels[j] as Label).Location.Y - 1, (selectedlabels[j] as Label).Width + 1, (selectedlabels[j] as Label).Height + 1);
                         }
                         if (selectedfirst is DataGridView)
                         {
-                            ob.DrawRectangle(System.Drawing.Pens.White, (selectedlable[j] as Label).Location.X - 1, (selectedlable[j] as Label).Location.Y - 1, (selectedlable[j] as Label).Width + 1, (selectedlable[j] as Label).Height + 1);
-                            (selectedlable[j] as Label).Location = new System.Drawing.Point((selectedfirst as DataGridView).Location.X, (selectedlable[j] as Label).Location.Y);
-                            i = i + (selectedlable[j] as Label).Height + 6;
-                            ob.DrawRectangle(System.Drawing.Pens.Black, (selectedlable[j] as Label).Location.X - 1, (selectedlable[j] as Label).Location.Y - 1, (selectedlable[j] as Label).Width + 1, (selectedlable[j] as Label).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedlabels[j] as Label).Location.X - 1, (selectedlabels[j] as Label).Location.Y - 1, (selectedlabels[j] as Label).Width + 1, (selectedlabels[j] as Label).Height + 1);
+                            (selectedlabels[j] as Label).Location = new System.Drawing.Point((selectedfirst as DataGridView).Location.X, (selectedlabels[j] as Label).Location.Y);
+                            i = i + (selectedlabels[j] as Label).Height + 6;
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedlabels[j] as Label).Location.X - 1, (selectedlabels[j] as Label).Location.Y - 1, (selectedlabels[j] as Label).Width + 1, (selectedlabels[j] as Label).Height + 1);
 
                         }
 
@@ -78,10 +78,10 @@ namespace ControlLibrary
                         {
                             // This path succeeds only when both entry j and entry 0 are grids.
                             // Otherwise a null cast throws and the next pairing is tried.
-                            ob.DrawRectangle(System.Drawing.Pens.White, (selectedlable[j] as DataGridView).Location.X - 1, (selectedlable[j] as DataGridView).Location.Y - 1, (selectedlable[j] as DataGridView).Width + 1, (selectedlable[j] as DataGridView).Height + 1);
-                            (selectedlable[j] as DataGridView).Location = new System.Drawing.Point((selectedlable[0] as DataGridView).Location.X, (selectedlable[j] as DataGridView).Location.Y);
-                            i = i + (selectedlable[j] as DataGridView).Height + 6;
-                            ob.DrawRectangle(System.Drawing.Pens.Black, (selectedlable[j] as DataGridView).Location.X - 1, (selectedlable[j] as DataGridView).Location.Y - 1, (selectedlable[j] as DataGridView).Width + 1, (selectedlable[j] as DataGridView).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedlabels[j] as DataGridView).Location.X - 1, (selectedlabels[j] as DataGridView).Location.Y - 1, (selectedlabels[j] as DataGridView).Width + 1, (selectedlabels[j] as DataGridView).Height + 1);
+                            (selectedlabels[j] as DataGridView).Location = new System.Drawing.Point((selectedlabels[0] as DataGridView).Location.X, (selectedlabels[j] as DataGridView).Location.Y);
+                            i = i + (selectedlabels[j] as DataGridView).Height + 6;
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedlabels[j] as DataGridView).Location.X - 1, (selectedlabels[j] as DataGridView).Location.Y - 1, (selectedlabels[j] as DataGridView).Width + 1, (selectedlabels[j] as DataGridView).Height + 1);
 
                         }
                         catch
@@ -90,10 +90,10 @@ namespace ControlLibrary
                             {
                                 // Entry j is a label here, but entry 0 is a grid, so the edge
                                 // comes from the grid's X.
-                                ob.DrawRectangle(System.Drawing.Pens.White, (selectedlable[j] as Label).Location.X - 1, (selectedlable[j] as Label).Location.Y - 1, (selectedlable[j] as Label).Width + 1, (selectedlable[j] as Label).Height + 1);
-                                (selectedlable[j] as Label).Location = new System.Drawing.Point((selectedlable[0] as DataGridView).Location.X, (selectedlable[j] as Label).Location.Y);
-                                i = i + (selectedlable[j] as Label).Height + 6;
-                                ob.DrawRectangle(System.Drawing.Pens.Black, (selectedlable[j] as Label).Location.X - 1, (selectedlable[j] as Label).Location.Y - 1, (selectedlable[j] as Label).Width + 1, (selectedlable[j] as Label).Height + 1);
+                                pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedlabels[j] as Label).Location.X - 1, (selectedlabels[j] as Label).Location.Y - 1, (selectedlabels[j] as Label).Width + 1, (selectedlabels[j] as Label).Height + 1);
+                                (selectedlabels[j] as Label).Location = new System.Drawing.Point((selectedlabels[0] as DataGridView).Location.X, (selectedlabels[j] as Label).Location.Y);
+                                i = i + (selectedlabels[j] as Label).Height + 6;
+                                pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedlabels[j] as Label).Location.X - 1, (selectedlabels[j] as Label).Location.Y - 1, (selectedlabels[j] as Label).Width + 1, (selectedlabels[j] as Label).Height + 1);
 
                             }
                             catch
@@ -101,10 +101,10 @@ namespace ControlLibrary
                                 // This is the last pairing: entry j is a grid and entry 0 is a
                                 // label. There is no catch around it, so any other mix throws out
                                 // of the click handler.
-                                ob.DrawRectangle(System.Drawing.Pens.White, (selectedlable[j] as DataGridView).Location.X - 1, (selectedlable[j] as DataGridView).Location.Y - 1, (selectedlable[j] as DataGridView).Width + 1, (selectedlable[j] as DataGridView).Height + 1);
-                                (selectedlable[j] as DataGridView).Location = new System.Drawing.Point((selectedlable[0] as Label).Location.X, (selectedlable[j] as DataGridView).Location.Y);
-                                i = i + (selectedlable[j] as DataGridView).Height + 6;
-                                ob.DrawRectangle(System.Drawing.Pens.Black, (selectedlable[j] as DataGridView).Location.X - 1, (selectedlable[j] as DataGridView).Location.Y - 1, (selectedlable[j] as DataGridView).Width + 1, (selectedlable[j] as DataGridView).Height + 1);
+                                pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedlabels[j] as DataGridView).Location.X - 1, (selectedlabels[j] as DataGridView).Location.Y - 1, (selectedlabels[j] as DataGridView).Width + 1, (selectedlabels[j] as DataGridView).Height + 1);
+                                (selectedlabels[j] as DataGridView).Location = new System.Drawing.Point((selectedlabels[0] as Label).Location.X, (selectedlabels[j] as DataGridView).Location.Y);
+                                i = i + (selectedlabels[j] as DataGridView).Height + 6;
+                                pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedlabels[j] as DataGridView).Location.X - 1, (selectedlabels[j] as DataGridView).Location.Y - 1, (selectedlabels[j] as DataGridView).Width + 1, (selectedlabels[j] as DataGridView).Height + 1);
 
                             }
                         }
@@ -116,25 +116,25 @@ namespace ControlLibrary
                         // as the label path.
                         if (selectedfirst is DataGridView)
                         {
-                            ob.DrawRectangle(System.Drawing.Pens.White, (selectedlable[j] as DataGridView).Location.X - 1, (selectedlable[j] as DataGridView).Location.Y - 1, (selectedlable[j] as DataGridView).Width + 1, (selectedlable[j] as DataGridView).Height + 1);
-                            (selectedlable[j] as DataGridView).Location = new System.Drawing.Point((selectedfirst as DataGridView).Location.X, (selectedlable[j] as DataGridView).Location.Y);
-                            i = i + (selectedlable[j] as DataGridView).Height + 6;
-                            ob.DrawRectangle(System.Drawing.Pens.Black, (selectedlable[j] as DataGridView).Location.X - 1, (selectedlable[j] as DataGridView).Location.Y - 1, (selectedlable[j] as DataGridView).Width + 1, (selectedlable[j] as DataGridView).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedlabels[j] as DataGridView).Location.X - 1, (selectedlabels[j] as DataGridView).Location.Y - 1, (selectedlabels[j] as DataGridView).Width + 1, (selectedlabels[j] as DataGridView).Height + 1);
+                            (selectedlabels[j] as DataGridView).Location = new System.Drawing.Point((selectedfirst as DataGridView).Location.X, (selectedlabels[j] as DataGridView).Location.Y);
+                            i = i + (selectedlabels[j] as DataGridView).Height + 6;
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedlabels[j] as DataGridView).Location.X - 1, (selectedlabels[j] as DataGridView).Location.Y - 1, (selectedlabels[j] as DataGridView).Width + 1, (selectedlabels[j] as DataGridView).Height + 1);
 
                         }
                         if (selectedfirst is Label)
                         {
-                            ob.DrawRectangle(System.Drawing.Pens.White, (selectedlable[j] as DataGridView).Location.X - 1, (selectedlable[j] as DataGridView).Location.Y - 1, (selectedlable[j] as DataGridView).Width + 1, (selectedlable[j] as DataGridView).Height + 1);
-                            (selectedlable[j] as DataGridView).Location = new System.Drawing.Point((selectedfirst as Label).Location.X, (selectedlable[j] as DataGridView).Location.Y);
-                            i = i + (selectedlable[j] as DataGridView).Height + 6;
-                            ob.DrawRectangle(System.Drawing.Pens.Black, (selectedlable[j] as DataGridView).Location.X - 1, (selectedlable[j] as DataGridView).Location.Y - 1, (selectedlable[j] as DataGridView).Width + 1, (selectedlable[j] as DataGridView).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedlabels[j] as DataGridView).Location.X - 1, (selectedlabels[j] as DataGridView).Location.Y - 1, (selectedlabels[j] as DataGridView).Width + 1, (selectedlabels[j] as DataGridView).Height + 1);
+                            (selectedlabels[j] as DataGridView).Location = new System.Drawing.Point((selectedfirst as Label).Location.X, (selectedlabels[j] as DataGridView).Location.Y);
+                            i = i + (selectedlabels[j] as DataGridView).Height + 6;
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedlabels[j] as DataGridView).Location.X - 1, (selectedlabels[j] as DataGridView).Location.Y - 1, (selectedlabels[j] as DataGridView).Width + 1, (selectedlabels[j] as DataGridView).Height + 1);
                         }
                         if (selectedfirst is PictureBox)
                         {
-                            ob.DrawRectangle(System.Drawing.Pens.White, (selectedlable[j] as DataGridView).Location.X - 1, (selectedlable[j] as DataGridView).Location.Y - 1, (selectedlable[j] as DataGridView).Width + 1, (selectedlable[j] as DataGridView).Height + 1);
-                            (selectedlable[j] as DataGridView).Location = new System.Drawing.Point((selectedfirst as PictureBox).Location.X, (selectedlable[j] as DataGridView).Location.Y);
-                            i = i + (selectedlable[j] as DataGridView).Height + 6;
-                            ob.DrawRectangle(System.Drawing.Pens.Black, (selectedlable[j] as DataGridView).Location.X - 1, (selectedlable[j] as DataGridView).Location.Y - 1, (selectedlable[j] as DataGridView).Width + 1, (selectedlable[j] as DataGridView).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedlabels[j] as DataGridView).Location.X - 1, (selectedlabels[j] as DataGridView).Location.Y - 1, (selectedlabels[j] as DataGridView).Width + 1, (selectedlabels[j] as DataGridView).Height + 1);
+                            (selectedlabels[j] as DataGridView).Location = new System.Drawing.Point((selectedfirst as PictureBox).Location.X, (selectedlabels[j] as DataGridView).Location.Y);
+                            i = i + (selectedlabels[j] as DataGridView).Height + 6;
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedlabels[j] as DataGridView).Location.X - 1, (selectedlabels[j] as DataGridView).Location.Y - 1, (selectedlabels[j] as DataGridView).Width + 1, (selectedlabels[j] as DataGridView).Height + 1);
 
 
                         }
@@ -149,10 +149,10 @@ namespace ControlLibrary
                 // label or grid. So the two lists can end on different edges.
                 if (selectedfirst == null)
                 {
-                    ob.DrawRectangle(System.Drawing.Pens.White, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
+                    pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
                     (selectedpic[j] as PictureBox).Location = new System.Drawing.Point((selectedpic[0] as PictureBox).Location.X, (selectedpic[j] as PictureBox).Location.Y);
                     i = i + (selectedpic[j] as PictureBox).Height + 6;
-                    ob.DrawRectangle(System.Drawing.Pens.Black, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
+                    pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
 
                 }
                 else
@@ -161,25 +161,25 @@ namespace ControlLibrary
                     // and pictures on one common edge.
                     if (selectedfirst is PictureBox)
                     {
-                        ob.DrawRectangle(System.Drawing.Pens.White, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
                         (selectedpic[j] as PictureBox).Location = new System.Drawing.Point((selectedfirst as PictureBox).Location.X, (selectedpic[j] as PictureBox).Location.Y);
                         i = i + (selectedpic[j] as PictureBox).Height + 6;
-                        ob.DrawRectangle(System.Drawing.Pens.Black, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
                     }
                     if (selectedfirst is Label)
                     {
-                        ob.DrawRectangle(System.Drawing.Pens.White, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
                         (selectedpic[j] as PictureBox).Location = new System.Drawing.Point((selectedfirst as Label).Location.X, (selectedpic[j] as PictureBox).Location.Y);
                         i = i + (selectedpic[j] as PictureBox).Height + 6;
-                        ob.DrawRectangle(System.Drawing.Pens.Black, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
 
                     }
                     if (selectedfirst is DataGridView)
                     {
-                        ob.DrawRectangle(System.Drawing.Pens.White, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.White, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
                         (selectedpic[j] as PictureBox).Location = new System.Drawing.Point((selectedfirst as DataGridView).Location.X, (selectedpic[j] as PictureBox).Location.Y);
                         i = i + (selectedpic[j] as PictureBox).Height + 6;
-                        ob.DrawRectangle(System.Drawing.Pens.Black, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.Black, (selectedpic[j] as PictureBox).Location.X - 1, (selectedpic[j] as PictureBox).Location.Y - 1, (selectedpic[j] as PictureBox).Width + 1, (selectedpic[j] as PictureBox).Height + 1);
 
                     }
 

@@ -21,10 +21,10 @@ namespace ControlLibrary
         /// </summary>
         private void AlignMiddles_Click(object sender, EventArgs e)
         {
-            // selectedlable holds both labels and grids. The code first treats each entry as a
+            // selectedlabels holds both labels and grids. The code first treats each entry as a
             // Label, and a failed cast sends it to the catch below, where it is handled as a
             // DataGridView.
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
                 try
                 {
@@ -34,11 +34,11 @@ namespace ControlLibrary
                         // The white rectangle erases the outline at the old place, so it must come
                         // before Location changes. Drawing it afterwards would leave a stale black
                         // frame behind. The frame is one pixel outside the control on each side.
-                        ob.DrawRectangle(Pens.White, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y - 1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
-                        ((Label)(selectedlable[i])).Location = new Point(((Label)(selectedlable[i])).Location.X, ((Label)(selectedlable[0])).Location.Y + ((Label)(selectedlable[0])).Height / 2 - ((Label)(selectedlable[i])).Height / 2);
+                        pageGraphics.DrawRectangle(Pens.White, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y - 1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
+                        ((Label)(selectedlabels[i])).Location = new Point(((Label)(selectedlabels[i])).Location.X, ((Label)(selectedlabels[0])).Location.Y + ((Label)(selectedlabels[0])).Height / 2 - ((Label)(selectedlabels[i])).Height / 2);
                         // Draws the selection outline again at the moved position, using the same
                         // one-pixel margin that the erase used.
-                        ob.DrawRectangle(Pens.Black, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y - 1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y - 1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
                     }
                     else
                     {
@@ -46,21 +46,21 @@ namespace ControlLibrary
                         // of the three types, the item is not moved or redrawn.
                         if (selectedfirst is Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y - 1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
-                            ((Label)(selectedlable[i])).Location = new Point(((Label)(selectedlable[i])).Location.X, ((Label)(selectedfirst)).Location.Y + ((Label)(selectedfirst)).Height / 2 - ((Label)(selectedlable[i])).Height / 2);
-                            ob.DrawRectangle(Pens.Black, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y - 1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y - 1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
+                            ((Label)(selectedlabels[i])).Location = new Point(((Label)(selectedlabels[i])).Location.X, ((Label)(selectedfirst)).Location.Y + ((Label)(selectedfirst)).Height / 2 - ((Label)(selectedlabels[i])).Height / 2);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y - 1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
                         }
                         if (selectedfirst is PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y - 1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
-                            ((Label)(selectedlable[i])).Location = new Point(((Label)(selectedlable[i])).Location.X, ((PictureBox)(selectedfirst)).Location.Y + ((PictureBox)(selectedfirst)).Height / 2 - ((Label)(selectedlable[i])).Height / 2);
-                            ob.DrawRectangle(Pens.Black, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y - 1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y - 1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
+                            ((Label)(selectedlabels[i])).Location = new Point(((Label)(selectedlabels[i])).Location.X, ((PictureBox)(selectedfirst)).Location.Y + ((PictureBox)(selectedfirst)).Height / 2 - ((Label)(selectedlabels[i])).Height / 2);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y - 1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
                         }
                         if (selectedfirst is DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y - 1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
-                            ((Label)(selectedlable[i])).Location = new Point(((Label)(selectedlable[i])).Location.X, ((DataGridView)(selectedfirst)).Location.Y + ((DataGridView)(selectedfirst)).Height / 2 - ((Label)(selectedlable[i])).Height / 2);
-                            ob.DrawRectangle(Pens.Black, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y - 1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y - 1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
+                            ((Label)(selectedlabels[i])).Location = new Point(((Label)(selectedlabels[i])).Location.X, ((DataGridView)(selectedfirst)).Location.Y + ((DataGridView)(selectedfirst)).Height / 2 - ((Label)(selectedlabels[i])).Height / 2);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y - 1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
                         }
                     }
                 }
@@ -74,26 +74,26 @@ namespace ControlLibrary
                         // This handles a grid item aligned to a grid at index 0.
                         try
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
-                            ((DataGridView)(selectedlable[i])).Location = new Point(((DataGridView)(selectedlable[i])).Location.X, ((DataGridView)(selectedlable[0])).Location.Y + ((DataGridView)(selectedlable[0])).Height / 2 - ((DataGridView)(selectedlable[i])).Height / 2);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
+                            ((DataGridView)(selectedlabels[i])).Location = new Point(((DataGridView)(selectedlabels[i])).Location.X, ((DataGridView)(selectedlabels[0])).Location.Y + ((DataGridView)(selectedlabels[0])).Height / 2 - ((DataGridView)(selectedlabels[i])).Height / 2);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
                         }
                         catch
                         {
                             // This handles a grid item aligned to a label at index 0.
                             try
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
-                                ((DataGridView)(selectedlable[i])).Location = new Point(((DataGridView)(selectedlable[i])).Location.X, ((Label)(selectedlable[0])).Location.Y + ((Label)(selectedlable[0])).Height / 2 - ((DataGridView)(selectedlable[i])).Height / 2);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
+                                ((DataGridView)(selectedlabels[i])).Location = new Point(((DataGridView)(selectedlabels[i])).Location.X, ((Label)(selectedlabels[0])).Location.Y + ((Label)(selectedlabels[0])).Height / 2 - ((DataGridView)(selectedlabels[i])).Height / 2);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
                             }
                             catch
                             {
                                 // This handles a label item aligned to a grid at index 0. An
                                 // exception here is not caught in this method.
-                                ob.DrawRectangle(Pens.White, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y - 1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
-                                ((Label)(selectedlable[i])).Location = new Point(((Label)(selectedlable[i])).Location.X, ((DataGridView)(selectedlable[0])).Location.Y + ((DataGridView)(selectedlable[0])).Height / 2 - ((Label)(selectedlable[i])).Height / 2);
-                                ob.DrawRectangle(Pens.Black, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y - 1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y - 1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
+                                ((Label)(selectedlabels[i])).Location = new Point(((Label)(selectedlabels[i])).Location.X, ((DataGridView)(selectedlabels[0])).Location.Y + ((DataGridView)(selectedlabels[0])).Height / 2 - ((Label)(selectedlabels[i])).Height / 2);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y - 1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
 
                             }
                         }
@@ -104,23 +104,23 @@ namespace ControlLibrary
                         // is handled as a DataGridView.
                         if (selectedfirst is Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
-                            ((DataGridView)(selectedlable[i])).Location = new Point(((DataGridView)(selectedlable[i])).Location.X, ((Label)(selectedfirst)).Location.Y + ((Label)(selectedfirst)).Height / 2 - ((DataGridView)(selectedlable[i])).Height / 2);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
+                            ((DataGridView)(selectedlabels[i])).Location = new Point(((DataGridView)(selectedlabels[i])).Location.X, ((Label)(selectedfirst)).Location.Y + ((Label)(selectedfirst)).Height / 2 - ((DataGridView)(selectedlabels[i])).Height / 2);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
                         }
                         if (selectedfirst is DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
-                            ((DataGridView)(selectedlable[i])).Location = new Point(((DataGridView)(selectedlable[i])).Location.X, ((DataGridView)(selectedfirst)).Location.Y + ((DataGridView)(selectedfirst)).Height / 2 - ((DataGridView)(selectedlable[i])).Height / 2);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
+                            ((DataGridView)(selectedlabels[i])).Location = new Point(((DataGridView)(selectedlabels[i])).Location.X, ((DataGridView)(selectedfirst)).Location.Y + ((DataGridView)(selectedfirst)).Height / 2 - ((DataGridView)(selectedlabels[i])).Height / 2);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
                         }
                         // Aligning to a PictureBox reference uses the same middle formula as for
                         // the other reference types.
                         if (selectedfirst is PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
-                            ((DataGridView)(selectedlable[i])).Location = new Point(((DataGridView)(selectedlable[i])).Location.X, ((PictureBox)(selectedfirst)).Location.Y + ((PictureBox)(selectedfirst)).Height / 2 - ((DataGridView)(selectedlable[i])).Height / 2);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
+                            ((DataGridView)(selectedlabels[i])).Location = new Point(((DataGridView)(selectedlabels[i])).Location.X, ((PictureBox)(selectedfirst)).Location.Y + ((PictureBox)(selectedfirst)).Height / 2 - ((DataGridView)(selectedlabels[i])).Height / 2);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
                         }
                     }
 
@@ -138,9 +138,9 @@ namespace ControlLibrary
                 {
 
                     // Erase the old outline before the move, as in the label loop.
-                    ob.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
                     ((PictureBox)(selectedpic[i])).Location = new Point(((PictureBox)(selectedpic[i])).Location.X, ((PictureBox)(selectedpic[0])).Location.Y + ((PictureBox)(selectedpic[0])).Height / 2 - ((PictureBox)(selectedpic[i])).Height / 2);
-                    ob.DrawRectangle(Pens.Black, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
                 }
                 else
                 {
@@ -148,21 +148,21 @@ namespace ControlLibrary
                     // it is.
                     if (selectedfirst is Label)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
                         ((PictureBox)(selectedpic[i])).Location = new Point(((PictureBox)(selectedpic[i])).Location.X, ((Label)(selectedfirst)).Location.Y + ((Label)(selectedfirst)).Height / 2 - ((PictureBox)(selectedpic[i])).Height / 2);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
                     }
                     if (selectedfirst is DataGridView)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
                         ((PictureBox)(selectedpic[i])).Location = new Point(((PictureBox)(selectedpic[i])).Location.X, ((DataGridView)(selectedfirst)).Location.Y + ((DataGridView)(selectedfirst)).Height / 2 - ((PictureBox)(selectedpic[i])).Height / 2);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
                     }
                     if (selectedfirst is PictureBox)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
                         ((PictureBox)(selectedpic[i])).Location = new Point(((PictureBox)(selectedpic[i])).Location.X, ((PictureBox)(selectedfirst)).Location.Y + ((PictureBox)(selectedfirst)).Height / 2 - ((PictureBox)(selectedpic[i])).Height / 2);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y - 1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
                     }
                 }
             }

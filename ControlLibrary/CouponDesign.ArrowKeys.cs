@@ -26,9 +26,9 @@ namespace ControlLibrary
             //Left
 
 
-                for (int i = 0; i < selectedlable.Count; i++)
+                for (int i = 0; i < selectedlabels.Count; i++)
                 {
-                    // Items in selectedlable can be a Label or a DataGridView. The Label cast is
+                    // Items in selectedlabels can be a Label or a DataGridView. The Label cast is
                     // tried first; for a DataGridView it throws InvalidCastException before
                     // anything is drawn or changed, and the catch repeats the same step with a
                     // DataGridView cast.
@@ -43,9 +43,9 @@ namespace ControlLibrary
                             // Width+1 and Height+1. For a control at (10,20) sized 50x15, that is
                             // the rectangle from (9,19) to (60,35), which just surrounds the
                             // control's pixels.
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Size = new System.Drawing.Size(((Label)selectedlable[i]).Size.Width - 1, ((Label)selectedlable[i]).Size.Height);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Size = new System.Drawing.Size(((Label)selectedlabels[i]).Size.Width - 1, ((Label)selectedlabels[i]).Size.Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                             // CouponD.W changes once per resized element, so with three elements
                             // selected it drops by 3 even though each control shrinks by only 1.
                             // Ctrl+Left applies no lower bound on width here.
@@ -56,11 +56,11 @@ namespace ControlLibrary
                             // Moving left stops at X = 4 going to 3, which keeps the outline at
                             // X-1 from going past the panel's left edge margin. For example, an
                             // element at X = 4 moves to 3, and one at X = 3 stays put.
-                            if (((Label)selectedlable[i]).Location.X > 3)
+                            if (((Label)selectedlabels[i]).Location.X > 3)
                             {
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                ((Label)selectedlable[i]).Location = new System.Drawing.Point(((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                ((Label)selectedlabels[i]).Location = new System.Drawing.Point(((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                                 // CouponD.X follows the move only when the bound check lets it
                                 // through, so an element held at the edge leaves the stored value
                                 // unchanged.
@@ -77,20 +77,20 @@ namespace ControlLibrary
                         // this method.
                         if ((ModifierKeys & Keys.Control) == Keys.Control)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Size = new System.Drawing.Size(((DataGridView)selectedlable[i]).Size.Width - 1, ((DataGridView)selectedlable[i]).Size.Height);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Size = new System.Drawing.Size(((DataGridView)selectedlabels[i]).Size.Width - 1, ((DataGridView)selectedlabels[i]).Size.Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                             CouponD.W = CouponD.W - 1;
                         }
                         else
                         {
                             // The same left margin applies to grids: they move only while X is
                             // greater than 3.
-                            if (((DataGridView)selectedlable[i]).Location.X > 3)
+                            if (((DataGridView)selectedlabels[i]).Location.X > 3)
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Location = new System.Drawing.Point(((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                                 CouponD.X = CouponD.X - 1;
                             }
                         }
@@ -112,9 +112,9 @@ namespace ControlLibrary
 
                     if ((ModifierKeys & Keys.Control) == Keys.Control)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Size = new System.Drawing.Size(((PictureBox)selectedpic[i]).Size.Width - 1, ((PictureBox)selectedpic[i]).Size.Height);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         CouponD.W = CouponD.W - 1;
                     }
                     else
@@ -126,9 +126,9 @@ namespace ControlLibrary
 
 
 
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             ((PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             CouponD.X = CouponD.X - 1;
                         }
                     }
@@ -140,7 +140,7 @@ namespace ControlLibrary
             if (e.KeyValue == 38)
             {
                 //Up
-                for (int i = 0; i < selectedlable.Count; i++)
+                for (int i = 0; i < selectedlabels.Count; i++)
                 {
                     try
                     {
@@ -148,20 +148,20 @@ namespace ControlLibrary
                         if ((ModifierKeys & Keys.Control) == Keys.Control)
                         {
 
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Size = new System.Drawing.Size(((Label)selectedlable[i]).Size.Width, ((Label)selectedlable[i]).Size.Height - 1);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Size = new System.Drawing.Size(((Label)selectedlabels[i]).Size.Width, ((Label)selectedlabels[i]).Size.Height - 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                             CouponD.H = CouponD.H - 1;
                         }
                         else
                         {
                             // The top margin mirrors the left one: an element at Y = 4 moves to 3,
                             // and one at Y = 3 does not move.
-                            if (((Label)selectedlable[i]).Location.Y > 3)
+                            if (((Label)selectedlabels[i]).Location.Y > 3)
                             {
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                ((Label)selectedlable[i]).Location = new System.Drawing.Point(((Label)selectedlable[i]).Location.X, ((Label)selectedlable[i]).Location.Y - 1);
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                ((Label)selectedlabels[i]).Location = new System.Drawing.Point(((Label)selectedlabels[i]).Location.X, ((Label)selectedlabels[i]).Location.Y - 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                                 CouponD.Y = CouponD.Y - 1;
                             }
                         }
@@ -174,18 +174,18 @@ namespace ControlLibrary
                         if ((ModifierKeys & Keys.Control) == Keys.Control)
                         {
 
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Size = new System.Drawing.Size(((DataGridView)selectedlable[i]).Size.Width, ((DataGridView)selectedlable[i]).Size.Height - 1);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Size = new System.Drawing.Size(((DataGridView)selectedlabels[i]).Size.Width, ((DataGridView)selectedlabels[i]).Size.Height - 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                             CouponD.H = CouponD.H - 1;
                         }
                         else
                         {
-                            if (((DataGridView)selectedlable[i]).Location.Y > 3)
+                            if (((DataGridView)selectedlabels[i]).Location.Y > 3)
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((DataGridView)selectedlable[i]).Location.X, ((DataGridView)selectedlable[i]).Location.Y - 1);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Location = new System.Drawing.Point(((DataGridView)selectedlabels[i]).Location.X, ((DataGridView)selectedlabels[i]).Location.Y - 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                                 CouponD.Y = CouponD.Y - 1;
                             }
                         }
@@ -203,9 +203,9 @@ namespace ControlLibrary
                     if ((ModifierKeys & Keys.Control) == Keys.Control)
                     {
 
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Size = new System.Drawing.Size(((PictureBox)selectedpic[i]).Size.Width, ((PictureBox)selectedpic[i]).Size.Height - 1);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         CouponD.H = CouponD.H - 1;
                     }
                     else
@@ -213,9 +213,9 @@ namespace ControlLibrary
                         // The top margin is 3 pixels, as for labels.
                         if (((PictureBox)selectedpic[i]).Location.Y > 3)
                         {
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             ((PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y - 1);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             CouponD.Y = CouponD.Y - 1;
 
                         }
@@ -230,7 +230,7 @@ namespace ControlLibrary
             if (e.KeyValue == 39)
             {
                 //right
-                for (int i = 0; i < selectedlable.Count; i++)
+                for (int i = 0; i < selectedlabels.Count; i++)
                 {
                     try
                     {
@@ -239,9 +239,9 @@ namespace ControlLibrary
                         // respects.
                         if ((ModifierKeys & Keys.Control) == Keys.Control)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Size = new System.Drawing.Size(((Label)selectedlable[i]).Size.Width + 1, ((Label)selectedlable[i]).Size.Height);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Size = new System.Drawing.Size(((Label)selectedlabels[i]).Size.Width + 1, ((Label)selectedlabels[i]).Size.Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                             CouponD.W = CouponD.W + 1;
                         }
                         else
@@ -250,12 +250,12 @@ namespace ControlLibrary
                             // less than pagePanel width minus 3. For example, on a panel 300 wide, an
                             // element at X = 246 with width 50 has x = 296 and can move, while at
                             // X = 247, x = 297 and it stays.
-                            int x = ((Label)selectedlable[i]).Location.X + ((Label)selectedlable[i]).Size.Width;
+                            int x = ((Label)selectedlabels[i]).Location.X + ((Label)selectedlabels[i]).Size.Width;
                             if (x < pagePanel.Size.Width - 3)
                             {
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                ((Label)selectedlable[i]).Location = new System.Drawing.Point(((Label)selectedlable[i]).Location.X + 1, ((Label)selectedlable[i]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                ((Label)selectedlabels[i]).Location = new System.Drawing.Point(((Label)selectedlabels[i]).Location.X + 1, ((Label)selectedlabels[i]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                                 CouponD.X = CouponD.X + 1;
                             }
 
@@ -268,21 +268,21 @@ namespace ControlLibrary
                         // fails.
                         if ((ModifierKeys & Keys.Control) == Keys.Control)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Size = new System.Drawing.Size(((DataGridView)selectedlable[i]).Size.Width + 1, ((DataGridView)selectedlable[i]).Size.Height);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Size = new System.Drawing.Size(((DataGridView)selectedlabels[i]).Size.Width + 1, ((DataGridView)selectedlabels[i]).Size.Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                             CouponD.W = CouponD.W + 1;
                         }
                         else
                         {
                             // The right edge check for grids uses the same rule, x < pagePanel width
                             // - 3.
-                            int x = ((DataGridView)selectedlable[i]).Location.X + ((DataGridView)selectedlable[i]).Size.Width;
+                            int x = ((DataGridView)selectedlabels[i]).Location.X + ((DataGridView)selectedlabels[i]).Size.Width;
                             if (x < pagePanel.Size.Width - 3)
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((DataGridView)selectedlable[i]).Location.X + 1, ((DataGridView)selectedlable[i]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Location = new System.Drawing.Point(((DataGridView)selectedlabels[i]).Location.X + 1, ((DataGridView)selectedlabels[i]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                                 CouponD.X = CouponD.X + 1;
                             }
                         }
@@ -301,9 +301,9 @@ namespace ControlLibrary
 
                     if ((ModifierKeys & Keys.Control) == Keys.Control)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Size = new System.Drawing.Size(((PictureBox)selectedpic[i]).Size.Width + 1, ((PictureBox)selectedpic[i]).Size.Height);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         CouponD.W = CouponD.W + 1;
                     }
                     else
@@ -312,9 +312,9 @@ namespace ControlLibrary
                         int x = ((PictureBox)selectedpic[i]).Location.X + ((PictureBox)selectedpic[i]).Size.Width;
                         if (x < pagePanel.Size.Width - 3)
                         {
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             ((PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((PictureBox)selectedpic[i]).Location.X + 1, ((PictureBox)selectedpic[i]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             CouponD.X = CouponD.X + 1;
                         }
 
@@ -333,25 +333,25 @@ namespace ControlLibrary
 
                     // Ctrl+Down grows the height of every selected label or grid by one pixel with
                     // no check against the panel's height.
-                    for (int i = 0; i < selectedlable.Count; i++)
+                    for (int i = 0; i < selectedlabels.Count; i++)
                     {
                         // A Label cast is tried first; a DataGridView goes to the catch before
                         // anything is drawn.
                         try
                         {
 
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Size = new System.Drawing.Size(((Label)selectedlable[i]).Size.Width, ((Label)selectedlable[i]).Size.Height + 1);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Size = new System.Drawing.Size(((Label)selectedlabels[i]).Size.Width, ((Label)selectedlabels[i]).Size.Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                             CouponD.H = CouponD.H + 1;
 
                         }
                         catch
                         {
 
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Size = new System.Drawing.Size(((DataGridView)selectedlable[i]).Size.Width, ((DataGridView)selectedlable[i]).Size.Height + 1);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Size = new System.Drawing.Size(((DataGridView)selectedlabels[i]).Size.Width, ((DataGridView)selectedlabels[i]).Size.Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                             CouponD.H = CouponD.H + 1;
 
                         }
@@ -364,9 +364,9 @@ namespace ControlLibrary
                     for (int i = 0; i < selectedpic.Count; i++)
                     {
 
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Size = new System.Drawing.Size(((PictureBox)selectedpic[i]).Size.Width, ((PictureBox)selectedpic[i]).Size.Height + 1);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         CouponD.H = CouponD.H + 1;
 
                     }
@@ -379,7 +379,7 @@ namespace ControlLibrary
 
                 // Plain Down moves each element down one pixel while its bottom edge stays inside
                 // the panel margin.
-                for (int i = 0; i < selectedlable.Count; i++)
+                for (int i = 0; i < selectedlabels.Count; i++)
                 {
                     try
                     {
@@ -387,12 +387,12 @@ namespace ControlLibrary
                         // pagePanel height minus 3. For example, on a panel 400 high, an element at Y
                         // = 380 with height 16 has y = 396, which is not below 397, so it moves;
                         // at Y = 381, y = 397 and it stops.
-                        int y = ((Label)selectedlable[i]).Location.Y + ((Label)selectedlable[i]).Size.Height;
+                        int y = ((Label)selectedlabels[i]).Location.Y + ((Label)selectedlabels[i]).Size.Height;
                         if (y < pagePanel.Size.Height - 3)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Location = new System.Drawing.Point(((Label)selectedlable[i]).Location.X, ((Label)selectedlable[i]).Location.Y + 1);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Location = new System.Drawing.Point(((Label)selectedlabels[i]).Location.X, ((Label)selectedlabels[i]).Location.Y + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                             CouponD.Y = CouponD.Y + 1;
                         }
 
@@ -401,12 +401,12 @@ namespace ControlLibrary
                     {
                         // This is the DataGridView path for Down, using the same bottom edge
                         // bound.
-                        int y = ((DataGridView)selectedlable[i]).Location.Y + ((DataGridView)selectedlable[i]).Size.Height;
+                        int y = ((DataGridView)selectedlabels[i]).Location.Y + ((DataGridView)selectedlabels[i]).Size.Height;
                         if (y < pagePanel.Size.Height - 3)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((DataGridView)selectedlable[i]).Location.X, ((DataGridView)selectedlable[i]).Location.Y + 1);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Location = new System.Drawing.Point(((DataGridView)selectedlabels[i]).Location.X, ((DataGridView)selectedlabels[i]).Location.Y + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                             CouponD.Y = CouponD.Y + 1;
                         }
                     }
@@ -428,9 +428,9 @@ namespace ControlLibrary
                     int y = ((PictureBox)selectedpic[i]).Location.Y + ((PictureBox)selectedpic[i]).Size.Height;
                     if (y < pagePanel.Size.Height - 3)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y + 1);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         CouponD.Y = CouponD.Y + 1;
                     }
                 }

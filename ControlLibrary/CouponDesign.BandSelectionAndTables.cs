@@ -10,15 +10,15 @@ namespace ControlLibrary
         {
             // The selection is rebuilt from scratch on every mouse-up, so no earlier click
             // selection survives a box drag.
-            selectedlable.Clear(); selectedpic.Clear();
+            selectedlabels.Clear(); selectedpic.Clear();
             
             // Both rubber-band rectangles are painted over in white to erase them from the panel
             // before the selection outlines are drawn. The panel background is assumed to be
             // white.
-            ob.DrawRectangle(Pens.White, sPrevX, sPrevY, wPrevX, hPrevY);
-            ob.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
+            pageGraphics.DrawRectangle(Pens.White, sPrevX, sPrevY, wPrevX, hPrevY);
+            pageGraphics.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
             
-            panrec = false;
+            drawingBand = false;
             // CouponD and ObjectType end up describing the last matching control in
             // pagePanel.Controls order, not the first one hit.
             foreach (Control abc in pagePanel.Controls)
@@ -26,28 +26,28 @@ namespace ControlLibrary
                 bool inside = false;
                 if (abc is Label)
                 {
-                    if (abc.Location.X + abc.Width >= or.X)
+                    if (abc.Location.X + abc.Width >= band.X)
                     {
                         // Together with the test above, this keeps a control whose right edge lies
-                        // between or.X and or.X + or.Width + abc.Width, which means its left edge
+                        // between band.X and band.X + band.Width + abc.Width, which means its left edge
                         // is at or left of the box's right edge. So any control that overlaps the
                         // box is taken, even one that is only partly inside. For example, with
-                        // or.X = 100, or.Width = 50 and a label at X = 140, Width = 30, the right
+                        // band.X = 100, band.Width = 50 and a label at X = 140, Width = 30, the right
                         // edge of 170 is within 100..180, so the label is selected.
-                        if (abc.Location.X + abc.Width <= or.X + or.Width+abc.Width)
+                        if (abc.Location.X + abc.Width <= band.X + band.Width+abc.Width)
                         {
-                            if (abc.Location.Y+abc.Height >= or.Y)
+                            if (abc.Location.Y+abc.Height >= band.Y)
                             {
                                 // This is the same overlap rule applied vertically: the bottom
-                                // edge must lie between or.Y and or.Y + or.Height + abc.Height.
-                                if (abc.Location.Y+abc.Height  <= or.Y + or.Height+abc.Height)
+                                // edge must lie between band.Y and band.Y + band.Height + abc.Height.
+                                if (abc.Location.Y+abc.Height  <= band.Y + band.Height+abc.Height)
                                 {
                                     inside = true;
                                     // The outline sits one pixel outside the control so that it
                                     // does not draw over the control itself. The white draw in the
                                     // !inside branch erases an outline at exactly the same place.
-                                    ob.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width+1, abc.Height+1);
-                                    selectedlable.Add(abc);
+                                    pageGraphics.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width+1, abc.Height+1);
+                                    selectedlabels.Add(abc);
                                     CouponD = GetDataFromObject(abc);
                     
                                     // A Type that has no case here, such as 2, leaves ObjectType
@@ -78,20 +78,20 @@ namespace ControlLibrary
                         }
                     }
                     if (!inside)
-                        ob.DrawRectangle(Pens.White, abc.Location.X-1, abc.Location.Y-1, abc.Width+1, abc.Height+1);
+                        pageGraphics.DrawRectangle(Pens.White, abc.Location.X-1, abc.Location.Y-1, abc.Width+1, abc.Height+1);
                 }
                 if (abc is PictureBox)
                 {
-                    if (abc.Location.X  + abc.Width>= or.X)
+                    if (abc.Location.X  + abc.Width>= band.X)
                     {
-                        if (abc.Location.X + abc.Width <= or.X + or.Width + abc.Width)
+                        if (abc.Location.X + abc.Width <= band.X + band.Width + abc.Width)
                         {
-                            if (abc.Location.Y + abc.Height >= or.Y)
+                            if (abc.Location.Y + abc.Height >= band.Y)
                             {
-                                if (abc.Location.Y+abc.Height <= or.Y + or.Height + abc.Height)
+                                if (abc.Location.Y+abc.Height <= band.Y + band.Height + abc.Height)
                                 {
                                     inside = true;
-                                    ob.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
                     
                                     selectedpic.Add(abc);
                                     CouponD=GetDataFromObject( abc);
@@ -101,25 +101,25 @@ namespace ControlLibrary
                         }
                     }
                     if (!inside)
-                        ob.DrawRectangle(Pens.White, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
                 }
                 
                 if (abc is DataGridView)
                 {
-                    if (abc.Location.X + abc.Width >= or.X)
+                    if (abc.Location.X + abc.Width >= band.X)
                     {
-                        if (abc.Location.X + abc.Width <= or.X + or.Width + abc.Width)
+                        if (abc.Location.X + abc.Width <= band.X + band.Width + abc.Width)
                         {
-                            if (abc.Location.Y + abc.Height >= or.Y)
+                            if (abc.Location.Y + abc.Height >= band.Y)
                             {
-                                if (abc.Location.Y  + abc.Height<= or.Y + or.Height + abc.Height)
+                                if (abc.Location.Y  + abc.Height<= band.Y + band.Height + abc.Height)
                                 {
                                     inside = true;
-                                    ob.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
                                     // Grids go into the same list as labels. The multi-select
                                     // tools below therefore treat labels and grids as one kind and
                                     // pictures as another.
-                                    selectedlable.Add(abc);
+                                    selectedlabels.Add(abc);
                                     CouponD=GetDataFromObject( abc);
                                     ObjectType="dTable";
                                 }
@@ -127,7 +127,7 @@ namespace ControlLibrary
                         }
                     }
                     if (!inside)
-                        ob.DrawRectangle(Pens.White, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
                 }
                  // These are reset on every pass of the loop, so the erase at the top of the next
                  // mouse-up uses zero sizes unless a drag sets them again.
@@ -137,7 +137,7 @@ namespace ControlLibrary
             // The alignment, sizing and spacing tools need at least two elements, all from one
             // list. A mix of pictures with labels or grids disables them, and so does a single
             // element.
-            if (((selectedlable.Count > 1 & selectedpic.Count == 0) | (selectedpic.Count > 1 & selectedlable.Count == 0)))
+            if (((selectedlabels.Count > 1 & selectedpic.Count == 0) | (selectedpic.Count > 1 & selectedlabels.Count == 0)))
                        {
                     AlignBottoms.Enabled=true;
                     AlignCenter.Enabled=true;
@@ -176,7 +176,7 @@ namespace ControlLibrary
             
             // This is true whenever any picture is selected. Nothing in this method enables the
             // two group boxes again.
-            if (selectedpic.Count > 0 || (selectedpic.Count > 0 && selectedlable.Count>0))
+            if (selectedpic.Count > 0 || (selectedpic.Count > 0 && selectedlabels.Count>0))
             {
             	this.textGroupBox.Enabled=false;
             	this.colorGroupBox.Enabled=false;
@@ -194,11 +194,11 @@ namespace ControlLibrary
             {
                 try
                 {
-                    for (int i = 0; i < selectedlable.Count; i++)
+                    for (int i = 0; i < selectedlabels.Count; i++)
                     {
                         try
                         {
-                            ((Label)(selectedlable[i])).Text = itemTextBox.Text;
+                            ((Label)(selectedlabels[i])).Text = itemTextBox.Text;
                         }
                         catch { }
                     }
@@ -294,14 +294,14 @@ namespace ControlLibrary
         {
         	
             this.Cursor = Cursors.Arrow;
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
                 try
                 {
                     // Each grid outline is erased and then drawn again at the grid's current
                     // place. Labels in the list fail the DataGridView cast and are skipped.
-                    ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
-                    ob.DrawRectangle(Pens.Black, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y - 1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y - 1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
                 }
                 catch
                 {
@@ -317,7 +317,7 @@ namespace ControlLibrary
            
             // Unlike mouse-up, this checks only the label list. Two or more pictures alone leave
             // the tools disabled here.
-            if (((selectedlable.Count > 1 & selectedpic.Count == 0)))
+            if (((selectedlabels.Count > 1 & selectedpic.Count == 0)))
             {
                     AlignBottoms.Enabled=true;
                     AlignCenter.Enabled=true;
@@ -379,9 +379,9 @@ namespace ControlLibrary
                     // selected with Ctrl held does not remove it.
                     if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                     {
-                        for (int i = 0; i < selectedlable.Count; i++)
+                        for (int i = 0; i < selectedlabels.Count; i++)
                         {
-                            if (sender == selectedlable[i])
+                            if (sender == selectedlabels[i])
                             {
                                 flag = false;
                                 break;
@@ -391,14 +391,14 @@ namespace ControlLibrary
                         {
                             // The outline is drawn after the add. The catch covers a list entry
                             // that is a grid.
-                            selectedlable.Add((Label)(sender));
+                            selectedlabels.Add((Label)(sender));
                             try
                             {
-                                ob.DrawRectangle(Pens.Black, ((Label)(sender)).Location.X - 1, ((Label)(sender)).Location.Y-1, ((Label)(sender)).Width + 1, ((Label)(sender)).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)(sender)).Location.X - 1, ((Label)(sender)).Location.Y-1, ((Label)(sender)).Width + 1, ((Label)(sender)).Height + 1);
                             }
                             catch
                             {
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)(sender)).Location.X - 1, ((DataGridView)(sender)).Location.Y-1, ((DataGridView)(sender)).Width + 1, ((DataGridView)(sender)).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)(sender)).Location.X - 1, ((DataGridView)(sender)).Location.Y-1, ((DataGridView)(sender)).Width + 1, ((DataGridView)(sender)).Height + 1);
                             }
                         }
 
@@ -409,9 +409,9 @@ namespace ControlLibrary
                         // A plain click on an element that is already selected keeps the whole
                         // group, so that the group can be dragged together.
                         bool flag1 = false;
-                        for (int i = 0; i < selectedlable.Count; i++)
+                        for (int i = 0; i < selectedlabels.Count; i++)
                         {
-                            if (sender == selectedlable[i])
+                            if (sender == selectedlabels[i])
                             {
                                 flag1 = true;
                                 this.mousedown = true;
@@ -422,26 +422,26 @@ namespace ControlLibrary
                         {
                             // Each outline is erased with the type it fails to match, first as
                             // Label and then as DataGridView, because the list holds both kinds.
-                            for (int i = 0; i < selectedlable.Count; i++)
+                            for (int i = 0; i < selectedlabels.Count; i++)
                             {
                                 try
                                 {
-                                    ob.DrawRectangle(Pens.White, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y-1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.White, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y-1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
                                 }
                                 catch
                                 {
-                                    ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y-1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.White, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y-1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
                                 }
                             }
                             // Picture outlines are erased and the picture list is emptied too, as
                             // on the grid path below.
                             for (int i = 0; i < selectedpic.Count; i++)
-                                ob.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y-1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y-1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
                             selectedpic.Clear();
-                            selectedlable.Clear();
-                            selectedlable.Add((Label)(sender));
+                            selectedlabels.Clear();
+                            selectedlabels.Add((Label)(sender));
                             this.mousedown = true;
-                            ob.DrawRectangle(Pens.Black, ((Label)(sender)).Location.X - 1, ((Label)(sender)).Location.Y-1, ((Label)(sender)).Width + 1, ((Label)(sender)).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)(sender)).Location.X - 1, ((Label)(sender)).Location.Y-1, ((Label)(sender)).Width + 1, ((Label)(sender)).Height + 1);
                         }
                     }
 
@@ -467,9 +467,9 @@ namespace ControlLibrary
                             ObjectType="cTable";
                             break;
                     }
-                             // LablBox is set only when a label is pressed. A grid press leaves it
+                             // LabelBox is set only when a label is pressed. A grid press leaves it
                              // at the previous label.
-                             LablBox = (Label)(sender);
+                             LabelBox = (Label)(sender);
 
                     this.PrevX = e.X;
                     this.PrevY = e.Y;
@@ -492,9 +492,9 @@ namespace ControlLibrary
                     bool flag = true;
                     if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                     {
-                        for (int i = 0; i < selectedlable.Count; i++)
+                        for (int i = 0; i < selectedlabels.Count; i++)
                         {
-                            if (sender == selectedlable[i])
+                            if (sender == selectedlabels[i])
                             {
                                 flag = false;
                                 break;
@@ -502,9 +502,9 @@ namespace ControlLibrary
                         }
                         if (flag == true)
                         {
-                            selectedlable.Add((DataGridView)(sender));
+                            selectedlabels.Add((DataGridView)(sender));
 
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)(sender)).Location.X - 1, ((DataGridView)(sender)).Location.Y-1, ((DataGridView)(sender)).Width + 1, ((DataGridView)(sender)).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)(sender)).Location.X - 1, ((DataGridView)(sender)).Location.Y-1, ((DataGridView)(sender)).Width + 1, ((DataGridView)(sender)).Height + 1);
                         }
 
                         this.mousedown = true;
@@ -512,9 +512,9 @@ namespace ControlLibrary
                     else
                     {
                         bool flag1 = false;
-                        for (int i = 0; i < selectedlable.Count; i++)
+                        for (int i = 0; i < selectedlabels.Count; i++)
                         {
-                            if (sender == selectedlable[i])
+                            if (sender == selectedlabels[i])
                             {
                                 flag1 = true;
                                 this.mousedown = true;
@@ -523,15 +523,15 @@ namespace ControlLibrary
                         }
                         if (!flag1)
                         {
-                            for (int i = 0; i < selectedlable.Count; i++)
+                            for (int i = 0; i < selectedlabels.Count; i++)
                             {
                                 try
                                 {
-                                    ob.DrawRectangle(Pens.White, ((DataGridView)(selectedlable[i])).Location.X - 1, ((DataGridView)(selectedlable[i])).Location.Y-1, ((DataGridView)(selectedlable[i])).Width + 1, ((DataGridView)(selectedlable[i])).Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.White, ((DataGridView)(selectedlabels[i])).Location.X - 1, ((DataGridView)(selectedlabels[i])).Location.Y-1, ((DataGridView)(selectedlabels[i])).Width + 1, ((DataGridView)(selectedlabels[i])).Height + 1);
                                 }
                                 catch
                                 {
-                                    ob.DrawRectangle(Pens.White, ((Label)(selectedlable[i])).Location.X - 1, ((Label)(selectedlable[i])).Location.Y-1, ((Label)(selectedlable[i])).Width + 1, ((Label)(selectedlable[i])).Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.White, ((Label)(selectedlabels[i])).Location.X - 1, ((Label)(selectedlabels[i])).Location.Y-1, ((Label)(selectedlabels[i])).Width + 1, ((Label)(selectedlabels[i])).Height + 1);
                                 }
                             }
                             
@@ -541,15 +541,15 @@ namespace ControlLibrary
                             for (int i = 0; i < selectedpic.Count; i++)
                             {
 
-                                ob.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y-1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)(selectedpic[i])).Location.X - 1, ((PictureBox)(selectedpic[i])).Location.Y-1, ((PictureBox)(selectedpic[i])).Width + 1, ((PictureBox)(selectedpic[i])).Height + 1);
 
 
                             }
                             selectedpic.Clear();
-                            selectedlable.Clear();
-                            selectedlable.Add((DataGridView)(sender));
+                            selectedlabels.Clear();
+                            selectedlabels.Add((DataGridView)(sender));
                             this.mousedown = true;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)(sender)).Location.X - 1, ((DataGridView)(sender)).Location.Y-1, ((DataGridView)(sender)).Width + 1, ((DataGridView)(sender)).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)(sender)).Location.X - 1, ((DataGridView)(sender)).Location.Y-1, ((DataGridView)(sender)).Width + 1, ((DataGridView)(sender)).Height + 1);
                         }
                     }
 
@@ -582,7 +582,7 @@ namespace ControlLibrary
             }
             // This is the same enabling rule as in UpdateToolButtons_Click: two or more labels or grids,
             // and no pictures.
-            if (((selectedlable.Count > 1 & selectedpic.Count == 0)))
+            if (((selectedlabels.Count > 1 & selectedpic.Count == 0)))
             {
                     AlignBottoms.Enabled=true;
                     AlignCenter.Enabled=true;

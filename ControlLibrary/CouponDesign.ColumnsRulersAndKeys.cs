@@ -226,47 +226,47 @@ namespace ControlLibrary
             if (keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right)
             {
 
-                for (int i = 0; i < selectedlable.Count; i++)
+                for (int i = 0; i < selectedlabels.Count; i++)
                 {
                     // Erase the old selection outline in white before moving, then draw it again
                     // in black at the new place. Each key press moves the item by 1 px.
-                    ob.DrawRectangle(Pens.White, ((Control)selectedlable[i]).Location.X - 1, ((Control)selectedlable[i]).Location.Y - 1, ((Control)selectedlable[i]).Width + 1, ((Control)selectedlable[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((Control)selectedlabels[i]).Location.X - 1, ((Control)selectedlabels[i]).Location.Y - 1, ((Control)selectedlabels[i]).Width + 1, ((Control)selectedlabels[i]).Height + 1);
 
                     if (keyData == Keys.Up)
                     {
-                        ((Control)selectedlable[i]).Top = ((Control)selectedlable[i]).Top - 1;
+                        ((Control)selectedlabels[i]).Top = ((Control)selectedlabels[i]).Top - 1;
                         r = true;
                     }
 
 
                     if (keyData == Keys.Down)
                     {
-                        ((Control)selectedlable[i]).Top = ((Control)selectedlable[i]).Top + 1;
+                        ((Control)selectedlabels[i]).Top = ((Control)selectedlabels[i]).Top + 1;
                         r = true;
                     }
 
 
                     if (keyData == Keys.Left)
                     {
-                        ((Control)selectedlable[i]).Left = ((Control)selectedlable[i]).Left - 1;
+                        ((Control)selectedlabels[i]).Left = ((Control)selectedlabels[i]).Left - 1;
                         r = true;
                     }
 
 
                     if (keyData == Keys.Right)
                     {
-                        ((Control)selectedlable[i]).Left = ((Control)selectedlable[i]).Left + 1;
+                        ((Control)selectedlabels[i]).Left = ((Control)selectedlabels[i]).Left + 1;
                         r = true;
                     }
 
-                    ob.DrawRectangle(Pens.Black, ((Control)selectedlable[i]).Location.X - 1, ((Control)selectedlable[i]).Location.Y - 1, ((Control)selectedlable[i]).Width + 1, ((Control)selectedlable[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((Control)selectedlabels[i]).Location.X - 1, ((Control)selectedlabels[i]).Location.Y - 1, ((Control)selectedlabels[i]).Width + 1, ((Control)selectedlabels[i]).Height + 1);
 
                 }
 
 
                 for (int i = 0; i < selectedpic.Count; i++)
                 {
-                    ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 
                     if (keyData == Keys.Up)
                     {
@@ -295,7 +295,7 @@ namespace ControlLibrary
                         r = true;
                     }
 
-                    ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 
                 }
             }

@@ -14,8 +14,8 @@ namespace ControlLibrary
     public partial class CouponDesign : BaseForm
     {
         /// <summary>
-        /// Handles a drop on the design surface. Three flags choose the source list: drug3 for
-        /// special items in itemsListBox, drug for data fields in fieldsListView, drug1 for tables in
+        /// Handles a drop on the design surface. Three flags choose the source list: draggingItem for
+        /// special items in itemsListBox, draggingField for data fields in fieldsListView, draggingTable for tables in
         /// tablesListView. Each flag is tested on its own, so if more than one is set, more than one
         /// block runs in this order.
         /// </summary>
@@ -23,28 +23,28 @@ namespace ControlLibrary
         {
             int y22;
 
-            if (drug3)
+            if (draggingItem)
             {
-                for (int j = 0; j < selectedlable.Count; j++)
+                for (int j = 0; j < selectedlabels.Count; j++)
                 {// for the multi selaction
 
                     try
                     {
                         // Erases the old selection outline by drawing white 1 px outside the
-                        // element. selectedlable holds both Labels and DataGridViews, so a failed
+                        // element. selectedlabels holds both Labels and DataGridViews, so a failed
                         // Label cast falls back to the DataGridView cast.
-                        ob.DrawRectangle(Pens.White, (((Label)selectedlable[j]).Location.X - 1),
-                    (((Label)selectedlable[j]).Location.Y - 1), ((Label)selectedlable[j]).Width + 1, ((Label)selectedlable[j]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, (((Label)selectedlabels[j]).Location.X - 1),
+                    (((Label)selectedlabels[j]).Location.Y - 1), ((Label)selectedlabels[j]).Width + 1, ((Label)selectedlabels[j]).Height + 1);
                     }
                     catch
                     {
-                        ob.DrawRectangle(Pens.White, (((DataGridView)selectedlable[j]).Location.X - 1),
-                    (((DataGridView)selectedlable[j]).Location.Y - 1), ((DataGridView)selectedlable[j]).Width + 1, ((DataGridView)selectedlable[j]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, (((DataGridView)selectedlabels[j]).Location.X - 1),
+                    (((DataGridView)selectedlabels[j]).Location.Y - 1), ((DataGridView)selectedlabels[j]).Width + 1, ((DataGridView)selectedlabels[j]).Height + 1);
                     }
                 }
 
                 // The selection is rebuilt from the elements this drop creates.
-                selectedlable.Clear();
+                selectedlabels.Clear();
                 // y22 is the vertical offset for the next dropped item. Each special field
                 // advances it by its caption height plus 5, e.g. 23 + 5 = 28 with the default
                 // label height.
@@ -58,10 +58,10 @@ namespace ControlLibrary
                         colorGroupBox.Visible = true;
                         k = 0;
                         doyouwanttosave = true;
-                        Label TextLable = new Label();
+                        Label TextLabel = new Label();
 
-                        TextLable.AllowDrop = true;
-                        TextLable.BorderStyle = BorderStyle.FixedSingle;
+                        TextLabel.AllowDrop = true;
+                        TextLabel.BorderStyle = BorderStyle.FixedSingle;
                         pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -77,20 +77,20 @@ namespace ControlLibrary
                         // = 200, Location.X = 100 and the other offsets at 0 gives 500 - 308 =
                         // 192. y22 pushes each later item down so that items dropped together do
                         // not overlap.
-                        TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
-                        TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                        TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                        TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                        TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                        TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                        TextLable.Click += new EventHandler(text_Click);
-                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                        TextLabel.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                        TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                        TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                        TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                        TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                        TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                        TextLabel.Click += new EventHandler(text_Click);
+                        TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
 
-                        TextLable.BackColor = Color.White;
-                        TextLable.AutoSize = false;
+                        TextLabel.BackColor = Color.White;
+                        TextLabel.AutoSize = false;
 
 
-                        CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
+                        CouponObjectData obd = new CouponObjectData(TextLabel, new CouponDataRow());
                         obd.CouD.GUID = Guid.NewGuid();
                         obd.CouD.Parent_GUID = designguid;
                         obd.CouD.BorderBottom = 1;
@@ -108,33 +108,33 @@ namespace ControlLibrary
                         obd.CouD.FontSiza = 8;
                         // AutoSize is off, so the stored W and H are the label's default size
                         // until it is resized.
-                        obd.CouD.H = TextLable.Size.Height;
-                        obd.CouD.StrValue = TextLable.Text;
+                        obd.CouD.H = TextLabel.Size.Height;
+                        obd.CouD.StrValue = TextLabel.Text;
                         obd.CouD.TextAlign = 4;
                         obd.CouD.Children = new ArrayList();
                         obd.CouD.ValueFormat = "";
                         obd.CouD.ValueType = 1;
-                        obd.CouD.W = TextLable.Size.Width;
-                        obd.CouD.X = TextLable.Location.X;
-                        obd.CouD.Y = TextLable.Location.Y;
+                        obd.CouD.W = TextLabel.Size.Width;
+                        obd.CouD.X = TextLabel.Location.X;
+                        obd.CouD.Y = TextLabel.Location.Y;
                         obd.CouD.Type = 1;
                         // Clearing inside the loop means that after a multi-item drop only the
                         // last item's value and caption stay selected.
-                        selectedlable.Clear();
+                        selectedlabels.Clear();
                         int selected = 1;
                         Text_al.Add(obd);
-                        selectedlable.Add(TextLable);
-                        pagePanel.Controls.Add(TextLable);
-                        // ob is the drawing surface for outlines. The black rectangle marks the
+                        selectedlabels.Add(TextLabel);
+                        pagePanel.Controls.Add(TextLabel);
+                        // pageGraphics is the drawing surface for outlines. The black rectangle marks the
                         // new label as selected.
-                        ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
                         colorGroupBox.Visible = true;
                         k = 0;
                         doyouwanttosave = true;
-                        TextLable = new Label();
-                        TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
-                        TextLable.AllowDrop = true;
-                        TextLable.BorderStyle = BorderStyle.FixedSingle;
+                        TextLabel = new Label();
+                        TextLabel.Text = (itemsListBox.SelectedItems[i]).ToString();
+                        TextLabel.AllowDrop = true;
+                        TextLabel.BorderStyle = BorderStyle.FixedSingle;
                         pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -148,7 +148,7 @@ namespace ControlLibrary
                         // instead of to its right.
                         if (selected == 0)
                         {
-                            TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                            TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                         }
                         else
                         {
@@ -156,23 +156,23 @@ namespace ControlLibrary
                             // taken. The caption goes right of the field: "- 5" inside the
                             // brackets adds 5, then Width + 5 is added. With the default label
                             // width of 100 the caption starts 110 px right of the field label.
-                            TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                            TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLabel.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                         }
 
 
-                        ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
-                        TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                        TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                        TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                        TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                        TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                        TextLable.Click += new EventHandler(text_Click);
-                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                        TextLable.BackColor = Color.White;
-                        TextLable.AutoSize = false;
-                        pagePanel.Controls.Add(TextLable);
+                        pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
+                        TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                        TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                        TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                        TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                        TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                        TextLabel.Click += new EventHandler(text_Click);
+                        TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                        TextLabel.BackColor = Color.White;
+                        TextLabel.AutoSize = false;
+                        pagePanel.Controls.Add(TextLabel);
 
-                        obd = new CouponObjectData(TextLable, new CouponDataRow());
+                        obd = new CouponObjectData(TextLabel, new CouponDataRow());
                         obd.CouD.GUID = Guid.NewGuid();
                         obd.CouD.Parent_GUID = designguid;
                         obd.CouD.BorderBottom = 1;
@@ -184,25 +184,25 @@ namespace ControlLibrary
                         obd.CouD.FieldName = "";
                         obd.CouD.FontName = "Tahoma";
                         obd.CouD.FontSiza = 8;
-                        obd.CouD.H = TextLable.Size.Height;
+                        obd.CouD.H = TextLabel.Size.Height;
                         obd.CouD.StrValue = "";
                         obd.CouD.TextAlign = 4;
                         obd.CouD.Children = new ArrayList();
                         obd.CouD.ValueFormat = "";
                         obd.CouD.ValueType = 1;
-                        obd.CouD.W = TextLable.Size.Width;
-                        obd.CouD.X = TextLable.Location.X;
-                        obd.CouD.Y = TextLable.Location.Y;
+                        obd.CouD.W = TextLabel.Size.Width;
+                        obd.CouD.X = TextLabel.Location.X;
+                        obd.CouD.Y = TextLabel.Location.Y;
 
 
                         Text_al.Add(obd);
                         // Type is set after the record is added. The list holds the same object,
                         // so the stored record still gets Type 1.
                         obd.CouD.Type = 1;
-                        selectedlable.Add(TextLable);
+                        selectedlabels.Add(TextLabel);
                         // Moves the next dropped item below this one, by the caption height plus a
                         // 5 px gap.
-                        y22 = y22 + TextLable.Height + 5;
+                        y22 = y22 + TextLabel.Height + 5;
                     }
                     else
                         if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "CurrentUser")
@@ -210,9 +210,9 @@ namespace ControlLibrary
                             colorGroupBox.Visible = true;
                             k = 0;
                             doyouwanttosave = true;
-                            Label TextLable = new Label();
-                            TextLable.AllowDrop = true;
-                            TextLable.BorderStyle = BorderStyle.FixedSingle;
+                            Label TextLabel = new Label();
+                            TextLabel.AllowDrop = true;
+                            TextLabel.BorderStyle = BorderStyle.FixedSingle;
                             pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -223,18 +223,18 @@ namespace ControlLibrary
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                            TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
-                            TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                            TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                            TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                            TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                            TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                            TextLable.Click += new EventHandler(text_Click);
-                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                            TextLable.BackColor = Color.White;
-                            TextLable.AutoSize = false;
+                            TextLabel.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                            TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                            TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                            TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                            TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                            TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                            TextLabel.Click += new EventHandler(text_Click);
+                            TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                            TextLabel.BackColor = Color.White;
+                            TextLabel.AutoSize = false;
 
-                            CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
+                            CouponObjectData obd = new CouponObjectData(TextLabel, new CouponDataRow());
                             obd.CouD.GUID = Guid.NewGuid();
                             obd.CouD.Parent_GUID = designguid;
                             obd.CouD.BorderBottom = 1;
@@ -247,30 +247,30 @@ namespace ControlLibrary
                             obd.CouD.FieldName = "CurrentUser";
                             obd.CouD.FontName = "Tahoma";
                             obd.CouD.FontSiza = 8;
-                            obd.CouD.H = TextLable.Size.Height;
-                            obd.CouD.StrValue = TextLable.Text;
+                            obd.CouD.H = TextLabel.Size.Height;
+                            obd.CouD.StrValue = TextLabel.Text;
                             obd.CouD.TextAlign = 4;
                             obd.CouD.Children = new ArrayList();
                             obd.CouD.ValueFormat = "";
                             obd.CouD.ValueType = 1;
-                            obd.CouD.W = TextLable.Size.Width;
-                            obd.CouD.X = TextLable.Location.X;
-                            obd.CouD.Y = TextLable.Location.Y;
+                            obd.CouD.W = TextLabel.Size.Width;
+                            obd.CouD.X = TextLabel.Location.X;
+                            obd.CouD.Y = TextLabel.Location.Y;
                             obd.CouD.Type = 1;
-                            selectedlable.Clear();
+                            selectedlabels.Clear();
                             int selected = 1;
                             Text_al.Add(obd);
-                            selectedlable.Add(TextLable);
-                            pagePanel.Controls.Add(TextLable);
-                            ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
+                            selectedlabels.Add(TextLabel);
+                            pagePanel.Controls.Add(TextLabel);
+                            pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
 
                             colorGroupBox.Visible = true;
                             k = 0;
                             doyouwanttosave = true;
-                            TextLable = new Label();
-                            TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
-                            TextLable.AllowDrop = true;
-                            TextLable.BorderStyle = BorderStyle.FixedSingle;
+                            TextLabel = new Label();
+                            TextLabel.Text = (itemsListBox.SelectedItems[i]).ToString();
+                            TextLabel.AllowDrop = true;
+                            TextLabel.BorderStyle = BorderStyle.FixedSingle;
                             pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -282,25 +282,25 @@ namespace ControlLibrary
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                             if (selected == 0)
                             {
-                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                             }
                             else
                             {
-                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLabel.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                             }
 
-                            ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
-                            TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                            TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                            TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                            TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                            TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                            TextLable.Click += new EventHandler(text_Click);
-                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                            TextLable.BackColor = Color.White;
-                            TextLable.AutoSize = false;
-                            pagePanel.Controls.Add(TextLable);
-                            obd = new CouponObjectData(TextLable, new CouponDataRow());
+                            pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
+                            TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                            TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                            TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                            TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                            TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                            TextLabel.Click += new EventHandler(text_Click);
+                            TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                            TextLabel.BackColor = Color.White;
+                            TextLabel.AutoSize = false;
+                            pagePanel.Controls.Add(TextLabel);
+                            obd = new CouponObjectData(TextLabel, new CouponDataRow());
                             obd.CouD.GUID = Guid.NewGuid();
                             obd.CouD.Parent_GUID = designguid;
                             obd.CouD.BorderBottom = 1;
@@ -312,21 +312,21 @@ namespace ControlLibrary
                             obd.CouD.FieldName = "";
                             obd.CouD.FontName = "Tahoma";
                             obd.CouD.FontSiza = 8;
-                            obd.CouD.H = TextLable.Size.Height;
+                            obd.CouD.H = TextLabel.Size.Height;
                             obd.CouD.StrValue = "";
                             obd.CouD.TextAlign = 4;
                             obd.CouD.Children = new ArrayList();
                             obd.CouD.ValueFormat = "";
                             obd.CouD.ValueType = 1;
-                            obd.CouD.W = TextLable.Size.Width;
-                            obd.CouD.X = TextLable.Location.X;
-                            obd.CouD.Y = TextLable.Location.Y;
+                            obd.CouD.W = TextLabel.Size.Width;
+                            obd.CouD.X = TextLabel.Location.X;
+                            obd.CouD.Y = TextLabel.Location.Y;
 
 
                             Text_al.Add(obd);
                             obd.CouD.Type = 1;
-                            selectedlable.Add(TextLable);
-                            y22 = y22 + TextLable.Height + 5;
+                            selectedlabels.Add(TextLabel);
+                            y22 = y22 + TextLabel.Height + 5;
                         }
                         else
                             if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "PagesCount")
@@ -334,9 +334,9 @@ namespace ControlLibrary
                                 colorGroupBox.Visible = true;
                                 k = 0;
                                 doyouwanttosave = true;
-                                Label TextLable = new Label();
-                                TextLable.AllowDrop = true;
-                                TextLable.BorderStyle = BorderStyle.FixedSingle;
+                                Label TextLabel = new Label();
+                                TextLabel.AllowDrop = true;
+                                TextLabel.BorderStyle = BorderStyle.FixedSingle;
                                 pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                 panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                 panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -347,18 +347,18 @@ namespace ControlLibrary
                                 panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                 Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
-                                TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                                TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                                TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                                TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                                TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                                TextLable.Click += new EventHandler(text_Click);
-                                TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                                TextLable.BackColor = Color.White;
-                                TextLable.AutoSize = false;
+                                TextLabel.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                                TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                                TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                                TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                                TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                                TextLabel.Click += new EventHandler(text_Click);
+                                TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                                TextLabel.BackColor = Color.White;
+                                TextLabel.AutoSize = false;
 
-                                CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
+                                CouponObjectData obd = new CouponObjectData(TextLabel, new CouponDataRow());
                                 obd.CouD.GUID = Guid.NewGuid();
                                 obd.CouD.Parent_GUID = designguid;
                                 obd.CouD.BorderBottom = 1;
@@ -371,30 +371,30 @@ namespace ControlLibrary
                                 obd.CouD.FieldName = "PagesCount";
                                 obd.CouD.FontName = "Tahoma";
                                 obd.CouD.FontSiza = 8;
-                                obd.CouD.H = TextLable.Size.Height;
-                                obd.CouD.StrValue = TextLable.Text;
+                                obd.CouD.H = TextLabel.Size.Height;
+                                obd.CouD.StrValue = TextLabel.Text;
                                 obd.CouD.TextAlign = 4;
                                 obd.CouD.Children = new ArrayList();
                                 obd.CouD.ValueFormat = "";
                                 obd.CouD.ValueType = 1;
-                                obd.CouD.W = TextLable.Size.Width;
-                                obd.CouD.X = TextLable.Location.X;
-                                obd.CouD.Y = TextLable.Location.Y;
+                                obd.CouD.W = TextLabel.Size.Width;
+                                obd.CouD.X = TextLabel.Location.X;
+                                obd.CouD.Y = TextLabel.Location.Y;
                                 obd.CouD.Type = 1;
-                                selectedlable.Clear();
+                                selectedlabels.Clear();
                                 int selected = 1;
                                 Text_al.Add(obd);
-                                selectedlable.Add(TextLable);
-                                pagePanel.Controls.Add(TextLable);
-                                ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
+                                selectedlabels.Add(TextLabel);
+                                pagePanel.Controls.Add(TextLabel);
+                                pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
 
                                 colorGroupBox.Visible = true;
                                 k = 0;
                                 doyouwanttosave = true;
-                                TextLable = new Label();
-                                TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
-                                TextLable.AllowDrop = true;
-                                TextLable.BorderStyle = BorderStyle.FixedSingle;
+                                TextLabel = new Label();
+                                TextLabel.Text = (itemsListBox.SelectedItems[i]).ToString();
+                                TextLabel.AllowDrop = true;
+                                TextLabel.BorderStyle = BorderStyle.FixedSingle;
                                 pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                 panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                 panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -406,26 +406,26 @@ namespace ControlLibrary
                                 Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                                 if (selected == 0)
                                 {
-                                    TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                    TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                 }
                                 else
                                 {
-                                    TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                    TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLabel.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                 }
 
 
-                                ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
-                                TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                                TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                                TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                                TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                                TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                                TextLable.Click += new EventHandler(text_Click);
-                                TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                                TextLable.BackColor = Color.White;
-                                TextLable.AutoSize = false;
-                                pagePanel.Controls.Add(TextLable);
-                                obd = new CouponObjectData(TextLable, new CouponDataRow());
+                                pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
+                                TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                                TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                                TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                                TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                                TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                                TextLabel.Click += new EventHandler(text_Click);
+                                TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                                TextLabel.BackColor = Color.White;
+                                TextLabel.AutoSize = false;
+                                pagePanel.Controls.Add(TextLabel);
+                                obd = new CouponObjectData(TextLabel, new CouponDataRow());
                                 obd.CouD.GUID = Guid.NewGuid();
                                 obd.CouD.Parent_GUID = designguid;
                                 obd.CouD.BorderBottom = 1;
@@ -437,21 +437,21 @@ namespace ControlLibrary
                                 obd.CouD.FieldName = "";
                                 obd.CouD.FontName = "Tahoma";
                                 obd.CouD.FontSiza = 8;
-                                obd.CouD.H = TextLable.Size.Height;
+                                obd.CouD.H = TextLabel.Size.Height;
                                 obd.CouD.StrValue = "";
                                 obd.CouD.TextAlign = 4;
                                 obd.CouD.Children = new ArrayList();
                                 obd.CouD.ValueFormat = "";
                                 obd.CouD.ValueType = 1;
-                                obd.CouD.W = TextLable.Size.Width;
-                                obd.CouD.X = TextLable.Location.X;
-                                obd.CouD.Y = TextLable.Location.Y;
+                                obd.CouD.W = TextLabel.Size.Width;
+                                obd.CouD.X = TextLabel.Location.X;
+                                obd.CouD.Y = TextLabel.Location.Y;
 
 
                                 Text_al.Add(obd);
                                 obd.CouD.Type = 1;
-                                selectedlable.Add(TextLable);
-                                y22 = y22 + TextLable.Height + 5;
+                                selectedlabels.Add(TextLabel);
+                                y22 = y22 + TextLabel.Height + 5;
                             }
                             else
                                 if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "PageNumber")
@@ -459,9 +459,9 @@ namespace ControlLibrary
                                     colorGroupBox.Visible = true;
                                     k = 0;
                                     doyouwanttosave = true;
-                                    Label TextLable = new Label();
-                                    TextLable.AllowDrop = true;
-                                    TextLable.BorderStyle = BorderStyle.FixedSingle;
+                                    Label TextLabel = new Label();
+                                    TextLabel.AllowDrop = true;
+                                    TextLabel.BorderStyle = BorderStyle.FixedSingle;
                                     pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                     panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                     panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -472,18 +472,18 @@ namespace ControlLibrary
                                     panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                     Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                    TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
-                                    TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                                    TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                                    TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                                    TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                                    TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                                    TextLable.Click += new EventHandler(text_Click);
-                                    TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                                    TextLable.BackColor = Color.White;
-                                    TextLable.AutoSize = false;
+                                    TextLabel.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                    TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                                    TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                                    TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                                    TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                                    TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                                    TextLabel.Click += new EventHandler(text_Click);
+                                    TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                                    TextLabel.BackColor = Color.White;
+                                    TextLabel.AutoSize = false;
 
-                                    CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
+                                    CouponObjectData obd = new CouponObjectData(TextLabel, new CouponDataRow());
                                     obd.CouD.GUID = Guid.NewGuid();
                                     obd.CouD.Parent_GUID = designguid;
                                     obd.CouD.BorderBottom = 1;
@@ -496,30 +496,30 @@ namespace ControlLibrary
                                     obd.CouD.FieldName = "PageNumber";
                                     obd.CouD.FontName = "Tahoma";
                                     obd.CouD.FontSiza = 8;
-                                    obd.CouD.H = TextLable.Size.Height;
-                                    obd.CouD.StrValue = TextLable.Text;
+                                    obd.CouD.H = TextLabel.Size.Height;
+                                    obd.CouD.StrValue = TextLabel.Text;
                                     obd.CouD.TextAlign = 4;
                                     obd.CouD.Children = new ArrayList();
                                     obd.CouD.ValueFormat = "";
                                     obd.CouD.ValueType = 1;
-                                    obd.CouD.W = TextLable.Size.Width;
-                                    obd.CouD.X = TextLable.Location.X;
-                                    obd.CouD.Y = TextLable.Location.Y;
+                                    obd.CouD.W = TextLabel.Size.Width;
+                                    obd.CouD.X = TextLabel.Location.X;
+                                    obd.CouD.Y = TextLabel.Location.Y;
                                     obd.CouD.Type = 1;
-                                    selectedlable.Clear();
+                                    selectedlabels.Clear();
                                     int selected = 1;
                                     Text_al.Add(obd);
-                                    selectedlable.Add(TextLable);
-                                    pagePanel.Controls.Add(TextLable);
-                                    ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
+                                    selectedlabels.Add(TextLabel);
+                                    pagePanel.Controls.Add(TextLabel);
+                                    pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
 
                                     colorGroupBox.Visible = true;
                                     k = 0;
                                     doyouwanttosave = true;
-                                    TextLable = new Label();
-                                    TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
-                                    TextLable.AllowDrop = true;
-                                    TextLable.BorderStyle = BorderStyle.FixedSingle;
+                                    TextLabel = new Label();
+                                    TextLabel.Text = (itemsListBox.SelectedItems[i]).ToString();
+                                    TextLabel.AllowDrop = true;
+                                    TextLabel.BorderStyle = BorderStyle.FixedSingle;
                                     pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                     panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                     panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -531,26 +531,26 @@ namespace ControlLibrary
                                     Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                                     if (selected == 0)
                                     {
-                                        TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                        TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                     }
                                     else
                                     {
-                                        TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                        TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLabel.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                     }
 
 
-                                    ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
-                                    TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                                    TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                                    TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                                    TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                                    TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                                    TextLable.Click += new EventHandler(text_Click);
-                                    TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                                    TextLable.BackColor = Color.White;
-                                    TextLable.AutoSize = false;
-                                    pagePanel.Controls.Add(TextLable);
-                                    obd = new CouponObjectData(TextLable, new CouponDataRow());
+                                    pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
+                                    TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                                    TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                                    TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                                    TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                                    TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                                    TextLabel.Click += new EventHandler(text_Click);
+                                    TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                                    TextLabel.BackColor = Color.White;
+                                    TextLabel.AutoSize = false;
+                                    pagePanel.Controls.Add(TextLabel);
+                                    obd = new CouponObjectData(TextLabel, new CouponDataRow());
                                     obd.CouD.GUID = Guid.NewGuid();
                                     obd.CouD.Parent_GUID = designguid;
                                     obd.CouD.BorderBottom = 1;
@@ -562,21 +562,21 @@ namespace ControlLibrary
                                     obd.CouD.FieldName = "";
                                     obd.CouD.FontName = "Tahoma";
                                     obd.CouD.FontSiza = 8;
-                                    obd.CouD.H = TextLable.Size.Height;
+                                    obd.CouD.H = TextLabel.Size.Height;
                                     obd.CouD.StrValue = "";
                                     obd.CouD.TextAlign = 4;
                                     obd.CouD.Children = new ArrayList();
                                     obd.CouD.ValueFormat = "";
                                     obd.CouD.ValueType = 1;
-                                    obd.CouD.W = TextLable.Size.Width;
-                                    obd.CouD.X = TextLable.Location.X;
-                                    obd.CouD.Y = TextLable.Location.Y;
+                                    obd.CouD.W = TextLabel.Size.Width;
+                                    obd.CouD.X = TextLabel.Location.X;
+                                    obd.CouD.Y = TextLabel.Location.Y;
 
 
                                     Text_al.Add(obd);
                                     obd.CouD.Type = 1;
-                                    selectedlable.Add(TextLable);
-                                    y22 = y22 + TextLable.Height + 5;
+                                    selectedlabels.Add(TextLabel);
+                                    y22 = y22 + TextLabel.Height + 5;
                                 }
                                 else
                                     if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "PrintingTime")
@@ -584,9 +584,9 @@ namespace ControlLibrary
                                         colorGroupBox.Visible = true;
                                         k = 0;
                                         doyouwanttosave = true;
-                                        Label TextLable = new Label();
-                                        TextLable.AllowDrop = true;
-                                        TextLable.BorderStyle = BorderStyle.FixedSingle;
+                                        Label TextLabel = new Label();
+                                        TextLabel.AllowDrop = true;
+                                        TextLabel.BorderStyle = BorderStyle.FixedSingle;
                                         pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -597,18 +597,18 @@ namespace ControlLibrary
                                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                        TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
-                                        TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                                        TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                                        TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                                        TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                                        TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                                        TextLable.Click += new EventHandler(text_Click);
-                                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                                        TextLable.BackColor = Color.White;
-                                        TextLable.AutoSize = false;
+                                        TextLabel.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                        TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                                        TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                                        TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                                        TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                                        TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                                        TextLabel.Click += new EventHandler(text_Click);
+                                        TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                                        TextLabel.BackColor = Color.White;
+                                        TextLabel.AutoSize = false;
 
-                                        CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
+                                        CouponObjectData obd = new CouponObjectData(TextLabel, new CouponDataRow());
                                         obd.CouD.GUID = Guid.NewGuid();
                                         obd.CouD.Parent_GUID = designguid;
                                         obd.CouD.BorderBottom = 1;
@@ -621,30 +621,30 @@ namespace ControlLibrary
                                         obd.CouD.FieldName = "PrintingTime";
                                         obd.CouD.FontName = "Tahoma";
                                         obd.CouD.FontSiza = 8;
-                                        obd.CouD.H = TextLable.Size.Height;
-                                        obd.CouD.StrValue = TextLable.Text;
+                                        obd.CouD.H = TextLabel.Size.Height;
+                                        obd.CouD.StrValue = TextLabel.Text;
                                         obd.CouD.TextAlign = 4;
                                         obd.CouD.Children = new ArrayList();
                                         obd.CouD.ValueFormat = "";
                                         obd.CouD.ValueType = 1;
-                                        obd.CouD.W = TextLable.Size.Width;
-                                        obd.CouD.X = TextLable.Location.X;
-                                        obd.CouD.Y = TextLable.Location.Y;
+                                        obd.CouD.W = TextLabel.Size.Width;
+                                        obd.CouD.X = TextLabel.Location.X;
+                                        obd.CouD.Y = TextLabel.Location.Y;
                                         obd.CouD.Type = 1;
-                                        selectedlable.Clear();
+                                        selectedlabels.Clear();
                                         int selected = 1;
                                         Text_al.Add(obd);
-                                        selectedlable.Add(TextLable);
-                                        pagePanel.Controls.Add(TextLable);
-                                        ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
+                                        selectedlabels.Add(TextLabel);
+                                        pagePanel.Controls.Add(TextLabel);
+                                        pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
 
                                         colorGroupBox.Visible = true;
                                         k = 0;
                                         doyouwanttosave = true;
-                                        TextLable = new Label();
-                                        TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
-                                        TextLable.AllowDrop = true;
-                                        TextLable.BorderStyle = BorderStyle.FixedSingle;
+                                        TextLabel = new Label();
+                                        TextLabel.Text = (itemsListBox.SelectedItems[i]).ToString();
+                                        TextLabel.AllowDrop = true;
+                                        TextLabel.BorderStyle = BorderStyle.FixedSingle;
                                         pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -656,26 +656,26 @@ namespace ControlLibrary
                                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                                         if (selected == 0)
                                         {
-                                            TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                            TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                         }
                                         else
                                         {
-                                            TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                            TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLabel.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                         }
 
 
-                                        ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
-                                        TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                                        TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                                        TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                                        TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                                        TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                                        TextLable.Click += new EventHandler(text_Click);
-                                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                                        TextLable.BackColor = Color.White;
-                                        TextLable.AutoSize = false;
-                                        pagePanel.Controls.Add(TextLable);
-                                        obd = new CouponObjectData(TextLable, new CouponDataRow());
+                                        pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
+                                        TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                                        TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                                        TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                                        TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                                        TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                                        TextLabel.Click += new EventHandler(text_Click);
+                                        TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                                        TextLabel.BackColor = Color.White;
+                                        TextLabel.AutoSize = false;
+                                        pagePanel.Controls.Add(TextLabel);
+                                        obd = new CouponObjectData(TextLabel, new CouponDataRow());
                                         obd.CouD.GUID = Guid.NewGuid();
                                         obd.CouD.Parent_GUID = designguid;
                                         obd.CouD.BorderBottom = 1;
@@ -687,21 +687,21 @@ namespace ControlLibrary
                                         obd.CouD.FieldName = "";
                                         obd.CouD.FontName = "Tahoma";
                                         obd.CouD.FontSiza = 8;
-                                        obd.CouD.H = TextLable.Size.Height;
+                                        obd.CouD.H = TextLabel.Size.Height;
                                         obd.CouD.StrValue = "";
                                         obd.CouD.TextAlign = 4;
                                         obd.CouD.Children = new ArrayList();
                                         obd.CouD.ValueFormat = "";
                                         obd.CouD.ValueType = 1;
-                                        obd.CouD.W = TextLable.Size.Width;
-                                        obd.CouD.X = TextLable.Location.X;
-                                        obd.CouD.Y = TextLable.Location.Y;
+                                        obd.CouD.W = TextLabel.Size.Width;
+                                        obd.CouD.X = TextLabel.Location.X;
+                                        obd.CouD.Y = TextLabel.Location.Y;
 
 
                                         Text_al.Add(obd);
                                         obd.CouD.Type = 1;
-                                        selectedlable.Add(TextLable);
-                                        y22 = y22 + TextLable.Height + 5;
+                                        selectedlabels.Add(TextLabel);
+                                        y22 = y22 + TextLabel.Height + 5;
                                     }
                                     else
                                         if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "PrintingDate")
@@ -709,9 +709,9 @@ namespace ControlLibrary
                                             colorGroupBox.Visible = true;
                                             k = 0;
                                             doyouwanttosave = true;
-                                            Label TextLable = new Label();
-                                            TextLable.AllowDrop = true;
-                                            TextLable.BorderStyle = BorderStyle.FixedSingle;
+                                            Label TextLabel = new Label();
+                                            TextLabel.AllowDrop = true;
+                                            TextLabel.BorderStyle = BorderStyle.FixedSingle;
                                             pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -722,18 +722,18 @@ namespace ControlLibrary
                                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                            TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
-                                            TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                                            TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                                            TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                                            TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                                            TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                                            TextLable.Click += new EventHandler(text_Click);
-                                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                                            TextLable.BackColor = Color.White;
-                                            TextLable.AutoSize = false;
+                                            TextLabel.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                            TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                                            TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                                            TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                                            TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                                            TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                                            TextLabel.Click += new EventHandler(text_Click);
+                                            TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                                            TextLabel.BackColor = Color.White;
+                                            TextLabel.AutoSize = false;
 
-                                            CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
+                                            CouponObjectData obd = new CouponObjectData(TextLabel, new CouponDataRow());
                                             obd.CouD.GUID = Guid.NewGuid();
                                             obd.CouD.Parent_GUID = designguid;
                                             obd.CouD.BorderBottom = 1;
@@ -746,30 +746,30 @@ namespace ControlLibrary
                                             obd.CouD.FieldName = "PrintingDate";
                                             obd.CouD.FontName = "Tahoma";
                                             obd.CouD.FontSiza = 8;
-                                            obd.CouD.H = TextLable.Size.Height;
-                                            obd.CouD.StrValue = TextLable.Text;
+                                            obd.CouD.H = TextLabel.Size.Height;
+                                            obd.CouD.StrValue = TextLabel.Text;
                                             obd.CouD.TextAlign = 4;
                                             obd.CouD.Children = new ArrayList();
                                             obd.CouD.ValueFormat = "";
                                             obd.CouD.ValueType = 1;
-                                            obd.CouD.W = TextLable.Size.Width;
-                                            obd.CouD.X = TextLable.Location.X;
-                                            obd.CouD.Y = TextLable.Location.Y;
+                                            obd.CouD.W = TextLabel.Size.Width;
+                                            obd.CouD.X = TextLabel.Location.X;
+                                            obd.CouD.Y = TextLabel.Location.Y;
                                             obd.CouD.Type = 1;
-                                            selectedlable.Clear();
+                                            selectedlabels.Clear();
                                             int selected = 1;
                                             Text_al.Add(obd);
-                                            selectedlable.Add(TextLable);
-                                            pagePanel.Controls.Add(TextLable);
-                                            ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
+                                            selectedlabels.Add(TextLabel);
+                                            pagePanel.Controls.Add(TextLabel);
+                                            pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
 
                                             colorGroupBox.Visible = true;
                                             k = 0;
                                             doyouwanttosave = true;
-                                            TextLable = new Label();
-                                            TextLable.Text = (itemsListBox.SelectedItems[i]).ToString();
-                                            TextLable.AllowDrop = true;
-                                            TextLable.BorderStyle = BorderStyle.FixedSingle;
+                                            TextLabel = new Label();
+                                            TextLabel.Text = (itemsListBox.SelectedItems[i]).ToString();
+                                            TextLabel.AllowDrop = true;
+                                            TextLabel.BorderStyle = BorderStyle.FixedSingle;
                                             pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -781,26 +781,26 @@ namespace ControlLibrary
                                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                                             if (selected == 0)
                                             {
-                                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                                TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                             }
                                             else
                                             {
-                                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                                TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLabel.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
                                             }
 
 
-                                            ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
-                                            TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                                            TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                                            TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                                            TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                                            TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                                            TextLable.Click += new EventHandler(text_Click);
-                                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                                            TextLable.BackColor = Color.White;
-                                            TextLable.AutoSize = false;
-                                            pagePanel.Controls.Add(TextLable);
-                                            obd = new CouponObjectData(TextLable, new CouponDataRow());
+                                            pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
+                                            TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                                            TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                                            TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                                            TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                                            TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                                            TextLabel.Click += new EventHandler(text_Click);
+                                            TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                                            TextLabel.BackColor = Color.White;
+                                            TextLabel.AutoSize = false;
+                                            pagePanel.Controls.Add(TextLabel);
+                                            obd = new CouponObjectData(TextLabel, new CouponDataRow());
                                             obd.CouD.GUID = Guid.NewGuid();
                                             obd.CouD.Parent_GUID = designguid;
                                             obd.CouD.BorderBottom = 1;
@@ -812,21 +812,21 @@ namespace ControlLibrary
                                             obd.CouD.FieldName = "";
                                             obd.CouD.FontName = "Tahoma";
                                             obd.CouD.FontSiza = 8;
-                                            obd.CouD.H = TextLable.Size.Height;
+                                            obd.CouD.H = TextLabel.Size.Height;
                                             obd.CouD.StrValue = "";
                                             obd.CouD.TextAlign = 4;
                                             obd.CouD.Children = new ArrayList();
                                             obd.CouD.ValueFormat = "";
                                             obd.CouD.ValueType = 1;
-                                            obd.CouD.W = TextLable.Size.Width;
-                                            obd.CouD.X = TextLable.Location.X;
-                                            obd.CouD.Y = TextLable.Location.Y;
+                                            obd.CouD.W = TextLabel.Size.Width;
+                                            obd.CouD.X = TextLabel.Location.X;
+                                            obd.CouD.Y = TextLabel.Location.Y;
 
 
                                             Text_al.Add(obd);
                                             obd.CouD.Type = 1;
-                                            selectedlable.Add(TextLable);
-                                            y22 = y22 + TextLable.Height + 5;
+                                            selectedlabels.Add(TextLabel);
+                                            y22 = y22 + TextLabel.Height + 5;
                                         }
                                         else
                                             if (((FieldItem)(itemsListBox.SelectedItems[i])).m_FieldName == "Text")
@@ -834,10 +834,10 @@ namespace ControlLibrary
                                                 colorGroupBox.Visible = true;
                                                 k = 0;
                                                 doyouwanttosave = true;
-                                                Label TextLable = new Label();
-                                                TextLable.Text = "";
-                                                TextLable.AllowDrop = true;
-                                                TextLable.BorderStyle = BorderStyle.FixedSingle;
+                                                Label TextLabel = new Label();
+                                                TextLabel.Text = "";
+                                                TextLabel.AllowDrop = true;
+                                                TextLabel.BorderStyle = BorderStyle.FixedSingle;
                                                 pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                                                 panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                                                 panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -848,25 +848,25 @@ namespace ControlLibrary
                                                 panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                                                 Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                                                TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
-                                                ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
-                                                TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                                                TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                                                TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                                                TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                                                TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                                                TextLable.Click += new EventHandler(text_Click);
-                                                TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                                                TextLable.BackColor = Color.White;
-                                                TextLable.AutoSize = false;
+                                                TextLabel.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y22);
+                                                pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
+                                                TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                                                TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                                                TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                                                TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                                                TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                                                TextLabel.Click += new EventHandler(text_Click);
+                                                TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                                                TextLabel.BackColor = Color.White;
+                                                TextLabel.AutoSize = false;
                                                 // Only free text sets the Label's own alignment;
                                                 // TextAlign 4 in the record is shared by all
                                                 // branches.
-                                                TextLable.TextAlign = ContentAlignment.MiddleCenter;
-                                                pagePanel.Controls.Add(TextLable);
+                                                TextLabel.TextAlign = ContentAlignment.MiddleCenter;
+                                                pagePanel.Controls.Add(TextLabel);
 
 
-                                                CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
+                                                CouponObjectData obd = new CouponObjectData(TextLabel, new CouponDataRow());
                                                 obd.CouD.GUID = Guid.NewGuid();
                                                 obd.CouD.Parent_GUID = designguid;
                                                 obd.CouD.BorderBottom = 1;
@@ -878,23 +878,23 @@ namespace ControlLibrary
                                                 obd.CouD.FieldName = "";
                                                 obd.CouD.FontName = "Tahoma";
                                                 obd.CouD.FontSiza = 8;
-                                                obd.CouD.H = TextLable.Size.Height;
+                                                obd.CouD.H = TextLabel.Size.Height;
                                                 obd.CouD.StrValue = "";
                                                 obd.CouD.TextAlign = 4;
                                                 obd.CouD.Children = new ArrayList();
                                                 obd.CouD.ValueFormat = "";
                                                 obd.CouD.ValueType = 1;
-                                                obd.CouD.W = TextLable.Size.Width;
-                                                obd.CouD.X = TextLable.Location.X;
-                                                obd.CouD.Y = TextLable.Location.Y;
+                                                obd.CouD.W = TextLabel.Size.Width;
+                                                obd.CouD.X = TextLabel.Location.X;
+                                                obd.CouD.Y = TextLabel.Location.Y;
 
 
                                                 Text_al.Add(obd);
                                                 obd.CouD.Type = 1;
                                                 // The selection becomes just this text label.
-                                                selectedlable.Clear();
-                                                selectedlable.Add(TextLable);
-                                                y22 = y22 + TextLable.Height + 5;
+                                                selectedlabels.Clear();
+                                                selectedlabels.Add(TextLabel);
+                                                y22 = y22 + TextLabel.Height + 5;
 
                                             }
                                             else if ((itemsListBox.SelectedItems[i]).ToString() == "EAN Barcode")
@@ -964,7 +964,7 @@ namespace ControlLibrary
                                                     PICU.Image = currentBarcode;
 
                                                     // Barcodes go into Pic_al, not Text_al, and are not
-                                                    // added to selectedlable.
+                                                    // added to selectedlabels.
                                                     Pic_al.Add(obp11);
                                                 }
                                                 catch (Exception ee)
@@ -977,7 +977,7 @@ namespace ControlLibrary
                                                 }
                                                 // Alignment and spacing tools need at least two
                                                 // selected labels or tables and no selected picture.
-                                                if (selectedlable.Count > 1 && selectedpic.Count == 0)
+                                                if (selectedlabels.Count > 1 && selectedpic.Count == 0)
                                                 {
                                                     AlignBottoms.Enabled = true;
                                                     AlignCenter.Enabled = true;
@@ -1072,7 +1072,7 @@ namespace ControlLibrary
 
                                                     MessageBox.Show(ee.Message);
                                                 }
-                                                if (selectedlable.Count > 1 && selectedpic.Count == 0)
+                                                if (selectedlabels.Count > 1 && selectedpic.Count == 0)
                                                 {
                                                     AlignBottoms.Enabled = true;
                                                     AlignCenter.Enabled = true;
@@ -1183,7 +1183,7 @@ namespace ControlLibrary
 
                                                     MessageBox.Show(ee.Message);
                                                 }
-                                                if (selectedlable.Count > 1 && selectedpic.Count == 0)
+                                                if (selectedlabels.Count > 1 && selectedpic.Count == 0)
                                                 {
                                                     AlignBottoms.Enabled = true;
                                                     AlignCenter.Enabled = true;
@@ -1224,7 +1224,7 @@ namespace ControlLibrary
                 }
                 // Final tool state after all itemsListBox items, based on the selection left by the
                 // last item.
-                if (selectedlable.Count > 1 && selectedpic.Count == 0)
+                if (selectedlabels.Count > 1 && selectedpic.Count == 0)
                 {
                     AlignBottoms.Enabled = true;
                     AlignCenter.Enabled = true;
@@ -1261,29 +1261,29 @@ namespace ControlLibrary
                     AlignMiddles.Enabled = false;
                 }
             }
-            if (drug)
+            if (draggingField)
             {
                 // y2 is the vertical stacking offset for data fields, the same as y22 above.
                 int y2 = 0;
-                for (int i2 = 0; i2 < selectedlable.Count; i2++)
+                for (int i2 = 0; i2 < selectedlabels.Count; i2++)
                 {// for the multi selaction
 
                     try
                     {
-                        ob.DrawRectangle(Pens.White, (((Label)selectedlable[i2]).Location.X - 1),
-                    (((Label)selectedlable[i2]).Location.Y - 1), ((Label)selectedlable[i2]).Width + 1, ((Label)selectedlable[i2]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, (((Label)selectedlabels[i2]).Location.X - 1),
+                    (((Label)selectedlabels[i2]).Location.Y - 1), ((Label)selectedlabels[i2]).Width + 1, ((Label)selectedlabels[i2]).Height + 1);
                     }
                     catch
                     {
-                        ob.DrawRectangle(Pens.White, (((DataGridView)selectedlable[i2]).Location.X - 1),
-                    (((DataGridView)selectedlable[i2]).Location.Y - 1), ((DataGridView)selectedlable[i2]).Width + 1, ((DataGridView)selectedlable[i2]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, (((DataGridView)selectedlabels[i2]).Location.X - 1),
+                    (((DataGridView)selectedlabels[i2]).Location.Y - 1), ((DataGridView)selectedlabels[i2]).Width + 1, ((DataGridView)selectedlabels[i2]).Height + 1);
                     }
                 }
 
-                selectedlable.Clear();
+                selectedlabels.Clear();
                 // Clears the flag so a later drop does not repeat this block unless the drag sets
                 // it again.
-                drug = false;
+                draggingField = false;
                 for (int i = 0; i < fieldsListView.SelectedItems.Count; i++)
                 {
                     // With savedes set, a field drops as a "(Value)" label bound by name and value
@@ -1299,40 +1299,40 @@ namespace ControlLibrary
 
                         k = 0;
                         doyouwanttosave = true;
-                        Label TextLable = new Label();
+                        Label TextLabel = new Label();
                         if (BaseClass.m_RToL)
                         {
-                            TextLable.Text = fieldsListView.SelectedItems[i].Text + "(Value)";
+                            TextLabel.Text = fieldsListView.SelectedItems[i].Text + "(Value)";
                         }
                         else
                         {
-                            TextLable.Text = fieldsListView.SelectedItems[i].Text + "(Value)";
+                            TextLabel.Text = fieldsListView.SelectedItems[i].Text + "(Value)";
                         }
-                        TextLable.TextAlign = ContentAlignment.MiddleCenter;
-                        TextLable.AllowDrop = true;
+                        TextLabel.TextAlign = ContentAlignment.MiddleCenter;
+                        TextLabel.AllowDrop = true;
                         pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                         panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                         panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                         Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
-                        TextLable.BorderStyle = BorderStyle.FixedSingle;
-                        TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
-                        ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
-                        TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                        TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                        TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                        TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                        TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                        TextLable.Click += new EventHandler(text_Click);
-                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                        TextLabel.BorderStyle = BorderStyle.FixedSingle;
+                        TextLabel.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
+                        pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
+                        TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                        TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                        TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                        TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                        TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                        TextLabel.Click += new EventHandler(text_Click);
+                        TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
                         // Text_PreviewKeyDown is attached twice here, so it runs twice per key event
                         // on this label.
-                        TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                        TextLable.BackColor = Color.White;
-                        TextLable.AutoSize = false;
-                        pagePanel.Controls.Add(TextLable);
+                        TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                        TextLabel.BackColor = Color.White;
+                        TextLabel.AutoSize = false;
+                        pagePanel.Controls.Add(TextLabel);
 
 
-                        CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
+                        CouponObjectData obd = new CouponObjectData(TextLabel, new CouponDataRow());
                         obd.CouD.GUID = Guid.NewGuid();
                         obd.CouD.Parent_GUID = designguid;
                         obd.CouD.BorderBottom = 1;
@@ -1354,15 +1354,15 @@ namespace ControlLibrary
                         }
                         obd.CouD.FontName = "Tahoma";
                         obd.CouD.FontSiza = 8;
-                        obd.CouD.H = TextLable.Size.Height;
+                        obd.CouD.H = TextLabel.Size.Height;
                         obd.CouD.StrValue = "";
                         obd.CouD.TextAlign = 4;
                         obd.CouD.Children = new ArrayList();
-                        obd.CouD.W = TextLable.Size.Width;
-                        obd.CouD.X = TextLable.Location.X;
-                        obd.CouD.Y = TextLable.Location.Y;
+                        obd.CouD.W = TextLabel.Size.Width;
+                        obd.CouD.X = TextLabel.Location.X;
+                        obd.CouD.Y = TextLabel.Location.Y;
                         Text_al.Add(obd);
-                        selectedlable.Add(TextLable);
+                        selectedlabels.Add(TextLabel);
                         k = 0;
                         doyouwanttosave = true;
                         // The caption is added only when m_AddLabelWithValue is set. It is placed
@@ -1370,30 +1370,30 @@ namespace ControlLibrary
                         // StrValue.
                         if (m_AddLabelWithValue)
                         {
-                            TextLable = new Label();
-                            TextLable.Text = fieldsListView.SelectedItems[i].Text;
-                            TextLable.AllowDrop = true;
-                            TextLable.TextAlign = ContentAlignment.MiddleCenter;
+                            TextLabel = new Label();
+                            TextLabel.Text = fieldsListView.SelectedItems[i].Text;
+                            TextLabel.AllowDrop = true;
+                            TextLabel.TextAlign = ContentAlignment.MiddleCenter;
                             pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
-                            TextLable.BorderStyle = BorderStyle.FixedSingle;
-                            TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
-                            ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
-                            TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                            TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                            TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                            TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                            TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                            TextLable.Click += new EventHandler(text_Click);
-                            TextLable.BackColor = Color.White;
-                            TextLable.AutoSize = false;
-                            TextLable.Focus();
-                            pagePanel.Controls.Add(TextLable);
-                            TextLable.BringToFront();
-                            obd = new CouponObjectData(TextLable, new CouponDataRow());
+                            TextLabel.BorderStyle = BorderStyle.FixedSingle;
+                            TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLabel.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
+                            pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
+                            TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                            TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                            TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                            TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                            TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                            TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                            TextLabel.Click += new EventHandler(text_Click);
+                            TextLabel.BackColor = Color.White;
+                            TextLabel.AutoSize = false;
+                            TextLabel.Focus();
+                            pagePanel.Controls.Add(TextLabel);
+                            TextLabel.BringToFront();
+                            obd = new CouponObjectData(TextLabel, new CouponDataRow());
                             obd.CouD.GUID = Guid.NewGuid();
                             obd.CouD.Parent_GUID = designguid;
                             obd.CouD.BorderBottom = 1;
@@ -1405,24 +1405,24 @@ namespace ControlLibrary
                             obd.CouD.FieldName = "";
                             obd.CouD.FontName = "Tahoma";
                             obd.CouD.FontSiza = 8;
-                            obd.CouD.H = TextLable.Size.Height;
+                            obd.CouD.H = TextLabel.Size.Height;
                             obd.CouD.StrValue = fieldsListView.SelectedItems[i].Text;
                             obd.CouD.TextAlign = 4;
                             obd.CouD.Children = new ArrayList();
                             obd.CouD.ValueFormat = "";
                             obd.CouD.ValueType = 1;
-                            obd.CouD.W = TextLable.Size.Width;
-                            obd.CouD.X = TextLable.Location.X;
-                            obd.CouD.Y = TextLable.Location.Y;
-                            selectedlable.Add(TextLable);
+                            obd.CouD.W = TextLabel.Size.Width;
+                            obd.CouD.X = TextLabel.Location.X;
+                            obd.CouD.Y = TextLabel.Location.Y;
+                            selectedlabels.Add(TextLabel);
                             obd.CouD.Type = 1;
                             Text_al.Add(obd);
                         }
-                        // When a caption was added, TextLable now refers to it, so the step uses
+                        // When a caption was added, TextLabel now refers to it, so the step uses
                         // the caption's height.
-                        y2 = y2 + TextLable.Height + 5;
-                        drug = false;
-                        if (selectedlable.Count > 1 && selectedpic.Count == 0)
+                        y2 = y2 + TextLabel.Height + 5;
+                        draggingField = false;
+                        if (selectedlabels.Count > 1 && selectedpic.Count == 0)
                         {
                             AlignBottoms.Enabled = true;
                             AlignCenter.Enabled = true;
@@ -1468,17 +1468,17 @@ namespace ControlLibrary
                             colorGroupBox.Visible = true;
                             k = 0;
                             doyouwanttosave = true;
-                            Label TextLable = new Label();
+                            Label TextLabel = new Label();
 
                             // The last Avfield entry whose Name equals the item text wins. With no
                             // match, the label text stays empty.
                             for (int ii = 0; ii < ob1.Avfield.Count; ii++)
                             {
                                 if (((DataAccess.datafelde)ob1.Avfield[ii]).Name == fieldsListView.SelectedItems[i].Text)
-                                    TextLable.Text = ((DataAccess.datafelde)ob1.Avfield[ii]).Feldname;
+                                    TextLabel.Text = ((DataAccess.datafelde)ob1.Avfield[ii]).Feldname;
                             }
-                            TextLable.AllowDrop = true;
-                            TextLable.BorderStyle = BorderStyle.FixedSingle;
+                            TextLabel.AllowDrop = true;
+                            TextLabel.BorderStyle = BorderStyle.FixedSingle;
                             pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -1489,18 +1489,18 @@ namespace ControlLibrary
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
 
-                            TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
-                            TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                            TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                            TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                            TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                            TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                            TextLable.Click += new EventHandler(text_Click);
-                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                            TextLable.BackColor = Color.White;
-                            TextLable.AutoSize = false;
+                            TextLabel.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
+                            TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                            TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                            TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                            TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                            TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                            TextLabel.Click += new EventHandler(text_Click);
+                            TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                            TextLabel.BackColor = Color.White;
+                            TextLabel.AutoSize = false;
 
-                            CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
+                            CouponObjectData obd = new CouponObjectData(TextLabel, new CouponDataRow());
                             obd.CouD.GUID = Guid.NewGuid();
                             obd.CouD.Parent_GUID = designguid;
                             obd.CouD.BorderBottom = 1;
@@ -1516,30 +1516,30 @@ namespace ControlLibrary
                             obd.CouD.FieldName = (((FieldItem)(ob33)).m_FieldName);
                             obd.CouD.FontName = "Tahoma";
                             obd.CouD.FontSiza = 8;
-                            obd.CouD.H = TextLable.Size.Height;
-                            obd.CouD.StrValue = TextLable.Text;
+                            obd.CouD.H = TextLabel.Size.Height;
+                            obd.CouD.StrValue = TextLabel.Text;
                             obd.CouD.TextAlign = 4;
                             obd.CouD.Children = new ArrayList();
                             obd.CouD.ValueFormat = "";
                             obd.CouD.ValueType = 1;
-                            obd.CouD.W = TextLable.Size.Width;
-                            obd.CouD.X = TextLable.Location.X;
-                            obd.CouD.Y = TextLable.Location.Y;
+                            obd.CouD.W = TextLabel.Size.Width;
+                            obd.CouD.X = TextLabel.Location.X;
+                            obd.CouD.Y = TextLabel.Location.Y;
                             obd.CouD.Type = 1;
-                            selectedlable.Clear();
+                            selectedlabels.Clear();
                             int selected = 1;
                             Text_al.Add(obd);
-                            selectedlable.Add(TextLable);
-                            pagePanel.Controls.Add(TextLable);
-                            ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
+                            selectedlabels.Add(TextLabel);
+                            pagePanel.Controls.Add(TextLabel);
+                            pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
 
                             colorGroupBox.Visible = true;
                             k = 0;
                             doyouwanttosave = true;
-                            TextLable = new Label();
-                            TextLable.Text = fieldsListView.SelectedItems[i].Text;
-                            TextLable.AllowDrop = true;
-                            TextLable.BorderStyle = BorderStyle.FixedSingle;
+                            TextLabel = new Label();
+                            TextLabel.Text = fieldsListView.SelectedItems[i].Text;
+                            TextLabel.AllowDrop = true;
+                            TextLabel.BorderStyle = BorderStyle.FixedSingle;
                             pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                             panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                             panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
@@ -1551,26 +1551,26 @@ namespace ControlLibrary
                             Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
                             if (selected == 0)
                             {
-                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
+                                TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
                             }
                             else
                             {
-                                TextLable.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLable.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
+                                TextLabel.Location = new Point(e.X - (leftRuler.Location.X - 5 + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X) + TextLabel.Width + 5, e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + y2);
                             }
 
 
-                            ob.DrawRectangle(Pens.Black, TextLable.Location.X - 1, TextLable.Location.Y - 1, TextLable.Width + 1, TextLable.Height + 1);
-                            TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                            TextLable.MouseDown += new MouseEventHandler(Text_MouseDown);
-                            TextLable.MouseUp += new MouseEventHandler(Text_Mouseup);
-                            TextLable.MouseMove += new MouseEventHandler(Text_MouseMove);
-                            TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                            TextLable.Click += new EventHandler(text_Click);
-                            TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                            TextLable.BackColor = Color.White;
-                            TextLable.AutoSize = false;
-                            pagePanel.Controls.Add(TextLable);
-                            obd = new CouponObjectData(TextLable, new CouponDataRow());
+                            pageGraphics.DrawRectangle(Pens.Black, TextLabel.Location.X - 1, TextLabel.Location.Y - 1, TextLabel.Width + 1, TextLabel.Height + 1);
+                            TextLabel.DragDrop += new DragEventHandler(Text_DragDrop);
+                            TextLabel.MouseDown += new MouseEventHandler(Text_MouseDown);
+                            TextLabel.MouseUp += new MouseEventHandler(Text_Mouseup);
+                            TextLabel.MouseMove += new MouseEventHandler(Text_MouseMove);
+                            TextLabel.DragEnter += new DragEventHandler(text_DragOver);
+                            TextLabel.Click += new EventHandler(text_Click);
+                            TextLabel.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                            TextLabel.BackColor = Color.White;
+                            TextLabel.AutoSize = false;
+                            pagePanel.Controls.Add(TextLabel);
+                            obd = new CouponObjectData(TextLabel, new CouponDataRow());
                             obd.CouD.GUID = Guid.NewGuid();
                             obd.CouD.Parent_GUID = designguid;
                             obd.CouD.BorderBottom = 1;
@@ -1582,25 +1582,25 @@ namespace ControlLibrary
                             obd.CouD.FieldName = "";
                             obd.CouD.FontName = "Tahoma";
                             obd.CouD.FontSiza = 8;
-                            obd.CouD.H = TextLable.Size.Height;
+                            obd.CouD.H = TextLabel.Size.Height;
                             obd.CouD.StrValue = "";
                             obd.CouD.TextAlign = 4;
                             obd.CouD.Children = new ArrayList();
                             obd.CouD.ValueFormat = "";
                             obd.CouD.ValueType = 1;
-                            obd.CouD.W = TextLable.Size.Width;
-                            obd.CouD.X = TextLable.Location.X;
-                            obd.CouD.Y = TextLable.Location.Y;
+                            obd.CouD.W = TextLabel.Size.Width;
+                            obd.CouD.X = TextLabel.Location.X;
+                            obd.CouD.Y = TextLabel.Location.Y;
 
 
                             Text_al.Add(obd);
                             obd.CouD.Type = 1;
-                            selectedlable.Add(TextLable);
-                            y2 = y2 + TextLable.Height + 5;
+                            selectedlabels.Add(TextLabel);
+                            y2 = y2 + TextLabel.Height + 5;
                         }
 
 
-                        if (selectedlable.Count > 1 && selectedpic.Count == 0)
+                        if (selectedlabels.Count > 1 && selectedpic.Count == 0)
                         {
                             AlignBottoms.Enabled = true;
                             AlignCenter.Enabled = true;
@@ -1639,23 +1639,23 @@ namespace ControlLibrary
                     }
                 }
             }
-            if (drug1)
+            if (draggingTable)
             {
 
                 // Erases old outlines, but unlike the other blocks it does not clear the selection
                 // before adding.
-                for (int j2 = 0; j2 < selectedlable.Count; j2++)
+                for (int j2 = 0; j2 < selectedlabels.Count; j2++)
                 {// for the multi selaction
 
                     try
                     {
-                        ob.DrawRectangle(Pens.White, (((Label)selectedlable[j2]).Location.X - 1),
-                    (((Label)selectedlable[j2]).Location.Y - 1), ((Label)selectedlable[j2]).Width + 1, ((Label)selectedlable[j2]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, (((Label)selectedlabels[j2]).Location.X - 1),
+                    (((Label)selectedlabels[j2]).Location.Y - 1), ((Label)selectedlabels[j2]).Width + 1, ((Label)selectedlabels[j2]).Height + 1);
                     }
                     catch
                     {
-                        ob.DrawRectangle(Pens.White, (((DataGridView)selectedlable[j2]).Location.X - 1),
-                    (((DataGridView)selectedlable[j2]).Location.Y - 1), ((DataGridView)selectedlable[j2]).Width + 1, ((DataGridView)selectedlable[j2]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, (((DataGridView)selectedlabels[j2]).Location.X - 1),
+                    (((DataGridView)selectedlabels[j2]).Location.Y - 1), ((DataGridView)selectedlabels[j2]).Width + 1, ((DataGridView)selectedlabels[j2]).Height + 1);
                     }
                 }
 
@@ -1665,37 +1665,37 @@ namespace ControlLibrary
                     // j stays 0, so every table dropped together is placed at the same point.
                     int j = 0;
                     doyouwanttosave = true;
-                    DataGridView TextLable = new DataGridView();
+                    DataGridView grid = new DataGridView();
                     // The grid is disabled while it is being set up and enabled again once its
                     // handlers are attached.
-                    TextLable.Enabled = false;
+                    grid.Enabled = false;
                     pagePanel.Location = new Point(pagePanel.Location.X, pagePanel.Location.Y);
                     panel3.Location = new Point(panel3.Location.X, panel3.Location.Y);
                     panel2.Location = new Point(panel2.Location.X, panel2.Location.Y);
                     Fill.Location = new Point(Fill.Location.X, Fill.Location.Y);
-                    TextLable.BorderStyle = BorderStyle.FixedSingle;
-                    TextLable.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + j);
-                    TextLable.Size = new Size(200, 100);
-                    TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
+                    grid.BorderStyle = BorderStyle.FixedSingle;
+                    grid.Location = new Point(e.X - (leftRuler.Location.X + Location.X + 8 + pagePanel.Location.X + panel3.Location.X + panel2.Location.X + Fill.Location.X), e.Y - (30 + Fill.Location.Y + panel2.Location.Y + panel3.Location.Y + pagePanel.Location.Y + Location.Y) + j);
+                    grid.Size = new Size(200, 100);
+                    grid.DragDrop += new DragEventHandler(Text_DragDrop);
                     // Text_DragDrop is attached twice, so it runs twice per drop on a table.
-                    TextLable.DragDrop += new DragEventHandler(Text_DragDrop);
-                    TextLable.MouseDown += new MouseEventHandler(table_MouseDown);
-                    TextLable.MouseUp += new MouseEventHandler(table_Mouseup);
-                    TextLable.MouseMove += new MouseEventHandler(table_MouseMove);
-                    TextLable.DragEnter += new DragEventHandler(text_DragOver);
-                    TextLable.Click += new EventHandler(table_Click);
-                    TextLable.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
-                    TextLable.Enabled = true;
+                    grid.DragDrop += new DragEventHandler(Text_DragDrop);
+                    grid.MouseDown += new MouseEventHandler(table_MouseDown);
+                    grid.MouseUp += new MouseEventHandler(table_Mouseup);
+                    grid.MouseMove += new MouseEventHandler(table_MouseMove);
+                    grid.DragEnter += new DragEventHandler(text_DragOver);
+                    grid.Click += new EventHandler(table_Click);
+                    grid.PreviewKeyDown += new PreviewKeyDownEventHandler(Text_PreviewKeyDown);
+                    grid.Enabled = true;
                     // Scrollbars, resizing and headers are turned off so the grid acts as a fixed
                     // 200x100 layout box.
-                    TextLable.ScrollBars = ScrollBars.None;
-                    TextLable.AllowUserToResizeColumns = false;
-                    TextLable.AllowUserToResizeRows = false;
-                    TextLable.ColumnHeadersVisible = false;
-                    TextLable.RowHeadersVisible = false;
-                    pagePanel.Controls.Add(TextLable);
+                    grid.ScrollBars = ScrollBars.None;
+                    grid.AllowUserToResizeColumns = false;
+                    grid.AllowUserToResizeRows = false;
+                    grid.ColumnHeadersVisible = false;
+                    grid.RowHeadersVisible = false;
+                    pagePanel.Controls.Add(grid);
                     j = 0;
-                    CouponObjectData obd = new CouponObjectData(TextLable, new CouponDataRow());
+                    CouponObjectData obd = new CouponObjectData(grid, new CouponDataRow());
                     obd.CouD.GUID = Guid.NewGuid();
                     obd.CouD.Parent_GUID = designguid;
                     obd.CouD.BorderBottom = 1;
@@ -1708,24 +1708,24 @@ namespace ControlLibrary
 
                     obd.CouD.FontName = "Tahoma";
                     obd.CouD.FontSiza = 8;
-                    obd.CouD.H = TextLable.Size.Height;
+                    obd.CouD.H = grid.Size.Height;
                     obd.CouD.StrValue = tablesListView.SelectedItems[i].Text;
                     obd.CouD.TextAlign = 4;
                     obd.CouD.Children = new ArrayList();
                     obd.CouD.ValueFormat = "";
                     obd.CouD.ValueType = 1;
-                    obd.CouD.W = TextLable.Size.Width;
-                    obd.CouD.X = TextLable.Location.X;
-                    obd.CouD.Y = TextLable.Location.Y;
+                    obd.CouD.W = grid.Size.Width;
+                    obd.CouD.X = grid.Location.X;
+                    obd.CouD.Y = grid.Location.Y;
                     obd.CouD.Type = 6;
                     Text_al.Add(obd);
                     // Each table replaces the selection, so after the loop only the last table is
                     // selected.
-                    selectedlable.Clear();
-                    selectedlable.Add(TextLable);
+                    selectedlabels.Clear();
+                    selectedlabels.Add(grid);
                 }
                 // With one table selected at most, this always disables the tools.
-                if (selectedlable.Count > 1 && selectedpic.Count == 0)
+                if (selectedlabels.Count > 1 && selectedpic.Count == 0)
                 {
                     AlignBottoms.Enabled = true;
                     AlignCenter.Enabled = true;

@@ -17,7 +17,7 @@ namespace ControlLibrary
             // Offset for the next moved element. It grows by 10 only when an element actually
             // moves, so the skipped anchor does not use up a step.
             int x = 10;
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
                 // With no chosen anchor, the first selected label or grid is the one that stays in
                 // place.
@@ -30,25 +30,25 @@ namespace ControlLibrary
                     // throws again from the catch and leaves the handler.
                     try
                     {
-                        if (selectedlable[i] != selectedlable[0])
+                        if (selectedlabels[i] != selectedlabels[0])
                         {
                             // Erase the old outline in white before moving. Once Location changes,
                             // the old rectangle can no longer be computed, so this must come
                             // before the move.
-                            ob.DrawRectangle(Pens.White,
+                            pageGraphics.DrawRectangle(Pens.White,
 
-((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1,
+((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1,
 
-((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Location =
-new Point(((Label)selectedlable[i]).Location.X - x,
-((Label)selectedlable[i]).Location.Y);
+((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Location =
+new Point(((Label)selectedlabels[i]).Location.X - x,
+((Label)selectedlabels[i]).Location.Y);
                             // Redraw the outline at the new position, one pixel outside the
                             // control on each side.
-                            ob.DrawRectangle(Pens.Black,
+                            pageGraphics.DrawRectangle(Pens.Black,
 
-((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1,
-((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1,
+((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                             // Each later element moves 10 further than the previous one, so the
                             // spacing changes evenly along the row.
                             x = x + 10;
@@ -56,11 +56,11 @@ new Point(((Label)selectedlable[i]).Location.X - x,
                     }
                     catch
                     {
-                        if (selectedlable[i] != selectedlable[0])
+                        if (selectedlabels[i] != selectedlabels[0])
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X - x, ((DataGridView)selectedlable[i]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i]).Location.X - x, ((DataGridView)selectedlabels[i]).Location.Y);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                             x = x + 10;
                         }
                     }
@@ -70,21 +70,21 @@ new Point(((Label)selectedlable[i]).Location.X - x,
                 {
                     try
                     {
-                        if (selectedlable[i] != selectedfirst)
+                        if (selectedlabels[i] != selectedfirst)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                            ((Label)selectedlable[i]).Location = new Point(((Label)selectedlable[i]).Location.X - x, ((Label)selectedlable[i]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                            ((Label)selectedlabels[i]).Location = new Point(((Label)selectedlabels[i]).Location.X - x, ((Label)selectedlabels[i]).Location.Y);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                             x = x + 10;
                         }
                     }
                     catch
                     {
-                        if (selectedlable[i] != selectedfirst)
+                        if (selectedlabels[i] != selectedfirst)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X - x, ((DataGridView)selectedlable[i]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i]).Location.X - x, ((DataGridView)selectedlabels[i]).Location.Y);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                             x = x + 10;
                         }
                     }
@@ -97,9 +97,9 @@ new Point(((Label)selectedlable[i]).Location.X - x,
                 // Pictures are compared only against the chosen anchor.
                 if (selectedpic[i] != selectedfirst)
                 {
-                    ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X - x, ((PictureBox)selectedpic[i]).Location.Y);
-                    ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     x = x + 10;
                 }
             }
@@ -113,7 +113,7 @@ new Point(((Label)selectedlable[i]).Location.X - x,
             // Offset for the next moved element. It grows only when an element moves, so the
             // anchor does not take a step.
             int x = 10;
-            for (int i = 0; i < this.selectedlable.Count; i++)
+            for (int i = 0; i < this.selectedlabels.Count; i++)
             {
                 // With no chosen anchor, the first selected label or grid stays in place.
                 if (this.selectedfirst == null)
@@ -122,23 +122,23 @@ new Point(((Label)selectedlable[i]).Location.X - x,
                     // catch block handles the element as a DataGridView instead.
                     try
                     {
-                        if (this.selectedlable[i] != this.selectedlable[0])
+                        if (this.selectedlabels[i] != this.selectedlabels[0])
                         {
                             // Erase in white at the old position before Location changes,
                             // otherwise the old outline is left behind on the surface.
-                            this.ob.DrawRectangle(Pens.White, ((Label)this.selectedlable[i]).Location.X - 1, ((Label)this.selectedlable[i]).Location.Y - 1, ((Label)this.selectedlable[i]).Width + 1, ((Label)this.selectedlable[i]).Height + 1);
-                            ((Label)this.selectedlable[i]).Location = new Point(((Label)this.selectedlable[i]).Location.X + x, ((Label)this.selectedlable[i]).Location.Y);
-                            this.ob.DrawRectangle(Pens.Black, ((Label)this.selectedlable[i]).Location.X - 1, ((Label)this.selectedlable[i]).Location.Y - 1, ((Label)this.selectedlable[i]).Width + 1, ((Label)this.selectedlable[i]).Height + 1);
+                            this.pageGraphics.DrawRectangle(Pens.White, ((Label)this.selectedlabels[i]).Location.X - 1, ((Label)this.selectedlabels[i]).Location.Y - 1, ((Label)this.selectedlabels[i]).Width + 1, ((Label)this.selectedlabels[i]).Height + 1);
+                            ((Label)this.selectedlabels[i]).Location = new Point(((Label)this.selectedlabels[i]).Location.X + x, ((Label)this.selectedlabels[i]).Location.Y);
+                            this.pageGraphics.DrawRectangle(Pens.Black, ((Label)this.selectedlabels[i]).Location.X - 1, ((Label)this.selectedlabels[i]).Location.Y - 1, ((Label)this.selectedlabels[i]).Width + 1, ((Label)this.selectedlabels[i]).Height + 1);
                             x += 10;
                         }
                     }
                     catch
                     {
-                        if (this.selectedlable[i] != this.selectedlable[0])
+                        if (this.selectedlabels[i] != this.selectedlabels[0])
                         {
-                            this.ob.DrawRectangle(Pens.White, ((DataGridView)this.selectedlable[i]).Location.X - 1, ((DataGridView)this.selectedlable[i]).Location.Y - 1, ((DataGridView)this.selectedlable[i]).Width + 1, ((DataGridView)this.selectedlable[i]).Height + 1);
-                            ((DataGridView)this.selectedlable[i]).Location = new Point(((DataGridView)this.selectedlable[i]).Location.X + x, ((DataGridView)this.selectedlable[i]).Location.Y);
-                            this.ob.DrawRectangle(Pens.Black, ((DataGridView)this.selectedlable[i]).Location.X - 1, ((DataGridView)this.selectedlable[i]).Location.Y - 1, ((DataGridView)this.selectedlable[i]).Width + 1, ((DataGridView)this.selectedlable[i]).Height + 1);
+                            this.pageGraphics.DrawRectangle(Pens.White, ((DataGridView)this.selectedlabels[i]).Location.X - 1, ((DataGridView)this.selectedlabels[i]).Location.Y - 1, ((DataGridView)this.selectedlabels[i]).Width + 1, ((DataGridView)this.selectedlabels[i]).Height + 1);
+                            ((DataGridView)this.selectedlabels[i]).Location = new Point(((DataGridView)this.selectedlabels[i]).Location.X + x, ((DataGridView)this.selectedlabels[i]).Location.Y);
+                            this.pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)this.selectedlabels[i]).Location.X - 1, ((DataGridView)this.selectedlabels[i]).Location.Y - 1, ((DataGridView)this.selectedlabels[i]).Width + 1, ((DataGridView)this.selectedlabels[i]).Height + 1);
                             x += 10;
                         }
                     }
@@ -147,21 +147,21 @@ new Point(((Label)selectedlable[i]).Location.X - x,
                 {
                     try
                     {
-                        if (this.selectedlable[i] != this.selectedfirst)
+                        if (this.selectedlabels[i] != this.selectedfirst)
                         {
-                            this.ob.DrawRectangle(Pens.White, ((Label)this.selectedlable[i]).Location.X - 1, ((Label)this.selectedlable[i]).Location.Y - 1, ((Label)this.selectedlable[i]).Width + 1, ((Label)this.selectedlable[i]).Height + 1);
-                            ((Label)this.selectedlable[i]).Location = new Point(((Label)this.selectedlable[i]).Location.X + x, ((Label)this.selectedlable[i]).Location.Y);
-                            this.ob.DrawRectangle(Pens.Black, ((Label)this.selectedlable[i]).Location.X - 1, ((Label)this.selectedlable[i]).Location.Y - 1, ((Label)this.selectedlable[i]).Width + 1, ((Label)this.selectedlable[i]).Height + 1);
+                            this.pageGraphics.DrawRectangle(Pens.White, ((Label)this.selectedlabels[i]).Location.X - 1, ((Label)this.selectedlabels[i]).Location.Y - 1, ((Label)this.selectedlabels[i]).Width + 1, ((Label)this.selectedlabels[i]).Height + 1);
+                            ((Label)this.selectedlabels[i]).Location = new Point(((Label)this.selectedlabels[i]).Location.X + x, ((Label)this.selectedlabels[i]).Location.Y);
+                            this.pageGraphics.DrawRectangle(Pens.Black, ((Label)this.selectedlabels[i]).Location.X - 1, ((Label)this.selectedlabels[i]).Location.Y - 1, ((Label)this.selectedlabels[i]).Width + 1, ((Label)this.selectedlabels[i]).Height + 1);
                             x += 10;
                         }
                     }
                     catch
                     {
-                        if (this.selectedlable[i] != this.selectedfirst)
+                        if (this.selectedlabels[i] != this.selectedfirst)
                         {
-                            this.ob.DrawRectangle(Pens.White, ((DataGridView)this.selectedlable[i]).Location.X - 1, ((DataGridView)this.selectedlable[i]).Location.Y - 1, ((DataGridView)this.selectedlable[i]).Width + 1, ((DataGridView)this.selectedlable[i]).Height + 1);
-                            ((DataGridView)this.selectedlable[i]).Location = new Point(((DataGridView)this.selectedlable[i]).Location.X + x, ((DataGridView)this.selectedlable[i]).Location.Y);
-                            this.ob.DrawRectangle(Pens.Black, ((DataGridView)this.selectedlable[i]).Location.X - 1, ((DataGridView)this.selectedlable[i]).Location.Y - 1, ((DataGridView)this.selectedlable[i]).Width + 1, ((DataGridView)this.selectedlable[i]).Height + 1);
+                            this.pageGraphics.DrawRectangle(Pens.White, ((DataGridView)this.selectedlabels[i]).Location.X - 1, ((DataGridView)this.selectedlabels[i]).Location.Y - 1, ((DataGridView)this.selectedlabels[i]).Width + 1, ((DataGridView)this.selectedlabels[i]).Height + 1);
+                            ((DataGridView)this.selectedlabels[i]).Location = new Point(((DataGridView)this.selectedlabels[i]).Location.X + x, ((DataGridView)this.selectedlabels[i]).Location.Y);
+                            this.pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)this.selectedlabels[i]).Location.X - 1, ((DataGridView)this.selectedlabels[i]).Location.Y - 1, ((DataGridView)this.selectedlabels[i]).Width + 1, ((DataGridView)this.selectedlabels[i]).Height + 1);
                             x += 10;
                         }
                     }
@@ -173,9 +173,9 @@ new Point(((Label)selectedlable[i]).Location.X - x,
             {
                 if (this.selectedpic[i] != this.selectedfirst)
                 {
-                    this.ob.DrawRectangle(Pens.White, ((PictureBox)this.selectedpic[i]).Location.X - 1, ((PictureBox)this.selectedpic[i]).Location.Y - 1, ((PictureBox)this.selectedpic[i]).Width + 1, ((PictureBox)this.selectedpic[i]).Height + 1);
+                    this.pageGraphics.DrawRectangle(Pens.White, ((PictureBox)this.selectedpic[i]).Location.X - 1, ((PictureBox)this.selectedpic[i]).Location.Y - 1, ((PictureBox)this.selectedpic[i]).Width + 1, ((PictureBox)this.selectedpic[i]).Height + 1);
                     ((PictureBox)this.selectedpic[i]).Location = new Point(((PictureBox)this.selectedpic[i]).Location.X + x, ((PictureBox)this.selectedpic[i]).Location.Y);
-                    this.ob.DrawRectangle(Pens.Black, ((PictureBox)this.selectedpic[i]).Location.X - 1, ((PictureBox)this.selectedpic[i]).Location.Y - 1, ((PictureBox)this.selectedpic[i]).Width + 1, ((PictureBox)this.selectedpic[i]).Height + 1);
+                    this.pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)this.selectedpic[i]).Location.X - 1, ((PictureBox)this.selectedpic[i]).Location.Y - 1, ((PictureBox)this.selectedpic[i]).Width + 1, ((PictureBox)this.selectedpic[i]).Height + 1);
                     x += 10;
                 }
             }

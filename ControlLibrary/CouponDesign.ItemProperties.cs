@@ -23,17 +23,17 @@ namespace ControlLibrary
             {
                 // The band starts as a zero-size rectangle at the cursor. Later mouse moves grow
                 // it from sPrevX/sPrevY using wPrevX/hPrevY as the last drawn size.
-                this.or = new Rectangle(e.X, e.Y, 0, 0);
-                this.ob.DrawRectangle(Pens.Black, this.or);
+                this.band = new Rectangle(e.X, e.Y, 0, 0);
+                this.pageGraphics.DrawRectangle(Pens.Black, this.band);
                 this.sPrevX = e.X;
                 this.sPrevY = e.Y;
                 // The previous width and height are reset to 0 so the first move has no earlier
                 // band to erase.
                 this.wPrevX = 0;
                 this.hPrevY = 0;
-                // panrec marks that a band drag is in progress, so mouse-move and mouse-up handle
+                // drawingBand marks that a band drag is in progress, so mouse-move and mouse-up handle
                 // it as a band and not as moving an element.
-                this.panrec = true;
+                this.drawingBand = true;
             }
         }
 
@@ -45,9 +45,9 @@ namespace ControlLibrary
         private void deleteButton_Click(object sender, EventArgs e)
         {
             // Deletes every selected element. The element kind is read once from ObjectType, so
-            // all entries of its list (selectedpic for "pic", else selectedlable) are handled as
+            // all entries of its list (selectedpic for "pic", else selectedlabels) are handled as
             // that one kind.
-            for (int i = 0; i < (this.ObjectType == "pic" ? this.selectedpic : this.selectedlable).Count; i++)
+            for (int i = 0; i < (this.ObjectType == "pic" ? this.selectedpic : this.selectedlabels).Count; i++)
             {
                 switch (this.ObjectType)
                 {
@@ -66,40 +66,40 @@ namespace ControlLibrary
                             // The selection outline is painted over in white, one pixel outside
                             // the control's bounds, before the control is removed. Otherwise it
                             // would stay drawn on the canvas.
-                            this.ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)this.selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)this.selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)this.selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)this.selectedlable[i]).Height + 1);
-                            this.pagePanel.Controls.Remove(((System.Windows.Forms.Label)this.selectedlable[i]));
+                            this.pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)this.selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)this.selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)this.selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)this.selectedlabels[i]).Height + 1);
+                            this.pagePanel.Controls.Remove(((System.Windows.Forms.Label)this.selectedlabels[i]));
                             // The element's data is kept in Delete_AL so the save step can remove
                             // it from storage. It is also dropped from Text_al so it is no longer
                             // saved as a live element.
-                            this.Delete_AL.Add(this.GetDataFromObject(((System.Windows.Forms.Label)(this.selectedlable[i]))));
+                            this.Delete_AL.Add(this.GetDataFromObject(((System.Windows.Forms.Label)(this.selectedlabels[i]))));
 
-                            this.Text_al.Remove(this.getcouponobjectfromO((System.Windows.Forms.Label)this.selectedlable[i]));
+                            this.Text_al.Remove(this.getcouponobjectfromO((System.Windows.Forms.Label)this.selectedlabels[i]));
                         }
                         catch
                         {
-                            this.ob.DrawRectangle(Pens.White, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Height + 1);
-                            this.pagePanel.Controls.Remove(((System.Windows.Forms.DataGridView)this.selectedlable[i]));
-                            this.Delete_AL.Add(this.GetDataFromObject(((System.Windows.Forms.DataGridView)(this.selectedlable[i]))));
+                            this.pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).Height + 1);
+                            this.pagePanel.Controls.Remove(((System.Windows.Forms.DataGridView)this.selectedlabels[i]));
+                            this.Delete_AL.Add(this.GetDataFromObject(((System.Windows.Forms.DataGridView)(this.selectedlabels[i]))));
 
 
-                            this.Text_al.Remove(this.getcouponobjectfromO((DataGridView)this.selectedlable[i]));
+                            this.Text_al.Remove(this.getcouponobjectfromO((DataGridView)this.selectedlabels[i]));
                         }
                         break;
                     case "pic" :
-                        this.ob.DrawRectangle(Pens.White, ((PictureBox)this.selectedpic[i]).Location.X - 1, ((PictureBox)this.selectedpic[i]).Location.Y - 1, ((PictureBox)this.selectedpic[i]).Width + 1, ((PictureBox)this.selectedpic[i]).Height + 1);
+                        this.pageGraphics.DrawRectangle(Pens.White, ((PictureBox)this.selectedpic[i]).Location.X - 1, ((PictureBox)this.selectedpic[i]).Location.Y - 1, ((PictureBox)this.selectedpic[i]).Width + 1, ((PictureBox)this.selectedpic[i]).Height + 1);
                         this.pagePanel.Controls.Remove((PictureBox)this.selectedpic[i]);
                         this.Delete_AL.Add(this.GetDataFromObject(this.selectedpic[i]));
                         this.Pic_al.Remove(this.getcouponobjectfromO(this.selectedpic[i]));
                         break;
                 }
             }
-            this.selectedlable.Clear();
+            this.selectedlabels.Clear();
             this.selectedpic.Clear();
         }
 
         private void fieldsListView_MouseClick(object sender, MouseEventArgs e)
         {
-            this.selectedlable.Clear();
+            this.selectedlabels.Clear();
             this.selectedpic.Clear();
         }
         /// <summary>
@@ -480,16 +480,16 @@ namespace ControlLibrary
         {
             if (this.colorDialog1.ShowDialog() == DialogResult.OK)
             {
-                for (int i = 0; i < this.selectedlable.Count; i++)
+                for (int i = 0; i < this.selectedlabels.Count; i++)
                 {
                     try
                     {
-                        this.CouponD = GetDataFromObject((Label)this.selectedlable[i]);
+                        this.CouponD = GetDataFromObject((Label)this.selectedlabels[i]);
                         this.Colorpanel.BackColor = this.colorDialog1.Color;
                         // The colour is stored back as ARGB so it survives saving. The stored
                         // value and the control are set together.
                         this.CouponD.BackColor = this.Colorpanel.BackColor.ToArgb();
-                        ((System.Windows.Forms.Label)this.selectedlable[i]).BackColor = this.Colorpanel.BackColor;
+                        ((System.Windows.Forms.Label)this.selectedlabels[i]).BackColor = this.Colorpanel.BackColor;
                     }
                     catch (Exception exc)
                     {
@@ -510,11 +510,11 @@ namespace ControlLibrary
                     return;
                 this.CouponD.FontName = this.fontDialog1.Font.Name;
                 this.CouponD.FontSiza = this.fontDialog1.Font.Size;
-                for (int i = 0; i < this.selectedlable.Count; i++)
+                for (int i = 0; i < this.selectedlabels.Count; i++)
                 {
                     try
                     {
-                        ((System.Windows.Forms.Label)this.selectedlable[i]).Font = new Font(this.CouponD.FontName, this.CouponD.FontSiza);
+                        ((System.Windows.Forms.Label)this.selectedlabels[i]).Font = new Font(this.CouponD.FontName, this.CouponD.FontSiza);
                     }
                     catch (Exception exc)
                     {
@@ -537,11 +537,11 @@ namespace ControlLibrary
             {
                 if (this.CouponD.BorderTop == 0)
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
                         // CouponD is reassigned on each pass, so after the loops it refers to the
                         // last selected element, or to the last picture if there are any.
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderTop = 1;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -556,15 +556,15 @@ namespace ControlLibrary
                     // four sides are on; with fewer sides on, only the flags change.
                     if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -578,9 +578,9 @@ namespace ControlLibrary
                 }
                 else
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderTop = 0;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -593,15 +593,15 @@ namespace ControlLibrary
                     this.TopLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -623,9 +623,9 @@ namespace ControlLibrary
             {
                 if (this.CouponD.BorderRight == 0)
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderRight = 1;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -636,15 +636,15 @@ namespace ControlLibrary
                     this.RightLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -656,9 +656,9 @@ namespace ControlLibrary
                 }
                 else
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderRight = 0;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -669,15 +669,15 @@ namespace ControlLibrary
                     this.RightLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -699,9 +699,9 @@ namespace ControlLibrary
             {
                 if (this.CouponD.BorderBottom == 0)
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderBottom = 1;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -712,15 +712,15 @@ namespace ControlLibrary
                     this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -732,9 +732,9 @@ namespace ControlLibrary
                 }
                 else
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderBottom = 0;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -745,15 +745,15 @@ namespace ControlLibrary
                     this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -775,9 +775,9 @@ namespace ControlLibrary
             {
                 if (this.CouponD.BorderLeft == 0)
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderLeft = 1;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -788,15 +788,15 @@ namespace ControlLibrary
                     this.LeftLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -808,9 +808,9 @@ namespace ControlLibrary
                 }
                 else
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderLeft = 0;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -821,15 +821,15 @@ namespace ControlLibrary
                     this.LeftLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)

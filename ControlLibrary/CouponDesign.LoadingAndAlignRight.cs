@@ -230,7 +230,7 @@ namespace ControlLibrary
         private void CouponDesign_Load(object sender, System.EventArgs e)
         {
             // New placeholder controls are made before drawing starts.
-            LablBox = new System.Windows.Forms.Label();
+            LabelBox = new System.Windows.Forms.Label();
             PicBox = new System.Windows.Forms.PictureBox();
 
             //Load all the previous requested report
@@ -269,15 +269,15 @@ namespace ControlLibrary
         private void SameWidthAsFirst_Click(object sender, System.EventArgs e)
         {
             //define Align widght 
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
                 try
                 {
-                    ((System.Windows.Forms.Label)selectedlable[i]).Width = ((System.Windows.Forms.Control)selectedlable[0]).Width;
+                    ((System.Windows.Forms.Label)selectedlabels[i]).Width = ((System.Windows.Forms.Control)selectedlabels[0]).Width;
                 }
                 catch
                 {
-                    ((System.Windows.Forms.DataGridView)selectedlable[i]).Width = ((System.Windows.Forms.Control)selectedlable[0]).Width;
+                    ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width = ((System.Windows.Forms.Control)selectedlabels[0]).Width;
                 }
 
             }
@@ -291,13 +291,13 @@ namespace ControlLibrary
 
         /// <summary>
         /// Aligns the right edges of the selected items. The anchor is selectedfirst when it is
-        /// set, else the first item of each list. Outlines drawn on ob are repainted to follow each
+        /// set, else the first item of each list. Outlines drawn on pageGraphics are repainted to follow each
         /// moved item.
         /// </summary>
         private void AlignRight_Click(object sender, System.EventArgs e)
         {
             //define Align right
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
                 // A failed Label cast here falls through to the DataGridView handling in the catch
                 // below. An exception thrown after the White rectangle is drawn sends the item to
@@ -313,9 +313,9 @@ namespace ControlLibrary
                         // The new X is its X plus the width difference, so both right edges meet.
                         // Example: anchor at X 100 and width 80, this label 50 wide, gives X 130
                         // and a right edge of 180 for both.
-                        ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                        ((System.Windows.Forms.Label)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedlable[0]).Location.X + (((System.Windows.Forms.Label)selectedlable[0]).Width - ((System.Windows.Forms.Label)selectedlable[i]).Width), ((System.Windows.Forms.Label)selectedlable[i]).Location.Y);
-                        ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                        ((System.Windows.Forms.Label)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedlabels[0]).Location.X + (((System.Windows.Forms.Label)selectedlabels[0]).Width - ((System.Windows.Forms.Label)selectedlabels[i]).Width), ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
                     }
                     else
                     {
@@ -325,24 +325,24 @@ namespace ControlLibrary
                             // Erase the old outline in White before the move and draw it in Black
                             // at the new spot. The rectangle grows by one pixel on every side so
                             // it lies just outside the control.
-                            ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                            ((System.Windows.Forms.Label)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedfirst).Location.X + (((System.Windows.Forms.Label)selectedfirst).Width - ((System.Windows.Forms.Label)selectedlable[i]).Width), ((System.Windows.Forms.Label)selectedlable[i]).Location.Y);
-                            ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                            ((System.Windows.Forms.Label)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedfirst).Location.X + (((System.Windows.Forms.Label)selectedfirst).Width - ((System.Windows.Forms.Label)selectedlabels[i]).Width), ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
 
                         }
                         if (selectedfirst is System.Windows.Forms.PictureBox)
                         {
 
-                            ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                            ((System.Windows.Forms.Label)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.PictureBox)selectedfirst).Location.X + (((System.Windows.Forms.PictureBox)selectedfirst).Width - ((System.Windows.Forms.Label)selectedlable[i]).Width), ((System.Windows.Forms.Label)selectedlable[i]).Location.Y);
-                            ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                            ((System.Windows.Forms.Label)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.PictureBox)selectedfirst).Location.X + (((System.Windows.Forms.PictureBox)selectedfirst).Width - ((System.Windows.Forms.Label)selectedlabels[i]).Width), ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
                         }
                         if (selectedfirst is System.Windows.Forms.DataGridView)
                         {
 
-                            ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                            ((System.Windows.Forms.Label)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)selectedfirst).Location.X + (((System.Windows.Forms.DataGridView)selectedfirst).Width - ((System.Windows.Forms.Label)selectedlable[i]).Width), ((System.Windows.Forms.Label)selectedlable[i]).Location.Y);
-                            ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                            ((System.Windows.Forms.Label)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)selectedfirst).Location.X + (((System.Windows.Forms.DataGridView)selectedfirst).Width - ((System.Windows.Forms.Label)selectedlabels[i]).Width), ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
                         }
                     }
                 }
@@ -355,23 +355,23 @@ namespace ControlLibrary
                     {
                         try
                         {
-                            ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
-                            ((System.Windows.Forms.DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)selectedlable[0]).Location.X + (((System.Windows.Forms.DataGridView)selectedlable[0]).Width - ((System.Windows.Forms.DataGridView)selectedlable[i]).Width), ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y);
-                            ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
+                            ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)selectedlabels[0]).Location.X + (((System.Windows.Forms.DataGridView)selectedlabels[0]).Width - ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width), ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
                         }
                         catch
                         {
                             try
                             {
-                                ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                                ((System.Windows.Forms.Label)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)selectedlable[0]).Location.X + (((System.Windows.Forms.DataGridView)selectedlable[0]).Width - ((System.Windows.Forms.Label)selectedlable[i]).Width), ((System.Windows.Forms.Label)selectedlable[i]).Location.Y);
-                                ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                                ((System.Windows.Forms.Label)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)selectedlabels[0]).Location.X + (((System.Windows.Forms.DataGridView)selectedlabels[0]).Width - ((System.Windows.Forms.Label)selectedlabels[i]).Width), ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y);
+                                pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
                             }
                             catch
                             {
-                                ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
-                                ((System.Windows.Forms.DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedlable[0]).Location.X + (((System.Windows.Forms.Label)selectedlable[0]).Width - ((System.Windows.Forms.DataGridView)selectedlable[i]).Width), ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y);
-                                ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
+                                ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedlabels[0]).Location.X + (((System.Windows.Forms.Label)selectedlabels[0]).Width - ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width), ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y);
+                                pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
                             }
                         }
                     }
@@ -381,22 +381,22 @@ namespace ControlLibrary
                         // anchor's own type decides which cast reads its X and width.
                         if (selectedfirst is System.Windows.Forms.Label)
                         {
-                            ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
-                            ((System.Windows.Forms.DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedfirst).Location.X + (((System.Windows.Forms.Label)selectedfirst).Width - ((System.Windows.Forms.DataGridView)selectedlable[i]).Width), ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y);
-                            ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
+                            ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedfirst).Location.X + (((System.Windows.Forms.Label)selectedfirst).Width - ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width), ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
 
                         }
                         if (selectedfirst is System.Windows.Forms.PictureBox)
                         {
-                            ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
-                            ((System.Windows.Forms.DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.PictureBox)selectedfirst).Location.X + (((System.Windows.Forms.PictureBox)selectedfirst).Width - ((System.Windows.Forms.DataGridView)selectedlable[i]).Width), ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y);
-                            ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
+                            ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.PictureBox)selectedfirst).Location.X + (((System.Windows.Forms.PictureBox)selectedfirst).Width - ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width), ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
                         }
                         if (selectedfirst is System.Windows.Forms.DataGridView)
                         {
-                            ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
-                            ((System.Windows.Forms.DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)selectedfirst).Location.X + (((System.Windows.Forms.DataGridView)selectedfirst).Width - ((System.Windows.Forms.DataGridView)selectedlable[i]).Width), ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y);
-                            ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
+                            ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)selectedfirst).Location.X + (((System.Windows.Forms.DataGridView)selectedfirst).Width - ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width), ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y);
+                            pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
                         }
                     }
 
@@ -411,32 +411,32 @@ namespace ControlLibrary
             {
                 if (selectedfirst == null)
                 {
-                    ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
                     ((System.Windows.Forms.PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((System.Windows.Forms.PictureBox)selectedpic[0]).Location.X + (((System.Windows.Forms.PictureBox)selectedpic[0]).Width - ((System.Windows.Forms.PictureBox)selectedpic[i]).Width), ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y);
-                    ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
                 }
                 else
                 {
                     if (selectedfirst is System.Windows.Forms.Label)
                     {
-                        ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
                         ((System.Windows.Forms.PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedfirst).Location.X + (((System.Windows.Forms.Label)selectedfirst).Width - ((System.Windows.Forms.PictureBox)selectedpic[i]).Width), ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y);
-                        ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
 
                     }
                     if (selectedfirst is System.Windows.Forms.PictureBox)
                     {
 
-                        ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
                         ((System.Windows.Forms.PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((System.Windows.Forms.PictureBox)selectedfirst).Location.X + (((System.Windows.Forms.PictureBox)selectedfirst).Width - ((System.Windows.Forms.PictureBox)selectedpic[i]).Width), ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y);
-                        ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
                     }
                     if (selectedfirst is System.Windows.Forms.DataGridView)
                     {
 
-                        ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
                         ((System.Windows.Forms.PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)selectedfirst).Location.X + (((System.Windows.Forms.DataGridView)selectedfirst).Width - ((System.Windows.Forms.PictureBox)selectedpic[i]).Width), ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y);
-                        ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
                     }
                 }
             }

@@ -89,26 +89,26 @@ namespace ControlLibrary
                             // Every outline is first erased in white at the old bounds, then
                             // redrawn in black at the new ones. Swapping the order would leave a
                             // stale black frame on the canvas.
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             ((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[i]).Width + (e.X - PrevX);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         }
-                        for (int i = 0; i < selectedlable.Count; i++)
+                        for (int i = 0; i < selectedlabels.Count; i++)
                         {
-                            // selectedlable can hold both Labels and DataGridViews, so each entry
+                            // selectedlabels can hold both Labels and DataGridViews, so each entry
                             // is type-checked before the cast.
-                            if (selectedlable[i] is System.Windows.Forms.Label)
+                            if (selectedlabels[i] is System.Windows.Forms.Label)
                             {
-                                ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                                ((System.Windows.Forms.Label)selectedlable[i]).Width = ((System.Windows.Forms.Label)selectedlable[i]).Width + (e.X - PrevX);
-                                ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                                ((System.Windows.Forms.Label)selectedlabels[i]).Width = ((System.Windows.Forms.Label)selectedlabels[i]).Width + (e.X - PrevX);
+                                pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
 
                             }
                             else
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width + (e.X - PrevX);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Width = ((DataGridView)selectedlabels[i]).Width + (e.X - PrevX);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 
                             }
                         }
@@ -124,27 +124,27 @@ namespace ControlLibrary
                         // branch.
                         for (int i = 0; i < selectedpic.Count; i++)
                         {
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X + (e.X - PrevX), ((PictureBox)selectedpic[i]).Location.Y);
                             ((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[i]).Width - (e.X - PrevX);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         }
-                        for (int i = 0; i < selectedlable.Count; i++)
+                        for (int i = 0; i < selectedlabels.Count; i++)
                         {
-                            if (selectedlable[i] is System.Windows.Forms.Label)
+                            if (selectedlabels[i] is System.Windows.Forms.Label)
                             {
-                                ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                                ((System.Windows.Forms.Label)selectedlable[i]).Location = new Point(((System.Windows.Forms.Label)selectedlable[i]).Location.X + (e.X - PrevX), ((System.Windows.Forms.Label)selectedlable[i]).Location.Y);
-                                ((System.Windows.Forms.Label)selectedlable[i]).Width = ((System.Windows.Forms.Label)selectedlable[i]).Width - (e.X - PrevX);
-                                ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                                ((System.Windows.Forms.Label)selectedlabels[i]).Location = new Point(((System.Windows.Forms.Label)selectedlabels[i]).Location.X + (e.X - PrevX), ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y);
+                                ((System.Windows.Forms.Label)selectedlabels[i]).Width = ((System.Windows.Forms.Label)selectedlabels[i]).Width - (e.X - PrevX);
+                                pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
 
                             }
                             else
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X + (e.X - PrevX), ((DataGridView)selectedlable[i]).Location.Y);
-                                ((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width - (e.X - PrevX);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i]).Location.X + (e.X - PrevX), ((DataGridView)selectedlabels[i]).Location.Y);
+                                ((DataGridView)selectedlabels[i]).Width = ((DataGridView)selectedlabels[i]).Width - (e.X - PrevX);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 
                             }
                         }
@@ -163,24 +163,24 @@ namespace ControlLibrary
                     {
                         for (int i = 0; i < selectedpic.Count; i++)
                         {
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             ((PictureBox)selectedpic[i]).Height = ((PictureBox)selectedpic[i]).Height + (e.Y - PrevY);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         }
-                        for (int i = 0; i < selectedlable.Count; i++)
+                        for (int i = 0; i < selectedlabels.Count; i++)
                         {
-                            if (selectedlable[i] is System.Windows.Forms.Label)
+                            if (selectedlabels[i] is System.Windows.Forms.Label)
                             {
-                                ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                                ((System.Windows.Forms.Label)selectedlable[i]).Height = ((System.Windows.Forms.Label)selectedlable[i]).Height + (e.Y - PrevY);
-                                ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                                ((System.Windows.Forms.Label)selectedlabels[i]).Height = ((System.Windows.Forms.Label)selectedlabels[i]).Height + (e.Y - PrevY);
+                                pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
 
                             }
                             else
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Height = ((DataGridView)selectedlable[i]).Height + (e.Y - PrevY);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Height = ((DataGridView)selectedlabels[i]).Height + (e.Y - PrevY);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 
                             }
                         }
@@ -195,27 +195,27 @@ namespace ControlLibrary
                         // put. PrevY is not updated here.
                         for (int i = 0; i < selectedpic.Count; i++)
                         {
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y + (e.Y - PrevY));
                             ((PictureBox)selectedpic[i]).Height = ((PictureBox)selectedpic[i]).Height - (e.Y - PrevY);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         }
-                        for (int i = 0; i < selectedlable.Count; i++)
+                        for (int i = 0; i < selectedlabels.Count; i++)
                         {
-                            if (selectedlable[i] is System.Windows.Forms.Label)
+                            if (selectedlabels[i] is System.Windows.Forms.Label)
                             {
-                                ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                                ((System.Windows.Forms.Label)selectedlable[i]).Location = new Point(((System.Windows.Forms.Label)selectedlable[i]).Location.X, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y + (e.Y - PrevY));
-                                ((System.Windows.Forms.Label)selectedlable[i]).Height = ((System.Windows.Forms.Label)selectedlable[i]).Height - (e.Y - PrevY);
-                                ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                                ((System.Windows.Forms.Label)selectedlabels[i]).Location = new Point(((System.Windows.Forms.Label)selectedlabels[i]).Location.X, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y + (e.Y - PrevY));
+                                ((System.Windows.Forms.Label)selectedlabels[i]).Height = ((System.Windows.Forms.Label)selectedlabels[i]).Height - (e.Y - PrevY);
+                                pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
 
                             }
                             else
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X, ((DataGridView)selectedlable[i]).Location.Y + (e.Y - PrevY));
-                                ((DataGridView)selectedlable[i]).Height = ((DataGridView)selectedlable[i]).Height - (e.Y - PrevY);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i]).Location.X, ((DataGridView)selectedlabels[i]).Location.Y + (e.Y - PrevY));
+                                ((DataGridView)selectedlabels[i]).Height = ((DataGridView)selectedlabels[i]).Height - (e.Y - PrevY);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 
                             }
                         }
@@ -231,26 +231,26 @@ namespace ControlLibrary
                 {
                     for (int i = 0; i < selectedpic.Count; i++)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         ((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[i]).Width + (e.X - PrevX);
                         ((PictureBox)selectedpic[i]).Height = ((PictureBox)selectedpic[i]).Height + (e.Y - PrevY);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     }
-                    for (int i = 0; i < selectedlable.Count; i++)
+                    for (int i = 0; i < selectedlabels.Count; i++)
                     {
-                        if (selectedlable[i] is System.Windows.Forms.Label)
+                        if (selectedlabels[i] is System.Windows.Forms.Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                            ((System.Windows.Forms.Label)selectedlable[i]).Width = ((System.Windows.Forms.Label)selectedlable[i]).Width + (e.X - PrevX);
-                            ((System.Windows.Forms.Label)selectedlable[i]).Height = ((System.Windows.Forms.Label)selectedlable[i]).Height + (e.Y - PrevY);
-                            ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                            ((System.Windows.Forms.Label)selectedlabels[i]).Width = ((System.Windows.Forms.Label)selectedlabels[i]).Width + (e.X - PrevX);
+                            ((System.Windows.Forms.Label)selectedlabels[i]).Height = ((System.Windows.Forms.Label)selectedlabels[i]).Height + (e.Y - PrevY);
+                            pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
                         }
                         else
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                            ((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width + (e.X - PrevX);
-                            ((DataGridView)selectedlable[i]).Height = ((DataGridView)selectedlable[i]).Height + (e.Y - PrevY);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                            ((DataGridView)selectedlabels[i]).Width = ((DataGridView)selectedlabels[i]).Width + (e.X - PrevX);
+                            ((DataGridView)selectedlabels[i]).Height = ((DataGridView)selectedlabels[i]).Height + (e.Y - PrevY);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                         }
                     }
                     PrevX = e.X;
@@ -264,11 +264,11 @@ namespace ControlLibrary
                 // in this block, so later events measure from the old point.
                 for (int i = 0; i < selectedpic.Count; i++)
                 {
-                    ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     int a = e.X - PrevX + ((PictureBox)selectedpic[i]).Location.X;
                     int k = e.Y - PrevY + ((PictureBox)selectedpic[i]).Location.Y;
                     ((PictureBox)selectedpic[i]).Location = new Point(a, k);
-                    ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                     
                     // Only the sender's values reach the X, Y, H and W fields, however many
                     // pictures are selected, and they are refreshed once per selected picture.
@@ -278,31 +278,31 @@ namespace ControlLibrary
                     H.Text = CouponD.H.ToString();
                     W.Text = CouponD.W.ToString();
                 }
-                for (int i = 0; i < selectedlable.Count; i++)
+                for (int i = 0; i < selectedlabels.Count; i++)
                 {
 
                     try
                     {
-                        ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
                         // Each item moves by the mouse delta since the last event, so all selected
                         // items keep their relative spacing. Example: PrevX 10 and e.X 14 shift
                         // every item 4 pixels right.
-                        int a = e.X - PrevX + ((System.Windows.Forms.Label)selectedlable[i]).Location.X;
-                        int k = e.Y - PrevY + ((System.Windows.Forms.Label)selectedlable[i]).Location.Y;
-                        ((System.Windows.Forms.Label)selectedlable[i]).Location = new Point(a, k);
+                        int a = e.X - PrevX + ((System.Windows.Forms.Label)selectedlabels[i]).Location.X;
+                        int k = e.Y - PrevY + ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y;
+                        ((System.Windows.Forms.Label)selectedlabels[i]).Location = new Point(a, k);
                         // The label cast throws for a DataGridView, so the catch block handles
-                        // grids; any other control type in selectedlable would throw again from
+                        // grids; any other control type in selectedlabels would throw again from
                         // the catch and leave the move unfinished.
-                        ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
                     }
 
                     catch
                     {
-                        ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                        int a = e.X - PrevX + ((DataGridView)selectedlable[i]).Location.X;
-                        int k = e.Y - PrevY + ((DataGridView)selectedlable[i]).Location.Y;
-                        ((DataGridView)selectedlable[i]).Location = new Point(a, k);
-                        ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                        int a = e.X - PrevX + ((DataGridView)selectedlabels[i]).Location.X;
+                        int k = e.Y - PrevY + ((DataGridView)selectedlabels[i]).Location.Y;
+                        ((DataGridView)selectedlabels[i]).Location = new Point(a, k);
+                        pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                     }
                 }
                 #endregion
@@ -352,29 +352,29 @@ namespace ControlLibrary
             #endregion
             #region ClearAll
             colorGroupBox.Visible = true;
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
                 // As in the move loop, the label cast fails for grids, and the catch erases the
                 // grid outline instead.
                 try
                 {
-                    ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
                   
-                    LablBox = null;
+                    LabelBox = null;
                 }
                 catch
                 {
-                    ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                 }
             }
             // The lists are cleared only after every outline is erased. Clearing first would leave
             // black frames on the canvas.
-            selectedlable.Clear();
+            selectedlabels.Clear();
             for (int i = 0; i < selectedpic.Count; i++)
             {
-                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                 
-                LablBox = null;
+                LabelBox = null;
             }
             X.Text = "";
             W.Text = "";
@@ -398,10 +398,10 @@ namespace ControlLibrary
             // cursor from a control does not carry over.
             this.Cursor = Cursors.Arrow;
             #region MouseMove
-            if (panrec)
+            if (drawingBand)
             {
                 #region Rectangle draw
-                // The drag rectangle is normalised for each quadrant, so that or always has a
+                // The drag rectangle is normalised for each quadrant, so that band always has a
                 // positive width and height. sPrev1 and sPrevY1 store the top-left corner of the
                 // last drawn rectangle so that it can be erased.
                 if (e.X > sPrevX && e.Y > sPrevY)
@@ -409,24 +409,24 @@ namespace ControlLibrary
                     // Both the normalised previous rectangle and the one anchored at the start
                     // point are erased, because the previous frame may have been drawn from either
                     // origin.
-                    ob.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
-                    ob.DrawRectangle(Pens.White, sPrevX, sPrevY, wPrevX, hPrevY);
-                    or = new Rectangle(sPrevX, sPrevY, e.X - sPrevX, e.Y - sPrevY);
-                    ob.DrawRectangle(Pens.Black, or);
+                    pageGraphics.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
+                    pageGraphics.DrawRectangle(Pens.White, sPrevX, sPrevY, wPrevX, hPrevY);
+                    band = new Rectangle(sPrevX, sPrevY, e.X - sPrevX, e.Y - sPrevY);
+                    pageGraphics.DrawRectangle(Pens.Black, band);
                     wPrevX = e.X - sPrevX;
                     hPrevY = e.Y - sPrevY;
                 }
                 else
                 {
-                    ob.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
-                    ob.DrawRectangle(Pens.White, sPrevX, sPrevY, wPrevX, hPrevY);
-                    // If e.X or e.Y equals the start point, none of these branches runs and or
+                    pageGraphics.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
+                    pageGraphics.DrawRectangle(Pens.White, sPrevX, sPrevY, wPrevX, hPrevY);
+                    // If e.X or e.Y equals the start point, none of these branches runs and band
                     // keeps its last value.
                     if (e.X < sPrevX && e.Y < sPrevY)
                     {
-                        ob.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
-                        or = new Rectangle(e.X, e.Y, sPrevX - e.X, sPrevY - e.Y);
-                        ob.DrawRectangle(Pens.Black, or);
+                        pageGraphics.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
+                        band = new Rectangle(e.X, e.Y, sPrevX - e.X, sPrevY - e.Y);
+                        pageGraphics.DrawRectangle(Pens.Black, band);
                         wPrevX = sPrevX - e.X;
                         hPrevY = sPrevY - e.Y;
                         sPrev1 = e.X;
@@ -434,9 +434,9 @@ namespace ControlLibrary
                     }
                     else if (e.X > sPrevX && e.Y < sPrevY)
                     {
-                        ob.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
-                        or = new Rectangle(sPrevX, e.Y, e.X - sPrevX, sPrevY - e.Y);
-                        ob.DrawRectangle(Pens.Black, or);
+                        pageGraphics.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
+                        band = new Rectangle(sPrevX, e.Y, e.X - sPrevX, sPrevY - e.Y);
+                        pageGraphics.DrawRectangle(Pens.Black, band);
                         wPrevX = e.X - sPrevX;
                         hPrevY = sPrevY - e.Y;
                         sPrev1 = sPrevX;
@@ -444,9 +444,9 @@ namespace ControlLibrary
                     }
                     else if (e.X < sPrevX && e.Y > sPrevY)
                     {
-                        ob.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
-                        or = new Rectangle(e.X, sPrevY, sPrevX - e.X, e.Y - sPrevY);
-                        ob.DrawRectangle(Pens.Black, or);
+                        pageGraphics.DrawRectangle(Pens.White, sPrev1, sPrevY1, wPrevX, hPrevY);
+                        band = new Rectangle(e.X, sPrevY, sPrevX - e.X, e.Y - sPrevY);
+                        pageGraphics.DrawRectangle(Pens.Black, band);
                         wPrevX = sPrevX - e.X;
                         hPrevY = e.Y - sPrevY;
                         sPrev1 = e.X;
@@ -463,19 +463,19 @@ namespace ControlLibrary
 
                         // The tests compare the control's right and bottom edges with the
                         // rectangle widened by the control's own size. A control counts as hit
-                        // when it overlaps the rectangle. Example: or.X is 100 and or.Width is 50,
+                        // when it overlaps the rectangle. Example: band.X is 100 and band.Width is 50,
                         // and a control 20 wide matches for right edges from 100 to 170.
-                        if (ctrl.Location.X + ctrl.Width >= or.X)
+                        if (ctrl.Location.X + ctrl.Width >= band.X)
                         {
-                            if (ctrl.Location.X + ctrl.Width <= or.X + or.Width + ctrl.Width)
+                            if (ctrl.Location.X + ctrl.Width <= band.X + band.Width + ctrl.Width)
                             {
 
-                                if (ctrl.Location.Y + ctrl.Height >= or.Y)
+                                if (ctrl.Location.Y + ctrl.Height >= band.Y)
                                 {
-                                    if (ctrl.Location.Y + ctrl.Height <= or.Y + or.Height + ctrl.Height)
+                                    if (ctrl.Location.Y + ctrl.Height <= band.Y + band.Height + ctrl.Height)
                                     {
 
-                                        ob.DrawRectangle(Pens.Black, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
+                                        pageGraphics.DrawRectangle(Pens.Black, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
                                         // Only the first control hit is recorded. Later hits
                                         // during the same drag do not replace it.
                                         if (selectedfirst == null)
@@ -488,19 +488,19 @@ namespace ControlLibrary
                         }
                         // Controls outside the rectangle have their outline erased, so shrinking
                         // the rectangle unhighlights them.
-                        ob.DrawRectangle(Pens.White, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
                     }
                     if (ctrl is PictureBox)
                     {
-                        if (ctrl.Location.X + ctrl.Width >= or.X)
+                        if (ctrl.Location.X + ctrl.Width >= band.X)
                         {
-                            if (ctrl.Location.X + ctrl.Width <= or.X + or.Width + ctrl.Width)
+                            if (ctrl.Location.X + ctrl.Width <= band.X + band.Width + ctrl.Width)
                             {
-                                if (ctrl.Location.Y + ctrl.Height >= or.Y)
+                                if (ctrl.Location.Y + ctrl.Height >= band.Y)
                                 {
-                                    if (ctrl.Location.Y + ctrl.Height <= or.Y + or.Height + ctrl.Height)
+                                    if (ctrl.Location.Y + ctrl.Height <= band.Y + band.Height + ctrl.Height)
                                     {
-                                        ob.DrawRectangle(Pens.Black, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
+                                        pageGraphics.DrawRectangle(Pens.Black, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
                                         if (selectedfirst == null)
                                             selectedfirst = ctrl;
 
@@ -509,19 +509,19 @@ namespace ControlLibrary
                                 }
                             }
                         }
-                        ob.DrawRectangle(Pens.White, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
                     }
                     if (ctrl is DataGridView)
                     {
-                        if (ctrl.Location.X + ctrl.Width >= or.X)
+                        if (ctrl.Location.X + ctrl.Width >= band.X)
                         {
-                            if (ctrl.Location.X + ctrl.Width <= or.X + or.Width + ctrl.Width)
+                            if (ctrl.Location.X + ctrl.Width <= band.X + band.Width + ctrl.Width)
                             {
-                                if (ctrl.Location.Y + ctrl.Height >= or.Y)
+                                if (ctrl.Location.Y + ctrl.Height >= band.Y)
                                 {
-                                    if (ctrl.Location.Y + ctrl.Height <= or.Y + or.Height + ctrl.Height)
+                                    if (ctrl.Location.Y + ctrl.Height <= band.Y + band.Height + ctrl.Height)
                                     {
-                                        ob.DrawRectangle(Pens.Black, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
+                                        pageGraphics.DrawRectangle(Pens.Black, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
                                         if (selectedfirst == null)
                                             selectedfirst = ctrl;
                                         continue;
@@ -529,7 +529,7 @@ namespace ControlLibrary
                                 }
                             }
                         }
-                        ob.DrawRectangle(Pens.White, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
                     }
                   
                 }

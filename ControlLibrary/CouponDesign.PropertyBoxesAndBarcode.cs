@@ -18,29 +18,29 @@ namespace ControlLibrary
 				// An empty box means no change is requested, so the selection is left as it is.
 				if ((X.Text != ""))
 				{
-					// Elements in selectedlable may be Labels or DataGridViews. The Label cast
+					// Elements in selectedlabels may be Labels or DataGridViews. The Label cast
 					// throws for a grid, and the catch below repeats the same steps with a
 					// DataGridView cast.
-					for (int i = 0; (i <= (selectedlable.Count - 1)); i++)
+					for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 					{
 						try
 						{
 							// This parses the value once on its own, so bad input fails before the
 							// outline is erased or the element is moved.
 							Convert.ToInt32(X.Text);
-							// The outline on ob sits one pixel outside the element and is one
+							// The outline on pageGraphics sits one pixel outside the element and is one
 							// pixel larger. Drawing it in white erases the old one before the
 							// move.
-							ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlable[i]))
-											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
-							((System.Windows.Forms.Label)(selectedlable[i])).Location = new System.Drawing.Point(((System.Windows.Forms.Label)(selectedlable[i])).Location.X
-												- (((System.Windows.Forms.Label)(selectedlable[i])).Location.X - Convert.ToInt32(X.Text)),
-												((System.Windows.Forms.Label)(selectedlable[i])).Location.Y);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlabels[i]))
+											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
+							((System.Windows.Forms.Label)(selectedlabels[i])).Location = new System.Drawing.Point(((System.Windows.Forms.Label)(selectedlabels[i])).Location.X
+												- (((System.Windows.Forms.Label)(selectedlabels[i])).Location.X - Convert.ToInt32(X.Text)),
+												((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y);
 							// The black outline is drawn again at the new position. For example, a
 							// label at X=40 with X.Text "25" moves to 40 - (40 - 25) = 25, so the
 							// typed value becomes the new X.
-							ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlable[i]))
-											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlabels[i]))
+											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
 
 						}
 						catch
@@ -48,13 +48,13 @@ namespace ControlLibrary
 							// For a grid this parse fails again, so the error still reaches the
 							// outer catch and its message.
 							Convert.ToInt32(X.Text);
-							ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-											- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
-							((System.Windows.Forms.DataGridView)(selectedlable[i])).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)(selectedlable[i]))
-												.Location.X - (((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X - Convert
-												.ToInt32(X.Text)), ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y);
-							ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-											- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+											- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
+							((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)(selectedlabels[i]))
+												.Location.X - (((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X - Convert
+												.ToInt32(X.Text)), ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+											- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
 						}
 
 					}
@@ -63,13 +63,13 @@ namespace ControlLibrary
 					for (int i = 0; (i <= (selectedpic.Count - 1)); i++)
 					{
 						Convert.ToInt32(X.Text);
-						ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+						pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
 						((System.Windows.Forms.PictureBox)(selectedpic[i])).Location = new System.Drawing.Point(((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- (((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X - Convert.ToInt32(X.Text)),
 										((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y);
-						ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+						pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
 					}
@@ -93,36 +93,36 @@ namespace ControlLibrary
 			{
 				if ((W.Text != ""))
 				{
-					for (int i = 0; (i <= (selectedlable.Count - 1)); i++)
+					for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 					{
 						try
 						{
 							Convert.ToInt32(W.Text);
-							ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlable[i]))
-											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
-							((System.Windows.Forms.Label)(selectedlable[i])).Width = Convert.ToInt32(W.Text);
-							ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlable[i]))
-											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlabels[i]))
+											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
+							((System.Windows.Forms.Label)(selectedlabels[i])).Width = Convert.ToInt32(W.Text);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlabels[i]))
+											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
 
 						}
 						catch
 						{
 							Convert.ToInt32(W.Text);
-							ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-											- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
-							((System.Windows.Forms.DataGridView)(selectedlable[i])).Width = Convert.ToInt32(W.Text);
-							ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-											- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+											- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
+							((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width = Convert.ToInt32(W.Text);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+											- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
 						}
 					}
 					for (int i = 0; (i <= (selectedpic.Count - 1)); i++)
 					{
-						ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+						pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
 						Convert.ToInt32(W.Text);
 						((System.Windows.Forms.PictureBox)(selectedpic[i])).Width = Convert.ToInt32(W.Text);
-						ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+						pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
 					}
@@ -133,31 +133,31 @@ namespace ControlLibrary
 				MessageBox.Show("Value is wrong");
 			}
 			// After the outer try, successful or not, every selected outline is erased and drawn
-			// again in black, so the frame on ob matches the final sizes.
-			for (int i = 0; (i <= (selectedlable.Count - 1)); i++)
+			// again in black, so the frame on pageGraphics matches the final sizes.
+			for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 			{
 				try
 				{
-					ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
-					ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
 				}
 				catch
 				{
-					ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
-					ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
 
 				}
 			}
 			for (int i = 0; (i <= (selectedpic.Count - 1)); i++)
 			{
-				ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+				pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 								- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 								.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
-				ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+				pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 								- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 								.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
 			}
@@ -172,41 +172,41 @@ namespace ControlLibrary
 			{
 				if ((Y1.Text != ""))
 				{
-					for (int i = 0; (i <= (selectedlable.Count - 1)); i++)
+					for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 					{
 						try
 						{
 							Convert.ToInt32(Y1.Text);
-							ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlable[i]))
-											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
-							((System.Windows.Forms.Label)(selectedlable[i])).Location = new System.Drawing.Point(((System.Windows.Forms.Label)(selectedlable[i])).Location.X,
-												((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - (((System.Windows.Forms.Label)(selectedlable[i]))
+							pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlabels[i]))
+											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
+							((System.Windows.Forms.Label)(selectedlabels[i])).Location = new System.Drawing.Point(((System.Windows.Forms.Label)(selectedlabels[i])).Location.X,
+												((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - (((System.Windows.Forms.Label)(selectedlabels[i]))
 												.Location.Y - Convert.ToInt32(Y1.Text)));
-							ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlable[i]))
-											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlabels[i]))
+											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
 						}
 						catch
 						{
 							Convert.ToInt32(Y1.Text);
-							ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-											- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
-							((System.Windows.Forms.DataGridView)(selectedlable[i])).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)(selectedlable[i]))
-												.Location.X, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y -
-												(((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - Convert.ToInt32(Y1.Text)));
-							ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-											- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+											- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
+							((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)(selectedlabels[i]))
+												.Location.X, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y -
+												(((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - Convert.ToInt32(Y1.Text)));
+							pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+											- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
 						}
 					}
 					for (int i = 0; (i <= (selectedpic.Count - 1)); i++)
 					{
-						ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+						pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
 						Convert.ToInt32(Y1.Text);
 						((System.Windows.Forms.PictureBox)(selectedpic[i])).Location = new System.Drawing.Point(((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X,
 										((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - (((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Location.Y - Convert.ToInt32(Y1.Text)));
-						ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+						pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
 					}
@@ -218,30 +218,30 @@ namespace ControlLibrary
 			}
 			// Outlines are refreshed for all selected elements even when the typed value was
 			// rejected.
-			for (int i = 0; (i <= (selectedlable.Count - 1)); i++)
+			for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 			{
 				try
 				{
-					ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
-					ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
 				}
 				catch
 				{
-					ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
-					ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
 
 				}
 			}
 			for (int i = 0; (i <= (selectedpic.Count - 1)); i++)
 			{
-				ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+				pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 								- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 								.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
-				ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+				pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 								- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 								.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
 			}
@@ -256,30 +256,30 @@ namespace ControlLibrary
 			{
 				if ((H.Text != ""))
 				{
-					for (int i = 0; (i <= (selectedlable.Count - 1)); i++)
+					for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 					{
 						try
 						{
 							Convert.ToInt32(H.Text);
-							ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlable[i]))
-											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
-							((System.Windows.Forms.Label)(selectedlable[i])).Height = Convert.ToInt32(H.Text);
-							ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlable[i]))
-											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlabels[i]))
+											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
+							((System.Windows.Forms.Label)(selectedlabels[i])).Height = Convert.ToInt32(H.Text);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlabels[i]))
+											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
 						}
 						catch
 						{
 							Convert.ToInt32(H.Text);
-							ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-											- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
-							((System.Windows.Forms.DataGridView)(selectedlable[i])).Height = Convert.ToInt32(H.Text);
-							ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-											- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+											- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
+							((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height = Convert.ToInt32(H.Text);
+							pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+											- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
 						}
 					}
 					for (int i = 0; (i <= (selectedpic.Count - 1)); i++)
 					{
-						ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+						pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
 						Convert.ToInt32(H.Text);
@@ -292,7 +292,7 @@ namespace ControlLibrary
 							throw XX;
 						}
 						((System.Windows.Forms.PictureBox)(selectedpic[i])).Height = Convert.ToInt32(H.Text);
-						ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+						pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
 					}
@@ -305,29 +305,29 @@ namespace ControlLibrary
 			}
 			// This is the same outline refresh as in W_Leave. It runs whether or not the new
 			// height was applied.
-			for (int i = 0; (i <= (selectedlable.Count - 1)); i++)
+			for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 			{
 				try
 				{
-					ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
-					ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.Label)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlable[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlable[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
 				}
 				catch
 				{
-					ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
-					ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.X
-									- 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlable[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
+					pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
+									- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
 				}
 			}
 			for (int i = 0; (i <= (selectedpic.Count - 1)); i++)
 			{
-				ob.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+				pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 								- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 								.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
-				ob.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
+				pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 								- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 								.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
 			}
@@ -339,15 +339,15 @@ namespace ControlLibrary
 		/// </summary>
 		private void itemTextBox_Leave(object sender, System.EventArgs e)
 		{
-			if ((selectedlable.Count == 1))
+			if ((selectedlabels.Count == 1))
 			{
 				try
 				{
-					for (int i = 0; (i <= (selectedlable.Count - 1)); i++)
+					for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 					{
 						try
 						{
-							((System.Windows.Forms.Label)(selectedlable[i])).Text = itemTextBox.Text;
+							((System.Windows.Forms.Label)(selectedlabels[i])).Text = itemTextBox.Text;
 						}
 						catch
 						{
@@ -399,14 +399,14 @@ namespace ControlLibrary
 		/// </summary>
 		private void TextAComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			for (int i = 0; (i <= (selectedlable.Count - 1)); i++)
+			for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 			{
 				try
 				{
 					// The row is fetched before the Label cast. For a grid the cast throws, and
 					// its row keeps its old TextAlign.
-					CouponD = GetDataFromObject(selectedlable[i]);
-					((System.Windows.Forms.Label)(selectedlable[i])).TextAlign = GetTextAlignment(TextAComboBox.SelectedIndex);
+					CouponD = GetDataFromObject(selectedlabels[i]);
+					((System.Windows.Forms.Label)(selectedlabels[i])).TextAlign = GetTextAlignment(TextAComboBox.SelectedIndex);
 					CouponD.TextAlign = TextAComboBox.SelectedIndex;
 				}
 				catch
@@ -451,13 +451,13 @@ namespace ControlLibrary
 					  object sender,
 					  System.EventArgs e)
 		{
-			for (int i = 0; (i <= (selectedlable.Count - 1)); i++)
+			for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 			{
 				try
 				{
 					// When nothing is selected, SelectedItem is null and the exception is
 					// swallowed. The TextChanged handler below covers typed formats.
-					CouponD = GetDataFromObject(selectedlable[i]);
+					CouponD = GetDataFromObject(selectedlabels[i]);
 					CouponD.ValueFormat = ValueFComboBox.SelectedItem.ToString();
 				}
 				catch
@@ -468,11 +468,11 @@ namespace ControlLibrary
 
 		private void ValueFComboBox_TextChanged(object sender, System.EventArgs e)
 		{
-			for (int i = 0; (i <= (selectedlable.Count - 1)); i++)
+			for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 			{
 				try
 				{
-					CouponD = GetDataFromObject(selectedlable[i]);
+					CouponD = GetDataFromObject(selectedlabels[i]);
 					CouponD.ValueFormat = ValueFComboBox.Text.ToString();
 				}
 				catch

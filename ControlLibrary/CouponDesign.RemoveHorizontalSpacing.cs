@@ -24,12 +24,12 @@ namespace ControlLibrary
                 {
                     if (selectedfirst is Label || selectedfirst is DataGridView)
                     {
-                        selectedlable.Remove(selectedfirst);
+                        selectedlabels.Remove(selectedfirst);
                         // Remove then Insert puts the first pick at index 0 without adding a
                         // second copy. If it was not in the list, Remove does nothing and Insert
                         // still adds it. The loops start at index 1, so index 0 is the anchor and
                         // keeps its place.
-                        selectedlable.Insert(0, selectedfirst);
+                        selectedlabels.Insert(0, selectedfirst);
 
                     }
                     else if (selectedfirst is PictureBox)
@@ -43,20 +43,20 @@ namespace ControlLibrary
                 // just placed. The order matters: element i reads the new position of i-1, so the
                 // row is built left to right from the anchor. With fewer than two entries nothing
                 // moves and selectedlast stays on the anchor.
-                selectedlast = selectedlable[0];
-                for (int i = 1; i < selectedlable.Count; i++)
+                selectedlast = selectedlabels[0];
+                for (int i = 1; i < selectedlabels.Count; i++)
                 {
-                    if (selectedlable[i] is Label)
+                    if (selectedlabels[i] is Label)
                     {
                         // The four type checks below choose which cast to use for the current
                         // element and for its predecessor. Each matched case ends in continue, so
                         // an element is moved at most once per pass. A pair that fits no case is
                         // left where it is.
-                        if (selectedlable[i - 1] is Label || selectedlable[i - 1] is PictureBox)
+                        if (selectedlabels[i - 1] is Label || selectedlabels[i - 1] is PictureBox)
                         {
                             // When the anchor at index 0 is a PictureBox, the second element is
                             // placed with the picture's geometry rather than a label's.
-                            if (i == 1 && selectedlable[0] is PictureBox)
+                            if (i == 1 && selectedlabels[0] is PictureBox)
                             {
                                 // Erases the old selection frame by drawing it in white. This must
                                 // happen before Location changes, because it uses the old
@@ -64,64 +64,64 @@ namespace ControlLibrary
                                 // label at (10,20) that is 50x15, the rectangle starts at (9,19)
                                 // and is 51x16, so it covers x 9..60 around the label's pixels
                                 // 10..59.
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1
-                                                , ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                ((Label)selectedlable[i]).Location = new Point(((PictureBox)selectedlable[i - 1]).Location.X +
-                                                                                ((PictureBox)selectedlable[i - 1]).Width,
-                                                                                ((PictureBox)selectedlable[i - 1]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1
+                                                , ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                ((Label)selectedlabels[i]).Location = new Point(((PictureBox)selectedlabels[i - 1]).Location.X +
+                                                                                ((PictureBox)selectedlabels[i - 1]).Width,
+                                                                                ((PictureBox)selectedlabels[i - 1]).Location.Y);
                                 // Redraws the black frame at the new position with the same
                                 // one-pixel margin. A predecessor at (10,20) with width 50 puts
                                 // this label at (60,20).
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1
-                                                , ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1
+                                                , ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
                                 // selectedlast tracks the most recently placed label or grid. The
                                 // picture pass below uses it as its starting point.
-                                selectedlast = selectedlable[i];
+                                selectedlast = selectedlabels[i];
                             }
                             else
                             {
                                 // The predecessor is a Label. It takes the same erase, move and
                                 // redraw steps in the same order.
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1
-                                              , ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                ((Label)selectedlable[i]).Location = new Point(((Label)selectedlable[i - 1]).Location.X +
-                                                                               ((Label)selectedlable[i - 1]).Width,
-                                                                               ((Label)selectedlable[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1
-                                                , ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                selectedlast = selectedlable[i];
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1
+                                              , ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                ((Label)selectedlabels[i]).Location = new Point(((Label)selectedlabels[i - 1]).Location.X +
+                                                                               ((Label)selectedlabels[i - 1]).Width,
+                                                                               ((Label)selectedlabels[i - 1]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1
+                                                , ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                selectedlast = selectedlabels[i];
                             }
                             continue;
                         }
                     }
                     // A grid that follows a grid, or a picture at index 0.
-                    if (selectedlable[i] is DataGridView)
+                    if (selectedlabels[i] is DataGridView)
                     {
-                        if (selectedlable[i - 1] is DataGridView || selectedlable[i - 1] is PictureBox)
+                        if (selectedlabels[i - 1] is DataGridView || selectedlabels[i - 1] is PictureBox)
                         {
-                            if (i == 1 && selectedlable[0] is PictureBox)
+                            if (i == 1 && selectedlabels[0] is PictureBox)
                             {
                                 // Erases the frame at the old position before moving, as above.
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1
-                                                , ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Location = new Point(((PictureBox)selectedlable[i - 1]).Location.X +
-                                                                                ((PictureBox)selectedlable[i - 1]).Width,
-                                                                                ((PictureBox)selectedlable[i - 1]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1
+                                                , ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Location = new Point(((PictureBox)selectedlabels[i - 1]).Location.X +
+                                                                                ((PictureBox)selectedlabels[i - 1]).Width,
+                                                                                ((PictureBox)selectedlabels[i - 1]).Location.Y);
                                 // Draws the new frame so that it matches the grid's new location.
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1
-                                                , ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                selectedlast = selectedlable[i];
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1
+                                                , ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                selectedlast = selectedlabels[i];
                             }
                             else
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1
-                                              , ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i - 1]).Location.X +
-                                                                               ((DataGridView)selectedlable[i - 1]).Width,
-                                                                               ((DataGridView)selectedlable[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1
-                                                , ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                selectedlast = selectedlable[i];
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1
+                                              , ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i - 1]).Location.X +
+                                                                               ((DataGridView)selectedlabels[i - 1]).Width,
+                                                                               ((DataGridView)selectedlabels[i - 1]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1
+                                                , ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                selectedlast = selectedlabels[i];
                             }
                             continue;
                         }
@@ -129,35 +129,35 @@ namespace ControlLibrary
 
                     // A label that follows a grid, or a picture at index 0. The predecessor's
                     // position is read as a DataGridView.
-                    if (selectedlable[i] is Label)
+                    if (selectedlabels[i] is Label)
                     {
-                        if (selectedlable[i - 1] is DataGridView || selectedlable[i - 1] is PictureBox)
+                        if (selectedlabels[i - 1] is DataGridView || selectedlabels[i - 1] is PictureBox)
                         {
-                            if (i == 1 && selectedlable[0] is PictureBox)
+                            if (i == 1 && selectedlabels[0] is PictureBox)
                             {
                                 // Erases the old frame, then moves the label against the picture
                                 // anchor.
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1
-                                               , ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                ((Label)selectedlable[i]).Location = new Point(((PictureBox)selectedlable[i - 1]).Location.X +
-                                                                               ((PictureBox)selectedlable[i - 1]).Width,
-                                                                               ((PictureBox)selectedlable[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1
-                                                , ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                selectedlast = selectedlable[i];
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1
+                                               , ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                ((Label)selectedlabels[i]).Location = new Point(((PictureBox)selectedlabels[i - 1]).Location.X +
+                                                                               ((PictureBox)selectedlabels[i - 1]).Width,
+                                                                               ((PictureBox)selectedlabels[i - 1]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1
+                                                , ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                selectedlast = selectedlabels[i];
                             }
                             else
                             {
                                 // Places the label right after the grid. For a grid at (100,40)
                                 // with width 200, the label moves to (300,40).
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1
-                                              , ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                ((Label)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i - 1]).Location.X +
-                                                                               ((DataGridView)selectedlable[i - 1]).Width,
-                                                                               ((DataGridView)selectedlable[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1
-                                                , ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-                                selectedlast = selectedlable[i];
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1
+                                              , ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                ((Label)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i - 1]).Location.X +
+                                                                               ((DataGridView)selectedlabels[i - 1]).Width,
+                                                                               ((DataGridView)selectedlabels[i - 1]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1
+                                                , ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+                                selectedlast = selectedlabels[i];
                             }
                             continue;
                         }
@@ -165,35 +165,35 @@ namespace ControlLibrary
 
                     // A grid that follows a label, or a picture at index 0. This is the last case,
                     // so it needs no continue.
-                    if (selectedlable[i] is DataGridView)
+                    if (selectedlabels[i] is DataGridView)
                     {
-                        if (selectedlable[i - 1] is Label || selectedlable[i - 1] is PictureBox)
+                        if (selectedlabels[i - 1] is Label || selectedlabels[i - 1] is PictureBox)
                         {
-                            if (i == 1 && selectedlable[0] is PictureBox)
+                            if (i == 1 && selectedlabels[0] is PictureBox)
                             {
                                 // Erases the old frame, then moves the grid against the picture
                                 // anchor.
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1
-                                               , ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Location = new Point(((PictureBox)selectedlable[i - 1]).Location.X +
-                                                                               ((PictureBox)selectedlable[i - 1]).Width,
-                                                                               ((PictureBox)selectedlable[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1
-                                                , ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                selectedlast = selectedlable[i];
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1
+                                               , ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Location = new Point(((PictureBox)selectedlabels[i - 1]).Location.X +
+                                                                               ((PictureBox)selectedlabels[i - 1]).Width,
+                                                                               ((PictureBox)selectedlabels[i - 1]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1
+                                                , ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                selectedlast = selectedlabels[i];
                             }
                             else
                             {
                                 // Places the grid right after the label, using the label's X plus
                                 // its width and the label's Y.
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1
-                                              , ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                ((DataGridView)selectedlable[i]).Location = new Point(((Label)selectedlable[i - 1]).Location.X +
-                                                                               ((Label)selectedlable[i - 1]).Width,
-                                                                               ((Label)selectedlable[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1
-                                                , ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                                selectedlast = selectedlable[i];
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1
+                                              , ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                ((DataGridView)selectedlabels[i]).Location = new Point(((Label)selectedlabels[i - 1]).Location.X +
+                                                                               ((Label)selectedlabels[i - 1]).Width,
+                                                                               ((Label)selectedlabels[i - 1]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1
+                                                , ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                                selectedlast = selectedlabels[i];
                             }
                         }
                     }
@@ -220,19 +220,19 @@ namespace ControlLibrary
                                     // If the cast fails, this white rectangle has already been
                                     // drawn. The catch draws the same erase again before moving
                                     // the picture, which leaves the same result.
-                                    ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                     , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                     ((PictureBox)selectedpic[i]).Location = new Point(((DataGridView)selectedlast).Location.X + ((DataGridView)selectedlast).Width, ((DataGridView)selectedlast).Location.Y);
-                                    ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                     , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 }
                                 catch
                                 {
                                     // Label fallback: erase, move after the label, then redraw.
-                                    ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                       , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                     ((PictureBox)selectedpic[i]).Location = new Point(((Label)selectedlast).Location.X + ((Label)selectedlast).Width, ((Label)selectedlast).Location.Y);
-                                    ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                     , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 }
                             }
@@ -240,10 +240,10 @@ namespace ControlLibrary
                             {
                                 // Later pictures follow the previous picture. For a picture at
                                 // (300,40) with width 80, the next one goes to (380,40).
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                     , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i - 1]).Location.X + ((PictureBox)selectedpic[i - 1]).Width, ((PictureBox)selectedpic[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                     , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             }
                         }
@@ -252,10 +252,10 @@ namespace ControlLibrary
                     {
                         for (int i = 1; i < selectedpic.Count; i++)
                         {
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                             , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                             ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i - 1]).Location.X + ((PictureBox)selectedpic[i - 1]).Width, ((PictureBox)selectedpic[i - 1]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                             , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         }
                     }
@@ -265,7 +265,7 @@ namespace ControlLibrary
                 // apart for later commands.
                 if (selectedfirst is PictureBox)
                 {
-                    selectedlable.Remove(selectedfirst);
+                    selectedlabels.Remove(selectedfirst);
                 }
                 if (selectedfirst is Label || selectedfirst is DataGridView)
                 {
@@ -308,13 +308,13 @@ namespace ControlLibrary
                             {
                                 // Erases the old frame before Location changes, because the erase
                                 // uses the old position.
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                 , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i - 1]).Location.X +
                                                                                 ((PictureBox)selectedpic[i - 1]).Width,
                                                                                 ((PictureBox)selectedpic[i - 1]).Location.Y);
                                 // Draws the new frame one pixel outside the moved picture.
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                 , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 // Records the last picture placed so that selectedlast points to
                                 // the right end of the row.
@@ -324,12 +324,12 @@ namespace ControlLibrary
                             {
                                 // Every later picture starts at the previous picture's X plus its
                                 // width and shares its Y.
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                               , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i - 1]).Location.X +
                                                                                ((PictureBox)selectedpic[i - 1]).Width,
                                                                                ((PictureBox)selectedpic[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                 , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 selectedlast = selectedpic[i];
                             }
@@ -344,23 +344,23 @@ namespace ControlLibrary
                         {
                             if (i == 1 && selectedpic[0] is PictureBox)
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                 , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i - 1]).Location.X +
                                                                                 ((PictureBox)selectedpic[i - 1]).Width,
                                                                                 ((PictureBox)selectedpic[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                 , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 selectedlast = selectedpic[i];
                             }
                             else
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                               , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i - 1]).Location.X +
                                                                                ((PictureBox)selectedpic[i - 1]).Width,
                                                                                ((PictureBox)selectedpic[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                 , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 selectedlast = selectedpic[i];
                             }
@@ -374,23 +374,23 @@ namespace ControlLibrary
                         {
                             if (i == 1 && selectedpic[0] is PictureBox)
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i - 1]).Location.X +
                                                                                ((PictureBox)selectedpic[i - 1]).Width,
                                                                                ((PictureBox)selectedpic[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                 , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 selectedlast = selectedpic[i];
                             }
                             else
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                               , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i - 1]).Location.X +
                                                                                ((PictureBox)selectedpic[i - 1]).Width,
                                                                                ((PictureBox)selectedpic[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                 , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 selectedlast = selectedpic[i];
                             }
@@ -404,23 +404,23 @@ namespace ControlLibrary
                         {
                             if (i == 1 && selectedpic[0] is PictureBox)
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i - 1]).Location.X +
                                                                                ((PictureBox)selectedpic[i - 1]).Width,
                                                                                ((PictureBox)selectedpic[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                 , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 selectedlast = selectedpic[i];
                             }
                             else
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                               , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i - 1]).Location.X +
                                                                                ((PictureBox)selectedpic[i - 1]).Width,
                                                                                ((PictureBox)selectedpic[i - 1]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1
                                                 , ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                                 selectedlast = selectedpic[i];
                             }

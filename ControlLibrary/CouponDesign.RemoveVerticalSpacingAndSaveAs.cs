@@ -19,7 +19,7 @@ namespace ControlLibrary
         /// <summary>
         /// Stacks the selection into a vertical column. The anchor is moved to the front of its
         /// list and never moves itself. Each later item takes the previous item's X and sits
-        /// directly under it. Labels and grids come first from selectedlable. Pictures follow in
+        /// directly under it. Labels and grids come first from selectedlabels. Pictures follow in
         /// selectedpic, placed under the last label or grid.
         /// </summary>
         private void removeverticalspacing_Click(object sender, EventArgs e)
@@ -33,8 +33,8 @@ namespace ControlLibrary
                     {
                         // Putting the anchor at index 0 is what makes it the fixed top of the
                         // column. Everything else is laid out relative to it.
-                        selectedlable.Remove(selectedfirst);
-                        selectedlable.Insert(0, selectedfirst);
+                        selectedlabels.Remove(selectedfirst);
+                        selectedlabels.Insert(0, selectedfirst);
                     }
                     else if (selectedfirst is PictureBox)
                     {
@@ -47,101 +47,101 @@ namespace ControlLibrary
                 // fewer than two entries nothing moves. For example, if the previous item is at
                 // (10,20) with height 15, this item goes to (10,35). selectedlast starts on the
                 // anchor, so pictures go under it when nothing else moves.
-                selectedlast = selectedlable[0];
-                for (int c = 1; c < selectedlable.Count; c++)
+                selectedlast = selectedlabels[0];
+                for (int c = 1; c < selectedlabels.Count; c++)
                 {
-                    if (selectedlable[c] is Label)
+                    if (selectedlabels[c] is Label)
                     {
-                        if (selectedlable[c - 1] is Label || selectedlable[c - 1] is PictureBox)
+                        if (selectedlabels[c - 1] is Label || selectedlabels[c - 1] is PictureBox)
                         {
                             // This case covers a picture at index 0 of this list. The label is
                             // then placed under the picture's bottom edge rather than under a
                             // label.
-                            if (c == 1 && selectedlable[0] is PictureBox)
+                            if (c == 1 && selectedlabels[0] is PictureBox)
                             {
                                 // Erase the old selection frame in white before moving, or a black
                                 // outline stays at the old spot. The frame is one pixel outside
                                 // the control. A control at (10,20) sized 50x15 gets a rectangle
                                 // at (9,19) that is 51 wide and 16 high.
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
-                                ((Label)selectedlable[c]).Location = new Point(((PictureBox)selectedlable[c - 1]).Location.X, ((PictureBox)selectedlable[c - 1]).Location.Y + ((PictureBox)selectedlable[c - 1]).Height);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
+                                ((Label)selectedlabels[c]).Location = new Point(((PictureBox)selectedlabels[c - 1]).Location.X, ((PictureBox)selectedlabels[c - 1]).Location.Y + ((PictureBox)selectedlabels[c - 1]).Height);
                                 // Draw the frame again in black at the new position, so the
                                 // control still shows as selected.
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
                                 // selectedlast tracks the bottom of the stack so far. The picture
                                 // pass below starts under this control.
-                                selectedlast = (Label)selectedlable[c];
+                                selectedlast = (Label)selectedlabels[c];
                                 // Skip the later type checks so this control is not moved a second
                                 // time in the same pass.
                                 continue;
                             }
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
-                            ((Label)selectedlable[c]).Location = new Point(((Label)selectedlable[c - 1]).Location.X, ((Label)selectedlable[c - 1]).Location.Y + ((Label)selectedlable[c - 1]).Height);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
-                            selectedlast = (Label)selectedlable[c];
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
+                            ((Label)selectedlabels[c]).Location = new Point(((Label)selectedlabels[c - 1]).Location.X, ((Label)selectedlabels[c - 1]).Location.Y + ((Label)selectedlabels[c - 1]).Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
+                            selectedlast = (Label)selectedlabels[c];
                             continue;
                         }
                     }
                     // Same stacking rule for a grid that follows a grid or a picture.
-                    if (selectedlable[c] is DataGridView)
+                    if (selectedlabels[c] is DataGridView)
                     {
-                        if (selectedlable[c - 1] is DataGridView || selectedlable[c - 1] is PictureBox)
+                        if (selectedlabels[c - 1] is DataGridView || selectedlabels[c - 1] is PictureBox)
                         {
-                            if (c == 1 && selectedlable[0] is PictureBox)
+                            if (c == 1 && selectedlabels[0] is PictureBox)
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                                ((DataGridView)selectedlable[c]).Location = new Point(((PictureBox)selectedlable[c - 1]).Location.X, ((PictureBox)selectedlable[c - 1]).Location.Y + ((PictureBox)selectedlable[c - 1]).Height);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                                selectedlast = (DataGridView)selectedlable[c];
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                                ((DataGridView)selectedlabels[c]).Location = new Point(((PictureBox)selectedlabels[c - 1]).Location.X, ((PictureBox)selectedlabels[c - 1]).Location.Y + ((PictureBox)selectedlabels[c - 1]).Height);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                                selectedlast = (DataGridView)selectedlabels[c];
                                 continue;
                             }
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                            ((DataGridView)selectedlable[c]).Location = new Point(((DataGridView)selectedlable[c - 1]).Location.X, ((DataGridView)selectedlable[c - 1]).Location.Y + ((DataGridView)selectedlable[c - 1]).Height);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                            selectedlast = (DataGridView)selectedlable[c];
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                            ((DataGridView)selectedlabels[c]).Location = new Point(((DataGridView)selectedlabels[c - 1]).Location.X, ((DataGridView)selectedlabels[c - 1]).Location.Y + ((DataGridView)selectedlabels[c - 1]).Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                            selectedlast = (DataGridView)selectedlabels[c];
                             continue;
                         }
                     }
                     // Same stacking rule for a label that follows a grid or a picture. The earlier
                     // check for a label only handled a label or picture before it.
-                    if (selectedlable[c] is Label)
+                    if (selectedlabels[c] is Label)
                     {
-                        if (selectedlable[c - 1] is DataGridView || selectedlable[c - 1] is PictureBox)
+                        if (selectedlabels[c - 1] is DataGridView || selectedlabels[c - 1] is PictureBox)
                         {
-                            if (c == 1 && selectedlable[0] is PictureBox)
+                            if (c == 1 && selectedlabels[0] is PictureBox)
                             {
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
-                                ((Label)selectedlable[c]).Location = new Point(((PictureBox)selectedlable[c - 1]).Location.X, ((PictureBox)selectedlable[c - 1]).Location.Y + ((PictureBox)selectedlable[c - 1]).Height);
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
-                                selectedlast = (Label)selectedlable[c];
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
+                                ((Label)selectedlabels[c]).Location = new Point(((PictureBox)selectedlabels[c - 1]).Location.X, ((PictureBox)selectedlabels[c - 1]).Location.Y + ((PictureBox)selectedlabels[c - 1]).Height);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
+                                selectedlast = (Label)selectedlabels[c];
                                 continue;
                             }
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
-                            ((Label)selectedlable[c]).Location = new Point(((DataGridView)selectedlable[c - 1]).Location.X, ((DataGridView)selectedlable[c - 1]).Location.Y + ((DataGridView)selectedlable[c - 1]).Height);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
-                            selectedlast = (Label)selectedlable[c];
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
+                            ((Label)selectedlabels[c]).Location = new Point(((DataGridView)selectedlabels[c - 1]).Location.X, ((DataGridView)selectedlabels[c - 1]).Location.Y + ((DataGridView)selectedlabels[c - 1]).Height);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
+                            selectedlast = (Label)selectedlabels[c];
                             continue;
                         }
                     }
                     // Same stacking rule for a grid that follows a label or a picture. This is the
                     // last check, so it needs no continue.
-                    if (selectedlable[c] is DataGridView)
+                    if (selectedlabels[c] is DataGridView)
                     {
-                        if (selectedlable[c - 1] is Label || selectedlable[c - 1] is PictureBox)
+                        if (selectedlabels[c - 1] is Label || selectedlabels[c - 1] is PictureBox)
                         {
-                            if (c == 1 && selectedlable[0] is PictureBox)
+                            if (c == 1 && selectedlabels[0] is PictureBox)
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                                ((DataGridView)selectedlable[c]).Location = new Point(((PictureBox)selectedlable[c - 1]).Location.X, ((PictureBox)selectedlable[c - 1]).Location.Y + ((PictureBox)selectedlable[c - 1]).Height);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                                selectedlast = (DataGridView)selectedlable[c];
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                                ((DataGridView)selectedlabels[c]).Location = new Point(((PictureBox)selectedlabels[c - 1]).Location.X, ((PictureBox)selectedlabels[c - 1]).Location.Y + ((PictureBox)selectedlabels[c - 1]).Height);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                                selectedlast = (DataGridView)selectedlabels[c];
                             }
                             else
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                                ((DataGridView)selectedlable[c]).Location = new Point(((Label)selectedlable[c - 1]).Location.X, ((Label)selectedlable[c - 1]).Location.Y + ((Label)selectedlable[c - 1]).Height);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                                selectedlast = (DataGridView)selectedlable[c];
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                                ((DataGridView)selectedlabels[c]).Location = new Point(((Label)selectedlabels[c - 1]).Location.X, ((Label)selectedlabels[c - 1]).Location.Y + ((Label)selectedlabels[c - 1]).Height);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                                selectedlast = (DataGridView)selectedlabels[c];
                             }
                         }
                     }
@@ -163,24 +163,24 @@ namespace ControlLibrary
                                 // label instead.
                                 try
                                 {
-                                    ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
                                     ((PictureBox)selectedpic[f]).Location = new Point(((DataGridView)selectedlast).Location.X, ((DataGridView)selectedlast).Location.Y + ((DataGridView)selectedlast).Height);
-                                    ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
                                 }
                                 catch
                                 {
                                     // Erase the frame again here, since the try may have failed
                                     // before or after its own erase.
-                                    ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
                                     ((PictureBox)selectedpic[f]).Location = new Point(((Label)selectedlast).Location.X, ((Label)selectedlast).Location.Y + ((Label)selectedlast).Height);
-                                    ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
                                 }
                             }
                             else
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
                                 ((PictureBox)selectedpic[f]).Location = new Point(((PictureBox)selectedpic[f - 1]).Location.X, ((PictureBox)selectedpic[f - 1]).Location.Y + ((PictureBox)selectedpic[f - 1]).Height);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
                             }
                         }
                     }
@@ -190,16 +190,16 @@ namespace ControlLibrary
                         // the first picture stays where it is and the rest chain under it.
                         for (int g = 1; g < selectedpic.Count; g++)
                         {
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[g]).Location.X - 1, ((PictureBox)selectedpic[g]).Location.Y - 1, ((PictureBox)selectedpic[g]).Width + 1, ((PictureBox)selectedpic[g]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[g]).Location.X - 1, ((PictureBox)selectedpic[g]).Location.Y - 1, ((PictureBox)selectedpic[g]).Width + 1, ((PictureBox)selectedpic[g]).Height + 1);
                             ((PictureBox)selectedpic[g]).Location = new Point(((PictureBox)selectedpic[g - 1]).Location.X, ((PictureBox)selectedpic[g - 1]).Location.Y + ((PictureBox)selectedpic[g - 1]).Height);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[g]).Location.X - 1, ((PictureBox)selectedpic[g]).Location.Y - 1, ((PictureBox)selectedpic[g]).Width + 1, ((PictureBox)selectedpic[g]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[g]).Location.X - 1, ((PictureBox)selectedpic[g]).Location.Y - 1, ((PictureBox)selectedpic[g]).Width + 1, ((PictureBox)selectedpic[g]).Height + 1);
                         }
                     }
                 }
                 // After stacking, take the anchor out of the list for the other type.
                 if (selectedfirst is PictureBox)
                 {
-                    selectedlable.Remove(selectedfirst);
+                    selectedlabels.Remove(selectedfirst);
                 }
                 if (selectedfirst is Label || selectedfirst is DataGridView)
                 {
@@ -236,18 +236,18 @@ namespace ControlLibrary
                             // right under the anchor.
                             if (c == 1 && selectedpic[0] is PictureBox)
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                                 ((PictureBox)selectedpic[c]).Location = new Point(((PictureBox)selectedpic[c - 1]).Location.X, ((PictureBox)selectedpic[c - 1]).Location.Y + ((PictureBox)selectedpic[c - 1]).Height);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                                 // Keep selectedlast on the lowest picture placed so far.
                                 selectedlast = (PictureBox)selectedpic[c];
                                 continue;
                             }
                             // Erase the frame in white, move the picture under its predecessor,
                             // then redraw the frame in black.
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                             ((PictureBox)selectedpic[c]).Location = new Point(((PictureBox)selectedpic[c - 1]).Location.X, ((PictureBox)selectedpic[c - 1]).Location.Y + ((PictureBox)selectedpic[c - 1]).Height);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                             selectedlast = (PictureBox)selectedpic[c];
                             continue;
                         }
@@ -258,15 +258,15 @@ namespace ControlLibrary
                         {
                             if (c == 1 && selectedpic[0] is PictureBox)
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                                 ((PictureBox)selectedpic[c]).Location = new Point(((PictureBox)selectedpic[c - 1]).Location.X, ((PictureBox)selectedpic[c - 1]).Location.Y + ((PictureBox)selectedpic[c - 1]).Height);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                                 selectedlast = (PictureBox)selectedpic[c];
                                 continue;
                             }
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                             ((PictureBox)selectedpic[c]).Location = new Point(((PictureBox)selectedpic[c - 1]).Location.X, ((PictureBox)selectedpic[c - 1]).Location.Y + ((PictureBox)selectedpic[c - 1]).Height);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                             selectedlast = (PictureBox)selectedpic[c];
                             continue;
                         }
@@ -277,15 +277,15 @@ namespace ControlLibrary
                         {
                             if (c == 1 && selectedpic[0] is PictureBox)
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                                 ((PictureBox)selectedpic[c]).Location = new Point(((PictureBox)selectedpic[c - 1]).Location.X, ((PictureBox)selectedpic[c - 1]).Location.Y + ((PictureBox)selectedpic[c - 1]).Height);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                                 selectedlast = (PictureBox)selectedpic[c];
                                 continue;
                             }
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                             ((PictureBox)selectedpic[c]).Location = new Point(((PictureBox)selectedpic[c - 1]).Location.X, ((PictureBox)selectedpic[c - 1]).Location.Y + ((PictureBox)selectedpic[c - 1]).Height);
-                            ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                             selectedlast = (PictureBox)selectedpic[c];
                             continue;
                         }
@@ -296,16 +296,16 @@ namespace ControlLibrary
                         {
                             if (c == 1 && selectedpic[0] is PictureBox)
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                                 ((PictureBox)selectedpic[c]).Location = new Point(((PictureBox)selectedpic[c - 1]).Location.X, ((PictureBox)selectedpic[c - 1]).Location.Y + ((PictureBox)selectedpic[c - 1]).Height);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                                 selectedlast = (PictureBox)selectedpic[c];
                             }
                             else
                             {
-                                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                                 ((PictureBox)selectedpic[c]).Location = new Point(((PictureBox)selectedpic[c - 1]).Location.X, ((PictureBox)selectedpic[c - 1]).Location.Y + ((PictureBox)selectedpic[c - 1]).Height);
-                                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[c]).Location.X - 1, ((PictureBox)selectedpic[c]).Location.Y - 1, ((PictureBox)selectedpic[c]).Width + 1, ((PictureBox)selectedpic[c]).Height + 1);
                                 selectedlast = (PictureBox)selectedpic[c];
                             }
                         }
@@ -349,29 +349,29 @@ namespace ControlLibrary
         private void AlignLeft_MouseUp(object sender, MouseEventArgs e)
         {
             // These entries may be labels or grids. The Label cast is tried first.
-            for (int c = 0; c < selectedlable.Count; c++)
+            for (int c = 0; c < selectedlabels.Count; c++)
             {
                 try
                 {
                     // The white pass clears any earlier frame drawn at this spot before the black
                     // one is drawn.
-                    ob.DrawRectangle(Pens.White, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
-                    ob.DrawRectangle(Pens.Black, ((Label)selectedlable[c]).Location.X - 1, ((Label)selectedlable[c]).Location.Y - 1, ((Label)selectedlable[c]).Width + 1, ((Label)selectedlable[c]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
                 }
                 catch
                 {
                     // The entry is not a Label, so it is treated as a grid. Any other type throws
                     // out of this handler.
-                    ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                    ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
                 }
             }
             // Pictures get the same frame redraw using their own bounds, one pixel outside the
             // control.
             for (int f = 0; f < selectedpic.Count; f++)
             {
-                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
-                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
+                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
+                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[f]).Location.X - 1, ((PictureBox)selectedpic[f]).Location.Y - 1, ((PictureBox)selectedpic[f]).Width + 1, ((PictureBox)selectedpic[f]).Height + 1);
             }
         }
         #endregion

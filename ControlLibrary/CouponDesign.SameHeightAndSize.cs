@@ -9,21 +9,21 @@ namespace ControlLibrary
         /// <summary>
         /// Sets every selected element's Height to one reference height and redraws its selection
         /// frame. The reference is selectedfirst when it is set. Otherwise Labels and grids in
-        /// selectedlable follow selectedlable[0], and pictures follow selectedpic[0]. Width and
+        /// selectedlabels follow selectedlabels[0], and pictures follow selectedpic[0]. Width and
         /// Location are never changed here.
         /// </summary>
         private void MakeSameHeight_Click(object sender, EventArgs e)
         {
-            // selectedlable is expected to hold only Labels and DataGridViews. Other types fall
+            // selectedlabels is expected to hold only Labels and DataGridViews. Other types fall
             // through to the catch, and only the casts there decide what happens. An empty list
             // skips this loop.
-            for (int c = 0; c < selectedlable.Count; c++)
+            for (int c = 0; c < selectedlabels.Count; c++)
             {
                 // The try also covers the frame drawing, not only the casts. Any exception from
                 // drawing moves this item into the grid-handling catch path.
                 try
                 {
-                    // When selectedfirst is null, selectedlable[0] is the reference. That element
+                    // When selectedfirst is null, selectedlabels[0] is the reference. That element
                     // is set to its own height, so it stays unchanged.
                     if (selectedfirst == null)
                     {
@@ -32,9 +32,9 @@ namespace ControlLibrary
                         // drawn from the new bounds. Example: a Label at (10,20) that is 100x30
                         // gets an outline from (9,19), 101 wide and 31 high. That outline runs
                         // from x=9 to x=110, one pixel outside the control on each side.
-                        ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
-                        ((System.Windows.Forms.Label)selectedlable[c]).Height = ((System.Windows.Forms.Label)selectedlable[0]).Height;
-                        ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
+                        ((System.Windows.Forms.Label)selectedlabels[c]).Height = ((System.Windows.Forms.Label)selectedlabels[0]).Height;
+                        pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
                     }
                     else
                     {
@@ -44,28 +44,28 @@ namespace ControlLibrary
                         // frame is not redrawn.
                         if (selectedfirst is System.Windows.Forms.Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
-                            ((System.Windows.Forms.Label)selectedlable[c]).Height = ((System.Windows.Forms.Label)selectedfirst).Height;
-                            ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
+                            ((System.Windows.Forms.Label)selectedlabels[c]).Height = ((System.Windows.Forms.Label)selectedfirst).Height;
+                            pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
                         }
                         if (selectedfirst is System.Windows.Forms.PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
-                            ((System.Windows.Forms.Label)selectedlable[c]).Height = ((System.Windows.Forms.PictureBox)selectedfirst).Height;
-                            ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
+                            ((System.Windows.Forms.Label)selectedlabels[c]).Height = ((System.Windows.Forms.PictureBox)selectedfirst).Height;
+                            pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
                         }
                         if (selectedfirst is System.Windows.Forms.DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
-                            ((System.Windows.Forms.Label)selectedlable[c]).Height = ((System.Windows.Forms.DataGridView)selectedfirst).Height;
-                            ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
+                            ((System.Windows.Forms.Label)selectedlabels[c]).Height = ((System.Windows.Forms.DataGridView)selectedfirst).Height;
+                            pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
                         }
                     }
                 }
                 catch
                 {
                     // This path is reached when the try block threw, most often because
-                    // selectedlable[c] or selectedlable[0] is a DataGridView rather than a Label.
+                    // selectedlabels[c] or selectedlabels[0] is a DataGridView rather than a Label.
                     // The white frame may already have been drawn before the throw; the attempts
                     // below draw it again.
                     if (selectedfirst == null)
@@ -75,26 +75,26 @@ namespace ControlLibrary
                         // Label case was already handled in the try above.
                         try
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                            ((DataGridView)selectedlable[c]).Height = ((DataGridView)selectedlable[0]).Height;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                            ((DataGridView)selectedlabels[c]).Height = ((DataGridView)selectedlabels[0]).Height;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
                         }
                         catch
                         {
                             try
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                                ((DataGridView)selectedlable[c]).Height = ((System.Windows.Forms.Label)selectedlable[0]).Height;
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                                ((DataGridView)selectedlabels[c]).Height = ((System.Windows.Forms.Label)selectedlabels[0]).Height;
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
 
                             }
                             catch
                             {
                                 // This last attempt has no catch of its own. An exception here
                                 // leaves the handler and skips the rest of both loops.
-                                ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
-                                ((System.Windows.Forms.Label)selectedlable[c]).Height = ((DataGridView)selectedlable[0]).Height;
-                                ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
+                                ((System.Windows.Forms.Label)selectedlabels[c]).Height = ((DataGridView)selectedlabels[0]).Height;
+                                pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
                             }
                         }
                     }
@@ -105,21 +105,21 @@ namespace ControlLibrary
                         // resized.
                         if (selectedfirst is System.Windows.Forms.Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                            ((DataGridView)selectedlable[c]).Height = ((System.Windows.Forms.Label)selectedfirst).Height;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                            ((DataGridView)selectedlabels[c]).Height = ((System.Windows.Forms.Label)selectedfirst).Height;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
                         }
                         if (selectedfirst is System.Windows.Forms.PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                            ((DataGridView)selectedlable[c]).Height = ((System.Windows.Forms.PictureBox)selectedfirst).Height;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                            ((DataGridView)selectedlabels[c]).Height = ((System.Windows.Forms.PictureBox)selectedfirst).Height;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
                         }
                         if (selectedfirst is System.Windows.Forms.DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                            ((DataGridView)selectedlable[c]).Height = ((System.Windows.Forms.DataGridView)selectedfirst).Height;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                            ((DataGridView)selectedlabels[c]).Height = ((System.Windows.Forms.DataGridView)selectedfirst).Height;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
                         }
                     }
                 }
@@ -130,15 +130,15 @@ namespace ControlLibrary
             for (int f = 0; f < selectedpic.Count; f++)
             {
                 // When selectedfirst is null, pictures follow selectedpic[0], not
-                // selectedlable[0]. Labels and pictures can therefore end up with different
+                // selectedlabels[0]. Labels and pictures can therefore end up with different
                 // heights.
                 if (selectedfirst == null)
                 {
                     // Erase before resizing, for the same reason as with Labels: the white frame
                     // has to match the old height.
-                    ob.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                     ((System.Windows.Forms.PictureBox)selectedpic[f]).Height = ((System.Windows.Forms.PictureBox)selectedpic[0]).Height;
-                    ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                 }
                 else
                 {
@@ -146,21 +146,21 @@ namespace ControlLibrary
                     // picture. Any other reference type leaves the picture as it is.
                     if (selectedfirst is System.Windows.Forms.Label)
                     {
-                        ob.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                         ((System.Windows.Forms.PictureBox)selectedpic[f]).Height = ((System.Windows.Forms.Label)selectedfirst).Height;
-                        ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                     }
                     if (selectedfirst is System.Windows.Forms.PictureBox)
                     {
-                        ob.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                         ((System.Windows.Forms.PictureBox)selectedpic[f]).Height = ((System.Windows.Forms.PictureBox)selectedfirst).Height;
-                        ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                     }
                     if (selectedfirst is System.Windows.Forms.DataGridView)
                     {
-                        ob.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                         ((System.Windows.Forms.PictureBox)selectedpic[f]).Height = ((System.Windows.Forms.DataGridView)selectedfirst).Height;
-                        ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                     }
                 }
             }
@@ -173,42 +173,42 @@ namespace ControlLibrary
         /// </summary>
         private void MakeSameSize_Click(object sender, EventArgs e)
         {
-            // selectedlable may mix Labels and DataGridViews. The try handles Label items, and the
+            // selectedlabels may mix Labels and DataGridViews. The try handles Label items, and the
             // catch handles grid items or a grid at index 0.
-            for (int c = 0; c < selectedlable.Count; c++)
+            for (int c = 0; c < selectedlabels.Count; c++)
             {
                 try
                 {
-                    // When selectedfirst is null, selectedlable[0] supplies the Size for this list
+                    // When selectedfirst is null, selectedlabels[0] supplies the Size for this list
                     // only. selectedpic[0] supplies it for the pictures below.
                     if (selectedfirst == null)
                     {
                         // The old frame is erased with the old width and height before Size is
                         // replaced. If the order were reversed, part of the old frame would be
                         // left on the surface whenever the element shrinks.
-                        ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
-                        ((System.Windows.Forms.Label)selectedlable[c]).Size = ((System.Windows.Forms.Label)selectedlable[0]).Size;
-                        ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
+                        ((System.Windows.Forms.Label)selectedlabels[c]).Size = ((System.Windows.Forms.Label)selectedlabels[0]).Size;
+                        pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
                     }
                     else
                     {
                         if (selectedfirst is System.Windows.Forms.Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
-                            ((System.Windows.Forms.Label)selectedlable[c]).Size = ((System.Windows.Forms.Label)selectedfirst).Size;
-                            ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
+                            ((System.Windows.Forms.Label)selectedlabels[c]).Size = ((System.Windows.Forms.Label)selectedfirst).Size;
+                            pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
                         }
                         if (selectedfirst is System.Windows.Forms.PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
-                            ((System.Windows.Forms.Label)selectedlable[c]).Size = ((System.Windows.Forms.PictureBox)selectedfirst).Size;
-                            ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
+                            ((System.Windows.Forms.Label)selectedlabels[c]).Size = ((System.Windows.Forms.PictureBox)selectedfirst).Size;
+                            pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
                         }
                         if (selectedfirst is System.Windows.Forms.DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
-                            ((System.Windows.Forms.Label)selectedlable[c]).Size = ((System.Windows.Forms.DataGridView)selectedfirst).Size;
-                            ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
+                            ((System.Windows.Forms.Label)selectedlabels[c]).Size = ((System.Windows.Forms.DataGridView)selectedfirst).Size;
+                            pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
                         }
                     }
                 }
@@ -221,28 +221,28 @@ namespace ControlLibrary
                     {
                         try
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                            ((DataGridView)selectedlable[c]).Size = ((DataGridView)selectedlable[0]).Size;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                            ((DataGridView)selectedlabels[c]).Size = ((DataGridView)selectedlabels[0]).Size;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
                         }
                         catch
                         {
-                            // This attempt is reached when selectedlable[0] is not a DataGridView.
+                            // This attempt is reached when selectedlabels[0] is not a DataGridView.
                             // It then assumes the item is a grid and the reference is a Label.
                             try
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                                ((DataGridView)selectedlable[c]).Size = ((System.Windows.Forms.Label)selectedlable[0]).Size;
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                                ((DataGridView)selectedlabels[c]).Size = ((System.Windows.Forms.Label)selectedlabels[0]).Size;
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
                             }
                             catch
                             {
                                 // This is the final fallback: the item is a Label and the
                                 // reference is a DataGridView. An exception here leaves the whole
                                 // handler.
-                                ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
-                                ((System.Windows.Forms.Label)selectedlable[c]).Size = ((DataGridView)selectedlable[0]).Size;
-                                ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlable[c]).Width + 1, ((System.Windows.Forms.Label)selectedlable[c]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
+                                ((System.Windows.Forms.Label)selectedlabels[c]).Size = ((DataGridView)selectedlabels[0]).Size;
+                                pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[c]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Location.Y - 1, ((System.Windows.Forms.Label)selectedlabels[c]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[c]).Height + 1);
                             }
                         }
                     }
@@ -252,21 +252,21 @@ namespace ControlLibrary
                         // A failing cast propagates, and no later element is resized.
                         if (selectedfirst is System.Windows.Forms.Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                            ((DataGridView)selectedlable[c]).Size = ((System.Windows.Forms.Label)selectedfirst).Size;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                            ((DataGridView)selectedlabels[c]).Size = ((System.Windows.Forms.Label)selectedfirst).Size;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
                         }
                         if (selectedfirst is System.Windows.Forms.PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                            ((DataGridView)selectedlable[c]).Size = ((System.Windows.Forms.PictureBox)selectedfirst).Size;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                            ((DataGridView)selectedlabels[c]).Size = ((System.Windows.Forms.PictureBox)selectedfirst).Size;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
                         }
                         if (selectedfirst is System.Windows.Forms.DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
-                            ((DataGridView)selectedlable[c]).Size = ((System.Windows.Forms.DataGridView)selectedfirst).Size;
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[c]).Location.X - 1, ((DataGridView)selectedlable[c]).Location.Y - 1, ((DataGridView)selectedlable[c]).Width + 1, ((DataGridView)selectedlable[c]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
+                            ((DataGridView)selectedlabels[c]).Size = ((System.Windows.Forms.DataGridView)selectedfirst).Size;
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
                         }
                     }
                 }
@@ -282,9 +282,9 @@ namespace ControlLibrary
                     // After the Size change, the black frame uses both the new Width and the new
                     // Height. Example: a 50x40 picture at (5,5) resized to 80x60 is redrawn from
                     // (4,4) as an 81x61 outline.
-                    ob.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                     ((System.Windows.Forms.PictureBox)selectedpic[f]).Size = ((System.Windows.Forms.PictureBox)selectedpic[0]).Size;
-                    ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                 }
                 else
                 {
@@ -292,21 +292,21 @@ namespace ControlLibrary
                     // other reference type leaves the picture untouched.
                     if (selectedfirst is System.Windows.Forms.Label)
                     {
-                        ob.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                         ((System.Windows.Forms.PictureBox)selectedpic[f]).Size = ((System.Windows.Forms.Label)selectedfirst).Size;
-                        ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                     }
                     if (selectedfirst is System.Windows.Forms.PictureBox)
                     {
-                        ob.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                         ((System.Windows.Forms.PictureBox)selectedpic[f]).Size = ((System.Windows.Forms.PictureBox)selectedfirst).Size;
-                        ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                     }
                     if (selectedfirst is System.Windows.Forms.DataGridView)
                     {
-                        ob.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                         ((System.Windows.Forms.PictureBox)selectedpic[f]).Size = ((System.Windows.Forms.DataGridView)selectedfirst).Size;
-                        ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Location.Y - 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[f]).Height + 1);
                     }
                 }
             }

@@ -82,8 +82,8 @@ namespace ControlLibrary
                     }
                     this.ob1.Obdesign.AddNode(obj);
                 }
-                // op tells the caller that a layout was handed back in ob1.
-                op = true;
+                // layoutAccepted tells the caller that a layout was handed back in ob1.
+                layoutAccepted = true;
                 this.Close();
             }
             else 
@@ -213,7 +213,7 @@ namespace ControlLibrary
             else 
             { 
                 this.Close();
-                this.op = false;
+                this.layoutAccepted = false;
                 this.ob1 = null;
             }
         }

@@ -18,9 +18,9 @@ namespace ControlLibrary
 			// t is true only when the grid under the pointer is one of the selected items; only
 			// those get hover cursors.
 			bool t = false;
-			for (int i = 0; i < selectedlable.Count; i++)
+			for (int i = 0; i < selectedlabels.Count; i++)
 			{
-				if (sender == selectedlable[i])
+				if (sender == selectedlabels[i])
 				{
 					t = true;
 					break;
@@ -82,32 +82,32 @@ namespace ControlLibrary
 						// the left edge is dragged.
 						if (e.X + 1 >= ((DataGridView)sender).Width / 2)
 						{
-							for (int i = 0; i < selectedlable.Count; i++)
+							for (int i = 0; i < selectedlabels.Count; i++)
 							{
 								try
 								{
 									// Each item is outlined one pixel outside its bounds on
 									// pagePanel. Drawing the old outline in white first erases it
 									// before the black outline is drawn at the new size.
-									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-									((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width + (e.X - PrevX);
-									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+									((DataGridView)selectedlabels[i]).Width = ((DataGridView)selectedlabels[i]).Width + (e.X - PrevX);
+									pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 								}
 								catch
 								{
 									// Reached when the item is a Label, because the DataGridView
 									// cast above throws for any other type.
-									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-									((Label)selectedlable[i]).Width = ((Label)selectedlable[i]).Width + (e.X - PrevX);
-									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+									((Label)selectedlabels[i]).Width = ((Label)selectedlabels[i]).Width + (e.X - PrevX);
+									pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 								}
 							}
 							for (int i = 0; i < selectedpic.Count; i++)
 							{
 
-								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 								((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[i]).Width + (e.X - PrevX);
-								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 							}
 							PrevX = e.X;
 							PrevY = e.Y;
@@ -119,23 +119,23 @@ namespace ControlLibrary
 							// Dragging the left edge shifts the item by the delta and shrinks it
 							// by the same amount, so the right edge stays put. Example: X 100,
 							// width 50, pointer moved 3 left gives X 97, width 53.
-							for (int i = 0; i < selectedlable.Count; i++)
+							for (int i = 0; i < selectedlabels.Count; i++)
 							{
 								try
 								{
-									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 
-									((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X + (e.X - PrevX), ((DataGridView)selectedlable[i]).Location.Y);
-									((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width - (e.X - PrevX);
-									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i]).Location.X + (e.X - PrevX), ((DataGridView)selectedlabels[i]).Location.Y);
+									((DataGridView)selectedlabels[i]).Width = ((DataGridView)selectedlabels[i]).Width - (e.X - PrevX);
+									pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 								}
 								catch
 								{
-									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 
-									((Label)selectedlable[i]).Location = new Point(((Label)selectedlable[i]).Location.X + (e.X - PrevX), ((Label)selectedlable[i]).Location.Y);
-									((Label)selectedlable[i]).Width = ((Label)selectedlable[i]).Width - (e.X - PrevX);
-									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									((Label)selectedlabels[i]).Location = new Point(((Label)selectedlabels[i]).Location.X + (e.X - PrevX), ((Label)selectedlabels[i]).Location.Y);
+									((Label)selectedlabels[i]).Width = ((Label)selectedlabels[i]).Width - (e.X - PrevX);
+									pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 								}
 							}
 
@@ -143,10 +143,10 @@ namespace ControlLibrary
 							for (int i = 0; i < selectedpic.Count; i++)
 							{
 
-								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 								((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X + (e.X - PrevX), ((PictureBox)selectedpic[i]).Location.Y);
 								((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[i]).Width - (e.X - PrevX);
-								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 							}
 
 							return;
@@ -161,27 +161,27 @@ namespace ControlLibrary
 						// edge, the upper half drags the top edge.
 						if (e.Y + 1 >= ((DataGridView)sender).Height / 2)
 						{
-							for (int i = 0; i < selectedlable.Count; i++)
+							for (int i = 0; i < selectedlabels.Count; i++)
 							{
 								try
 								{
-									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-									((DataGridView)selectedlable[i]).Height = ((DataGridView)selectedlable[i]).Height + (e.Y - PrevY);
-									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+									((DataGridView)selectedlabels[i]).Height = ((DataGridView)selectedlabels[i]).Height + (e.Y - PrevY);
+									pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 								}
 								catch
 								{
-									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-									((Label)selectedlable[i]).Height = ((Label)selectedlable[i]).Height + (e.Y - PrevY);
-									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+									((Label)selectedlabels[i]).Height = ((Label)selectedlabels[i]).Height + (e.Y - PrevY);
+									pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 								}
 							}
 
 							for (int i = 0; i < selectedpic.Count; i++)
 							{
-								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 								((PictureBox)selectedpic[i]).Height = ((PictureBox)selectedpic[i]).Height + (e.Y - PrevY);
-								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 							}
 							PrevX = e.X;
 							PrevY = e.Y;
@@ -192,32 +192,32 @@ namespace ControlLibrary
 						{
 							// Dragging the top edge moves Y by the delta and takes it off the
 							// height, so the bottom edge stays put.
-							for (int i = 0; i < selectedlable.Count; i++)
+							for (int i = 0; i < selectedlabels.Count; i++)
 							{
 								try
 								{
-									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 
-									((DataGridView)selectedlable[i]).Location = new Point(((DataGridView)selectedlable[i]).Location.X, ((DataGridView)selectedlable[i]).Location.Y + (e.Y - PrevY));
-									((DataGridView)selectedlable[i]).Height = ((DataGridView)selectedlable[i]).Height - (e.Y - PrevY);
-									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									((DataGridView)selectedlabels[i]).Location = new Point(((DataGridView)selectedlabels[i]).Location.X, ((DataGridView)selectedlabels[i]).Location.Y + (e.Y - PrevY));
+									((DataGridView)selectedlabels[i]).Height = ((DataGridView)selectedlabels[i]).Height - (e.Y - PrevY);
+									pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 								}
 								catch
 								{
-									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 
-									((Label)selectedlable[i]).Location = new Point(((Label)selectedlable[i]).Location.X, ((Label)selectedlable[i]).Location.Y + (e.Y - PrevY));
-									((Label)selectedlable[i]).Height = ((Label)selectedlable[i]).Height - (e.Y - PrevY);
-									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									((Label)selectedlabels[i]).Location = new Point(((Label)selectedlabels[i]).Location.X, ((Label)selectedlabels[i]).Location.Y + (e.Y - PrevY));
+									((Label)selectedlabels[i]).Height = ((Label)selectedlabels[i]).Height - (e.Y - PrevY);
+									pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 								}
 							}
 
 							for (int i = 0; i < selectedpic.Count; i++)
 							{
-								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 								((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y + (e.Y - PrevY));
 								((PictureBox)selectedpic[i]).Height = ((PictureBox)selectedpic[i]).Height - (e.Y - PrevY);
-								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 							}
 
 							return;
@@ -231,30 +231,30 @@ namespace ControlLibrary
 						if (this.Cursor == Cursors.SizeNWSE)
 						{
 							#region Both
-							for (int i = 0; i < selectedlable.Count; i++)
+							for (int i = 0; i < selectedlabels.Count; i++)
 							{
 								try
 								{
-									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-									((DataGridView)selectedlable[i]).Width = ((DataGridView)selectedlable[i]).Width + (e.X - PrevX);
-									((DataGridView)selectedlable[i]).Height = ((DataGridView)selectedlable[i]).Height + (e.Y - PrevY);
-									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+									((DataGridView)selectedlabels[i]).Width = ((DataGridView)selectedlabels[i]).Width + (e.X - PrevX);
+									((DataGridView)selectedlabels[i]).Height = ((DataGridView)selectedlabels[i]).Height + (e.Y - PrevY);
+									pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 								}
 								catch
 								{
-									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-									((Label)selectedlable[i]).Width = ((Label)selectedlable[i]).Width + (e.X - PrevX);
-									((Label)selectedlable[i]).Height = ((Label)selectedlable[i]).Height + (e.Y - PrevY);
-									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+									((Label)selectedlabels[i]).Width = ((Label)selectedlabels[i]).Width + (e.X - PrevX);
+									((Label)selectedlabels[i]).Height = ((Label)selectedlabels[i]).Height + (e.Y - PrevY);
+									pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 								}
 							}
 
 							for (int i = 0; i < selectedpic.Count; i++)
 							{
-								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 								((PictureBox)selectedpic[i]).Width = ((PictureBox)selectedpic[i]).Width + (e.X - PrevX);
 								((PictureBox)selectedpic[i]).Height = ((PictureBox)selectedpic[i]).Height + (e.Y - PrevY);
-								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 							}
 							PrevX = e.X;
 							PrevY = e.Y;
@@ -265,15 +265,15 @@ namespace ControlLibrary
 						{
 							// Plain move: each selected item is shifted by the pointer delta
 							// without changing size.
-							for (int i = 0; i < selectedlable.Count; i++)
+							for (int i = 0; i < selectedlabels.Count; i++)
 							{
-								if (selectedlable[i] is System.Windows.Forms.DataGridView)
+								if (selectedlabels[i] is System.Windows.Forms.DataGridView)
 								{
-									ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-									int x1 = e.X - PrevX + ((DataGridView)selectedlable[i]).Location.X;
-									int y1 = e.Y - PrevY + ((DataGridView)selectedlable[i]).Location.Y;
-									((DataGridView)selectedlable[i]).Location = new Point(x1, y1);
-									ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1, ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+									int x1 = e.X - PrevX + ((DataGridView)selectedlabels[i]).Location.X;
+									int y1 = e.Y - PrevY + ((DataGridView)selectedlabels[i]).Location.Y;
+									((DataGridView)selectedlabels[i]).Location = new Point(x1, y1);
+									pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1, ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
 									// The X, Y, H and W boxes are refreshed from the grid under
 									// the pointer, not from the item just moved.
 									CouponD = GetDataFromObject(sender);
@@ -282,13 +282,13 @@ namespace ControlLibrary
 									H.Text = CouponD.H.ToString();
 									W.Text = CouponD.W.ToString();
 								}
-								if (selectedlable[i] is System.Windows.Forms.Label)
+								if (selectedlabels[i] is System.Windows.Forms.Label)
 								{
-									ob.DrawRectangle(Pens.White, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
-									int x1 = e.X - PrevX + ((Label)selectedlable[i]).Location.X;
-									int y1 = e.Y - PrevY + ((Label)selectedlable[i]).Location.Y;
-									((Label)selectedlable[i]).Location = new Point(x1, y1);
-									ob.DrawRectangle(Pens.Black, ((Label)selectedlable[i]).Location.X - 1, ((Label)selectedlable[i]).Location.Y - 1, ((Label)selectedlable[i]).Width + 1, ((Label)selectedlable[i]).Height + 1);
+									pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
+									int x1 = e.X - PrevX + ((Label)selectedlabels[i]).Location.X;
+									int y1 = e.Y - PrevY + ((Label)selectedlabels[i]).Location.Y;
+									((Label)selectedlabels[i]).Location = new Point(x1, y1);
+									pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 									CouponD = GetDataFromObject(sender);
 									X.Text = CouponD.X.ToString();
 									Y1.Text = CouponD.Y.ToString();
@@ -299,11 +299,11 @@ namespace ControlLibrary
 
 							for (int i = 0; i < selectedpic.Count; i++)
 							{
-								ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 								int x1 = e.X - PrevX + ((PictureBox)selectedpic[i]).Location.X;
 								int y1 = e.Y - PrevY + ((PictureBox)selectedpic[i]).Location.Y;
 								((PictureBox)selectedpic[i]).Location = new Point(x1, y1);
-								ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+								pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
 							}
 						}
 					}
@@ -367,10 +367,10 @@ namespace ControlLibrary
 				// 20 + 10 = 340.
 				topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
 				leftRuler.Height = pagePanel.Height + panel2.Location.Y;
-				// A new Graphics is taken after every resize so outlines drawn with ob cover the
+				// A new Graphics is taken after every resize so outlines drawn with pageGraphics cover the
 				// page at its current size.
-				ob.Dispose();
-				ob = pagePanel.CreateGraphics();
+				pageGraphics.Dispose();
+				pageGraphics = pagePanel.CreateGraphics();
 			}
 		}
 
@@ -394,8 +394,8 @@ namespace ControlLibrary
 				}
 				topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
 				leftRuler.Height = pagePanel.Height + panel2.Location.Y;
-				ob.Dispose();
-				ob = pagePanel.CreateGraphics();
+				pageGraphics.Dispose();
+				pageGraphics = pagePanel.CreateGraphics();
 			}
 		}
 		/// <summary>
@@ -404,9 +404,9 @@ namespace ControlLibrary
 		/// </summary>
 		private void itemsListBox_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			drug3 = true;
-			drug = false;
-			drug1 = false;
+			draggingItem = true;
+			draggingField = false;
+			draggingTable = false;
 
 			if (itemsListBox.Items.Count == 0)
 				return;
@@ -415,9 +415,9 @@ namespace ControlLibrary
 		}
 		private void tablesListView_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			drug3 = false;
-			drug = false;
-			drug1 = true;
+			draggingItem = false;
+			draggingField = false;
+			draggingTable = true;
 			if (tablesListView.Items.Count == 0)
 				return;
 			this.DoDragDrop(sender, DragDropEffects.All);
@@ -427,16 +427,16 @@ namespace ControlLibrary
 		/// </summary>
 		private void tablesListView_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			drug3 = false;
-			drug = false;
-			drug1 = false;
+			draggingItem = false;
+			draggingField = false;
+			draggingTable = false;
 		}
 
 		private void itemsListBox_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			drug3 = false;
-			drug = false;
-			drug1 = false;
+			draggingItem = false;
+			draggingField = false;
+			draggingTable = false;
 		}
 
 
@@ -446,12 +446,12 @@ namespace ControlLibrary
 		/// </summary>
 		private void tablesListView_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			selectedlable.Clear();
+			selectedlabels.Clear();
 			selectedpic.Clear();
 		}
 		private void itemsListBox_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			selectedlable.Clear();
+			selectedlabels.Clear();
 			selectedpic.Clear();
 		}
 		private void groupBox6_Enter(object sender, System.EventArgs e)
@@ -468,13 +468,13 @@ namespace ControlLibrary
 
 		#region Events
 		/// <summary>
-		/// OK button: op records that the layout was accepted. For a modal dialog, Close only ends
-		/// ShowDialog after this handler returns, so op is set before show() returns.
+		/// OK button: layoutAccepted records that the layout was accepted. For a modal dialog, Close only ends
+		/// ShowDialog after this handler returns, so layoutAccepted is set before show() returns.
 		/// </summary>
 		private void Ok_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
-			op = true;
+			layoutAccepted = true;
 
 		}
 
@@ -496,7 +496,7 @@ namespace ControlLibrary
 		private void Cancel_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
-			op = false;
+			layoutAccepted = false;
 			ob1 = null;
 		}
 		/// <summary>
@@ -517,8 +517,8 @@ namespace ControlLibrary
 			}
 			topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
 			leftRuler.Height = pagePanel.Height + panel2.Location.Y;
-			ob.Dispose();
-			ob = pagePanel.CreateGraphics();
+			pageGraphics.Dispose();
+			pageGraphics = pagePanel.CreateGraphics();
 		}
 
 		/// <summary>
@@ -538,8 +538,8 @@ namespace ControlLibrary
 			}
 			topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
 			leftRuler.Height = pagePanel.Height + panel2.Location.Y;
-			ob.Dispose();
-			ob = pagePanel.CreateGraphics();
+			pageGraphics.Dispose();
+			pageGraphics = pagePanel.CreateGraphics();
 		}
 		private void itemsListBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{

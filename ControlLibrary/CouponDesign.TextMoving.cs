@@ -7,7 +7,7 @@ namespace ControlLibrary
     public partial class CouponDesign : BaseForm
     {
         /// <summary>
-        /// Places LablBox where a field was dropped, clamped to pagePanel, and copies the result into
+        /// Places LabelBox where a field was dropped, clamped to pagePanel, and copies the result into
         /// CouponD.
         /// </summary>
         public void TextDrag(object sender, DragEventArgs e)
@@ -17,11 +17,11 @@ namespace ControlLibrary
             // Offsets in the drop calculation change with the label's border style and with
             // DataAccess.BaseClass.m_RToL. FixedSingle adds one pixel to each axis: x becomes 6 or
             // 23 instead of 5 or 22, and y becomes 76 instead of 75.
-            var xOffset = LablBox.BorderStyle != BorderStyle.FixedSingle
+            var xOffset = LabelBox.BorderStyle != BorderStyle.FixedSingle
                 ? DataAccess.BaseClass.m_RToL ? 22 : 5
                 : DataAccess.BaseClass.m_RToL ? 23 : 6;
             var yOffset = 75;
-            if (LablBox.BorderStyle == BorderStyle.FixedSingle)
+            if (LabelBox.BorderStyle == BorderStyle.FixedSingle)
                 ++yOffset;
             // e.X and e.Y are screen coordinates. Subtracting the form location, the panel
             // location, the grab point PrevX/PrevY and the fixed offset turns them into a position
@@ -34,17 +34,17 @@ namespace ControlLibrary
             var top = dy < 0 ? 3 : dy;
             // Keeps the label inside the panel with a 3-pixel margin. For example, with a panel
             // 400 wide, a label 100 wide and left = 350, 350 > 300, so newX becomes 297.
-            if (left > pagePanel.Size.Width - LablBox.Size.Width)
-                newX = pagePanel.Size.Width - LablBox.Size.Width - 3;
+            if (left > pagePanel.Size.Width - LabelBox.Size.Width)
+                newX = pagePanel.Size.Width - LabelBox.Size.Width - 3;
             else
                 newX = left;
 
-            if (top > pagePanel.Size.Height - LablBox.Size.Height)
-                newY = pagePanel.Size.Height - LablBox.Size.Height - 3;
+            if (top > pagePanel.Size.Height - LabelBox.Size.Height)
+                newY = pagePanel.Size.Height - LabelBox.Size.Height - 3;
             else
                 newY = top;
 
-            LablBox.Location = new Point(newX, newY);
+            LabelBox.Location = new Point(newX, newY);
             // CouponD keeps the same coordinates as the label, so anything read from it later
             // matches the on-screen position.
             CouponD.X = newX;
@@ -73,9 +73,9 @@ namespace ControlLibrary
         private void fieldsListView_MouseUp(object sender, MouseEventArgs e)
         {
             // Releasing the button over the list ends all three drag modes at once.
-            drug = false;
-            drug1 = false;
-            drug3 = false;
+            draggingField = false;
+            draggingTable = false;
+            draggingItem = false;
         }
 
         private void FillParamList()
@@ -117,19 +117,19 @@ namespace ControlLibrary
             // rectangle starts one pixel up and left of the control and is Width + 1 by Height +
             // 1, so it lies just outside the control. For a label at (10,10) sized 50x20, it runs
             // from (9,9) to (60,30).
-            for (var index = 0; index < selectedlable.Count; ++index)
+            for (var index = 0; index < selectedlabels.Count; ++index)
                 try
                 {
-                    ob.DrawRectangle(Pens.White,
-                        ((Label)selectedlable[index]).Location.X - 1,
-                        ((Label)selectedlable[index]).Location.Y - 1,
-                        ((Label)selectedlable[index]).Width + 1,
-                        ((Label)selectedlable[index]).Height + 1);
-                    ob.DrawRectangle(Pens.Black,
-                        ((Label)selectedlable[index]).Location.X - 1,
-                        ((Label)selectedlable[index]).Location.Y - 1,
-                        ((Label)selectedlable[index]).Width + 1,
-                        ((Label)selectedlable[index]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White,
+                        ((Label)selectedlabels[index]).Location.X - 1,
+                        ((Label)selectedlabels[index]).Location.Y - 1,
+                        ((Label)selectedlabels[index]).Width + 1,
+                        ((Label)selectedlabels[index]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black,
+                        ((Label)selectedlabels[index]).Location.X - 1,
+                        ((Label)selectedlabels[index]).Location.Y - 1,
+                        ((Label)selectedlabels[index]).Width + 1,
+                        ((Label)selectedlabels[index]).Height + 1);
                 }
                 catch
                 {
@@ -153,12 +153,12 @@ namespace ControlLibrary
             // Control.
             for (var index = 0; index < selectedpic.Count; ++index)
             {
-                ob.DrawRectangle(Pens.White,
+                pageGraphics.DrawRectangle(Pens.White,
                     ((Control)selectedpic[index]).Location.X - 1,
                     ((Control)selectedpic[index]).Location.Y - 1,
                     ((Control)selectedpic[index]).Width + 1,
                     ((Control)selectedpic[index]).Height + 1);
-                ob.DrawRectangle(Pens.Black,
+                pageGraphics.DrawRectangle(Pens.Black,
                     ((Control)selectedpic[index]).Location.X - 1,
                     ((Control)selectedpic[index]).Location.Y - 1,
                     ((Control)selectedpic[index]).Width + 1,
@@ -179,8 +179,8 @@ namespace ControlLibrary
             var flag1 = false;
             // flag1 is true only when sender is one of the selected controls. Unselected controls
             // never get a resize cursor.
-            for (var index = 0; index < selectedlable.Count; ++index)
-                if (sender == selectedlable[index])
+            for (var index = 0; index < selectedlabels.Count; ++index)
+                if (sender == selectedlabels[index])
                 {
                     flag1 = true;
                     break;
@@ -238,48 +238,48 @@ namespace ControlLibrary
                 // delta and the width shrinks by the same amount, so the right edge stays fixed.
                 if (e.X + 1 >= ((Control)sender).Width/2)
                 {
-                    for (var index = 0; index < selectedlable.Count; ++index)
-                        if (selectedlable[index] is Label)
+                    for (var index = 0; index < selectedlabels.Count; ++index)
+                        if (selectedlabels[index] is Label)
                         {
-                            ob.DrawRectangle(Pens.White,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
-                            ((Control)selectedlable[index]).Width = ((Control)selectedlable[index]).Width +
+                            pageGraphics.DrawRectangle(Pens.White,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
+                            ((Control)selectedlabels[index]).Width = ((Control)selectedlabels[index]).Width +
                                                                          (e.X - PrevX);
-                            ob.DrawRectangle(Pens.Black,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
                         }
                         else
                         {
-                            ob.DrawRectangle(Pens.White,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
-                            ((Control)selectedlable[index]).Width = ((Control)selectedlable[index]).Width +
+                            pageGraphics.DrawRectangle(Pens.White,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
+                            ((Control)selectedlabels[index]).Width = ((Control)selectedlabels[index]).Width +
                                                                          (e.X - PrevX);
-                            ob.DrawRectangle(Pens.Black,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
                         }
 
                     for (var index = 0; index < selectedpic.Count; ++index)
                     {
-                        ob.DrawRectangle(Pens.White,
+                        pageGraphics.DrawRectangle(Pens.White,
                             ((Control)selectedpic[index]).Location.X - 1,
                             ((Control)selectedpic[index]).Location.Y - 1,
                             ((Control)selectedpic[index]).Width + 1,
                             ((Control)selectedpic[index]).Height + 1);
                         ((Control)selectedpic[index]).Width = ((Control)selectedpic[index]).Width +
                                                                    (e.X - PrevX);
-                        ob.DrawRectangle(Pens.Black,
+                        pageGraphics.DrawRectangle(Pens.Black,
                             ((Control)selectedpic[index]).Location.X - 1,
                             ((Control)selectedpic[index]).Location.Y - 1,
                             ((Control)selectedpic[index]).Width + 1,
@@ -293,47 +293,47 @@ namespace ControlLibrary
                 }
                 else
                 {
-                    for (var index = 0; index < selectedlable.Count; ++index)
-                        if (selectedlable[index] is Label)
+                    for (var index = 0; index < selectedlabels.Count; ++index)
+                        if (selectedlabels[index] is Label)
                         {
-                            ob.DrawRectangle(Pens.White,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
-                            ((Control)selectedlable[index]).Location = new Point(
-                                ((Control)selectedlable[index]).Location.X + (e.X - PrevX),
-                                ((Control)selectedlable[index]).Location.Y);
-                            ((Control)selectedlable[index]).Width = ((Control)selectedlable[index]).Width -
+                            pageGraphics.DrawRectangle(Pens.White,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
+                            ((Control)selectedlabels[index]).Location = new Point(
+                                ((Control)selectedlabels[index]).Location.X + (e.X - PrevX),
+                                ((Control)selectedlabels[index]).Location.Y);
+                            ((Control)selectedlabels[index]).Width = ((Control)selectedlabels[index]).Width -
                                                                          (e.X - PrevX);
-                            ob.DrawRectangle(Pens.Black,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
                         }
                         else
                         {
-                            ob.DrawRectangle(Pens.White,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
-                            ((Control)selectedlable[index]).Location = new Point(
-                                ((Control)selectedlable[index]).Location.X + (e.X - PrevX),
-                                ((Control)selectedlable[index]).Location.Y);
-                            ((Control)selectedlable[index]).Width = ((Control)selectedlable[index]).Width -
+                            pageGraphics.DrawRectangle(Pens.White,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
+                            ((Control)selectedlabels[index]).Location = new Point(
+                                ((Control)selectedlabels[index]).Location.X + (e.X - PrevX),
+                                ((Control)selectedlabels[index]).Location.Y);
+                            ((Control)selectedlabels[index]).Width = ((Control)selectedlabels[index]).Width -
                                                                          (e.X - PrevX);
-                            ob.DrawRectangle(Pens.Black,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
                         }
 
                     for (var index = 0; index < selectedpic.Count; ++index)
                     {
-                        ob.DrawRectangle(Pens.White,
+                        pageGraphics.DrawRectangle(Pens.White,
                             ((Control)selectedpic[index]).Location.X - 1,
                             ((Control)selectedpic[index]).Location.Y - 1,
                             ((Control)selectedpic[index]).Width + 1,
@@ -343,7 +343,7 @@ namespace ControlLibrary
                             ((Control)selectedpic[index]).Location.Y);
                         ((Control)selectedpic[index]).Width = ((Control)selectedpic[index]).Width -
                                                                    (e.X - PrevX);
-                        ob.DrawRectangle(Pens.Black,
+                        pageGraphics.DrawRectangle(Pens.Black,
                             ((Control)selectedpic[index]).Location.X - 1,
                             ((Control)selectedpic[index]).Location.Y - 1,
                             ((Control)selectedpic[index]).Width + 1,
@@ -360,48 +360,48 @@ namespace ControlLibrary
                 // edge stays fixed.
                 if (e.Y + 1 >= ((Control)sender).Height/2)
                 {
-                    for (var index = 0; index < selectedlable.Count; ++index)
-                        if (selectedlable[index] is Label)
+                    for (var index = 0; index < selectedlabels.Count; ++index)
+                        if (selectedlabels[index] is Label)
                         {
-                            ob.DrawRectangle(Pens.White,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
-                            ((Control)selectedlable[index]).Height = ((Control)selectedlable[index]).Height +
+                            pageGraphics.DrawRectangle(Pens.White,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
+                            ((Control)selectedlabels[index]).Height = ((Control)selectedlabels[index]).Height +
                                                                           (e.Y - PrevY);
-                            ob.DrawRectangle(Pens.Black,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
                         }
                         else
                         {
-                            ob.DrawRectangle(Pens.White,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
-                            ((Control)selectedlable[index]).Height = ((Control)selectedlable[index]).Height +
+                            pageGraphics.DrawRectangle(Pens.White,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
+                            ((Control)selectedlabels[index]).Height = ((Control)selectedlabels[index]).Height +
                                                                           (e.Y - PrevY);
-                            ob.DrawRectangle(Pens.Black,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
                         }
 
                     for (var index = 0; index < selectedpic.Count; ++index)
                     {
-                        ob.DrawRectangle(Pens.White,
+                        pageGraphics.DrawRectangle(Pens.White,
                             ((Control)selectedpic[index]).Location.X - 1,
                             ((Control)selectedpic[index]).Location.Y - 1,
                             ((Control)selectedpic[index]).Width + 1,
                             ((Control)selectedpic[index]).Height + 1);
                         ((Control)selectedpic[index]).Height = ((Control)selectedpic[index]).Height +
                                                                     (e.Y - PrevY);
-                        ob.DrawRectangle(Pens.Black,
+                        pageGraphics.DrawRectangle(Pens.Black,
                             ((Control)selectedpic[index]).Location.X - 1,
                             ((Control)selectedpic[index]).Location.Y - 1,
                             ((Control)selectedpic[index]).Width + 1,
@@ -413,47 +413,47 @@ namespace ControlLibrary
                 }
                 else
                 {
-                    for (var index = 0; index < selectedlable.Count; ++index)
-                        if (selectedlable[index] is Label)
+                    for (var index = 0; index < selectedlabels.Count; ++index)
+                        if (selectedlabels[index] is Label)
                         {
-                            ob.DrawRectangle(Pens.White,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
-                            ((Control)selectedlable[index]).Location = new Point(
-                                ((Control)selectedlable[index]).Location.X,
-                                ((Control)selectedlable[index]).Location.Y + (e.Y - PrevY));
-                            ((Control)selectedlable[index]).Height = ((Control)selectedlable[index]).Height -
+                            pageGraphics.DrawRectangle(Pens.White,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
+                            ((Control)selectedlabels[index]).Location = new Point(
+                                ((Control)selectedlabels[index]).Location.X,
+                                ((Control)selectedlabels[index]).Location.Y + (e.Y - PrevY));
+                            ((Control)selectedlabels[index]).Height = ((Control)selectedlabels[index]).Height -
                                                                           (e.Y - PrevY);
-                            ob.DrawRectangle(Pens.Black,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
                         }
                         else
                         {
-                            ob.DrawRectangle(Pens.White,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
-                            ((Control)selectedlable[index]).Location = new Point(
-                                ((Control)selectedlable[index]).Location.X,
-                                ((Control)selectedlable[index]).Location.Y + (e.Y - PrevY));
-                            ((Control)selectedlable[index]).Height = ((Control)selectedlable[index]).Height -
+                            pageGraphics.DrawRectangle(Pens.White,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
+                            ((Control)selectedlabels[index]).Location = new Point(
+                                ((Control)selectedlabels[index]).Location.X,
+                                ((Control)selectedlabels[index]).Location.Y + (e.Y - PrevY));
+                            ((Control)selectedlabels[index]).Height = ((Control)selectedlabels[index]).Height -
                                                                           (e.Y - PrevY);
-                            ob.DrawRectangle(Pens.Black,
-                                ((Control)selectedlable[index]).Location.X - 1,
-                                ((Control)selectedlable[index]).Location.Y - 1,
-                                ((Control)selectedlable[index]).Width + 1,
-                                ((Control)selectedlable[index]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.Black,
+                                ((Control)selectedlabels[index]).Location.X - 1,
+                                ((Control)selectedlabels[index]).Location.Y - 1,
+                                ((Control)selectedlabels[index]).Width + 1,
+                                ((Control)selectedlabels[index]).Height + 1);
                         }
 
                     for (var index = 0; index < selectedpic.Count; ++index)
                     {
-                        ob.DrawRectangle(Pens.White,
+                        pageGraphics.DrawRectangle(Pens.White,
                             ((Control)selectedpic[index]).Location.X - 1,
                             ((Control)selectedpic[index]).Location.Y - 1,
                             ((Control)selectedpic[index]).Width + 1,
@@ -463,7 +463,7 @@ namespace ControlLibrary
                             ((Control)selectedpic[index]).Location.Y + (e.Y - PrevY));
                         ((Control)selectedpic[index]).Height = ((Control)selectedpic[index]).Height -
                                                                     (e.Y - PrevY);
-                        ob.DrawRectangle(Pens.Black,
+                        pageGraphics.DrawRectangle(Pens.Black,
                             ((Control)selectedpic[index]).Location.X - 1,
                             ((Control)selectedpic[index]).Location.Y - 1,
                             ((Control)selectedpic[index]).Width + 1,
@@ -477,45 +477,45 @@ namespace ControlLibrary
             {
                 // SizeNWSE grows width and height together by the mouse delta. Location does not
                 // change, so the top-left corner stays anchored.
-                for (var index = 0; index < selectedlable.Count; ++index)
-                    if (selectedlable[index] is Label)
+                for (var index = 0; index < selectedlabels.Count; ++index)
+                    if (selectedlabels[index] is Label)
                     {
-                        ob.DrawRectangle(Pens.White,
-                            ((Control)selectedlable[index]).Location.X - 1,
-                            ((Control)selectedlable[index]).Location.Y - 1,
-                            ((Control)selectedlable[index]).Width + 1,
-                            ((Control)selectedlable[index]).Height + 1);
-                        ((Control)selectedlable[index]).Width = ((Control)selectedlable[index]).Width +
+                        pageGraphics.DrawRectangle(Pens.White,
+                            ((Control)selectedlabels[index]).Location.X - 1,
+                            ((Control)selectedlabels[index]).Location.Y - 1,
+                            ((Control)selectedlabels[index]).Width + 1,
+                            ((Control)selectedlabels[index]).Height + 1);
+                        ((Control)selectedlabels[index]).Width = ((Control)selectedlabels[index]).Width +
                                                                      (e.X - PrevX);
-                        ((Control)selectedlable[index]).Height = ((Control)selectedlable[index]).Height +
+                        ((Control)selectedlabels[index]).Height = ((Control)selectedlabels[index]).Height +
                                                                       (e.Y - PrevY);
-                        ob.DrawRectangle(Pens.Black,
-                            ((Control)selectedlable[index]).Location.X - 1,
-                            ((Control)selectedlable[index]).Location.Y - 1,
-                            ((Control)selectedlable[index]).Width + 1,
-                            ((Control)selectedlable[index]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black,
+                            ((Control)selectedlabels[index]).Location.X - 1,
+                            ((Control)selectedlabels[index]).Location.Y - 1,
+                            ((Control)selectedlabels[index]).Width + 1,
+                            ((Control)selectedlabels[index]).Height + 1);
                     }
                     else
                     {
-                        ob.DrawRectangle(Pens.White,
-                            ((Control)selectedlable[index]).Location.X - 1,
-                            ((Control)selectedlable[index]).Location.Y - 1,
-                            ((Control)selectedlable[index]).Width + 1,
-                            ((Control)selectedlable[index]).Height + 1);
-                        ((Control)selectedlable[index]).Width = ((Control)selectedlable[index]).Width +
+                        pageGraphics.DrawRectangle(Pens.White,
+                            ((Control)selectedlabels[index]).Location.X - 1,
+                            ((Control)selectedlabels[index]).Location.Y - 1,
+                            ((Control)selectedlabels[index]).Width + 1,
+                            ((Control)selectedlabels[index]).Height + 1);
+                        ((Control)selectedlabels[index]).Width = ((Control)selectedlabels[index]).Width +
                                                                      (e.X - PrevX);
-                        ((Control)selectedlable[index]).Height = ((Control)selectedlable[index]).Height +
+                        ((Control)selectedlabels[index]).Height = ((Control)selectedlabels[index]).Height +
                                                                       (e.Y - PrevY);
-                        ob.DrawRectangle(Pens.Black,
-                            ((Control)selectedlable[index]).Location.X - 1,
-                            ((Control)selectedlable[index]).Location.Y - 1,
-                            ((Control)selectedlable[index]).Width + 1,
-                            ((Control)selectedlable[index]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black,
+                            ((Control)selectedlabels[index]).Location.X - 1,
+                            ((Control)selectedlabels[index]).Location.Y - 1,
+                            ((Control)selectedlabels[index]).Width + 1,
+                            ((Control)selectedlabels[index]).Height + 1);
                     }
 
                 for (var index = 0; index < selectedpic.Count; ++index)
                 {
-                    ob.DrawRectangle(Pens.White,
+                    pageGraphics.DrawRectangle(Pens.White,
                         ((Control)selectedpic[index]).Location.X - 1,
                         ((Control)selectedpic[index]).Location.Y - 1,
                         ((Control)selectedpic[index]).Width + 1,
@@ -524,7 +524,7 @@ namespace ControlLibrary
                                                                (e.X - PrevX);
                     ((Control)selectedpic[index]).Height = ((Control)selectedpic[index]).Height +
                                                                 (e.Y - PrevY);
-                    ob.DrawRectangle(Pens.Black,
+                    pageGraphics.DrawRectangle(Pens.Black,
                         ((Control)selectedpic[index]).Location.X - 1,
                         ((Control)selectedpic[index]).Location.Y - 1,
                         ((Control)selectedpic[index]).Width + 1,
@@ -536,22 +536,22 @@ namespace ControlLibrary
             }
             else
             {
-                for (var index = 0; index < selectedlable.Count; ++index)
-                    if (selectedlable[index] is Label)
+                for (var index = 0; index < selectedlabels.Count; ++index)
+                    if (selectedlabels[index] is Label)
                     {
-                        ob.DrawRectangle(Pens.White,
-                            ((Control)selectedlable[index]).Location.X - 1,
-                            ((Control)selectedlable[index]).Location.Y - 1,
-                            ((Control)selectedlable[index]).Width + 1,
-                            ((Control)selectedlable[index]).Height + 1);
-                        var x = e.X - PrevX + ((Control)selectedlable[index]).Location.X;
-                        var y = e.Y - PrevY + ((Control)selectedlable[index]).Location.Y;
-                        ((Control)selectedlable[index]).Location = new Point(x, y);
-                        ob.DrawRectangle(Pens.Black,
-                            ((Control)selectedlable[index]).Location.X - 1,
-                            ((Control)selectedlable[index]).Location.Y - 1,
-                            ((Control)selectedlable[index]).Width + 1,
-                            ((Control)selectedlable[index]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White,
+                            ((Control)selectedlabels[index]).Location.X - 1,
+                            ((Control)selectedlabels[index]).Location.Y - 1,
+                            ((Control)selectedlabels[index]).Width + 1,
+                            ((Control)selectedlabels[index]).Height + 1);
+                        var x = e.X - PrevX + ((Control)selectedlabels[index]).Location.X;
+                        var y = e.Y - PrevY + ((Control)selectedlabels[index]).Location.Y;
+                        ((Control)selectedlabels[index]).Location = new Point(x, y);
+                        pageGraphics.DrawRectangle(Pens.Black,
+                            ((Control)selectedlabels[index]).Location.X - 1,
+                            ((Control)selectedlabels[index]).Location.Y - 1,
+                            ((Control)selectedlabels[index]).Width + 1,
+                            ((Control)selectedlabels[index]).Height + 1);
                         // The position boxes are filled from the control under the mouse (sender),
                         // not from each selected item. Every pass of the loop overwrites them with
                         // the same values.
@@ -563,19 +563,19 @@ namespace ControlLibrary
                     }
                     else
                     {
-                        ob.DrawRectangle(Pens.White,
-                            ((Control)selectedlable[index]).Location.X - 1,
-                            ((Control)selectedlable[index]).Location.Y - 1,
-                            ((Control)selectedlable[index]).Width + 1,
-                            ((Control)selectedlable[index]).Height + 1);
-                        var x = e.X - PrevX + ((Control)selectedlable[index]).Location.X;
-                        var y = e.Y - PrevY + ((Control)selectedlable[index]).Location.Y;
-                        ((Control)selectedlable[index]).Location = new Point(x, y);
-                        ob.DrawRectangle(Pens.Black,
-                            ((Control)selectedlable[index]).Location.X - 1,
-                            ((Control)selectedlable[index]).Location.Y - 1,
-                            ((Control)selectedlable[index]).Width + 1,
-                            ((Control)selectedlable[index]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White,
+                            ((Control)selectedlabels[index]).Location.X - 1,
+                            ((Control)selectedlabels[index]).Location.Y - 1,
+                            ((Control)selectedlabels[index]).Width + 1,
+                            ((Control)selectedlabels[index]).Height + 1);
+                        var x = e.X - PrevX + ((Control)selectedlabels[index]).Location.X;
+                        var y = e.Y - PrevY + ((Control)selectedlabels[index]).Location.Y;
+                        ((Control)selectedlabels[index]).Location = new Point(x, y);
+                        pageGraphics.DrawRectangle(Pens.Black,
+                            ((Control)selectedlabels[index]).Location.X - 1,
+                            ((Control)selectedlabels[index]).Location.Y - 1,
+                            ((Control)selectedlabels[index]).Width + 1,
+                            ((Control)selectedlabels[index]).Height + 1);
                         CouponD = GetDataFromObject(sender);
                         X.Text = CouponD.X.ToString();
                         Y1.Text = CouponD.Y.ToString();
@@ -589,7 +589,7 @@ namespace ControlLibrary
             // so the delta is zero and the pictures stay put.
             for (var index = 0; index < selectedpic.Count; ++index)
             {
-                ob.DrawRectangle(Pens.White,
+                pageGraphics.DrawRectangle(Pens.White,
                     ((Control)selectedpic[index]).Location.X - 1,
                     ((Control)selectedpic[index]).Location.Y - 1,
                     ((Control)selectedpic[index]).Width + 1,
@@ -599,7 +599,7 @@ namespace ControlLibrary
                 var x = e.X - PrevX + ((Control)selectedpic[index]).Location.X;
                 var y = e.Y - PrevY + ((Control)selectedpic[index]).Location.Y;
                 ((Control)selectedpic[index]).Location = new Point(x, y);
-                ob.DrawRectangle(Pens.Black,
+                pageGraphics.DrawRectangle(Pens.Black,
                     ((Control)selectedpic[index]).Location.X - 1,
                     ((Control)selectedpic[index]).Location.Y - 1,
                     ((Control)selectedpic[index]).Width + 1,

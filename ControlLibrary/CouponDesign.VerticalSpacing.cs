@@ -16,8 +16,8 @@ namespace ControlLibrary
                 // listed once even if it was already there.
                 if (selectedfirst is System.Windows.Forms.Label || selectedfirst is System.Windows.Forms.DataGridView)
                 {
-                    selectedlable.Remove(selectedfirst);
-                    selectedlable.Insert(0, selectedfirst);
+                    selectedlabels.Remove(selectedfirst);
+                    selectedlabels.Insert(0, selectedfirst);
                 }
                 else if (selectedfirst is PictureBox)
                 {
@@ -27,7 +27,7 @@ namespace ControlLibrary
             }
             // This is the starting shift in pixels. Each moved element adds 10 to it.
             int spacing = 10;
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
 
                 // A DataGridView in this list fails the Label cast and lands in the catch block,
@@ -38,29 +38,29 @@ namespace ControlLibrary
                     // Only elements other than the one at index 0 move, and only a moved element
                     // raises the step. The shifts therefore run 10, 20, 30 and so on, which widens
                     // each gap by 10 in selection order.
-                    if (selectedlable[i] != selectedlable[0])
+                    if (selectedlabels[i] != selectedlabels[0])
                     {
                         // This erases the old outline by drawing white over it before the move,
                         // then draws the black outline at the new spot. The rectangle sits one
                         // pixel outside the control on each side, so skipping the white pass would
                         // leave a stale frame behind.
-                        ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1,
-          ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                        ((System.Windows.Forms.Label)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedlable[i]).Location.X, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y + spacing);
-                        ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1,
-         ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1,
+          ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                        ((System.Windows.Forms.Label)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedlabels[i]).Location.X, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y + spacing);
+                        pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1,
+         ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
                         spacing = spacing + 10;
                     }
                 }
                 catch
                 {
-                    if (selectedlable[i] != selectedlable[0])
+                    if (selectedlabels[i] != selectedlabels[0])
                     {
-                        ob.DrawRectangle(System.Drawing.Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1,
-                        ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                        ((DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((DataGridView)selectedlable[i]).Location.X, ((DataGridView)selectedlable[i]).Location.Y + spacing);
-                        ob.DrawRectangle(System.Drawing.Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1,
-                        ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1,
+                        ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                        ((DataGridView)selectedlabels[i]).Location = new System.Drawing.Point(((DataGridView)selectedlabels[i]).Location.X, ((DataGridView)selectedlabels[i]).Location.Y + spacing);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1,
+                        ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                         spacing = spacing + 10;
                     }
                 }
@@ -72,9 +72,9 @@ namespace ControlLibrary
             {
                 if (selectedpic[i] == selectedfirst)
                     continue;
-                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                 ((PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y + spacing);
-                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                 spacing = spacing + 10;
             }
         }
@@ -87,8 +87,8 @@ namespace ControlLibrary
                 // element is the one at index 0 and stays put.
                 if (selectedfirst is System.Windows.Forms.Label || selectedfirst is System.Windows.Forms.DataGridView)
                 {
-                    selectedlable.Remove(selectedfirst);
-                    selectedlable.Insert(0, selectedfirst);
+                    selectedlabels.Remove(selectedfirst);
+                    selectedlabels.Insert(0, selectedfirst);
                 }
                 else if (selectedfirst is PictureBox)
                 {
@@ -98,32 +98,32 @@ namespace ControlLibrary
             }
 
             int spacing = 10;
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
                 try
                 {
                     // This mirrors the increase handler but subtracts the step, so the second
                     // element rises 10, the third 20, and so on, narrowing each gap by 10. Nothing
                     // here limits Y, so repeated clicks can push elements above the top edge.
-                    if (selectedlable[i] != selectedlable[0])
+                    if (selectedlabels[i] != selectedlabels[0])
                     {
-                        ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1,
-           ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                        ((System.Windows.Forms.Label)selectedlable[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedlable[i]).Location.X, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - spacing);
-                        ob.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1,
-          ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1,
+           ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                        ((System.Windows.Forms.Label)selectedlabels[i]).Location = new System.Drawing.Point(((System.Windows.Forms.Label)selectedlabels[i]).Location.X, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - spacing);
+                        pageGraphics.DrawRectangle(Pens.Black, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1,
+          ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
                         spacing = spacing + 10;
                     }
                 }
                 catch
                 {
-                    if (selectedlable[i] != selectedlable[0])
+                    if (selectedlabels[i] != selectedlabels[0])
                     {
-                        ob.DrawRectangle(System.Drawing.Pens.White, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1,
-                        ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
-                        ((DataGridView)selectedlable[i]).Location = new System.Drawing.Point(((DataGridView)selectedlable[i]).Location.X, ((DataGridView)selectedlable[i]).Location.Y - spacing);
-                        ob.DrawRectangle(System.Drawing.Pens.Black, ((DataGridView)selectedlable[i]).Location.X - 1, ((DataGridView)selectedlable[i]).Location.Y - 1,
-                        ((DataGridView)selectedlable[i]).Width + 1, ((DataGridView)selectedlable[i]).Height + 1);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1,
+                        ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
+                        ((DataGridView)selectedlabels[i]).Location = new System.Drawing.Point(((DataGridView)selectedlabels[i]).Location.X, ((DataGridView)selectedlabels[i]).Location.Y - spacing);
+                        pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((DataGridView)selectedlabels[i]).Location.X - 1, ((DataGridView)selectedlabels[i]).Location.Y - 1,
+                        ((DataGridView)selectedlabels[i]).Width + 1, ((DataGridView)selectedlabels[i]).Height + 1);
                         spacing = spacing + 10;
                     }
                 }
@@ -134,9 +134,9 @@ namespace ControlLibrary
             {
                 if (selectedpic[i] == selectedfirst)
                     continue;
-                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                 ((PictureBox)selectedpic[i]).Location = new System.Drawing.Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y - spacing);
-                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
+                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                 spacing = spacing + 10;
             }
         }

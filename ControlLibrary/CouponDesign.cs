@@ -46,7 +46,7 @@ namespace ControlLibrary
             saveAsButton.Size = s;
             saveAsButton.Location = new System.Drawing.Point(saveAsButton.Location.X + 21, saveAsButton.Location.Y);
 
-            selectedlable = new ArrayList();
+            selectedlabels = new ArrayList();
             selectedpic = new ArrayList();
             Pic_al = new ArrayList();
             Text_al = new ArrayList();
@@ -59,11 +59,11 @@ namespace ControlLibrary
             avfield = des.Avfield;
             avgrid = des.Avgrid;
             pageheight = des.Pagehieght;
-            pageweidth = des.Pagewidth;
+            pagewidth = des.Pagewidth;
 
             // pagePanel is the page surface; its size in pixels is the page size stored with the
             // design.
-            pagePanel.Width = pageweidth;
+            pagePanel.Width = pagewidth;
             pagePanel.Height = pageheight;
          
             // The outer panels grow to wrap the page plus its offsets and a 10 pixel margin, e.g.
@@ -71,9 +71,9 @@ namespace ControlLibrary
             topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
             leftRuler.Height = pagePanel.Height + panel2.Location.Y;
             // A Graphics from CreateGraphics draws straight onto the panel and is not kept by a
-            // repaint, so selection outlines drawn with ob disappear when the panel is
+            // repaint, so selection outlines drawn with pageGraphics disappear when the panel is
             // invalidated. It is created again at the end because the page was resized.
-            ob = pagePanel.CreateGraphics();
+            pageGraphics = pagePanel.CreateGraphics();
 
 
             fieldsListView.Items.Clear();
@@ -151,15 +151,15 @@ namespace ControlLibrary
             // twice.
             itemTextBox.Leave += new System.EventHandler(this.itemTextBox_Leave);
             
-            ob.Dispose();
-            ob = pagePanel.CreateGraphics();
+            pageGraphics.Dispose();
+            pageGraphics = pagePanel.CreateGraphics();
 		}
 
         /// <summary>
         /// A Guid.Empty reportGUID means a new design with no stored identity. tablesArray may be
         /// null, in which case no tables are listed.
         /// </summary>
-        public CouponDesign(System.Guid reportGUID, int width, int heghit,ArrayList fieldsArray,
+        public CouponDesign(System.Guid reportGUID, int width, int height,ArrayList fieldsArray,
             ArrayList tablesArray = null,int Type = 0,bool addLabelWithValue=true)
         {
                 
@@ -178,7 +178,7 @@ namespace ControlLibrary
             //
             // Required for Windows Form Designer support
             //
-            selectedlable = new ArrayList();
+            selectedlabels = new ArrayList();
             selectedpic = new ArrayList();
             Pic_al = new ArrayList();
             Text_al = new ArrayList();
@@ -194,7 +194,7 @@ namespace ControlLibrary
             saveAsButton.Tag = "SaveAs";
             PropTabControl.TabPages.Remove(columnsTabPage);
             BarcodeProp_SetDefault();
-            ob = pagePanel.CreateGraphics();
+            pageGraphics = pagePanel.CreateGraphics();
 
 
             // A new design starts with an empty container; Avgrid is then set to tablesArray,
@@ -217,7 +217,7 @@ namespace ControlLibrary
 
             fillTextAComboBox();
             
-            pagePanel.Width = width; pagePanel.Height = heghit;
+            pagePanel.Width = width; pagePanel.Height = height;
             topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
             leftRuler.Height = pagePanel.Height + panel2.Location.Y;
             
@@ -238,8 +238,8 @@ namespace ControlLibrary
             }
 
             FillItemsListBox();
-            ob.Dispose();
-            ob = pagePanel.CreateGraphics();
+            pageGraphics.Dispose();
+            pageGraphics = pagePanel.CreateGraphics();
         }
 
         /// <summary>
@@ -283,7 +283,7 @@ namespace ControlLibrary
         /// </summary>
         public void del()
         {
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
 
                 // A selected item is a Label or a DataGridView; the failed Label cast sends it to
@@ -292,26 +292,26 @@ namespace ControlLibrary
                 {
                     // The outline is drawn one pixel outside the control and erased by drawing it
                     // again in white.
-                    ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1,
-               ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                    pagePanel.Controls.Remove((System.Windows.Forms.Label)selectedlable[i]);
-                    Delete_AL.Add(GetDataFromObject((System.Windows.Forms.Label)selectedlable[i]));
-                    Text_al.Remove(getcouponobjectfromO((System.Windows.Forms.Label)selectedlable[i]));
+                    pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1,
+               ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                    pagePanel.Controls.Remove((System.Windows.Forms.Label)selectedlabels[i]);
+                    Delete_AL.Add(GetDataFromObject((System.Windows.Forms.Label)selectedlabels[i]));
+                    Text_al.Remove(getcouponobjectfromO((System.Windows.Forms.Label)selectedlabels[i]));
                 }
                 catch
                 {
-                    ob.DrawRectangle(Pens.White, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1,
-               ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
-                    pagePanel.Controls.Remove((System.Windows.Forms.DataGridView)selectedlable[i]);
-                    Delete_AL.Add(GetDataFromObject((System.Windows.Forms.DataGridView)selectedlable[i]));
-                    Text_al.Remove(getcouponobjectfromO((System.Windows.Forms.DataGridView)selectedlable[i]));
+                    pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1,
+               ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
+                    pagePanel.Controls.Remove((System.Windows.Forms.DataGridView)selectedlabels[i]);
+                    Delete_AL.Add(GetDataFromObject((System.Windows.Forms.DataGridView)selectedlabels[i]));
+                    Text_al.Remove(getcouponobjectfromO((System.Windows.Forms.DataGridView)selectedlabels[i]));
                 }
             }
-            selectedlable.Clear();
+            selectedlabels.Clear();
 
             for (int i = 0; i < selectedpic.Count; i++)
             {
-                ob.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1,
+                pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1,
                ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
                 pagePanel.Controls.Remove((System.Windows.Forms.PictureBox)selectedpic[i]);
                 Delete_AL.Add(GetDataFromObject((System.Windows.Forms.PictureBox)selectedpic[i]));
@@ -320,7 +320,7 @@ namespace ControlLibrary
             selectedpic.Clear();
 
             // Both selections were cleared above, so this always takes the disable branch.
-            if (selectedlable.Count > 1 && selectedpic.Count == 0)
+            if (selectedlabels.Count > 1 && selectedpic.Count == 0)
             {
                 AlignBottoms.Enabled = true;
                 AlignCenter.Enabled = true;
@@ -482,14 +482,14 @@ namespace ControlLibrary
         private System.Collections.ArrayList columns = new ArrayList();
 
 		/// <summary>
-		/// The drug flags record which list started the drag; this one is the field list. An empty
+		/// The dragging flags record which list started the drag; this one is the field list. An empty
 		/// list starts no drag.
 		/// </summary>
 		private void fieldsListView_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			drug=true;
-			drug1=false;
-			drug3=false;
+			draggingField=true;
+			draggingTable=false;
+			draggingItem=false;
 			if(fieldsListView.Items.Count==0) return;
 			this.DoDragDrop(sender,DragDropEffects.All);
 		}
@@ -516,9 +516,9 @@ namespace ControlLibrary
 				// selection and outlines as they are.
 				if((Control.ModifierKeys&Keys.Control)==Keys.Control)
 				{
-					for(int h=0;h<selectedlable.Count;h++)
+					for(int h=0;h<selectedlabels.Count;h++)
 					{
-						if(sender==selectedlable[h])
+						if(sender==selectedlabels[h])
 						{
 							op=false;
 							break;
@@ -526,8 +526,8 @@ namespace ControlLibrary
 					}
 					if(op)
 					{
-						selectedlable.Add(sender);
-						ob.DrawRectangle(System.Drawing.Pens.Black,((System.Windows.Forms.Label)sender).Location.X-1,((System.Windows.Forms.Label)sender).Location.Y-1,
+						selectedlabels.Add(sender);
+						pageGraphics.DrawRectangle(System.Drawing.Pens.Black,((System.Windows.Forms.Label)sender).Location.X-1,((System.Windows.Forms.Label)sender).Location.Y-1,
 							((System.Windows.Forms.Label)sender).Width+1,((System.Windows.Forms.Label)sender).Height+1);
 						op=false;
 
@@ -539,9 +539,9 @@ namespace ControlLibrary
 					bool op2=false;
 					// A plain click on a label that is already selected keeps the whole selection
 					// so a group can be dragged; a click on any other label clears the selection.
-					for(int w=0;w<selectedlable.Count;w++)
+					for(int w=0;w<selectedlabels.Count;w++)
 					{
-						if(sender==selectedlable[w])
+						if(sender==selectedlabels[w])
 						{
 							op2=true;
 							mousedown=true;
@@ -550,30 +550,30 @@ namespace ControlLibrary
 					}
 					if(!op2)
 					{
-						for(int i=0;i<selectedlable.Count;i++)
+						for(int i=0;i<selectedlabels.Count;i++)
 						{
 							try
 							{
-								ob.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.Label)selectedlable[i]).Location.X-1,((System.Windows.Forms.Label)selectedlable[i]).Location.Y-1,
-									((System.Windows.Forms.Label)selectedlable[i]).Width+1,((System.Windows.Forms.Label)selectedlable[i]).Height+1);
+								pageGraphics.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.Label)selectedlabels[i]).Location.X-1,((System.Windows.Forms.Label)selectedlabels[i]).Location.Y-1,
+									((System.Windows.Forms.Label)selectedlabels[i]).Width+1,((System.Windows.Forms.Label)selectedlabels[i]).Height+1);
 							}catch
 							{
-								ob.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X-1,((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y-1,
-									((System.Windows.Forms.DataGridView)selectedlable[i]).Width+1,((System.Windows.Forms.DataGridView)selectedlable[i]).Height+1);
+								pageGraphics.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X-1,((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y-1,
+									((System.Windows.Forms.DataGridView)selectedlabels[i]).Width+1,((System.Windows.Forms.DataGridView)selectedlabels[i]).Height+1);
 							}
 
 						}
 						
 						for(int i=0;i<selectedpic.Count;i++)
 						{
-							ob.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X-1,((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y-1,
+							pageGraphics.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X-1,((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y-1,
 								((System.Windows.Forms.PictureBox)selectedpic[i]).Width+1,((System.Windows.Forms.PictureBox)selectedpic[i]).Height+1);
 						}
-						selectedlable.Clear();
+						selectedlabels.Clear();
 						selectedpic.Clear();
-						selectedlable.Add(sender);
+						selectedlabels.Add(sender);
 						mousedown=true;
-						ob.DrawRectangle(System.Drawing.Pens.Black,((System.Windows.Forms.Label)sender).Location.X-1,((System.Windows.Forms.Label)sender).Location.Y-1,
+						pageGraphics.DrawRectangle(System.Drawing.Pens.Black,((System.Windows.Forms.Label)sender).Location.X-1,((System.Windows.Forms.Label)sender).Location.Y-1,
 							((System.Windows.Forms.Label)sender).Width+1,((System.Windows.Forms.Label)sender).Height+1);
 					}
 				}
@@ -603,13 +603,13 @@ namespace ControlLibrary
                         ObjectType = "cTable";
                         break;
                 }
-				LablBox=((System.Windows.Forms.Label)sender);
+				LabelBox=((System.Windows.Forms.Label)sender);
 				
 				PrevX=e.X;
 				PrevY=e.Y;
 			}
 			// Align, size and spacing tools need two or more labels and no pictures.
-			if(selectedlable.Count>1 && selectedpic.Count==0)
+			if(selectedlabels.Count>1 && selectedpic.Count==0)
 			{
 				this.AlignBottoms.Enabled=true;
 				this.AlignCenter.Enabled=true;
@@ -662,13 +662,13 @@ namespace ControlLibrary
         private int hPrevY;
         private int b;
         private int y;
-        private bool panrec;
+        private bool drawingBand;
         private ArrayList Pic_al;
         private ArrayList Text_al;
 
         private System.Windows.Forms.PictureBox PicBox;
         private System.Windows.Forms.DataGridView datagrid;
-        private System.Windows.Forms.Label LablBox;
+        private System.Windows.Forms.Label LabelBox;
 
         private ContextMenu PCM;
 	
@@ -676,7 +676,7 @@ namespace ControlLibrary
 
 		private object selectedfirst=null;
 
-		private bool drug = false;
+		private bool draggingField = false;
 		private bool mousedown =false;
 		private bool mousemo = false;
 		private bool yy=false;
@@ -687,16 +687,16 @@ namespace ControlLibrary
 		private ArrayList avfield;
 		private ArrayList avgrid;
 		
-		private Rectangle or;
+		private Rectangle band;
 
 		private int pageheight;
 		private Guid reportGuid;
-		private int pageweidth;
+		private int pagewidth;
 
         private ArrayList Delete_AL;
-		private bool drug3=false;
-		private bool drug1=false;
-		private bool op=false;
+		private bool draggingItem=false;
+		private bool draggingTable=false;
+		private bool layoutAccepted=false;
         private ContextMenu cm;
         private string ObjectType = "";
 

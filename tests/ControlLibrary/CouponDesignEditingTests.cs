@@ -98,13 +98,13 @@ namespace Tests.ControlLibrary
 		}
 
 		/// <summary>
-		/// Drops what is selected in a list (flag: drug3 items, drug fields, drug1 tables) at a
+		/// Drops what is selected in a list (flag: draggingItem items, draggingField fields, draggingTable tables) at a
 		/// point of the page, as the drag started on that list does; returns the controls it added.
 		/// </summary>
 		private static Control[] Drop(CouponDesign f, string flag, Point at)
 		{
 			Control[] before = Page(f).Controls.Cast<Control>().ToArray();
-			foreach(string d in new[] { "drug", "drug1", "drug3" })
+			foreach(string d in new[] { "draggingField", "draggingTable", "draggingItem" })
 				Set(f, d, d == flag);
 			Point s = Page(f).PointToScreen(at);
 			Raise(Page(f), "DragDrop", new DragEventArgs(new DataObject("x"), 0, s.X, s.Y, DragDropEffects.All, DragDropEffects.All));
@@ -116,14 +116,14 @@ namespace Tests.ControlLibrary
 			ListBox items = Get<ListBox>(f, "itemsListBox");
 			items.ClearSelected();
 			items.SelectedIndex = item;
-			return Drop(f, "drug3", at);
+			return Drop(f, "draggingItem", at);
 		}
 
 		private static Control DropTable(CouponDesign f, int table = 0)
 		{
 			Get<TabControl>(f, "tabControl1").SelectedTab = Get<TabPage>(f, "tabPage2");
 			Get<ListView>(f, "tablesListView").Items[table].Selected = true;
-			return Assert.Single(Drop(f, "drug1", new Point(60, 150)));
+			return Assert.Single(Drop(f, "draggingTable", new Point(60, 150)));
 		}
 
 		private static CouponDataRow Row(CouponDesign f, Control c)
@@ -227,7 +227,7 @@ namespace Tests.ControlLibrary
 				Assert.Equal(new Size(12, 8), ((PictureBox)Assert.Single(picture)).Image.Size);
 
 				Get<ListView>(f, "fieldsListView").Items[0].Selected = true;
-				Control[] field = Drop(f, "drug", new Point(60, 150)).OrderBy(c => c.Left).ToArray();
+				Control[] field = Drop(f, "draggingField", new Point(60, 150)).OrderBy(c => c.Left).ToArray();
 				Assert.Equal(new[] { "Employee code(Value)", "Employee code" }, field.Select(c => c.Text));
 				Assert.Equal("EmpCode", Row(f, field[0]).FieldName);
 				Assert.Equal(field[0].Right + 10, field[1].Left);
@@ -290,7 +290,7 @@ namespace Tests.ControlLibrary
 			using(CouponDesign f = New())
 			{
 				Label[] ab = TwoSelected(f);
-				ArrayList selected = Get<ArrayList>(f, "selectedlable");
+				ArrayList selected = Get<ArrayList>(f, "selectedlabels");
 				Assert.Equal(ab, selected.Cast<Label>());
 				Assert.True(Get<Button>(f, "AlignLeft").Enabled);
 				Raise(Page(f), "MouseClick", Mouse(390, 240));
@@ -423,7 +423,7 @@ namespace Tests.ControlLibrary
 				Control g = DropTable(f);
 				g.Bounds = new Rectangle(60, 100, 200, 60);
 				Band(f);
-				Assert.Equal(new object[] { a, g }, Get<ArrayList>(f, "selectedlable").ToArray());
+				Assert.Equal(new object[] { a, g }, Get<ArrayList>(f, "selectedlabels").ToArray());
 				// The same-width, align-left and same-size handlers that no toolbar button raises.
 				Call(f, "SameWidthAsFirst_Click", null, EventArgs.Empty);
 				Assert.Equal(100, g.Width);
@@ -454,7 +454,7 @@ namespace Tests.ControlLibrary
 				Band(f);
 				Assert.Equal(2, Get<ArrayList>(f, "selectedpic").Count);
 				Call(f, "table_MouseDown", a, Mouse(50, 10));
-				Assert.Equal(new object[] { a }, Get<ArrayList>(f, "selectedlable").ToArray());
+				Assert.Equal(new object[] { a }, Get<ArrayList>(f, "selectedlabels").ToArray());
 				Assert.Empty(Get<ArrayList>(f, "selectedpic"));
 			}
 			using(CouponDesign f = New())

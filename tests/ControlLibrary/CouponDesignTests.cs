@@ -284,7 +284,7 @@ namespace Tests.ControlLibrary
 			CouponDesign f = Open(g);
 			ListBox items = Get<ListBox>(f, "itemsListBox");
 			items.SelectedIndex = 1;
-			typeof(CouponDesign).GetField("drug3", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, true);
+			typeof(CouponDesign).GetField("draggingItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, true);
 			Point at = Get<Panel>(f, "pagePanel").PointToScreen(new Point(60, 170));
 			typeof(CouponDesign).GetMethod("pagePanel_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
 				.Invoke(f, new object[] { f, new DragEventArgs(new DataObject(items), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.All) });
