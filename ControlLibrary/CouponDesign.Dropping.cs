@@ -1341,16 +1341,16 @@ namespace ControlLibrary
                         obd.CouD.BorderRight = 1;
                         obd.CouD.BorderTop = 1;
                         obd.CouD.BorderWidth = 1;
-                        obd.CouD.FieldName = (((FieldItem)(object)(fieldsListView.SelectedItems[i])).m_FieldName);
-                        obd.CouD.GUID_Value = (((FieldItem)(object)(fieldsListView.SelectedItems[i])).m_ValueGUID);
+                        obd.CouD.FieldName = ((FieldItem)fieldsListView.SelectedItems[i]).m_FieldName;
+                        obd.CouD.GUID_Value = ((FieldItem)fieldsListView.SelectedItems[i]).m_ValueGUID;
                         obd.CouD.ValueType = 1;
                         // Defaults are ValueType 1 and Type 3. A field item with a non-empty value
                         // GUID supplies both values itself.
                         obd.CouD.Type = 3;
-                        if ((((FieldItem)(object)(fieldsListView.SelectedItems[i])).m_ValueGUID != Guid.Empty))
+                        if (((FieldItem)fieldsListView.SelectedItems[i]).m_ValueGUID != Guid.Empty)
                         {
-                            obd.CouD.ValueType = (int)(((FieldItem)(object)(fieldsListView.SelectedItems[i])).valueType);
-                            obd.CouD.Type = (int)(((FieldItem)(object)(fieldsListView.SelectedItems[i])).fieldType);
+                            obd.CouD.ValueType = ((FieldItem)fieldsListView.SelectedItems[i]).valueType;
+                            obd.CouD.Type = ((FieldItem)fieldsListView.SelectedItems[i]).fieldType;
                         }
                         obd.CouD.FontName = "Tahoma";
                         obd.CouD.FontSiza = 8;
@@ -1512,8 +1512,7 @@ namespace ControlLibrary
                             obd.CouD.FieldName = "";
                             // Gets the same item back through its index in Items before reading it
                             // as a FieldItem.
-                            object ob33 = fieldsListView.Items[fieldsListView.SelectedItems[i].Index];
-                            obd.CouD.FieldName = (((FieldItem)(ob33)).m_FieldName);
+                            obd.CouD.FieldName = ((FieldItem)fieldsListView.Items[fieldsListView.SelectedItems[i].Index]).m_FieldName;
                             obd.CouD.FontName = "Tahoma";
                             obd.CouD.FontSiza = 8;
                             obd.CouD.H = TextLabel.Size.Height;

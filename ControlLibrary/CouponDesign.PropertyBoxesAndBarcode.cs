@@ -775,8 +775,8 @@ namespace ControlLibrary
 					if (cod.CouD.Type == 8)
 					{
 						readBarcodePropFromInterface(ref cod.CouD);
-						System.Drawing.Image old = ((System.Windows.Forms.PictureBox)(object)(cod.Obj)).Image;
-						((System.Windows.Forms.PictureBox)(object)(cod.Obj)).Image = GetBarcodeImage(cod.CouD);
+						System.Drawing.Image old = ((System.Windows.Forms.PictureBox)cod.Obj).Image;
+						((System.Windows.Forms.PictureBox)cod.Obj).Image = GetBarcodeImage(cod.CouD);
 						if (old != null)
 							old.Dispose();
 					}

@@ -245,7 +245,7 @@ namespace ControlLibrary
 
                 if (obj.guidNode != System.Guid.Empty)
                 {
-                    DataAccess.AttendanceParamData.updatDesigndetail((int)this.pagePanel.Width, (int)this.pagePanel.Height, obj.guidNode);
+                    DataAccess.AttendanceParamData.updatDesigndetail(this.pagePanel.Width, this.pagePanel.Height, obj.guidNode);
                 }
 
                 // Both GUIDs point to the new design so SaveDes stores the panel size and rows

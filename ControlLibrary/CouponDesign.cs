@@ -96,7 +96,7 @@ namespace ControlLibrary
             }
 
             //Draw Labels
-            for (int i = 0; i < ((System.Collections.CollectionBase)des.Obdesign).Count; i++)
+            for (int i = 0; i < des.Obdesign.Count; i++)
             {
                 // The two branches are identical, so an exception thrown in the try runs the same
                 // Draw call again and a second failure escapes the constructor.
@@ -366,17 +366,16 @@ namespace ControlLibrary
         {
             foreach (DataAccess.CouponObjectData ob in Pic_al)
             {
-                if ((object)ob.Obj == obj)
+                if (ob.Obj == obj)
                     return ob;
             }
             foreach (DataAccess.CouponObjectData ob in Text_al)
             {
-                if ((object)ob.Obj == obj)
+                if (ob.Obj == obj)
                     return ob;
             }
 
-            DataAccess.CouponObjectData ob3 = new CouponObjectData();
-            return ob3;
+            return new CouponObjectData();
         }
 
         /// <summary>
@@ -388,7 +387,7 @@ namespace ControlLibrary
         {
             foreach (DataAccess.CouponObjectData ob in Pic_al)
             {
-                if ((object)ob.Obj == Obj)
+                if (ob.Obj == Obj)
                 {
                     ob.CouD.H = ((System.Windows.Forms.PictureBox)Obj).Size.Height;
                     ob.CouD.W = ((System.Windows.Forms.PictureBox)Obj).Size.Width;
@@ -400,7 +399,7 @@ namespace ControlLibrary
             }
             foreach (DataAccess.CouponObjectData ob in Text_al)
             {
-                if ((object)ob.Obj == Obj)
+                if (ob.Obj == Obj)
                 {
                     try
                     {
