@@ -21,34 +21,34 @@ namespace ControlLibrary
             drawingBand = false;
             // CouponD and ObjectType end up describing the last matching control in
             // pagePanel.Controls order, not the first one hit.
-            foreach (Control abc in pagePanel.Controls)
+            foreach (Control ctrl in pagePanel.Controls)
             {
                 bool inside = false;
-                if (abc is Label)
+                if (ctrl is Label)
                 {
-                    if (abc.Location.X + abc.Width >= band.X)
+                    if (ctrl.Location.X + ctrl.Width >= band.X)
                     {
                         // Together with the test above, this keeps a control whose right edge lies
-                        // between band.X and band.X + band.Width + abc.Width, which means its left edge
+                        // between band.X and band.X + band.Width + ctrl.Width, which means its left edge
                         // is at or left of the box's right edge. So any control that overlaps the
                         // box is taken, even one that is only partly inside. For example, with
                         // band.X = 100, band.Width = 50 and a label at X = 140, Width = 30, the right
                         // edge of 170 is within 100..180, so the label is selected.
-                        if (abc.Location.X + abc.Width <= band.X + band.Width+abc.Width)
+                        if (ctrl.Location.X + ctrl.Width <= band.X + band.Width+ctrl.Width)
                         {
-                            if (abc.Location.Y+abc.Height >= band.Y)
+                            if (ctrl.Location.Y+ctrl.Height >= band.Y)
                             {
                                 // This is the same overlap rule applied vertically: the bottom
-                                // edge must lie between band.Y and band.Y + band.Height + abc.Height.
-                                if (abc.Location.Y+abc.Height  <= band.Y + band.Height+abc.Height)
+                                // edge must lie between band.Y and band.Y + band.Height + ctrl.Height.
+                                if (ctrl.Location.Y+ctrl.Height  <= band.Y + band.Height+ctrl.Height)
                                 {
                                     inside = true;
                                     // The outline sits one pixel outside the control so that it
                                     // does not draw over the control itself. The white draw in the
                                     // !inside branch erases an outline at exactly the same place.
-                                    pageGraphics.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width+1, abc.Height+1);
-                                    selectedlabels.Add(abc);
-                                    CouponD = GetDataFromObject(abc);
+                                    pageGraphics.DrawRectangle(Pens.Black, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width+1, ctrl.Height+1);
+                                    selectedlabels.Add(ctrl);
+                                    CouponD = GetDataFromObject(ctrl);
                     
                                     // A Type that has no case here, such as 2, leaves ObjectType
                                     // at whatever value it held before.
@@ -78,56 +78,56 @@ namespace ControlLibrary
                         }
                     }
                     if (!inside)
-                        pageGraphics.DrawRectangle(Pens.White, abc.Location.X-1, abc.Location.Y-1, abc.Width+1, abc.Height+1);
+                        pageGraphics.DrawRectangle(Pens.White, ctrl.Location.X-1, ctrl.Location.Y-1, ctrl.Width+1, ctrl.Height+1);
                 }
-                if (abc is PictureBox)
+                if (ctrl is PictureBox)
                 {
-                    if (abc.Location.X  + abc.Width>= band.X)
+                    if (ctrl.Location.X  + ctrl.Width>= band.X)
                     {
-                        if (abc.Location.X + abc.Width <= band.X + band.Width + abc.Width)
+                        if (ctrl.Location.X + ctrl.Width <= band.X + band.Width + ctrl.Width)
                         {
-                            if (abc.Location.Y + abc.Height >= band.Y)
+                            if (ctrl.Location.Y + ctrl.Height >= band.Y)
                             {
-                                if (abc.Location.Y+abc.Height <= band.Y + band.Height + abc.Height)
+                                if (ctrl.Location.Y+ctrl.Height <= band.Y + band.Height + ctrl.Height)
                                 {
                                     inside = true;
-                                    pageGraphics.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.Black, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
                     
-                                    selectedpic.Add(abc);
-                                    CouponD=GetDataFromObject( abc);
+                                    selectedpic.Add(ctrl);
+                                    CouponD=GetDataFromObject( ctrl);
                                     ObjectType="pic";
                                 }
                             }
                         }
                     }
                     if (!inside)
-                        pageGraphics.DrawRectangle(Pens.White, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
                 }
                 
-                if (abc is DataGridView)
+                if (ctrl is DataGridView)
                 {
-                    if (abc.Location.X + abc.Width >= band.X)
+                    if (ctrl.Location.X + ctrl.Width >= band.X)
                     {
-                        if (abc.Location.X + abc.Width <= band.X + band.Width + abc.Width)
+                        if (ctrl.Location.X + ctrl.Width <= band.X + band.Width + ctrl.Width)
                         {
-                            if (abc.Location.Y + abc.Height >= band.Y)
+                            if (ctrl.Location.Y + ctrl.Height >= band.Y)
                             {
-                                if (abc.Location.Y  + abc.Height<= band.Y + band.Height + abc.Height)
+                                if (ctrl.Location.Y  + ctrl.Height<= band.Y + band.Height + ctrl.Height)
                                 {
                                     inside = true;
-                                    pageGraphics.DrawRectangle(Pens.Black, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                                    pageGraphics.DrawRectangle(Pens.Black, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
                                     // Grids go into the same list as labels. The multi-select
                                     // tools below therefore treat labels and grids as one kind and
                                     // pictures as another.
-                                    selectedlabels.Add(abc);
-                                    CouponD=GetDataFromObject( abc);
+                                    selectedlabels.Add(ctrl);
+                                    CouponD=GetDataFromObject( ctrl);
                                     ObjectType="dTable";
                                 }
                             }
                         }
                     }
                     if (!inside)
-                        pageGraphics.DrawRectangle(Pens.White, abc.Location.X - 1, abc.Location.Y - 1, abc.Width + 1, abc.Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ctrl.Location.X - 1, ctrl.Location.Y - 1, ctrl.Width + 1, ctrl.Height + 1);
                 }
                  // These are reset on every pass of the loop, so the erase at the top of the next
                  // mouse-up uses zero sizes unless a drag sets them again.
@@ -228,7 +228,7 @@ namespace ControlLibrary
                 PropTabControl.TabPages.Add(columnsTabPage);
             }
             X.Text = CouponD.X.ToString();
-            Y1.Text = CouponD.Y.ToString();
+            Y.Text = CouponD.Y.ToString();
             H.Text = CouponD.H.ToString();
             W.Text = CouponD.W.ToString();
             

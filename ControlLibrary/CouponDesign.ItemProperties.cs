@@ -144,7 +144,7 @@ namespace ControlLibrary
                     // Throws if TextAlign is outside 0..11, the range filled by fillTextAComboBox.
                     this.TextAComboBox.SelectedIndex = this.CouponD.TextAlign;
                     this.X.Text = this.CouponD.X.ToString();
-                    this.Y1.Text = this.CouponD.Y.ToString();
+                    this.Y.Text = this.CouponD.Y.ToString();
                     this.H.Text = this.CouponD.H.ToString();
                     this.W.Text = this.CouponD.W.ToString();
                     // BackColor is stored as a packed ARGB integer. For example, -1 is opaque
@@ -202,7 +202,7 @@ namespace ControlLibrary
                 case "emp" :
                     this.TextAComboBox.SelectedIndex = this.CouponD.TextAlign;
                     this.X.Text = this.CouponD.X.ToString();
-                    this.Y1.Text = this.CouponD.Y.ToString();
+                    this.Y.Text = this.CouponD.Y.ToString();
                     this.H.Text = this.CouponD.H.ToString();
                     this.W.Text = this.CouponD.W.ToString();
                     this.Colorpanel.BackColor = Color.FromArgb(this.CouponD.BackColor);
@@ -271,7 +271,7 @@ namespace ControlLibrary
                     this.TextAComboBox.SelectedIndex = this.CouponD.TextAlign;
                     Coupon_ColName_Properties fm = new Coupon_ColName_Properties(this.CouponD);
                     this.X.Text = this.CouponD.X.ToString();
-                    this.Y1.Text = this.CouponD.Y.ToString();
+                    this.Y.Text = this.CouponD.Y.ToString();
                     this.H.Text = this.CouponD.H.ToString();
                     this.W.Text = this.CouponD.W.ToString();
                     this.Colorpanel.BackColor = Color.FromArgb(this.CouponD.BackColor);
@@ -315,7 +315,7 @@ namespace ControlLibrary
                 case "colV" :
                     this.TextAComboBox.SelectedIndex = this.CouponD.TextAlign;
                     this.X.Text = this.CouponD.X.ToString();
-                    this.Y1.Text = this.CouponD.Y.ToString();
+                    this.Y.Text = this.CouponD.Y.ToString();
                     this.H.Text = this.CouponD.H.ToString();
                     this.W.Text = this.CouponD.W.ToString();
                     this.Colorpanel.BackColor = Color.FromArgb(this.CouponD.BackColor);
@@ -417,7 +417,7 @@ namespace ControlLibrary
             this.CouponD = this.GetDataFromObject(sender);
             this.ObjectType = "pic";
             this.X.Text = this.CouponD.X.ToString();
-            this.Y1.Text = this.CouponD.Y.ToString();
+            this.Y.Text = this.CouponD.Y.ToString();
             this.H.Text = this.CouponD.H.ToString();
             this.W.Text = this.CouponD.W.ToString();
             if (this.CouponD.BorderTop == 1)

@@ -274,7 +274,7 @@ namespace ControlLibrary
                     // pictures are selected, and they are refreshed once per selected picture.
                     CouponD = GetDataFromObject(sender);
                     X.Text = CouponD.X.ToString();
-                    Y1.Text = CouponD.Y.ToString();
+                    Y.Text = CouponD.Y.ToString();
                     H.Text = CouponD.H.ToString();
                     W.Text = CouponD.W.ToString();
                 }
@@ -378,7 +378,7 @@ namespace ControlLibrary
             }
             X.Text = "";
             W.Text = "";
-            Y1.Text = "";
+            Y.Text = "";
             H.Text = "";
             selectedpic.Clear();
             #endregion

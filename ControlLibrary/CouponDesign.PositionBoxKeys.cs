@@ -163,7 +163,7 @@ namespace ControlLibrary
                 try
                 {
 
-                    if (Y1.Text != "")
+                    if (Y.Text != "")
                     {
                         for (int c = 0; c < selectedlabels.Count; c++)
                         {
@@ -172,23 +172,23 @@ namespace ControlLibrary
                                 pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
                                 // Checks the text before the move. Non-numeric or out-of-range
                                 // text throws here, before any Location changes.
-                                Convert.ToInt32(Y1.Text);
-                                ((Label)selectedlabels[c]).Location = new Point(((Label)selectedlabels[c]).Location.X, ((Label)selectedlabels[c]).Location.Y - (((Label)selectedlabels[c]).Location.Y - Convert.ToInt32(Y1.Text)));
+                                Convert.ToInt32(Y.Text);
+                                ((Label)selectedlabels[c]).Location = new Point(((Label)selectedlabels[c]).Location.X, ((Label)selectedlabels[c]).Location.Y - (((Label)selectedlabels[c]).Location.Y - Convert.ToInt32(Y.Text)));
                                 pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[c]).Location.X - 1, ((Label)selectedlabels[c]).Location.Y - 1, ((Label)selectedlabels[c]).Width + 1, ((Label)selectedlabels[c]).Height + 1);
                             }
                             catch
                             {
                                 pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
-                                Convert.ToInt32(Y1.Text);
-                                ((DataGridView)selectedlabels[c]).Location = new Point(((DataGridView)selectedlabels[c]).Location.X, ((DataGridView)selectedlabels[c]).Location.Y - (((DataGridView)selectedlabels[c]).Location.Y - Convert.ToInt32(Y1.Text)));
+                                Convert.ToInt32(Y.Text);
+                                ((DataGridView)selectedlabels[c]).Location = new Point(((DataGridView)selectedlabels[c]).Location.X, ((DataGridView)selectedlabels[c]).Location.Y - (((DataGridView)selectedlabels[c]).Location.Y - Convert.ToInt32(Y.Text)));
                                 pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[c]).Location.X - 1, ((DataGridView)selectedlabels[c]).Location.Y - 1, ((DataGridView)selectedlabels[c]).Width + 1, ((DataGridView)selectedlabels[c]).Height + 1);
                             }
                         }
                         for (int i = 0; i < selectedpic.Count; i++)
                         {
                             pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
-                            Convert.ToInt32(Y1.Text);
-                            ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y - (((PictureBox)selectedpic[i]).Location.Y - Convert.ToInt32(Y1.Text)));
+                            Convert.ToInt32(Y.Text);
+                            ((PictureBox)selectedpic[i]).Location = new Point(((PictureBox)selectedpic[i]).Location.X, ((PictureBox)selectedpic[i]).Location.Y - (((PictureBox)selectedpic[i]).Location.Y - Convert.ToInt32(Y.Text)));
                             pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[i]).Location.X - 1, ((PictureBox)selectedpic[i]).Location.Y - 1, ((PictureBox)selectedpic[i]).Width + 1, ((PictureBox)selectedpic[i]).Height + 1);
                         }
                     }

@@ -166,33 +166,33 @@ namespace ControlLibrary
 		/// <summary>
 		/// Sets the Y coordinate. Y - (Y - n) equals n: a label at Y=60 with "15" moves to 15.
 		/// </summary>
-		private void Y1_Leave(object sender, System.EventArgs e)
+		private void Y_Leave(object sender, System.EventArgs e)
 		{
 			try
 			{
-				if ((Y1.Text != ""))
+				if ((Y.Text != ""))
 				{
 					for (int i = 0; (i <= (selectedlabels.Count - 1)); i++)
 					{
 						try
 						{
-							Convert.ToInt32(Y1.Text);
+							Convert.ToInt32(Y.Text);
 							pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.Label)(selectedlabels[i]))
 											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
 							((System.Windows.Forms.Label)(selectedlabels[i])).Location = new System.Drawing.Point(((System.Windows.Forms.Label)(selectedlabels[i])).Location.X,
 												((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - (((System.Windows.Forms.Label)(selectedlabels[i]))
-												.Location.Y - Convert.ToInt32(Y1.Text)));
+												.Location.Y - Convert.ToInt32(Y.Text)));
 							pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.Label)(selectedlabels[i]))
 											.Location.X - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.Label)(selectedlabels[i])).Height + 1);
 						}
 						catch
 						{
-							Convert.ToInt32(Y1.Text);
+							Convert.ToInt32(Y.Text);
 							pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
 											- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
 							((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location = new System.Drawing.Point(((System.Windows.Forms.DataGridView)(selectedlabels[i]))
 												.Location.X, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y -
-												(((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - Convert.ToInt32(Y1.Text)));
+												(((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - Convert.ToInt32(Y.Text)));
 							pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.X
 											- 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Location.Y - 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Width + 1, ((System.Windows.Forms.DataGridView)(selectedlabels[i])).Height + 1);
 						}
@@ -202,10 +202,10 @@ namespace ControlLibrary
 						pageGraphics.DrawRectangle(System.Drawing.Pens.White, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);
-						Convert.ToInt32(Y1.Text);
+						Convert.ToInt32(Y.Text);
 						((System.Windows.Forms.PictureBox)(selectedpic[i])).Location = new System.Drawing.Point(((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X,
 										((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - (((System.Windows.Forms.PictureBox)(selectedpic[i]))
-										.Location.Y - Convert.ToInt32(Y1.Text)));
+										.Location.Y - Convert.ToInt32(Y.Text)));
 						pageGraphics.DrawRectangle(System.Drawing.Pens.Black, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.X
 										- 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Location.Y - 1, ((System.Windows.Forms.PictureBox)(selectedpic[i]))
 										.Width + 1, ((System.Windows.Forms.PictureBox)(selectedpic[i])).Height + 1);

@@ -278,7 +278,7 @@ namespace ControlLibrary
 									// the pointer, not from the item just moved.
 									CouponD = GetDataFromObject(sender);
 									X.Text = CouponD.X.ToString();
-									Y1.Text = CouponD.Y.ToString();
+									Y.Text = CouponD.Y.ToString();
 									H.Text = CouponD.H.ToString();
 									W.Text = CouponD.W.ToString();
 								}
@@ -291,7 +291,7 @@ namespace ControlLibrary
 									pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[i]).Location.X - 1, ((Label)selectedlabels[i]).Location.Y - 1, ((Label)selectedlabels[i]).Width + 1, ((Label)selectedlabels[i]).Height + 1);
 									CouponD = GetDataFromObject(sender);
 									X.Text = CouponD.X.ToString();
-									Y1.Text = CouponD.Y.ToString();
+									Y.Text = CouponD.Y.ToString();
 									H.Text = CouponD.H.ToString();
 									W.Text = CouponD.W.ToString();
 								}

@@ -557,7 +557,7 @@ namespace ControlLibrary
                         // the same values.
                         CouponD = GetDataFromObject(sender);
                         X.Text = CouponD.X.ToString();
-                        Y1.Text = CouponD.Y.ToString();
+                        Y.Text = CouponD.Y.ToString();
                         H.Text = CouponD.H.ToString();
                         W.Text = CouponD.W.ToString();
                     }
@@ -578,7 +578,7 @@ namespace ControlLibrary
                             ((Control)selectedlabels[index]).Height + 1);
                         CouponD = GetDataFromObject(sender);
                         X.Text = CouponD.X.ToString();
-                        Y1.Text = CouponD.Y.ToString();
+                        Y.Text = CouponD.Y.ToString();
                         H.Text = CouponD.H.ToString();
                         W.Text = CouponD.W.ToString();
                     }

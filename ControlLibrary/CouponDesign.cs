@@ -700,7 +700,7 @@ namespace ControlLibrary
         private string ObjectType = "";
 
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.TextBox Y1;
+        private System.Windows.Forms.TextBox Y;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.TextBox X;
         private System.Windows.Forms.Label label11;

@@ -313,7 +313,7 @@ namespace Tests.ControlLibrary
 				Assert.True(Key(f, Keys.Down));
 				Assert.Equal(new Point(21, 26), a.Location);
 				Type(f, "X", "5");
-				Type(f, "Y1", "6");
+				Type(f, "Y", "6");
 				Type(f, "W", "70");
 				Type(f, "H", "30");
 				Assert.Equal(new Rectangle(5, 6, 70, 30), a.Bounds);
