@@ -417,7 +417,7 @@ namespace ControlLibrary
         {
             // Ctrl-resize has no lower bound here, while a move stops at the 3-pixel margin kept
             // by PicDrag.
-            if (e.KeyValue == 37)
+            if (e.KeyCode == Keys.Left)
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
@@ -431,7 +431,7 @@ namespace ControlLibrary
                 }
             }
 
-            if (e.KeyValue == 38)
+            if (e.KeyCode == Keys.Up)
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
@@ -445,7 +445,7 @@ namespace ControlLibrary
                 }
             }
 
-            if (e.KeyValue == 39)
+            if (e.KeyCode == Keys.Right)
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
@@ -458,7 +458,7 @@ namespace ControlLibrary
                     CouponD.X++;
                 }
             }
-            if (e.KeyValue == 40)
+            if (e.KeyCode == Keys.Down)
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {

@@ -21,7 +21,7 @@ namespace ControlLibrary
         {
             // Key values 37 to 40 are Left, Up, Right and Down. Each is tested with its own if,
             // not else-if, but one press carries only one key value, so at most one block runs.
-            if (e.KeyValue == 37)
+            if (e.KeyCode == Keys.Left)
             {
             //Left
 
@@ -137,7 +137,7 @@ namespace ControlLibrary
             }
             // Up: Ctrl shrinks the height by one pixel, and a plain press moves the element up one
             // pixel while Y is greater than 3.
-            if (e.KeyValue == 38)
+            if (e.KeyCode == Keys.Up)
             {
                 //Up
                 for (int i = 0; i < selectedlabels.Count; i++)
@@ -227,7 +227,7 @@ namespace ControlLibrary
             }
             // Right: Ctrl widens by one pixel, and a plain press moves right while the right edge
             // stays inside the panel margin.
-            if (e.KeyValue == 39)
+            if (e.KeyCode == Keys.Right)
             {
                 //right
                 for (int i = 0; i < selectedlabels.Count; i++)
@@ -325,7 +325,7 @@ namespace ControlLibrary
             }
             // Down is split differently from the other keys: the Ctrl test comes once, before the
             // loops, and the resize branch returns early so the move loops below are skipped.
-            if (e.KeyValue == 40)
+            if (e.KeyCode == Keys.Down)
             {
                 //down
                 if ((ModifierKeys & Keys.Control) == Keys.Control)
