@@ -29,24 +29,24 @@ namespace ControlLibrary
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
-            PropTabControl.TabPages.Remove(tabPage9);
+            PropTabControl.TabPages.Remove(columnsTabPage);
             BarcodeProp_SetDefault();
 
             // This constructor reuses the Save and Save As buttons as Cancel and OK; the Tag, not
             // the Text, is the value handlers can compare against, so keep the two in step.
-            save.Text = "Cancel";
-            save.Tag = "Cancel";
+            saveButton.Text = "Cancel";
+            saveButton.Tag = "Cancel";
 
-            savea.Text = "OK";
-            savea.Tag = "Ok";
+            saveAsButton.Text = "OK";
+            saveAsButton.Tag = "Ok";
 
             //Switch values
-            Size s = save.Size;
-            save.Size = savea.Size;
-            savea.Size = s;
-            savea.Location = new System.Drawing.Point(savea.Location.X + 21, savea.Location.Y);
+            Size s = saveButton.Size;
+            saveButton.Size = saveAsButton.Size;
+            saveAsButton.Size = s;
+            saveAsButton.Location = new System.Drawing.Point(saveAsButton.Location.X + 21, saveAsButton.Location.Y);
 
-            selectedlable = new ArrayList();
+            selectedlabels = new ArrayList();
             selectedpic = new ArrayList();
             Pic_al = new ArrayList();
             Text_al = new ArrayList();
@@ -59,24 +59,24 @@ namespace ControlLibrary
             avfield = des.Avfield;
             avgrid = des.Avgrid;
             pageheight = des.Pagehieght;
-            pageweidth = des.Pagewidth;
+            pagewidth = des.Pagewidth;
 
-            // panel4 is the page surface; its size in pixels is the page size stored with the
+            // pagePanel is the page surface; its size in pixels is the page size stored with the
             // design.
-            panel4.Width = pageweidth;
-            panel4.Height = pageheight;
+            pagePanel.Width = pagewidth;
+            pagePanel.Height = pageheight;
          
             // The outer panels grow to wrap the page plus its offsets and a 10 pixel margin, e.g.
             // a 400 wide page at X 20 inside panel2 at X 5 gives 435.
-            panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
-            panel6.Height = panel4.Height + panel2.Location.Y;
+            topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
+            leftRuler.Height = pagePanel.Height + panel2.Location.Y;
             // A Graphics from CreateGraphics draws straight onto the panel and is not kept by a
-            // repaint, so selection outlines drawn with ob disappear when the panel is
+            // repaint, so selection outlines drawn with pageGraphics disappear when the panel is
             // invalidated. It is created again at the end because the page was resized.
-            ob = panel4.CreateGraphics();
+            pageGraphics = pagePanel.CreateGraphics();
 
 
-            listView3.Items.Clear();
+            fieldsListView.Items.Clear();
             // Each available field becomes a FieldItem that carries its field name, value GUID and
             // types, so a drop onto the page can build a data-bound item from the list entry
             // alone.
@@ -88,15 +88,15 @@ namespace ControlLibrary
                 lItem.m_ValueGUID = ((datafelde)des.Avfield[i]).GuidValue;
                 lItem.fieldType = ((datafelde)des.Avfield[i]).fieldType;
                 lItem.valueType = ((datafelde)des.Avfield[i]).valueType;
-                listView3.Items.Add(lItem);
+                fieldsListView.Items.Add(lItem);
             }
             for (int i = 0; i < des.Avgrid.Count; i++)
             {
-                listView2.Items.Add(((datasubtable)des.Avgrid[i]).Name);
+                tablesListView.Items.Add(((datasubtable)des.Avgrid[i]).Name);
             }
 
             //Draw Labels
-            for (int i = 0; i < ((System.Collections.CollectionBase)des.Obdesign).Count; i++)
+            for (int i = 0; i < des.Obdesign.Count; i++)
             {
                 // The two branches are identical, so an exception thrown in the try runs the same
                 // Draw call again and a second failure escapes the constructor.
@@ -137,29 +137,29 @@ namespace ControlLibrary
             savedes = false;
             fillTextAComboBox();
 
-            FillListBox3();
+            FillItemsListBox();
             
             savedes = false;
 
-            // The size boxes are filled before panel4 is set from the design again; the second
-            // assignment puts back the page size in case the designer layout changed panel4 in
+            // The size boxes are filled before pagePanel is set from the design again; the second
+            // assignment puts back the page size in case the designer layout changed pagePanel in
             // between.
-            textBox6.Text = panel4.Height.ToString(); textBox7.Text = panel4.Width.ToString();
-            panel4.Width = des.Pagewidth; panel4.Height = des.Pagehieght;
+            pageHeightBox.Text = pagePanel.Height.ToString(); pageWidthBox.Text = pagePanel.Width.ToString();
+            pagePanel.Width = des.Pagewidth; pagePanel.Height = des.Pagehieght;
 
             // Subscribed in code, so any designer wiring of the same event would fire the handler
             // twice.
-            textBox1.Leave += new System.EventHandler(this.textBox1_Leave);
+            itemTextBox.Leave += new System.EventHandler(this.itemTextBox_Leave);
             
-            ob.Dispose();
-            ob = panel4.CreateGraphics();
+            pageGraphics.Dispose();
+            pageGraphics = pagePanel.CreateGraphics();
 		}
 
         /// <summary>
         /// A Guid.Empty reportGUID means a new design with no stored identity. tablesArray may be
         /// null, in which case no tables are listed.
         /// </summary>
-        public CouponDesign(System.Guid reportGUID, int width, int heghit,ArrayList fieldsArray,
+        public CouponDesign(System.Guid reportGUID, int width, int height,ArrayList fieldsArray,
             ArrayList tablesArray = null,int Type = 0,bool addLabelWithValue=true)
         {
                 
@@ -178,7 +178,7 @@ namespace ControlLibrary
             //
             // Required for Windows Form Designer support
             //
-            selectedlable = new ArrayList();
+            selectedlabels = new ArrayList();
             selectedpic = new ArrayList();
             Pic_al = new ArrayList();
             Text_al = new ArrayList();
@@ -190,11 +190,11 @@ namespace ControlLibrary
             PCM.MenuItems.Add(GetString("Properties"), new EventHandler(Properties_Click));
             InitializeComponent();
 
-            save.Tag = "Save";
-            savea.Tag = "SaveAs";
-            PropTabControl.TabPages.Remove(tabPage9);
+            saveButton.Tag = "Save";
+            saveAsButton.Tag = "SaveAs";
+            PropTabControl.TabPages.Remove(columnsTabPage);
             BarcodeProp_SetDefault();
-            ob = panel4.CreateGraphics();
+            pageGraphics = pagePanel.CreateGraphics();
 
 
             // A new design starts with an empty container; Avgrid is then set to tablesArray,
@@ -203,7 +203,7 @@ namespace ControlLibrary
             ob1.Avgrid = new ArrayList();
 
 
-            listView3.Items.Clear();
+            fieldsListView.Items.Clear();
             for (int i = 0; i < fieldsArray.Count; i++)
             {
                 FieldItem lItem = new FieldItem();
@@ -212,20 +212,20 @@ namespace ControlLibrary
                 lItem.m_ValueGUID = ((datafelde)fieldsArray[i]).GuidValue;
                 lItem.fieldType = ((datafelde)fieldsArray[i]).fieldType;
                 lItem.valueType = ((datafelde)fieldsArray[i]).valueType;
-                listView3.Items.Add(lItem);
+                fieldsListView.Items.Add(lItem);
             }
 
             fillTextAComboBox();
             
-            panel4.Width = width; panel4.Height = heghit;
-            panel5.Width = panel4.Width + panel2.Location.X + panel4.Location.X + 10;
-            panel6.Height = panel4.Height + panel2.Location.Y;
+            pagePanel.Width = width; pagePanel.Height = height;
+            topRuler.Width = pagePanel.Width + panel2.Location.X + pagePanel.Location.X + 10;
+            leftRuler.Height = pagePanel.Height + panel2.Location.Y;
             
             // savedes true marks a layout saved as a new design.
             savedes = true;
-            textBox6.Text = panel4.Height.ToString(); textBox7.Text = panel4.Width.ToString();
+            pageHeightBox.Text = pagePanel.Height.ToString(); pageWidthBox.Text = pagePanel.Width.ToString();
 
-            textBox1.Leave += new System.EventHandler(this.textBox1_Leave);
+            itemTextBox.Leave += new System.EventHandler(this.itemTextBox_Leave);
 
             ob1.Avgrid = tablesArray;
             if (tablesArray != null)
@@ -233,33 +233,33 @@ namespace ControlLibrary
                 for (int i = 0; i < tablesArray.Count; i++)
                 {
                     DataAccess.datasubtable table = (datasubtable)tablesArray[i];
-                    listView2.Items.Add(table.Name);
+                    tablesListView.Items.Add(table.Name);
                 }
             }
 
-            FillListBox3();
-            ob.Dispose();
-            ob = panel4.CreateGraphics();
+            FillItemsListBox();
+            pageGraphics.Dispose();
+            pageGraphics = pagePanel.CreateGraphics();
         }
 
         /// <summary>
         /// Each built-in element pairs a display string for the current language with a fixed key;
         /// drop handling should compare the key, since the text changes with the language.
         /// </summary>
-        private void FillListBox3()
+        private void FillItemsListBox()
         {
-            listBox3.Items.Clear();
+            itemsListBox.Items.Clear();
             
-            listBox3.Items.Add(new FieldItem( GetString("Picture"), "Picture"));
-            listBox3.Items.Add(new FieldItem(GetString("Text"), "Text"));
-            listBox3.Items.Add(new FieldItem(GetString("BarCode"),"Barcode"));
-            listBox3.Items.Add(new FieldItem(GetString("EAN"), "EAN"));
-			listBox3.Items.Add(new FieldItem(GetString("PrintingDate"),"PrintingDate"));
-			listBox3.Items.Add(new FieldItem(GetString("PrintingTime"), "PrintingTime"));
-			listBox3.Items.Add(new FieldItem(GetString("CurrentUser"), "CurrentUser"));
-			listBox3.Items.Add(new FieldItem(GetString("CurrentUserCode"), "CurrentUserCode"));
-			listBox3.Items.Add(new FieldItem(GetString("PageNumber"), "PageNumber"));
-			listBox3.Items.Add(new FieldItem(GetString("PagesCount"), "PagesCount"));
+            itemsListBox.Items.Add(new FieldItem( GetString("Picture"), "Picture"));
+            itemsListBox.Items.Add(new FieldItem(GetString("Text"), "Text"));
+            itemsListBox.Items.Add(new FieldItem(GetString("BarCode"),"Barcode"));
+            itemsListBox.Items.Add(new FieldItem(GetString("EAN"), "EAN"));
+			itemsListBox.Items.Add(new FieldItem(GetString("PrintingDate"),"PrintingDate"));
+			itemsListBox.Items.Add(new FieldItem(GetString("PrintingTime"), "PrintingTime"));
+			itemsListBox.Items.Add(new FieldItem(GetString("CurrentUser"), "CurrentUser"));
+			itemsListBox.Items.Add(new FieldItem(GetString("CurrentUserCode"), "CurrentUserCode"));
+			itemsListBox.Items.Add(new FieldItem(GetString("PageNumber"), "PageNumber"));
+			itemsListBox.Items.Add(new FieldItem(GetString("PagesCount"), "PagesCount"));
         }
 
 		public  override void  settopicId()
@@ -283,7 +283,7 @@ namespace ControlLibrary
         /// </summary>
         public void del()
         {
-            for (int i = 0; i < selectedlable.Count; i++)
+            for (int i = 0; i < selectedlabels.Count; i++)
             {
 
                 // A selected item is a Label or a DataGridView; the failed Label cast sends it to
@@ -292,35 +292,35 @@ namespace ControlLibrary
                 {
                     // The outline is drawn one pixel outside the control and erased by drawing it
                     // again in white.
-                    ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlable[i]).Location.Y - 1,
-               ((System.Windows.Forms.Label)selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)selectedlable[i]).Height + 1);
-                    panel4.Controls.Remove((System.Windows.Forms.Label)selectedlable[i]);
-                    Delete_AL.Add(GetDataFromObject((System.Windows.Forms.Label)selectedlable[i]));
-                    Text_al.Remove(getcouponobjectfromO((System.Windows.Forms.Label)selectedlable[i]));
+                    pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)selectedlabels[i]).Location.Y - 1,
+               ((System.Windows.Forms.Label)selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)selectedlabels[i]).Height + 1);
+                    pagePanel.Controls.Remove((System.Windows.Forms.Label)selectedlabels[i]);
+                    Delete_AL.Add(GetDataFromObject((System.Windows.Forms.Label)selectedlabels[i]));
+                    Text_al.Remove(getcouponobjectfromO((System.Windows.Forms.Label)selectedlabels[i]));
                 }
                 catch
                 {
-                    ob.DrawRectangle(Pens.White, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y - 1,
-               ((System.Windows.Forms.DataGridView)selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlable[i]).Height + 1);
-                    panel4.Controls.Remove((System.Windows.Forms.DataGridView)selectedlable[i]);
-                    Delete_AL.Add(GetDataFromObject((System.Windows.Forms.DataGridView)selectedlable[i]));
-                    Text_al.Remove(getcouponobjectfromO((System.Windows.Forms.DataGridView)selectedlable[i]));
+                    pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y - 1,
+               ((System.Windows.Forms.DataGridView)selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)selectedlabels[i]).Height + 1);
+                    pagePanel.Controls.Remove((System.Windows.Forms.DataGridView)selectedlabels[i]);
+                    Delete_AL.Add(GetDataFromObject((System.Windows.Forms.DataGridView)selectedlabels[i]));
+                    Text_al.Remove(getcouponobjectfromO((System.Windows.Forms.DataGridView)selectedlabels[i]));
                 }
             }
-            selectedlable.Clear();
+            selectedlabels.Clear();
 
             for (int i = 0; i < selectedpic.Count; i++)
             {
-                ob.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1,
+                pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X - 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y - 1,
                ((System.Windows.Forms.PictureBox)selectedpic[i]).Width + 1, ((System.Windows.Forms.PictureBox)selectedpic[i]).Height + 1);
-                panel4.Controls.Remove((System.Windows.Forms.PictureBox)selectedpic[i]);
+                pagePanel.Controls.Remove((System.Windows.Forms.PictureBox)selectedpic[i]);
                 Delete_AL.Add(GetDataFromObject((System.Windows.Forms.PictureBox)selectedpic[i]));
                 Pic_al.Remove(getcouponobjectfromO((System.Windows.Forms.PictureBox)selectedpic[i]));
             }
             selectedpic.Clear();
 
             // Both selections were cleared above, so this always takes the disable branch.
-            if (selectedlable.Count > 1 && selectedpic.Count == 0)
+            if (selectedlabels.Count > 1 && selectedpic.Count == 0)
             {
                 AlignBottoms.Enabled = true;
                 AlignCenter.Enabled = true;
@@ -330,12 +330,12 @@ namespace ControlLibrary
                 MakeSameHeight.Enabled = true;
                 MakeSameWidth.Enabled = true;
                 MakeSameSize.Enabled = true;
-                Increasehorizanalspacing.Enabled = true;
+                Increasehorizontalspacing.Enabled = true;
                 Increaseverticalspacing.Enabled = true;
                 decreasehorizontalspacing.Enabled = true;
-                decreasevirticalspacing.Enabled = true;
+                decreaseverticalspacing.Enabled = true;
                 removehorizspacing.Enabled = true;
-                removevirticalspacing.Enabled = true;
+                removeverticalspacing.Enabled = true;
                 AlignMiddles.Enabled = true;
             }
             else
@@ -348,12 +348,12 @@ namespace ControlLibrary
                 MakeSameHeight.Enabled = false;
                 MakeSameWidth.Enabled = false;
                 MakeSameSize.Enabled = false;
-                Increasehorizanalspacing.Enabled = false;
+                Increasehorizontalspacing.Enabled = false;
                 Increaseverticalspacing.Enabled = false;
                 decreasehorizontalspacing.Enabled = false;
-                decreasevirticalspacing.Enabled = false;
+                decreaseverticalspacing.Enabled = false;
                 removehorizspacing.Enabled = false;
-                removevirticalspacing.Enabled = false;
+                removeverticalspacing.Enabled = false;
                 AlignMiddles.Enabled = false;
             }
         }
@@ -366,17 +366,16 @@ namespace ControlLibrary
         {
             foreach (DataAccess.CouponObjectData ob in Pic_al)
             {
-                if ((object)ob.Obj == obj)
+                if (ob.Obj == obj)
                     return ob;
             }
             foreach (DataAccess.CouponObjectData ob in Text_al)
             {
-                if ((object)ob.Obj == obj)
+                if (ob.Obj == obj)
                     return ob;
             }
 
-            DataAccess.CouponObjectData ob3 = new CouponObjectData();
-            return ob3;
+            return new CouponObjectData();
         }
 
         /// <summary>
@@ -388,7 +387,7 @@ namespace ControlLibrary
         {
             foreach (DataAccess.CouponObjectData ob in Pic_al)
             {
-                if ((object)ob.Obj == Obj)
+                if (ob.Obj == Obj)
                 {
                     ob.CouD.H = ((System.Windows.Forms.PictureBox)Obj).Size.Height;
                     ob.CouD.W = ((System.Windows.Forms.PictureBox)Obj).Size.Width;
@@ -400,7 +399,7 @@ namespace ControlLibrary
             }
             foreach (DataAccess.CouponObjectData ob in Text_al)
             {
-                if ((object)ob.Obj == Obj)
+                if (ob.Obj == Obj)
                 {
                     try
                     {
@@ -427,7 +426,7 @@ namespace ControlLibrary
 
         private void Properties_Click(object sender, System.EventArgs e)
         {
-            PropTabControl.SelectedTab = tabPage5;
+            PropTabControl.SelectedTab = itemTabPage;
         }
 
         /// <summary>
@@ -482,15 +481,15 @@ namespace ControlLibrary
         private System.Collections.ArrayList columns = new ArrayList();
 
 		/// <summary>
-		/// The drug flags record which list started the drag; this one is the field list. An empty
+		/// The dragging flags record which list started the drag; this one is the field list. An empty
 		/// list starts no drag.
 		/// </summary>
-		private void listView3_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void fieldsListView_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			drug=true;
-			drug1=false;
-			drug3=false;
-			if(listView3.Items.Count==0) return;
+			draggingField=true;
+			draggingTable=false;
+			draggingItem=false;
+			if(fieldsListView.Items.Count==0) return;
 			this.DoDragDrop(sender,DragDropEffects.All);
 		}
 
@@ -499,7 +498,7 @@ namespace ControlLibrary
 		public void Text_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 		
-			groupBox4.Visible=true;
+			colorGroupBox.Visible=true;
 			// With | both sides are evaluated. e.X + 1 == 0 holds only at X -1, so in practice the
 			// test is the rightmost pixel column, which starts a resize instead of a select.
 			if(e.X+1==0 | e.X+1==((System.Windows.Forms.Label)sender).Width)
@@ -516,9 +515,9 @@ namespace ControlLibrary
 				// selection and outlines as they are.
 				if((Control.ModifierKeys&Keys.Control)==Keys.Control)
 				{
-					for(int h=0;h<selectedlable.Count;h++)
+					for(int h=0;h<selectedlabels.Count;h++)
 					{
-						if(sender==selectedlable[h])
+						if(sender==selectedlabels[h])
 						{
 							op=false;
 							break;
@@ -526,8 +525,8 @@ namespace ControlLibrary
 					}
 					if(op)
 					{
-						selectedlable.Add(sender);
-						ob.DrawRectangle(System.Drawing.Pens.Black,((System.Windows.Forms.Label)sender).Location.X-1,((System.Windows.Forms.Label)sender).Location.Y-1,
+						selectedlabels.Add(sender);
+						pageGraphics.DrawRectangle(System.Drawing.Pens.Black,((System.Windows.Forms.Label)sender).Location.X-1,((System.Windows.Forms.Label)sender).Location.Y-1,
 							((System.Windows.Forms.Label)sender).Width+1,((System.Windows.Forms.Label)sender).Height+1);
 						op=false;
 
@@ -539,9 +538,9 @@ namespace ControlLibrary
 					bool op2=false;
 					// A plain click on a label that is already selected keeps the whole selection
 					// so a group can be dragged; a click on any other label clears the selection.
-					for(int w=0;w<selectedlable.Count;w++)
+					for(int w=0;w<selectedlabels.Count;w++)
 					{
-						if(sender==selectedlable[w])
+						if(sender==selectedlabels[w])
 						{
 							op2=true;
 							mousedown=true;
@@ -550,30 +549,30 @@ namespace ControlLibrary
 					}
 					if(!op2)
 					{
-						for(int i=0;i<selectedlable.Count;i++)
+						for(int i=0;i<selectedlabels.Count;i++)
 						{
 							try
 							{
-								ob.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.Label)selectedlable[i]).Location.X-1,((System.Windows.Forms.Label)selectedlable[i]).Location.Y-1,
-									((System.Windows.Forms.Label)selectedlable[i]).Width+1,((System.Windows.Forms.Label)selectedlable[i]).Height+1);
+								pageGraphics.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.Label)selectedlabels[i]).Location.X-1,((System.Windows.Forms.Label)selectedlabels[i]).Location.Y-1,
+									((System.Windows.Forms.Label)selectedlabels[i]).Width+1,((System.Windows.Forms.Label)selectedlabels[i]).Height+1);
 							}catch
 							{
-								ob.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.DataGridView)selectedlable[i]).Location.X-1,((System.Windows.Forms.DataGridView)selectedlable[i]).Location.Y-1,
-									((System.Windows.Forms.DataGridView)selectedlable[i]).Width+1,((System.Windows.Forms.DataGridView)selectedlable[i]).Height+1);
+								pageGraphics.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.X-1,((System.Windows.Forms.DataGridView)selectedlabels[i]).Location.Y-1,
+									((System.Windows.Forms.DataGridView)selectedlabels[i]).Width+1,((System.Windows.Forms.DataGridView)selectedlabels[i]).Height+1);
 							}
 
 						}
 						
 						for(int i=0;i<selectedpic.Count;i++)
 						{
-							ob.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X-1,((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y-1,
+							pageGraphics.DrawRectangle(System.Drawing.Pens.White,((System.Windows.Forms.PictureBox)selectedpic[i]).Location.X-1,((System.Windows.Forms.PictureBox)selectedpic[i]).Location.Y-1,
 								((System.Windows.Forms.PictureBox)selectedpic[i]).Width+1,((System.Windows.Forms.PictureBox)selectedpic[i]).Height+1);
 						}
-						selectedlable.Clear();
+						selectedlabels.Clear();
 						selectedpic.Clear();
-						selectedlable.Add(sender);
+						selectedlabels.Add(sender);
 						mousedown=true;
-						ob.DrawRectangle(System.Drawing.Pens.Black,((System.Windows.Forms.Label)sender).Location.X-1,((System.Windows.Forms.Label)sender).Location.Y-1,
+						pageGraphics.DrawRectangle(System.Drawing.Pens.Black,((System.Windows.Forms.Label)sender).Location.X-1,((System.Windows.Forms.Label)sender).Location.Y-1,
 							((System.Windows.Forms.Label)sender).Width+1,((System.Windows.Forms.Label)sender).Height+1);
 					}
 				}
@@ -603,13 +602,13 @@ namespace ControlLibrary
                         ObjectType = "cTable";
                         break;
                 }
-				LablBox=((System.Windows.Forms.Label)sender);
+				LabelBox=((System.Windows.Forms.Label)sender);
 				
 				PrevX=e.X;
 				PrevY=e.Y;
 			}
 			// Align, size and spacing tools need two or more labels and no pictures.
-			if(selectedlable.Count>1 && selectedpic.Count==0)
+			if(selectedlabels.Count>1 && selectedpic.Count==0)
 			{
 				this.AlignBottoms.Enabled=true;
 				this.AlignCenter.Enabled=true;
@@ -619,12 +618,12 @@ namespace ControlLibrary
 				this.MakeSameHeight.Enabled=true;
 				this.MakeSameWidth.Enabled=true;
 				this.MakeSameSize.Enabled=true;
-				this.Increasehorizanalspacing.Enabled=true;
+				this.Increasehorizontalspacing.Enabled=true;
 				this.Increaseverticalspacing.Enabled=true;
 				this.decreasehorizontalspacing.Enabled=true;
-				this.decreasevirticalspacing.Enabled=true;
+				this.decreaseverticalspacing.Enabled=true;
 				this.removehorizspacing.Enabled=true;
-				this.removevirticalspacing.Enabled=true;
+				this.removeverticalspacing.Enabled=true;
 				this.AlignMiddles.Enabled=true;
 			}
 			else
@@ -637,12 +636,12 @@ namespace ControlLibrary
 				this.MakeSameHeight.Enabled=false;
 				this.MakeSameWidth.Enabled=false;
 				this.MakeSameSize.Enabled=false;
-				this.Increasehorizanalspacing.Enabled=false;
+				this.Increasehorizontalspacing.Enabled=false;
 				this.Increaseverticalspacing.Enabled=false;
 				this.decreasehorizontalspacing.Enabled=false;
-				this.decreasevirticalspacing.Enabled=false;
+				this.decreaseverticalspacing.Enabled=false;
 				this.removehorizspacing.Enabled=false;
-				this.removevirticalspacing.Enabled=false;
+				this.removeverticalspacing.Enabled=false;
 				this.AlignMiddles.Enabled=false;
 			}
 		}
@@ -662,13 +661,13 @@ namespace ControlLibrary
         private int hPrevY;
         private int b;
         private int y;
-        private bool panrec;
+        private bool drawingBand;
         private ArrayList Pic_al;
         private ArrayList Text_al;
 
         private System.Windows.Forms.PictureBox PicBox;
         private System.Windows.Forms.DataGridView datagrid;
-        private System.Windows.Forms.Label LablBox;
+        private System.Windows.Forms.Label LabelBox;
 
         private ContextMenu PCM;
 	
@@ -676,7 +675,7 @@ namespace ControlLibrary
 
 		private object selectedfirst=null;
 
-		private bool drug = false;
+		private bool draggingField = false;
 		private bool mousedown =false;
 		private bool mousemo = false;
 		private bool yy=false;
@@ -687,42 +686,42 @@ namespace ControlLibrary
 		private ArrayList avfield;
 		private ArrayList avgrid;
 		
-		private Rectangle or;
+		private Rectangle band;
 
 		private int pageheight;
 		private Guid reportGuid;
-		private int pageweidth;
+		private int pagewidth;
 
         private ArrayList Delete_AL;
-		private bool drug3=false;
-		private bool drug1=false;
-		private bool op=false;
+		private bool draggingItem=false;
+		private bool draggingTable=false;
+		private bool layoutAccepted=false;
         private ContextMenu cm;
         private string ObjectType = "";
 
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.TextBox Y1;
+        private System.Windows.Forms.TextBox Y;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.TextBox X;
         private System.Windows.Forms.Label label11;
         private System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage tabPage1;
-        private System.Windows.Forms.ListView listView2;
+        private System.Windows.Forms.ListView tablesListView;
         
-        private System.Windows.Forms.ListView listView3;
-		private System.Windows.Forms.ListBox listBox3;
+        private System.Windows.Forms.ListView fieldsListView;
+		private System.Windows.Forms.ListBox itemsListBox;
 
         private System.Windows.Forms.TabPage tabPage2;
-        private System.Windows.Forms.GroupBox groupBox3;
-        private System.Windows.Forms.TextBox textBox1;
+        private System.Windows.Forms.GroupBox textGroupBox;
+        private System.Windows.Forms.TextBox itemTextBox;
         private System.Windows.Forms.Label label17;
-        private System.Windows.Forms.Button Font;
+        private System.Windows.Forms.Button fontButton;
         private System.Windows.Forms.Label label14;
         private System.Windows.Forms.ComboBox ValueFComboBox;
         private System.Windows.Forms.Label label15;
         private System.Windows.Forms.ComboBox TextAComboBox;
         private System.Windows.Forms.Label label16;
-        private System.Windows.Forms.GroupBox groupBox4;
+        private System.Windows.Forms.GroupBox colorGroupBox;
         private System.Windows.Forms.Panel Colorpanel;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.GroupBox groupBox1;
@@ -734,7 +733,7 @@ namespace ControlLibrary
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.Label RightLabel;
         private System.Windows.Forms.Label LeftLabel;
-        private System.Windows.Forms.Label DownLable;
+        private System.Windows.Forms.Label DownLabel;
         private System.Windows.Forms.Label TopLabel;
         private System.Windows.Forms.NumericUpDown BorderWidth;
         private System.Windows.Forms.Label label5;
@@ -742,22 +741,22 @@ namespace ControlLibrary
         private System.Windows.Forms.Button BorderUp;
         private System.Windows.Forms.Button BorderLeft;
         private System.Windows.Forms.Button BorderRight;
-        private System.Windows.Forms.Panel panel4;
+        private System.Windows.Forms.Panel pagePanel;
         
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Panel panel3;
-        private System.Windows.Forms.Panel panel6;
-        private System.Windows.Forms.Panel panel5;
+        private System.Windows.Forms.Panel leftRuler;
+        private System.Windows.Forms.Panel topRuler;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.Button AlignCenter;
-        private System.Windows.Forms.Button removevirticalspacing;
-        private System.Windows.Forms.Button decreasevirticalspacing;
-        private System.Windows.Forms.Button button4;
+        private System.Windows.Forms.Button removeverticalspacing;
+        private System.Windows.Forms.Button decreaseverticalspacing;
+        private System.Windows.Forms.Button deleteButton;
         private System.Windows.Forms.Panel panel9;
         private System.Windows.Forms.Button Increaseverticalspacing;
         private System.Windows.Forms.Button decreasehorizontalspacing;
         private System.Windows.Forms.Button removehorizspacing;
-        private System.Windows.Forms.Button Increasehorizanalspacing;
+        private System.Windows.Forms.Button Increasehorizontalspacing;
         private System.Windows.Forms.Button MakeSameHeight;
         private System.Windows.Forms.Button MakeSameWidth;
         private System.Windows.Forms.Button MakeSameSize;
@@ -767,20 +766,20 @@ namespace ControlLibrary
         private System.Windows.Forms.Button AlignTops;
         private System.Windows.Forms.Button AlignLeft;
         private System.Windows.Forms.Panel panel8;
-        private System.Windows.Forms.TextBox textBox7;
+        private System.Windows.Forms.TextBox pageWidthBox;
         private System.Windows.Forms.Label label19;
-        private System.Windows.Forms.TextBox textBox6;
+        private System.Windows.Forms.TextBox pageHeightBox;
         private System.Windows.Forms.Label label18;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel Header;
-        private System.Windows.Forms.Button save;
-        private System.Windows.Forms.Button savea;
+        private System.Windows.Forms.Button saveButton;
+        private System.Windows.Forms.Button saveAsButton;
         private System.Windows.Forms.Panel Fill;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         private System.Windows.Forms.FontDialog fontDialog1;
         private System.Windows.Forms.ColorDialog colorDialog1;
 		private System.Windows.Forms.TabControl PropTabControl;
-        private System.Windows.Forms.TabPage tabPage5;
+        private System.Windows.Forms.TabPage itemTabPage;
         private System.Windows.Forms.TabPage tabPage7;
         private System.Windows.Forms.TabPage tabPage10;
         private System.Windows.Forms.Label label22;
@@ -804,7 +803,7 @@ namespace ControlLibrary
         private ListBox listBox2;
         private ListBox listBox1;
         private Label label28;
-        private TabPage tabPage9;
+        private TabPage columnsTabPage;
         private Button DownColButton;
         private Button UpColButton;
         private ListView ColDetailListView;

@@ -94,17 +94,17 @@ namespace Tests.ControlLibrary
 
 		private static Panel Page(CouponDesign f)
 		{
-			return Get<Panel>(f, "panel4");
+			return Get<Panel>(f, "pagePanel");
 		}
 
 		/// <summary>
-		/// Drops what is selected in a list (flag: drug3 items, drug fields, drug1 tables) at a
+		/// Drops what is selected in a list (flag: draggingItem items, draggingField fields, draggingTable tables) at a
 		/// point of the page, as the drag started on that list does; returns the controls it added.
 		/// </summary>
 		private static Control[] Drop(CouponDesign f, string flag, Point at)
 		{
 			Control[] before = Page(f).Controls.Cast<Control>().ToArray();
-			foreach(string d in new[] { "drug", "drug1", "drug3" })
+			foreach(string d in new[] { "draggingField", "draggingTable", "draggingItem" })
 				Set(f, d, d == flag);
 			Point s = Page(f).PointToScreen(at);
 			Raise(Page(f), "DragDrop", new DragEventArgs(new DataObject("x"), 0, s.X, s.Y, DragDropEffects.All, DragDropEffects.All));
@@ -113,17 +113,17 @@ namespace Tests.ControlLibrary
 
 		internal static Control[] DropItem(CouponDesign f, int item, Point at)
 		{
-			ListBox items = Get<ListBox>(f, "listBox3");
+			ListBox items = Get<ListBox>(f, "itemsListBox");
 			items.ClearSelected();
 			items.SelectedIndex = item;
-			return Drop(f, "drug3", at);
+			return Drop(f, "draggingItem", at);
 		}
 
 		private static Control DropTable(CouponDesign f, int table = 0)
 		{
 			Get<TabControl>(f, "tabControl1").SelectedTab = Get<TabPage>(f, "tabPage2");
-			Get<ListView>(f, "listView2").Items[table].Selected = true;
-			return Assert.Single(Drop(f, "drug1", new Point(60, 150)));
+			Get<ListView>(f, "tablesListView").Items[table].Selected = true;
+			return Assert.Single(Drop(f, "draggingTable", new Point(60, 150)));
 		}
 
 		private static CouponDataRow Row(CouponDesign f, Control c)
@@ -203,8 +203,8 @@ namespace Tests.ControlLibrary
 				foreach(int i in new[] { 4, 5, 6, 7, 8, 9 })
 				{
 					Control[] pair = DropItem(f, i, new Point(60, 60));
-					Assert.Equal(((FieldItem)Get<ListBox>(f, "listBox3").Items[i]).m_FieldName, Row(f, pair[0]).FieldName);
-					Assert.Equal(Get<ListBox>(f, "listBox3").Items[i].ToString(), pair[1].Text);
+					Assert.Equal(((FieldItem)Get<ListBox>(f, "itemsListBox").Items[i]).m_FieldName, Row(f, pair[0]).FieldName);
+					Assert.Equal(Get<ListBox>(f, "itemsListBox").Items[i].ToString(), pair[1].Text);
 				}
 				string message = Shown(delegate
 				{
@@ -226,8 +226,8 @@ namespace Tests.ControlLibrary
 				File.Delete(file);
 				Assert.Equal(new Size(12, 8), ((PictureBox)Assert.Single(picture)).Image.Size);
 
-				Get<ListView>(f, "listView3").Items[0].Selected = true;
-				Control[] field = Drop(f, "drug", new Point(60, 150)).OrderBy(c => c.Left).ToArray();
+				Get<ListView>(f, "fieldsListView").Items[0].Selected = true;
+				Control[] field = Drop(f, "draggingField", new Point(60, 150)).OrderBy(c => c.Left).ToArray();
 				Assert.Equal(new[] { "Employee code(Value)", "Employee code" }, field.Select(c => c.Text));
 				Assert.Equal("EmpCode", Row(f, field[0]).FieldName);
 				Assert.Equal(field[0].Right + 10, field[1].Left);
@@ -290,7 +290,7 @@ namespace Tests.ControlLibrary
 			using(CouponDesign f = New())
 			{
 				Label[] ab = TwoSelected(f);
-				ArrayList selected = Get<ArrayList>(f, "selectedlable");
+				ArrayList selected = Get<ArrayList>(f, "selectedlabels");
 				Assert.Equal(ab, selected.Cast<Label>());
 				Assert.True(Get<Button>(f, "AlignLeft").Enabled);
 				Raise(Page(f), "MouseClick", Mouse(390, 240));
@@ -313,7 +313,7 @@ namespace Tests.ControlLibrary
 				Assert.True(Key(f, Keys.Down));
 				Assert.Equal(new Point(21, 26), a.Location);
 				Type(f, "X", "5");
-				Type(f, "Y1", "6");
+				Type(f, "Y", "6");
 				Type(f, "W", "70");
 				Type(f, "H", "30");
 				Assert.Equal(new Rectangle(5, 6, 70, 30), a.Bounds);
@@ -324,7 +324,7 @@ namespace Tests.ControlLibrary
 				Assert.True(Key(f, Keys.Left));
 				Assert.Equal(at.X - 1, table.Left);
 
-				Get<Button>(f, "button4").PerformClick();
+				Get<Button>(f, "deleteButton").PerformClick();
 				Assert.DoesNotContain(table, Page(f).Controls.Cast<Control>());
 				Click(a, 50, 10);
 				Assert.True(Key(f, Keys.Delete));
@@ -364,12 +364,12 @@ namespace Tests.ControlLibrary
 		[InlineData("MakeSameWidth", 60, 100, 100, 40)]
 		[InlineData("MakeSameHeight", 60, 100, 140, 23)]
 		[InlineData("MakeSameSize", 60, 100, 100, 23)]
-		[InlineData("Increasehorizanalspacing", 70, 100, 140, 40)]
+		[InlineData("Increasehorizontalspacing", 70, 100, 140, 40)]
 		[InlineData("decreasehorizontalspacing", 50, 100, 140, 40)]
 		[InlineData("removehorizspacing", 120, 20, 140, 40)]
 		[InlineData("Increaseverticalspacing", 60, 110, 140, 40)]
-		[InlineData("decreasevirticalspacing", 60, 90, 140, 40)]
-		[InlineData("removevirticalspacing", 20, 43, 140, 40)]
+		[InlineData("decreaseverticalspacing", 60, 90, 140, 40)]
+		[InlineData("removeverticalspacing", 20, 43, 140, 40)]
 		public void AlignSizeAndSpacingToolsMoveTheOtherItem(string tool, int x, int y, int w, int h)
 		{
 			m_Server.Connect();
@@ -393,11 +393,11 @@ namespace Tests.ControlLibrary
 				Assert.Same(ab[0], Get<object>(f, "selectedfirst"));
 				Get<Button>(f, "Increaseverticalspacing").PerformClick();
 				Assert.Equal(new[] { new Point(20, 20), new Point(60, 110) }, ab.Select(p => p.Location));
-				Get<Button>(f, "decreasevirticalspacing").PerformClick();
+				Get<Button>(f, "decreaseverticalspacing").PerformClick();
 				Assert.Equal(new[] { new Point(20, 20), new Point(60, 100) }, ab.Select(p => p.Location));
 			}
 			// A label picked first, alone in its list, with a picture: the picture goes after it.
-			foreach(string tool in new[] { "removehorizspacing_Click", "removevirticalspacing_Click" })
+			foreach(string tool in new[] { "removehorizspacing_Click", "removeverticalspacing_Click" })
 				using(CouponDesign f = New())
 				{
 					PictureBox p = null;
@@ -423,13 +423,13 @@ namespace Tests.ControlLibrary
 				Control g = DropTable(f);
 				g.Bounds = new Rectangle(60, 100, 200, 60);
 				Band(f);
-				Assert.Equal(new object[] { a, g }, Get<ArrayList>(f, "selectedlable").ToArray());
+				Assert.Equal(new object[] { a, g }, Get<ArrayList>(f, "selectedlabels").ToArray());
 				// The same-width, align-left and same-size handlers that no toolbar button raises.
-				Call(f, "button7_Click", null, EventArgs.Empty);
+				Call(f, "SameWidthAsFirst_Click", null, EventArgs.Empty);
 				Assert.Equal(100, g.Width);
-				Call(f, "button1_Click", null, EventArgs.Empty);
+				Call(f, "AlignLeftsToFirst_Click", null, EventArgs.Empty);
 				Assert.Equal(20, g.Left);
-				Call(f, "button2_Click", null, EventArgs.Empty);
+				Call(f, "SameSizeAsFirst_Click", null, EventArgs.Empty);
 				Assert.Equal(new Rectangle(20, 100, 100, 23), g.Bounds);
 			}
 		}
@@ -447,14 +447,14 @@ namespace Tests.ControlLibrary
 				Click(ab[0], 50, 10);
 				Raise(ab[1], "MouseDown", Mouse(ab[1].Width - 1, 10));
 				Raise(ab[1], "MouseUp", Mouse(ab[1].Width - 1, 10));
-				Call(f, "p_PreviewKeyDown", ab[1], new PreviewKeyDownEventArgs(Keys.Right));
+				Call(f, "Pic_PreviewKeyDown", ab[1], new PreviewKeyDownEventArgs(Keys.Right));
 				Assert.Equal(new[] { new Point(20, 20), new Point(61, 100) }, ab.Select(p => p.Location));
 
 				// Both pictures selected by the band, then a plain press on the label.
 				Band(f);
 				Assert.Equal(2, Get<ArrayList>(f, "selectedpic").Count);
 				Call(f, "table_MouseDown", a, Mouse(50, 10));
-				Assert.Equal(new object[] { a }, Get<ArrayList>(f, "selectedlable").ToArray());
+				Assert.Equal(new object[] { a }, Get<ArrayList>(f, "selectedlabels").ToArray());
 				Assert.Empty(Get<ArrayList>(f, "selectedpic"));
 			}
 			using(CouponDesign f = New())
@@ -481,7 +481,7 @@ namespace Tests.ControlLibrary
 			{
 				Label a = (Label)DropItem(f, 1, new Point(60, 60))[0];
 				Click(a, 50, 10);
-				Type(f, "textBox1", "Name");
+				Type(f, "itemTextBox", "Name");
 				Assert.Equal("Name", a.Text);
 				Get<ComboBox>(f, "TextAComboBox").SelectedIndex = 7;
 				Assert.Equal(ContentAlignment.BottomCenter, a.TextAlign);
@@ -491,7 +491,7 @@ namespace Tests.ControlLibrary
 				Assert.Equal("dd/MM/yyyy", row.ValueFormat);
 
 				Get<FontDialog>(f, "fontDialog1").Font = new Font("DejaVu Sans", 14);
-				OnDialog(d => Press(d, "OK"), () => Get<Button>(f, "Font").PerformClick());
+				OnDialog(d => Press(d, "OK"), () => Get<Button>(f, "fontButton").PerformClick());
 				Assert.Equal(14, a.Font.Size);
 				Get<ColorDialog>(f, "colorDialog1").Color = Color.Yellow;
 				OnDialog(d => Press(d, "OK"), () => Raise(Get<Panel>(f, "Colorpanel"), "MouseDoubleClick", Mouse(3, 3)));
@@ -579,8 +579,8 @@ namespace Tests.ControlLibrary
 				Control table = DropTable(f);
 				Click(table, 50, 50);
 				TabControl tabs = Get<TabControl>(f, "PropTabControl");
-				tabs.SelectedTab = Get<TabPage>(f, "tabPage9");
-				Assert.Same(tabs.SelectedTab, Get<TabPage>(f, "tabPage9"));
+				tabs.SelectedTab = Get<TabPage>(f, "columnsTabPage");
+				Assert.Same(tabs.SelectedTab, Get<TabPage>(f, "columnsTabPage"));
 				ListView list = Get<ListView>(f, "ColDetailListView");
 				foreach(string c in new[] { "Day", "Hours", "Note" })
 					Column(f, "AddNewColButton", c);
@@ -606,13 +606,13 @@ namespace Tests.ControlLibrary
 			m_Server.Connect();
 			using(CouponDesign f = New())
 			{
-				Assert.Equal(250 + 21, Get<Panel>(f, "panel6").Height);
-				Type(f, "textBox7", "500");
-				Type(f, "textBox6", "300");
+				Assert.Equal(250 + 21, Get<Panel>(f, "leftRuler").Height);
+				Type(f, "pageWidthBox", "500");
+				Type(f, "pageHeightBox", "300");
 				Assert.Equal(new Size(500, 300), Page(f).Size);
-				Assert.Equal(500 + 21 + 10, Get<Panel>(f, "panel5").Width);
-				Assert.Equal(300 + 21, Get<Panel>(f, "panel6").Height);
-				Assert.Equal("Value is wrong", Shown(() => Type(f, "textBox6", "x")));
+				Assert.Equal(500 + 21 + 10, Get<Panel>(f, "topRuler").Width);
+				Assert.Equal(300 + 21, Get<Panel>(f, "leftRuler").Height);
+				Assert.Equal("Value is wrong", Shown(() => Type(f, "pageHeightBox", "x")));
 				Assert.Equal(300, Page(f).Height);
 
 				Raise(Get<VScrollBar>(f, "vScrollBar1"), "Scroll", new ScrollEventArgs(ScrollEventType.SmallIncrement, 2));

@@ -20,12 +20,12 @@ namespace ControlLibrary
         /// gets X = 140 - 20 = 120. Widths are halved with integer division, so odd widths can land
         /// one pixel off.
         /// </summary>
-        private void button8_Click(object sender, System.EventArgs e)
+        private void AlignCenter_Click(object sender, System.EventArgs e)
         {
-            // selectedlable holds both Label and DataGridView objects. The Label cast is tried
+            // selectedlabels holds both Label and DataGridView objects. The Label cast is tried
             // first, and a failed cast sends the element to the catch branch, which handles it as
             // a DataGridView.
-            for (int ix = 0; ix < selectedlable.Count; ix++)
+            for (int ix = 0; ix < selectedlabels.Count; ix++)
             {
                 try
                 {
@@ -35,9 +35,9 @@ namespace ControlLibrary
                         // selection outline one pixel outside the bounds, the element moves, then
                         // the black outline is drawn at the new place. Moving before the erase
                         // would leave a stale outline behind.
-                        ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                        ((Label)selectedlable[ix]).Location = new Point(((Label)selectedlable[0]).Location.X + ((Label)selectedlable[0]).Width / 2 - ((Label)selectedlable[ix]).Width / 2, ((Label)selectedlable[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                        ((Label)selectedlabels[ix]).Location = new Point(((Label)selectedlabels[0]).Location.X + ((Label)selectedlabels[0]).Width / 2 - ((Label)selectedlabels[ix]).Width / 2, ((Label)selectedlabels[ix]).Location.Y);
+                        pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                         // Skips the selectedfirst branches, which only apply when a reference
                         // element was chosen.
                         continue;
@@ -46,21 +46,21 @@ namespace ControlLibrary
                     {
                         if (selectedfirst is Label)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                            ((Label)selectedlable[ix]).Location = new Point(((Label)selectedfirst).Location.X + ((Label)selectedfirst).Width / 2 - ((Label)selectedlable[ix]).Width / 2, ((Label)selectedlable[ix]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                            ((Label)selectedlabels[ix]).Location = new Point(((Label)selectedfirst).Location.X + ((Label)selectedfirst).Width / 2 - ((Label)selectedlabels[ix]).Width / 2, ((Label)selectedlabels[ix]).Location.Y);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                         }
                         if (selectedfirst is DataGridView)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                            ((Label)selectedlable[ix]).Location = new Point(((DataGridView)selectedfirst).Location.X + ((DataGridView)selectedfirst).Width / 2 - ((Label)selectedlable[ix]).Width / 2, ((Label)selectedlable[ix]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                            ((Label)selectedlabels[ix]).Location = new Point(((DataGridView)selectedfirst).Location.X + ((DataGridView)selectedfirst).Width / 2 - ((Label)selectedlabels[ix]).Width / 2, ((Label)selectedlabels[ix]).Location.Y);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                         }
                         if (selectedfirst is PictureBox)
                         {
-                            ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                            ((Label)selectedlable[ix]).Location = new Point(((PictureBox)selectedfirst).Location.X + ((PictureBox)selectedfirst).Width / 2 - ((Label)selectedlable[ix]).Width / 2, ((Label)selectedlable[ix]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                            ((Label)selectedlabels[ix]).Location = new Point(((PictureBox)selectedfirst).Location.X + ((PictureBox)selectedfirst).Width / 2 - ((Label)selectedlabels[ix]).Width / 2, ((Label)selectedlabels[ix]).Location.Y);
+                            pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                         }
                     }
                 }
@@ -73,24 +73,24 @@ namespace ControlLibrary
                     {
                         try
                         {
-                            ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                            ((DataGridView)selectedlable[ix]).Location = new Point(((DataGridView)selectedlable[0]).Location.X + ((DataGridView)selectedlable[0]).Width / 2 - ((DataGridView)selectedlable[ix]).Width / 2, ((DataGridView)selectedlable[ix]).Location.Y);
-                            ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                            ((DataGridView)selectedlabels[ix]).Location = new Point(((DataGridView)selectedlabels[0]).Location.X + ((DataGridView)selectedlabels[0]).Width / 2 - ((DataGridView)selectedlabels[ix]).Width / 2, ((DataGridView)selectedlabels[ix]).Location.Y);
+                            pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                             continue;
                         }
                         catch
                         {
                             try
                             {
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                                ((Label)selectedlable[ix]).Location = new Point(((DataGridView)selectedlable[0]).Location.X + ((DataGridView)selectedlable[0]).Width / 2 - ((Label)selectedlable[ix]).Width / 2, ((Label)selectedlable[ix]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                                ((Label)selectedlabels[ix]).Location = new Point(((DataGridView)selectedlabels[0]).Location.X + ((DataGridView)selectedlabels[0]).Width / 2 - ((Label)selectedlabels[ix]).Width / 2, ((Label)selectedlabels[ix]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                             }
                             catch
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                                ((DataGridView)selectedlable[ix]).Location = new Point(((Label)selectedlable[0]).Location.X + ((Label)selectedlable[0]).Width / 2 - ((DataGridView)selectedlable[ix]).Width / 2, ((DataGridView)selectedlable[ix]).Location.Y);
-                                ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                                ((DataGridView)selectedlabels[ix]).Location = new Point(((Label)selectedlabels[0]).Location.X + ((Label)selectedlabels[0]).Width / 2 - ((DataGridView)selectedlabels[ix]).Width / 2, ((DataGridView)selectedlabels[ix]).Location.Y);
+                                pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                             }
                             continue;
                         }
@@ -100,21 +100,21 @@ namespace ControlLibrary
                     // reference's horizontal center.
                     if (selectedfirst is Label)
                     {
-                        ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                        ((DataGridView)selectedlable[ix]).Location = new Point(((Label)selectedfirst).Location.X + ((Label)selectedfirst).Width / 2 - ((DataGridView)selectedlable[ix]).Width / 2, ((DataGridView)selectedlable[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                        ((DataGridView)selectedlabels[ix]).Location = new Point(((Label)selectedfirst).Location.X + ((Label)selectedfirst).Width / 2 - ((DataGridView)selectedlabels[ix]).Width / 2, ((DataGridView)selectedlabels[ix]).Location.Y);
+                        pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                     }
                     if (selectedfirst is DataGridView)
                     {
-                        ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                        ((DataGridView)selectedlable[ix]).Location = new Point(((DataGridView)selectedfirst).Location.X + ((DataGridView)selectedfirst).Width / 2 - ((DataGridView)selectedlable[ix]).Width / 2, ((DataGridView)selectedlable[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                        ((DataGridView)selectedlabels[ix]).Location = new Point(((DataGridView)selectedfirst).Location.X + ((DataGridView)selectedfirst).Width / 2 - ((DataGridView)selectedlabels[ix]).Width / 2, ((DataGridView)selectedlabels[ix]).Location.Y);
+                        pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                     }
                     if (selectedfirst is PictureBox)
                     {
-                        ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                        ((DataGridView)selectedlable[ix]).Location = new Point(((PictureBox)selectedfirst).Location.X + ((PictureBox)selectedfirst).Width / 2 - ((DataGridView)selectedlable[ix]).Width / 2, ((DataGridView)selectedlable[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                        ((DataGridView)selectedlabels[ix]).Location = new Point(((PictureBox)selectedfirst).Location.X + ((PictureBox)selectedfirst).Width / 2 - ((DataGridView)selectedlabels[ix]).Width / 2, ((DataGridView)selectedlabels[ix]).Location.Y);
+                        pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                     }
                 }
             }
@@ -125,30 +125,30 @@ namespace ControlLibrary
             {
                 if (selectedfirst == null)
                 {
-                    ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                     ((PictureBox)selectedpic[ix]).Location = new Point(((PictureBox)selectedpic[0]).Location.X + ((PictureBox)selectedpic[0]).Width / 2 - ((PictureBox)selectedpic[ix]).Width / 2, ((PictureBox)selectedpic[ix]).Location.Y);
-                    ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                     continue;
                 }
                 else
                 {
                     if (selectedfirst is DataGridView)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                         ((PictureBox)selectedpic[ix]).Location = new Point(((DataGridView)selectedfirst).Location.X + ((DataGridView)selectedfirst).Width / 2 - ((PictureBox)selectedpic[ix]).Width / 2, ((PictureBox)selectedpic[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                     }
                     if (selectedfirst is Label)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                         ((PictureBox)selectedpic[ix]).Location = new Point(((Label)selectedfirst).Location.X + ((Label)selectedfirst).Width / 2 - ((PictureBox)selectedpic[ix]).Width / 2, ((PictureBox)selectedpic[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                     }
                     if (selectedfirst is PictureBox)
                     {
-                        ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                         ((PictureBox)selectedpic[ix]).Location = new Point(((PictureBox)selectedfirst).Location.X + ((PictureBox)selectedfirst).Width / 2 - ((PictureBox)selectedpic[ix]).Width / 2, ((PictureBox)selectedpic[ix]).Location.Y);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                     }
                 }
             }
@@ -156,37 +156,37 @@ namespace ControlLibrary
 
         /// <summary>
         /// Gives every selected element the width and height of element 0 of its own list. Labels
-        /// and grids copy selectedlable[0], and pictures copy selectedpic[0], so the two lists are
+        /// and grids copy selectedlabels[0], and pictures copy selectedpic[0], so the two lists are
         /// never sized to match each other. Locations stay as they are, so elements grow or shrink
         /// from their top-left corner.
         /// </summary>
-        private void button2_Click(object sender, System.EventArgs e)
+        private void SameSizeAsFirst_Click(object sender, System.EventArgs e)
         {
-            for (int ix = 0; ix < selectedlable.Count; ix++)
+            for (int ix = 0; ix < selectedlabels.Count; ix++)
             {
                 // A failed Label cast means the element is a DataGridView. Element 0 is read as
                 // a Control, so it may be a label or a grid either way.
                 try
                 {
-                    ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
-                    ((Label)selectedlable[ix]).Width = ((Control)selectedlable[0]).Width;
-                    ((Label)selectedlable[ix]).Height = ((Control)selectedlable[0]).Height;
-                    ob.DrawRectangle(Pens.Black, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
+                    ((Label)selectedlabels[ix]).Width = ((Control)selectedlabels[0]).Width;
+                    ((Label)selectedlabels[ix]).Height = ((Control)selectedlabels[0]).Height;
+                    pageGraphics.DrawRectangle(Pens.Black, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                 }
                 catch
                 {
-                    ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
-                    ((DataGridView)selectedlable[ix]).Width = ((Control)selectedlable[0]).Width;
-                    ((DataGridView)selectedlable[ix]).Height = ((Control)selectedlable[0]).Height;
-                    ob.DrawRectangle(Pens.Black, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                    pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
+                    ((DataGridView)selectedlabels[ix]).Width = ((Control)selectedlabels[0]).Width;
+                    ((DataGridView)selectedlabels[ix]).Height = ((Control)selectedlabels[0]).Height;
+                    pageGraphics.DrawRectangle(Pens.Black, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                 }
             }
             for (int ix = 0; ix < selectedpic.Count; ix++)
             {
-                ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
                 ((PictureBox)selectedpic[ix]).Width = ((PictureBox)selectedpic[0]).Width;
                 ((PictureBox)selectedpic[ix]).Height = ((PictureBox)selectedpic[0]).Height;
-                ob.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
             }
         }
 
@@ -194,7 +194,7 @@ namespace ControlLibrary
         {
         }
 
-        private void button10_Click(object sender, System.EventArgs e)
+        private void SaveAs_Click(object sender, System.EventArgs e)
         {
             SaveAs();
         }
@@ -209,7 +209,7 @@ namespace ControlLibrary
         }
 
         /// <summary>
-        /// Turns the drop point into a location on panel4 for PicBox and copies it into CouponD, so
+        /// Turns the drop point into a location on pagePanel for PicBox and copies it into CouponD, so
         /// the stored layout follows the screen.
         /// </summary>
         public void PicDrag(object sender, System.Windows.Forms.DragEventArgs e)
@@ -223,36 +223,36 @@ namespace ControlLibrary
             {
                 if (BaseClass.m_RToL == true)
                 {
-                    newLocationX = e.X - (panel4.Location.X + this.Location.X + PrevX + 23);
-                    newLocationY = e.Y - (panel4.Location.Y + this.Location.Y + PrevY + 76);
+                    newLocationX = e.X - (pagePanel.Location.X + this.Location.X + PrevX + 23);
+                    newLocationY = e.Y - (pagePanel.Location.Y + this.Location.Y + PrevY + 76);
                 }
                 else
                 {
-                    newLocationX = e.X - (panel4.Location.X + this.Location.X + PrevX + 6);
-                    newLocationY = e.Y - (panel4.Location.Y + this.Location.Y + PrevY + 76);
+                    newLocationX = e.X - (pagePanel.Location.X + this.Location.X + PrevX + 6);
+                    newLocationY = e.Y - (pagePanel.Location.Y + this.Location.Y + PrevY + 76);
                 }
             }
             else
             {
                 if (BaseClass.m_RToL == true)
                 {
-                    newLocationX = e.X - (panel4.Location.X + this.Location.X + PrevX + 22);
-                    newLocationY = e.Y - (panel4.Location.Y + this.Location.Y + PrevY + 75);
+                    newLocationX = e.X - (pagePanel.Location.X + this.Location.X + PrevX + 22);
+                    newLocationY = e.Y - (pagePanel.Location.Y + this.Location.Y + PrevY + 75);
                 }
                 else
                 {
-                    newLocationX = e.X - (panel4.Location.X + this.Location.X + PrevX + 5);
-                    newLocationY = e.Y - (panel4.Location.Y + this.Location.Y + PrevY + 75);
+                    newLocationX = e.X - (pagePanel.Location.X + this.Location.X + PrevX + 5);
+                    newLocationY = e.Y - (pagePanel.Location.Y + this.Location.Y + PrevY + 75);
                 }
             }
 
-            // Clamps the location to stay inside panel4. A negative value snaps to 3, and a value
+            // Clamps the location to stay inside pagePanel. A negative value snaps to 3, and a value
             // past the far edge snaps to 3 pixels inside it. Example: panel 400 wide, picture 100
             // wide, computed X=320 gives X=297.
             if (newLocationX < 0) newLocationX = 3;
             if (newLocationY < 0) newLocationY = 3;
-            if (newLocationX > panel4.Size.Width - PicBox.Size.Width) newLocationX = panel4.Size.Width - PicBox.Size.Width - 3;
-            if (newLocationY > panel4.Size.Height - PicBox.Size.Height) newLocationY = panel4.Size.Height - PicBox.Size.Height - 3;
+            if (newLocationX > pagePanel.Size.Width - PicBox.Size.Width) newLocationX = pagePanel.Size.Width - PicBox.Size.Width - 3;
+            if (newLocationY > pagePanel.Size.Height - PicBox.Size.Height) newLocationY = pagePanel.Size.Height - PicBox.Size.Height - 3;
 
             PicBox.Location = new Point(newLocationX, newLocationY);
             CouponD.X = newLocationX;
@@ -266,7 +266,7 @@ namespace ControlLibrary
         /// </summary>
         private void Pic_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            groupBox4.Visible = true;
+            colorGroupBox.Visible = true;
             ((PictureBox)sender).Focus();
             CouponD = GetDataFromObject(sender);
 
@@ -298,7 +298,7 @@ namespace ControlLibrary
                     if (l == true)
                     {
                         selectedpic.Add(sender);
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)sender).Location.X - 1, ((PictureBox)sender).Location.Y - 1, ((PictureBox)sender).Width + 1, ((PictureBox)sender).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)sender).Location.X - 1, ((PictureBox)sender).Location.Y - 1, ((PictureBox)sender).Width + 1, ((PictureBox)sender).Height + 1);
                     }
 
                     mousedown = true;
@@ -320,30 +320,30 @@ namespace ControlLibrary
                     if (gg == false)
                     {
                         for (int ix = 0; ix < selectedpic.Count; ix++)
-                            ob.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
+                            pageGraphics.DrawRectangle(Pens.White, ((PictureBox)selectedpic[ix]).Location.X - 1, ((PictureBox)selectedpic[ix]).Location.Y - 1, ((PictureBox)selectedpic[ix]).Width + 1, ((PictureBox)selectedpic[ix]).Height + 1);
 
-                        for (int ix = 0; ix < selectedlable.Count; ix++)
+                        for (int ix = 0; ix < selectedlabels.Count; ix++)
                         {
                             // The DataGridView cast is tried first here, and a Label falls into
                             // the catch.
                             try
                             {
-                                ob.DrawRectangle(Pens.White, ((DataGridView)selectedlable[ix]).Location.X - 1, ((DataGridView)selectedlable[ix]).Location.Y - 1, ((DataGridView)selectedlable[ix]).Width + 1, ((DataGridView)selectedlable[ix]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((DataGridView)selectedlabels[ix]).Location.X - 1, ((DataGridView)selectedlabels[ix]).Location.Y - 1, ((DataGridView)selectedlabels[ix]).Width + 1, ((DataGridView)selectedlabels[ix]).Height + 1);
                             }
                             catch
                             {
-                                ob.DrawRectangle(Pens.White, ((Label)selectedlable[ix]).Location.X - 1, ((Label)selectedlable[ix]).Location.Y - 1, ((Label)selectedlable[ix]).Width + 1, ((Label)selectedlable[ix]).Height + 1);
+                                pageGraphics.DrawRectangle(Pens.White, ((Label)selectedlabels[ix]).Location.X - 1, ((Label)selectedlabels[ix]).Location.Y - 1, ((Label)selectedlabels[ix]).Width + 1, ((Label)selectedlabels[ix]).Height + 1);
                             }
 
                         }
 
                         selectedpic.Clear();
-                        selectedlable.Clear();
+                        selectedlabels.Clear();
 
                         selectedpic.Add(sender);
 
                         mousedown = true;
-                        ob.DrawRectangle(Pens.Black, ((PictureBox)sender).Location.X - 1, ((PictureBox)sender).Location.Y - 1, ((PictureBox)sender).Width + 1, ((PictureBox)sender).Height + 1);
+                        pageGraphics.DrawRectangle(Pens.Black, ((PictureBox)sender).Location.X - 1, ((PictureBox)sender).Location.Y - 1, ((PictureBox)sender).Width + 1, ((PictureBox)sender).Height + 1);
                     }
                 }
 
@@ -358,7 +358,7 @@ namespace ControlLibrary
             // The align, size and spacing tools are enabled only when more than one label or grid
             // is selected and no picture is. Any selection that includes a picture disables them
             // all.
-            if (selectedlable.Count > 1 && selectedpic.Count == 0)
+            if (selectedlabels.Count > 1 && selectedpic.Count == 0)
             {
                 AlignBottoms.Enabled = true;
                 AlignCenter.Enabled = true;
@@ -368,12 +368,12 @@ namespace ControlLibrary
                 MakeSameHeight.Enabled = true;
                 MakeSameWidth.Enabled = true;
                 MakeSameSize.Enabled = true;
-                Increasehorizanalspacing.Enabled = true;
+                Increasehorizontalspacing.Enabled = true;
                 Increaseverticalspacing.Enabled = true;
                 decreasehorizontalspacing.Enabled = true;
-                decreasevirticalspacing.Enabled = true;
+                decreaseverticalspacing.Enabled = true;
                 removehorizspacing.Enabled = true;
-                removevirticalspacing.Enabled = true;
+                removeverticalspacing.Enabled = true;
                 AlignMiddles.Enabled = true;
 
             }
@@ -387,12 +387,12 @@ namespace ControlLibrary
                 MakeSameHeight.Enabled = false;
                 MakeSameWidth.Enabled = false;
                 MakeSameSize.Enabled = false;
-                Increasehorizanalspacing.Enabled = false;
+                Increasehorizontalspacing.Enabled = false;
                 Increaseverticalspacing.Enabled = false;
                 decreasehorizontalspacing.Enabled = false;
-                decreasevirticalspacing.Enabled = false;
+                decreaseverticalspacing.Enabled = false;
                 removehorizspacing.Enabled = false;
-                removevirticalspacing.Enabled = false;
+                removeverticalspacing.Enabled = false;
                 AlignMiddles.Enabled = false;
             }
         }
@@ -413,11 +413,11 @@ namespace ControlLibrary
         /// Arrow keys (37 left, 38 up, 39 right, 40 down) nudge PicBox by one pixel, and CouponD is
         /// kept in step. With Ctrl held they shrink or grow the width or height instead.
         /// </summary>
-        private void p_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        private void Pic_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
             // Ctrl-resize has no lower bound here, while a move stops at the 3-pixel margin kept
             // by PicDrag.
-            if (e.KeyValue == 37)
+            if (e.KeyCode == Keys.Left)
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
@@ -431,7 +431,7 @@ namespace ControlLibrary
                 }
             }
 
-            if (e.KeyValue == 38)
+            if (e.KeyCode == Keys.Up)
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
@@ -445,27 +445,27 @@ namespace ControlLibrary
                 }
             }
 
-            if (e.KeyValue == 39)
+            if (e.KeyCode == Keys.Right)
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
                     PicBox.Size = new Size(PicBox.Size.Width + 1, PicBox.Size.Height);
                     CouponD.W++;
                 }
-                else if (PicBox.Location.X + PicBox.Size.Width < panel4.Size.Width - 3)
+                else if (PicBox.Location.X + PicBox.Size.Width < pagePanel.Size.Width - 3)
                 {
                     PicBox.Location = new Point(PicBox.Location.X + 1, PicBox.Location.Y);
                     CouponD.X++;
                 }
             }
-            if (e.KeyValue == 40)
+            if (e.KeyCode == Keys.Down)
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
                     PicBox.Size = new Size(PicBox.Size.Width, PicBox.Size.Height + 1);
                     CouponD.H++;
                 }
-                else if (PicBox.Location.Y + PicBox.Size.Height < panel4.Size.Height - 3)
+                else if (PicBox.Location.Y + PicBox.Size.Height < pagePanel.Size.Height - 3)
                 {
                     PicBox.Location = new Point(PicBox.Location.X, PicBox.Location.Y + 1);
                     CouponD.Y++;
@@ -486,7 +486,7 @@ namespace ControlLibrary
             // Does nothing unless savedes is set. The prompt also requires doyouwanttosave.
             if (savedes)
             {
-                if (op == false)
+                if (layoutAccepted == false)
                 {
                     ob1 = null;
                 }

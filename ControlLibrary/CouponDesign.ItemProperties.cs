@@ -15,25 +15,25 @@ namespace ControlLibrary
         /// Pressing on the empty canvas starts a rubber-band selection: nothing stays selected, and
         /// the drag begins at the press point.
         /// </summary>
-        private void panel4_MouseDown(object sender, MouseEventArgs e)
+        private void pagePanel_MouseDown(object sender, MouseEventArgs e)
         {
             this.selectedfirst = null;
-            this.groupBox4.Visible = true;
+            this.colorGroupBox.Visible = true;
             if (e.Button == MouseButtons.Left)
             {
                 // The band starts as a zero-size rectangle at the cursor. Later mouse moves grow
                 // it from sPrevX/sPrevY using wPrevX/hPrevY as the last drawn size.
-                this.or = new Rectangle(e.X, e.Y, 0, 0);
-                this.ob.DrawRectangle(Pens.Black, this.or);
+                this.band = new Rectangle(e.X, e.Y, 0, 0);
+                this.pageGraphics.DrawRectangle(Pens.Black, this.band);
                 this.sPrevX = e.X;
                 this.sPrevY = e.Y;
                 // The previous width and height are reset to 0 so the first move has no earlier
                 // band to erase.
                 this.wPrevX = 0;
                 this.hPrevY = 0;
-                // panrec marks that a band drag is in progress, so mouse-move and mouse-up handle
+                // drawingBand marks that a band drag is in progress, so mouse-move and mouse-up handle
                 // it as a band and not as moving an element.
-                this.panrec = true;
+                this.drawingBand = true;
             }
         }
 
@@ -42,12 +42,12 @@ namespace ControlLibrary
         }
 
          //{وظیفه این متن حذف شئی می باشد}
-        private void button9_Click(object sender, EventArgs e)
+        private void deleteButton_Click(object sender, EventArgs e)
         {
             // Deletes every selected element. The element kind is read once from ObjectType, so
-            // all entries of its list (selectedpic for "pic", else selectedlable) are handled as
+            // all entries of its list (selectedpic for "pic", else selectedlabels) are handled as
             // that one kind.
-            for (int i = 0; i < (this.ObjectType == "pic" ? this.selectedpic : this.selectedlable).Count; i++)
+            for (int i = 0; i < (this.ObjectType == "pic" ? this.selectedpic : this.selectedlabels).Count; i++)
             {
                 switch (this.ObjectType)
                 {
@@ -66,40 +66,40 @@ namespace ControlLibrary
                             // The selection outline is painted over in white, one pixel outside
                             // the control's bounds, before the control is removed. Otherwise it
                             // would stay drawn on the canvas.
-                            this.ob.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)this.selectedlable[i]).Location.X - 1, ((System.Windows.Forms.Label)this.selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.Label)this.selectedlable[i]).Width + 1, ((System.Windows.Forms.Label)this.selectedlable[i]).Height + 1);
-                            this.panel4.Controls.Remove(((System.Windows.Forms.Label)this.selectedlable[i]));
+                            this.pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.Label)this.selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.Label)this.selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.Label)this.selectedlabels[i]).Width + 1, ((System.Windows.Forms.Label)this.selectedlabels[i]).Height + 1);
+                            this.pagePanel.Controls.Remove(((System.Windows.Forms.Label)this.selectedlabels[i]));
                             // The element's data is kept in Delete_AL so the save step can remove
                             // it from storage. It is also dropped from Text_al so it is no longer
                             // saved as a live element.
-                            this.Delete_AL.Add(this.GetDataFromObject(((System.Windows.Forms.Label)(this.selectedlable[i]))));
+                            this.Delete_AL.Add(this.GetDataFromObject(((System.Windows.Forms.Label)(this.selectedlabels[i]))));
 
-                            this.Text_al.Remove(this.getcouponobjectfromO((System.Windows.Forms.Label)this.selectedlable[i]));
+                            this.Text_al.Remove(this.getcouponobjectfromO((System.Windows.Forms.Label)this.selectedlabels[i]));
                         }
                         catch
                         {
-                            this.ob.DrawRectangle(Pens.White, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Width + 1, ((System.Windows.Forms.DataGridView)this.selectedlable[i]).Height + 1);
-                            this.panel4.Controls.Remove(((System.Windows.Forms.DataGridView)this.selectedlable[i]));
-                            this.Delete_AL.Add(this.GetDataFromObject(((System.Windows.Forms.DataGridView)(this.selectedlable[i]))));
+                            this.pageGraphics.DrawRectangle(Pens.White, ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).Location.X - 1, ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).Location.Y - 1, ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).Width + 1, ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).Height + 1);
+                            this.pagePanel.Controls.Remove(((System.Windows.Forms.DataGridView)this.selectedlabels[i]));
+                            this.Delete_AL.Add(this.GetDataFromObject(((System.Windows.Forms.DataGridView)(this.selectedlabels[i]))));
 
 
-                            this.Text_al.Remove(this.getcouponobjectfromO((DataGridView)this.selectedlable[i]));
+                            this.Text_al.Remove(this.getcouponobjectfromO((DataGridView)this.selectedlabels[i]));
                         }
                         break;
                     case "pic" :
-                        this.ob.DrawRectangle(Pens.White, ((PictureBox)this.selectedpic[i]).Location.X - 1, ((PictureBox)this.selectedpic[i]).Location.Y - 1, ((PictureBox)this.selectedpic[i]).Width + 1, ((PictureBox)this.selectedpic[i]).Height + 1);
-                        this.panel4.Controls.Remove((PictureBox)this.selectedpic[i]);
+                        this.pageGraphics.DrawRectangle(Pens.White, ((PictureBox)this.selectedpic[i]).Location.X - 1, ((PictureBox)this.selectedpic[i]).Location.Y - 1, ((PictureBox)this.selectedpic[i]).Width + 1, ((PictureBox)this.selectedpic[i]).Height + 1);
+                        this.pagePanel.Controls.Remove((PictureBox)this.selectedpic[i]);
                         this.Delete_AL.Add(this.GetDataFromObject(this.selectedpic[i]));
                         this.Pic_al.Remove(this.getcouponobjectfromO(this.selectedpic[i]));
                         break;
                 }
             }
-            this.selectedlable.Clear();
+            this.selectedlabels.Clear();
             this.selectedpic.Clear();
         }
 
-        private void listView3_MouseClick(object sender, MouseEventArgs e)
+        private void fieldsListView_MouseClick(object sender, MouseEventArgs e)
         {
-            this.selectedlable.Clear();
+            this.selectedlabels.Clear();
             this.selectedpic.Clear();
         }
         /// <summary>
@@ -129,22 +129,22 @@ namespace ControlLibrary
         /// </summary>
         private void text_Click(object sender, EventArgs e)
         {
-            this.groupBox4.Enabled = true;
-            this.groupBox3.Enabled = true;
+            this.colorGroupBox.Enabled = true;
+            this.textGroupBox.Enabled = true;
             this.mouseselect = true;
             this.ColDetailListView.Items.Clear();
             // The column-detail tab is removed because it applies only to table elements.
-            this.PropTabControl.TabPages.Remove(this.tabPage9);
+            this.PropTabControl.TabPages.Remove(this.columnsTabPage);
             // CouponD becomes the element that the property editors and the border buttons act on.
             this.CouponD = GetDataFromObject(sender);
-            this.textBox1.Text = ((System.Windows.Forms.Label)sender).Text;
+            this.itemTextBox.Text = ((System.Windows.Forms.Label)sender).Text;
             switch (this.ObjectType)
             {
                 case "text" :
                     // Throws if TextAlign is outside 0..11, the range filled by fillTextAComboBox.
                     this.TextAComboBox.SelectedIndex = this.CouponD.TextAlign;
                     this.X.Text = this.CouponD.X.ToString();
-                    this.Y1.Text = this.CouponD.Y.ToString();
+                    this.Y.Text = this.CouponD.Y.ToString();
                     this.H.Text = this.CouponD.H.ToString();
                     this.W.Text = this.CouponD.W.ToString();
                     // BackColor is stored as a packed ARGB integer. For example, -1 is opaque
@@ -158,7 +158,7 @@ namespace ControlLibrary
                     {
                         this.ValueFComboBox.SelectedIndex = -1;
                     }
-                    this.textBox1.Text = (((System.Windows.Forms.Label)(sender))).Text;
+                    this.itemTextBox.Text = (((System.Windows.Forms.Label)(sender))).Text;
                     this.BorderWidth.Value = this.CouponD.BorderWidth;
                     // Each side flag uses 1 to mean drawn. Its indicator label shows FixedSingle
                     // for drawn and Fixed3D for not drawn. The border buttons read these same
@@ -189,20 +189,20 @@ namespace ControlLibrary
                     }
                     if (this.CouponD.BorderBottom == 1)
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     }
                     else
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     }
                     // Only plain text elements accept typed content. Field and value elements are
                     // disabled at their own cases because their text comes from data.
-                    textBox1.Enabled = true;
+                    itemTextBox.Enabled = true;
                     break;
                 case "emp" :
                     this.TextAComboBox.SelectedIndex = this.CouponD.TextAlign;
                     this.X.Text = this.CouponD.X.ToString();
-                    this.Y1.Text = this.CouponD.Y.ToString();
+                    this.Y.Text = this.CouponD.Y.ToString();
                     this.H.Text = this.CouponD.H.ToString();
                     this.W.Text = this.CouponD.W.ToString();
                     this.Colorpanel.BackColor = Color.FromArgb(this.CouponD.BackColor);
@@ -254,16 +254,16 @@ namespace ControlLibrary
                     }
                     if (this.CouponD.BorderBottom == 1)
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     }
                     else
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     }
                     this.ValueFComboBox.Enabled = true;
                     // The shown text of a field element comes from the bound data, so it cannot be
                     // typed.
-                    this.textBox1.Enabled = false;
+                    this.itemTextBox.Enabled = false;
                     break;
                 // Column-name elements show StrValue, the heading text, instead of the label's
                 // current text.
@@ -271,13 +271,13 @@ namespace ControlLibrary
                     this.TextAComboBox.SelectedIndex = this.CouponD.TextAlign;
                     Coupon_ColName_Properties fm = new Coupon_ColName_Properties(this.CouponD);
                     this.X.Text = this.CouponD.X.ToString();
-                    this.Y1.Text = this.CouponD.Y.ToString();
+                    this.Y.Text = this.CouponD.Y.ToString();
                     this.H.Text = this.CouponD.H.ToString();
                     this.W.Text = this.CouponD.W.ToString();
                     this.Colorpanel.BackColor = Color.FromArgb(this.CouponD.BackColor);
                     this.fontDialog1.Font = new Font(this.CouponD.FontName, this.CouponD.FontSiza);
                     this.ValueFComboBox.Text = this.CouponD.ValueFormat;
-                    this.textBox1.Text = this.CouponD.StrValue;
+                    this.itemTextBox.Text = this.CouponD.StrValue;
                     this.BorderWidth.Value = this.CouponD.BorderWidth;
                     if (this.CouponD.BorderTop == 1)
                     {
@@ -305,17 +305,17 @@ namespace ControlLibrary
                     }
                     if (this.CouponD.BorderBottom == 1)
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     }
                     else
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     }
                     break;
                 case "colV" :
                     this.TextAComboBox.SelectedIndex = this.CouponD.TextAlign;
                     this.X.Text = this.CouponD.X.ToString();
-                    this.Y1.Text = this.CouponD.Y.ToString();
+                    this.Y.Text = this.CouponD.Y.ToString();
                     this.H.Text = this.CouponD.H.ToString();
                     this.W.Text = this.CouponD.W.ToString();
                     this.Colorpanel.BackColor = Color.FromArgb(this.CouponD.BackColor);
@@ -363,7 +363,7 @@ namespace ControlLibrary
                         this.ValueFComboBox.SelectedIndex = -1;
                     }
                     this.ValueFComboBox.Text = this.CouponD.ValueFormat;
-                    this.textBox1.Text = this.CouponD.StrValue;
+                    this.itemTextBox.Text = this.CouponD.StrValue;
                     this.BorderWidth.Value = this.CouponD.BorderWidth;
                     if (this.CouponD.BorderTop == 1)
                     {
@@ -391,14 +391,14 @@ namespace ControlLibrary
                     }
                     if (this.CouponD.BorderBottom == 1)
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     }
                     else
                     {
-                        this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                        this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                     }
                     this.ValueFComboBox.Enabled = true;
-                    this.textBox1.Enabled = false;
+                    this.itemTextBox.Enabled = false;
                     break;
             }
         }
@@ -410,14 +410,14 @@ namespace ControlLibrary
         private void pic_Click(object sender, EventArgs e)
         {
             this.mouseselect = true;
-            this.groupBox4.Enabled = false;
-            this.groupBox3.Enabled = false;
+            this.colorGroupBox.Enabled = false;
+            this.textGroupBox.Enabled = false;
             this.ColDetailListView.Items.Clear();
-            this.PropTabControl.TabPages.Remove(this.tabPage9);
+            this.PropTabControl.TabPages.Remove(this.columnsTabPage);
             this.CouponD = this.GetDataFromObject(sender);
             this.ObjectType = "pic";
             this.X.Text = this.CouponD.X.ToString();
-            this.Y1.Text = this.CouponD.Y.ToString();
+            this.Y.Text = this.CouponD.Y.ToString();
             this.H.Text = this.CouponD.H.ToString();
             this.W.Text = this.CouponD.W.ToString();
             if (this.CouponD.BorderTop == 1)
@@ -446,11 +446,11 @@ namespace ControlLibrary
             }
             if (this.CouponD.BorderBottom == 1)
             {
-                this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             }
             else
             {
-                this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             }
             // A PictureBox can only have a full border or none. So the per-side flags show as a
             // frame only when all four are set.
@@ -467,9 +467,9 @@ namespace ControlLibrary
             {
                 this.PicBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             }
-            this.textBox1.Text = this.CouponD.StrValue;
+            this.itemTextBox.Text = this.CouponD.StrValue;
             // Barcode settings are written to their own editors after the common ones.
-            WriteBacodePropToInterface(this.CouponD);
+            WriteBarcodePropToInterface(this.CouponD);
         }
 
         /// <summary>
@@ -480,16 +480,16 @@ namespace ControlLibrary
         {
             if (this.colorDialog1.ShowDialog() == DialogResult.OK)
             {
-                for (int i = 0; i < this.selectedlable.Count; i++)
+                for (int i = 0; i < this.selectedlabels.Count; i++)
                 {
                     try
                     {
-                        this.CouponD = GetDataFromObject((Label)this.selectedlable[i]);
+                        this.CouponD = GetDataFromObject((Label)this.selectedlabels[i]);
                         this.Colorpanel.BackColor = this.colorDialog1.Color;
                         // The colour is stored back as ARGB so it survives saving. The stored
                         // value and the control are set together.
                         this.CouponD.BackColor = this.Colorpanel.BackColor.ToArgb();
-                        ((System.Windows.Forms.Label)this.selectedlable[i]).BackColor = this.Colorpanel.BackColor;
+                        ((System.Windows.Forms.Label)this.selectedlabels[i]).BackColor = this.Colorpanel.BackColor;
                     }
                     catch (Exception exc)
                     {
@@ -502,7 +502,7 @@ namespace ControlLibrary
         /// The chosen font is stored on the current element and applied to every selected Label.
         /// Grids in the selection fail the cast and are skipped.
         /// </summary>
-        private void Font_Click(object sender, EventArgs e)
+        private void fontButton_Click(object sender, EventArgs e)
         {
             try
             {
@@ -510,11 +510,11 @@ namespace ControlLibrary
                     return;
                 this.CouponD.FontName = this.fontDialog1.Font.Name;
                 this.CouponD.FontSiza = this.fontDialog1.Font.Size;
-                for (int i = 0; i < this.selectedlable.Count; i++)
+                for (int i = 0; i < this.selectedlabels.Count; i++)
                 {
                     try
                     {
-                        ((System.Windows.Forms.Label)this.selectedlable[i]).Font = new Font(this.CouponD.FontName, this.CouponD.FontSiza);
+                        ((System.Windows.Forms.Label)this.selectedlabels[i]).Font = new Font(this.CouponD.FontName, this.CouponD.FontSiza);
                     }
                     catch (Exception exc)
                     {
@@ -537,11 +537,11 @@ namespace ControlLibrary
             {
                 if (this.CouponD.BorderTop == 0)
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
                         // CouponD is reassigned on each pass, so after the loops it refers to the
                         // last selected element, or to the last picture if there are any.
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderTop = 1;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -554,17 +554,17 @@ namespace ControlLibrary
                     this.TopLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     // Controls can only show a full border or none. A frame appears only once all
                     // four sides are on; with fewer sides on, only the flags change.
-                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLable.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -578,9 +578,9 @@ namespace ControlLibrary
                 }
                 else
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderTop = 0;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -591,17 +591,17 @@ namespace ControlLibrary
                     // Turning any side off makes the four sides incomplete, so this check always
                     // passes and the visible frame is removed from every selected control.
                     this.TopLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLable.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -623,9 +623,9 @@ namespace ControlLibrary
             {
                 if (this.CouponD.BorderRight == 0)
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderRight = 1;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -634,17 +634,17 @@ namespace ControlLibrary
                         this.CouponD.BorderRight = 1;
                     }
                     this.RightLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLable.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -656,9 +656,9 @@ namespace ControlLibrary
                 }
                 else
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderRight = 0;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -667,17 +667,17 @@ namespace ControlLibrary
                         this.CouponD.BorderRight = 0;
                     }
                     this.RightLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLable.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -691,7 +691,7 @@ namespace ControlLibrary
 
         /// <summary>
         /// Same toggle as BorderUp_Click, applied to the bottom side through BorderBottom and
-        /// DownLable.
+        /// DownLabel.
         /// </summary>
         private void BorderDown_Click(object sender, EventArgs e)
         {
@@ -699,9 +699,9 @@ namespace ControlLibrary
             {
                 if (this.CouponD.BorderBottom == 0)
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderBottom = 1;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -709,18 +709,18 @@ namespace ControlLibrary
                         this.CouponD = this.GetDataFromObject(this.selectedpic[i]);
                         this.CouponD.BorderBottom = 1;
                     }
-                    this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLable.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
+                    this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -732,9 +732,9 @@ namespace ControlLibrary
                 }
                 else
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderBottom = 0;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -742,18 +742,18 @@ namespace ControlLibrary
                         this.CouponD = this.GetDataFromObject(this.selectedpic[i]);
                         this.CouponD.BorderBottom = 0;
                     }
-                    this.DownLable.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLable.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
+                    this.DownLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -775,9 +775,9 @@ namespace ControlLibrary
             {
                 if (this.CouponD.BorderLeft == 0)
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderLeft = 1;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -786,17 +786,17 @@ namespace ControlLibrary
                         this.CouponD.BorderLeft = 1;
                     }
                     this.LeftLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLable.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.RightLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.LeftLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle && this.DownLabel.BorderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
@@ -808,9 +808,9 @@ namespace ControlLibrary
                 }
                 else
                 {
-                    for (int i = 0; i < this.selectedlable.Count; i++)
+                    for (int i = 0; i < this.selectedlabels.Count; i++)
                     {
-                        this.CouponD = this.GetDataFromObject(this.selectedlable[i]);
+                        this.CouponD = this.GetDataFromObject(this.selectedlabels[i]);
                         this.CouponD.BorderLeft = 0;
                     }
                     for (int i = 0; i < this.selectedpic.Count; i++)
@@ -819,17 +819,17 @@ namespace ControlLibrary
                         this.CouponD.BorderLeft = 0;
                     }
                     this.LeftLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLable.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
+                    if (this.TopLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.RightLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.LeftLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle || this.DownLabel.BorderStyle != System.Windows.Forms.BorderStyle.FixedSingle)
                     {
-                        for (int i = 0; i < this.selectedlable.Count; i++)
+                        for (int i = 0; i < this.selectedlabels.Count; i++)
                         {
                             try
                             {
-                                ((System.Windows.Forms.Label)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.Label)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                             catch
                             {
-                                ((System.Windows.Forms.DataGridView)this.selectedlable[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
+                                ((System.Windows.Forms.DataGridView)this.selectedlabels[i]).BorderStyle = System.Windows.Forms.BorderStyle.None;
                             }
                         }
                         for (int i = 0; i < this.selectedpic.Count; i++)
