@@ -48,8 +48,7 @@ namespace ControlLibrary
 		{
 			// Binds the days as a table: the name column is shown and the GUID column is the
 			// value.
-			DataTable Table = (DataTable)(new Business.WorkingHierarchyBusiness.TDay()).GetList(m_MonthGUID);
-			base.DataSource=Table;			
+			base.DataSource=new Business.WorkingHierarchyBusiness.TDay().GetList(m_MonthGUID);			
 			base.DisplayMember=DataAccess.DbConst.Fields.FldName;
 			base.ValueMember=DataAccess.DbConst.Fields.FldGUID;			
 		}		

@@ -34,8 +34,7 @@ namespace ControlLibrary
 		{
 			// The whole day-type list is bound, showing the name column and using the GUID column
 			// as the value.
-			DataTable Table = (DataTable)(new Business.WorkingHierarchyBusiness.DayType()).GetList();
-			base.DataSource=Table;			
+			base.DataSource=new Business.WorkingHierarchyBusiness.DayType().GetList();			
 			base.DisplayMember=DataAccess.DbConst.Fields.FldName;
 			base.ValueMember=DataAccess.DbConst.Fields.FldGUID;
 			

@@ -33,8 +33,7 @@ namespace ControlLibrary
 		{
 			// Every employee returned by the list is bound, showing the name column with the GUID
 			// column as the value.
-			DataTable Table = (DataTable)(new Business.EmployeeBusiness()).GetList();
-			base.DataSource=Table;			
+			base.DataSource=new Business.EmployeeBusiness().GetList();			
 			base.DisplayMember=DataAccess.DbConst.Fields.FldName;
 			base.ValueMember=DataAccess.DbConst.Fields.FldGUID;
 		}		 

@@ -36,8 +36,7 @@ namespace ControlLibrary
 		{
 			// Lists months for the key 0L and binds only the first table, showing the name column
 			// with the GUID column as the value.
-			DataTable Table = (DataTable)(new Business.WorkingHierarchyBusiness.TMonth()).GetList(0L).Tables[0];
-			base.DataSource=Table;			
+			base.DataSource=new Business.WorkingHierarchyBusiness.TMonth().GetList(0L).Tables[0];			
 			base.DisplayMember=DataAccess.DbConst.Fields.FldName;
 			base.ValueMember=DataAccess.DbConst.Fields.FldGUID;			
 		}
