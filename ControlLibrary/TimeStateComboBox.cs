@@ -81,7 +81,7 @@ namespace ControlLibrary
 			}
 		}
 
-		public void FillData2(bool ara)
+		public void FillData2(bool arabic)
 		{
 			Business.AttendanceBusiness b = new Business.AttendanceBusiness();			
 			Data = b.GetTimeStateAllType(false);
@@ -89,26 +89,26 @@ namespace ControlLibrary
 			foreach (Business.AttendanceBusiness.TimeState s in Data)
 			{
 				// Sets the Arabic flag on every state object before it is added.
-				s.Arabic = ara;
+				s.Arabic = arabic;
 				this.Items.Add(s);
 			}
 		}
 		public void SetGUID(Guid g)
 		{
-			bool f = false;
+			bool found = false;
 			int i = 0;
-			// After the loop, i equals Items.Count when no item matched, so f alone decides
+			// After the loop, i equals Items.Count when no item matched, so found alone decides
 			// whether a match was found.
 			for (i = 0; i < Items.Count; i++)
 			{
 				if (((Business.AttendanceBusiness.TimeState)Items[i]).GUID == g)
 				{
-					f = true;
+					found = true;
 					break;
 				}
 			}
 			// When no item has the GUID, the current selection is left unchanged.
-			if (f && i + 1 <= Items.Count)SelectedIndex = i;
+			if (found && i + 1 <= Items.Count)SelectedIndex = i;
 		}
 		public  Guid GetGUID()
 		{
