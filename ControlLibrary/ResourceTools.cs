@@ -30,13 +30,13 @@ namespace ControlLibrary
 			{
 				foreach(DataRow r in DataAccess.CashingData.m_Terms.Rows)
 				{
-					string T1 = (string)r["OldTerm"];
-					string T2 = (string)r["NewTerm"];
+					string oldTerm = (string)r["OldTerm"];
+					string newTerm = (string)r["NewTerm"];
 					// Only the first row whose old term occurs in the text is applied; later rows
 					// are not tried.
-					if(str.Contains(T1) == true)
+					if(str.Contains(oldTerm) == true)
 					{
-						s = str.Replace(T1,T2);
+						s = str.Replace(oldTerm,newTerm);
 						break;
 					}
 				}
