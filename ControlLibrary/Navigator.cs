@@ -59,8 +59,7 @@ namespace ControlLibrary
                 }
                 if (OnChangeState != null)
                 {
-                    EventArgs e = new EventArgs();
-                    OnChangeState(this, e);
+                    OnChangeState(this, new EventArgs());
                 }
             }
         }
@@ -399,8 +398,7 @@ namespace ControlLibrary
                 Business.Navigator n = new Business.Navigator();
                 this.m_NavigatorRec.m_Number = n.GetNumberOfGUID(DataTable, g);
 
-                EventArgs e = new EventArgs();
-                OnChangeGUID(this, e);
+                OnChangeGUID(this, new EventArgs());
                 m_NumberEdt.Text = m_NavigatorRec.m_Number.ToString();
                 State = NavigatorState.AnyRec;
             }
@@ -418,8 +416,7 @@ namespace ControlLibrary
                 Business.Navigator n = new Business.Navigator();
                 this.m_NavigatorRec.m_Number = n.GetNumberOfGUID_FromCloud(DataTable, g, cloudConn);
 
-                EventArgs e = new EventArgs();
-                OnChangeGUID(this, e);
+                OnChangeGUID(this, new EventArgs());
                 m_NumberEdt.Text = m_NavigatorRec.m_Number.ToString();
                 State = NavigatorState.AnyRec;
             }
