@@ -20,7 +20,7 @@ namespace ControlLibrary
         private string m_Text;
         private bool Escaped;
         private bool m_change;
-        private bool m_StopProcessChangText = false;
+        private bool m_StopProcessChangeText = false;
         public bool Arabic = true;
         #region Constructor
         public SearchEditGrid()
@@ -29,11 +29,11 @@ namespace ControlLibrary
 			InitializeComponent();
 		}
 
-        public SearchEditGrid(bool Arab)
+        public SearchEditGrid(bool arabic)
         {
 
             InitializeComponent();
-            this.Arabic = Arab;
+            this.Arabic = arabic;
         }
 
         public SearchEditGrid(IContainer container)
@@ -153,7 +153,7 @@ namespace ControlLibrary
                 // Set before the editor text is assigned, so a following Leave sees the text as
                 // already resolved and does not search again.
                 m_change = true;
-                ((DevExpress.XtraEditors.TextEdit)sender).Text = m_Text;
+                t.Text = m_Text;
             }
             else
             {
