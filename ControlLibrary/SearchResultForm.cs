@@ -53,10 +53,10 @@ namespace ControlLibrary
 			this.Font = new Font("Tahoma", 9);
 			
 			InitializeTable();
-			setababiclatinCaptions();
+			SetLatinCaptions();
 		}
 		
-		void setababiclatinCaptions()
+		void SetLatinCaptions()
 		{
 			if (RightToLeft != System.Windows.Forms.RightToLeft.Yes)
 			{
@@ -150,20 +150,20 @@ namespace ControlLibrary
                 else
                     m_gridView.Rows[m_gridView.Rows.Add(dr["LatinName"], dr["GUID"], dr["Code"])].Tag = dr;
             }
-			setababiclatinCaptions();
+			SetLatinCaptions();
 		}
 
-		public SearchResultForm(SearchEngine en)
+		public SearchResultForm(SearchEngine engine)
 		{
 			this.Font = new Font("Tahoma", 9);
 
 			// Must be set before InitializeTable, which reads m_Fields.
-			m_SearchEngine = en;
+			m_SearchEngine = engine;
 
 			InitializeComponent();
 
 			InitializeTable();
-			setababiclatinCaptions();
+			SetLatinCaptions();
 			// Setting the text raises TextChanged, which runs reSearch and binds the grid. Only an
 			// empty search fills the rows by hand here.
 			if (m_SearchEngine.m_SearchText != "")
@@ -251,7 +251,7 @@ namespace ControlLibrary
 			this.m_gridView.RowTemplate.DefaultCellStyle.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.m_gridView.RowTemplate.Height = 26;
 			this.m_gridView.StandardTab = true;
-			this.m_gridView.DoubleClick += new System.EventHandler(this.m_dataGrid_mouseClick);
+			this.m_gridView.DoubleClick += new System.EventHandler(this.m_gridView_DoubleClick);
 			// 
 			// SearchTextBox
 			// 
@@ -316,7 +316,7 @@ namespace ControlLibrary
 		#endregion
 		#endregion
 	
-		#region Methoda
+		#region Methods
 			
 		public void prepareDatagrid(DataSet dsource)
 		{
@@ -433,8 +433,7 @@ namespace ControlLibrary
 			} 
 			if (al.Count == 0) 
 			{ 
-				int[] res = new int[0];
-				return(res);; 
+				return new int[0];
 			} 
 			int[] result = new int[al.Count]; 
 			for (int j = 0; j < al.Count; ++j) 
@@ -480,7 +479,7 @@ namespace ControlLibrary
 				this.Close();
 			}
 		}
-		private void m_dataGrid_mouseClick(object sender, EventArgs e)
+		private void m_gridView_DoubleClick(object sender, EventArgs e)
 		{
 			
 			OnOk();
@@ -518,7 +517,7 @@ namespace ControlLibrary
 			}
 		}
 
-		private void m_DataGrid_KeyPress(object sender, KeyPressEventArgs e)
+		private void m_gridView_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			if (e.KeyChar != '(' &&e.KeyChar != '&')
 				Api.SendMessage((int)SearchTextBox.Handle, WM_CHAR, e.KeyChar, 0);
@@ -528,7 +527,7 @@ namespace ControlLibrary
 		{
 			// Up and Down pressed in the text box move the grid selection, so the user can pick a
 			// row without leaving the text box.
-			if (e.KeyValue == 40 || e.KeyValue == 38)
+			if (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)
 				Api.SendMessage((int)m_gridView.Handle, WM_KEYDOWN, e.KeyValue, 0);
 		}
 		private void SearchResultForm_KeyDown(object sender, KeyEventArgs e)
