@@ -224,21 +224,21 @@ namespace DataAccess
         public static DataTable GetTableSchema()
         {
             DataTable dataTable = new DataTable(DbConst.Tables.options);
-            DataColumn guid = new DataColumn("GUID", Type.GetType("System.Guid"));
+            DataColumn column = new DataColumn("GUID", Type.GetType("System.Guid"));
 
-            dataTable.Columns.Add(guid);
-            guid = new DataColumn("UserGUID", Type.GetType("System.Guid"));
+            dataTable.Columns.Add(column);
+            column = new DataColumn("UserGUID", Type.GetType("System.Guid"));
 
-            dataTable.Columns.Add(guid);
-            guid = new DataColumn("Name", Type.GetType("System.String"));
+            dataTable.Columns.Add(column);
+            column = new DataColumn("Name", Type.GetType("System.String"));
 
-            dataTable.Columns.Add(guid);
-            guid = new DataColumn("VALUE", Type.GetType("System.String"));
+            dataTable.Columns.Add(column);
+            column = new DataColumn("VALUE", Type.GetType("System.String"));
 
-            dataTable.Columns.Add(guid);
-            guid = new DataColumn("COMPUTER", Type.GetType("System.String"));
+            dataTable.Columns.Add(column);
+            column = new DataColumn("COMPUTER", Type.GetType("System.String"));
 
-            dataTable.Columns.Add(guid);
+            dataTable.Columns.Add(column);
 
             return dataTable;
         }
@@ -432,13 +432,13 @@ namespace DataAccess
             }
 
 
-            string fromCulter = CultureInfo.CurrentCulture.Name;
+            string currentCulture = CultureInfo.CurrentCulture.Name;
 
             // A bare "ar" takes the system culture when that is an Arabic one, e.g. system "ar-SA"
             // gives "ar-SA"; otherwise "ar" becomes "ar-EG" and "en" becomes "en-US". Other codes
             // pass through unchanged.
-            if (fromCulter.StartsWith("ar") && langCode == "ar")
-                langCode = fromCulter;
+            if (currentCulture.StartsWith("ar") && langCode == "ar")
+                langCode = currentCulture;
 
             if (langCode == "ar") langCode = "ar-EG";
             else if (langCode == "en") langCode = "en-US";
@@ -457,7 +457,7 @@ namespace DataAccess
 
 
 
-            string langCode = "dd/MM/yyyy";
+            string dateFormat = "dd/MM/yyyy";
             try
             {
                 RegistryKey RootKey = Registry.CurrentUser;
@@ -470,17 +470,17 @@ namespace DataAccess
                 Debug.Assert(Key != null);
 
                 if (Key.GetValue(m_DateFormate) != null)
-                    langCode = Key.GetValue(m_DateFormate).ToString();
+                    dateFormat = Key.GetValue(m_DateFormate).ToString();
 
 
             }
             catch
             {
-                langCode = "dd/MM/yyyy";
+                dateFormat = "dd/MM/yyyy";
             }
 
 
-            return langCode;
+            return dateFormat;
 
 
         }
@@ -495,7 +495,7 @@ namespace DataAccess
 
 
 
-           string langCode = "System";
+           string calendar = "System";
             try
             {
                 RegistryKey RootKey = Registry.CurrentUser;
@@ -508,17 +508,17 @@ namespace DataAccess
                 Debug.Assert(Key != null);
 
                 if (Key.GetValue(m_Calander) != null)
-                    langCode = Key.GetValue(m_Calander).ToString();
+                    calendar = Key.GetValue(m_Calander).ToString();
 
 
             }
             catch
             {
-                langCode = "System";
+                calendar = "System";
             }
 
 
-            return langCode;
+            return calendar;
 
 
         }
@@ -528,7 +528,7 @@ namespace DataAccess
 
         /// <summary>
         /// Inserts or updates one option through the same stored procedure on either server; any
-        /// server type other than SqlServer2000 takes the Oracle path. Uses the shared connection
+        /// server type other than SQLServer takes the Oracle path. Uses the shared connection
         /// from GetConnection, which is expected to be open.
         /// </summary>
         static private bool SaveOption(string aName, string aValue)
@@ -537,12 +537,12 @@ namespace DataAccess
             if (m_DataType == BaseClass.DataBaseType.SQLServer)
             {
 
-                SqlCommand sqlcmdGetOption = new SqlCommand(DbConst.StoredProcedure.prcOptions_UpdateInsert, (SqlConnection)GetConnection());
-                sqlcmdGetOption.CommandType = CommandType.StoredProcedure;
+                SqlCommand sqlcmdSaveOption = new SqlCommand(DbConst.StoredProcedure.prcOptions_UpdateInsert, (SqlConnection)GetConnection());
+                sqlcmdSaveOption.CommandType = CommandType.StoredProcedure;
 
-                sqlcmdGetOption.Parameters.Add(DbConst.Param.Name, SqlDbType.VarChar).Value = aName;
-                sqlcmdGetOption.Parameters.Add(DbConst.Param.Value, SqlDbType.VarChar).Value = aValue;
-                SqlParameter sqlparam = sqlcmdGetOption.Parameters.Add(DbConst.Param.UserGUID, SqlDbType.UniqueIdentifier);
+                sqlcmdSaveOption.Parameters.Add(DbConst.Param.Name, SqlDbType.VarChar).Value = aName;
+                sqlcmdSaveOption.Parameters.Add(DbConst.Param.Value, SqlDbType.VarChar).Value = aValue;
+                SqlParameter sqlparam = sqlcmdSaveOption.Parameters.Add(DbConst.Param.UserGUID, SqlDbType.UniqueIdentifier);
 
                 // With no logged-in user the option is saved under an empty user GUID.
                 if (GetCurrentUserInfo() == null)
@@ -558,7 +558,7 @@ namespace DataAccess
 
                 try
                 {
-                    sqlcmdGetOption.ExecuteNonQuery();
+                    sqlcmdSaveOption.ExecuteNonQuery();
                     Result = true;
                 }
                 catch (SqlException sqlex)
@@ -568,24 +568,24 @@ namespace DataAccess
 
                 finally
                 {
-                    sqlcmdGetOption.Dispose();
+                    sqlcmdSaveOption.Dispose();
                 }
 
                 return Result;
             }
 
-            OracleClient.OracleCommand oraclecmdGetOption = new OracleClient.OracleCommand(DbConst.StoredProcedure.prcOptions_UpdateInsert, (OracleClient.OracleConnection)GetConnection());
-            oraclecmdGetOption.CommandType = CommandType.StoredProcedure;
+            OracleClient.OracleCommand oraclecmdSaveOption = new OracleClient.OracleCommand(DbConst.StoredProcedure.prcOptions_UpdateInsert, (OracleClient.OracleConnection)GetConnection());
+            oraclecmdSaveOption.CommandType = CommandType.StoredProcedure;
 
-            oraclecmdGetOption.Parameters.Add("NameParam", OracleClient.OracleType.VarChar).Value = aName;
-            oraclecmdGetOption.Parameters.Add("ValueParam", OracleClient.OracleType.VarChar).Value = aValue;
+            oraclecmdSaveOption.Parameters.Add("NameParam", OracleClient.OracleType.VarChar).Value = aName;
+            oraclecmdSaveOption.Parameters.Add("ValueParam", OracleClient.OracleType.VarChar).Value = aValue;
             // As on SQL Server, no logged-in user gives an empty GUID; it is sent as 16 raw bytes.
-            oraclecmdGetOption.Parameters.Add("UserGUIDParam", OracleClient.OracleType.Raw).Value = GetCurrentUser().ToByteArray();
+            oraclecmdSaveOption.Parameters.Add("UserGUIDParam", OracleClient.OracleType.Raw).Value = GetCurrentUser().ToByteArray();
             bool ResultOracl = false;
 
             try
             {
-                oraclecmdGetOption.ExecuteNonQuery();
+                oraclecmdSaveOption.ExecuteNonQuery();
                 ResultOracl = true;
             }
             catch (OracleClient.OracleException oraex)
@@ -595,7 +595,7 @@ namespace DataAccess
 
             finally
             {
-                oraclecmdGetOption.Dispose();
+                oraclecmdSaveOption.Dispose();
             }
 
             return ResultOracl;
