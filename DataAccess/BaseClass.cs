@@ -127,52 +127,52 @@ namespace DataAccess
 			{
 				if(m_DataType == BaseClass.DataBaseType.SQLServer)
 				{
-					using(SqlConnection m_Connection = new SqlConnection())
+					using(SqlConnection connection = new SqlConnection())
 					{
-						m_Connection.ConnectionString = this.GetConnectionString();
-						bool m_DataBaseBeConnected = false;
+						connection.ConnectionString = this.GetConnectionString();
+						bool connected = false;
 						try
 						{
-							m_Connection.Open();
-							m_DataBaseBeConnected=true;
+							connection.Open();
+							connected=true;
 							result="";
 						}
 						catch (SqlException err)
 						{
 							result = err.Message;
-							m_DataBaseBeConnected=false;
+							connected=false;
 						}
 						finally
 						{
-							m_Connection.Close();
-							m_Connection.Dispose();
+							connection.Close();
+							connection.Dispose();
 						}
-						return m_DataBaseBeConnected;
+						return connected;
 					}
 				}
 				else
 				{
-					using (OracleConnection m_Connection = new OracleConnection())
+					using (OracleConnection connection = new OracleConnection())
 					{
-						m_Connection.ConnectionString = this.GetConnectionString();
-						bool m_DataBaseBeConnected = false;
+						connection.ConnectionString = this.GetConnectionString();
+						bool connected = false;
 						try
 						{
-							m_Connection.Open();
-							m_DataBaseBeConnected=true;
+							connection.Open();
+							connected=true;
 							result="";
 						}
 						catch (OracleException err)
 						{
 							result = err.Message;
-							m_DataBaseBeConnected=false;
+							connected=false;
 						}
 						finally
 						{
-							m_Connection.Close();
-							m_Connection.Dispose();
+							connection.Close();
+							connection.Dispose();
 						}
-						return m_DataBaseBeConnected;
+						return connected;
 					}
 				}
 			}
