@@ -16,28 +16,28 @@ namespace DataAccess
         /// </summary>
         public bool loadFromString(string str)
         {
-            string[] tmpstr = str.Split('\t');
-            if (tmpstr != null)
+            string[] fields = str.Split('\t');
+            if (fields != null)
             {
-                if (tmpstr.Length >= 1)//IP地址
+                if (fields.Length >= 1)//IP地址
                 {
-                    m_IpAddress = tmpstr[0];
+                    m_IpAddress = fields[0];
                 }
-                if (tmpstr.Length >= 2)//端口号
+                if (fields.Length >= 2)//端口号
                 {
-                    m_Port = int.Parse(tmpstr[1]);
+                    m_Port = int.Parse(fields[1]);
                 }
-                if (tmpstr.Length >= 3)//通讯密码
+                if (fields.Length >= 3)//通讯密码
                 {
-                    m_Key = long.Parse(tmpstr[2]);
+                    m_Key = long.Parse(fields[2]);
                 }
-                if (tmpstr.Length >= 4)//考勤机型号
+                if (fields.Length >= 4)//考勤机型号
                 {
-                    m_Model = tmpstr[3];
+                    m_Model = fields[3];
                 }
-                if (tmpstr.Length >= 5)//考勤机号码
+                if (fields.Length >= 5)//考勤机号码
                 {
-                    m_DevNum = int.Parse(tmpstr[4]);
+                    m_DevNum = int.Parse(fields[4]);
                 }
             }
             else

@@ -28,13 +28,13 @@ namespace DataAccess
         /// Always returns true, even when no row matches the GUID; a database failure surfaces as
         /// an exception from ExecuteNonQuery instead.
         /// </summary>
-        public static bool UpdateRecorders(Guid GUID, string sitting)
+        public static bool UpdateRecorders(Guid GUID, string setting)
         {
             System.Data.SqlClient.SqlCommand Cmd = new System.Data.SqlClient.SqlCommand("", (System.Data.SqlClient.SqlConnection)GetConnection());
             Cmd.CommandType = System.Data.CommandType.Text;
             Cmd.CommandText ="UPDATE Recorder Set Setting = @Setting where GUID = @GUID";
             // A null setting is stored as an empty string, not as a database NULL.
-            Cmd.Parameters.AddWithValue("@Setting", sitting ?? string.Empty);
+            Cmd.Parameters.AddWithValue("@Setting", setting ?? string.Empty);
             // The GUID is bound as its string text, so matching depends on how the column compares
             // that text.
             Cmd.Parameters.AddWithValue("@GUID", GUID.ToString());
