@@ -108,7 +108,7 @@ namespace DataAccess
 			cmd.Parameters.Add(DbConst.Param.GUID,System.Data.SqlDbType.UniqueIdentifier).Value = new Guid(r[DbConst.Fields.FldGUID].ToString());
 			cmd.Parameters.Add(DbConst.Param.DegreeGUID,System.Data.SqlDbType.UniqueIdentifier).Value = new Guid(r[DbConst.Fields.FldDegreeGUID].ToString());
 			cmd.Parameters.Add(DbConst.Param.CertificateGUID,System.Data.SqlDbType.UniqueIdentifier).Value = new Guid(r[DbConst.Fields.FldCertificateGUID].ToString());
-			cmd.Parameters.Add(DbConst.Param.StartSalary.ToString(),System.Data.SqlDbType.Float).Value        = r[DbConst.Fields.FldStartSalary];
+			cmd.Parameters.Add(DbConst.Param.StartSalary,System.Data.SqlDbType.Float).Value        = r[DbConst.Fields.FldStartSalary];
 			cmd.Parameters.Add(DbConst.Param.Number,System.Data.SqlDbType.Int).Value         = r[DbConst.Fields.FldNumber];
 
 			try
