@@ -21,17 +21,17 @@ namespace DataAccess
         /// </summary>
         private static string GetInitDataPath(string XmlName)
         {
-            string Path = "";
-            Path = WindowsReg.GetDataScriptPath();
+            string path = "";
+            path = WindowsReg.GetDataScriptPath();
 
-            if (Path == null)
-                Path = System.IO.Path.Combine(Application.StartupPath, "Datascript", FolderInitData, XmlName);
+            if (path == null)
+                path = System.IO.Path.Combine(Application.StartupPath, "Datascript", FolderInitData, XmlName);
             else
             {
-                Path = System.IO.Path.Combine(Path, FolderInitData, XmlName);
+                path = System.IO.Path.Combine(path, FolderInitData, XmlName);
             }
 
-            return Path;
+            return path;
         }
 
 
