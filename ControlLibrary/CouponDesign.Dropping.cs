@@ -902,8 +902,8 @@ namespace ControlLibrary
                                                 try
                                                 {
                                                     // Resets the barcode property controls first,
-                                                    // because line 904 reads the record's barcode
-                                                    // settings back from them.
+                                                    // because readBarcodePropFromInterface below reads
+                                                    // the record's barcode settings back from them.
                                                     selectedpic.Clear();
                                                     BarcodeProp_SetDefault();
                                                     colorGroupBox.Visible = true;
